@@ -1,0 +1,26 @@
+namespace BehaviorDesigner.Runtime.Mechanicus {
+    using BehaviorDesigner.Runtime.Tasks;
+    using global::Mechanicus.Dungeon.Blackbox;
+    using global::Mechanicus.Dungeon.Blackbox.Tasks;
+    using global::Mechanicus.Dungeon.Data.Skills;
+    using global::Mechanicus.Dungeon.Helpers;
+    using JetBrains.Annotations;
+
+    /// <summary>
+    /// Builds the flayer overload attack through its prepare task, aimed at the shared target.
+    /// </summary>
+    [TaskCategory("Mechanicus/Character/Skill")]
+    public class ActionSkillGaussFlayerOverload: ActionSkillAttack {
+        protected override ITaskNodeSkillableSkillAttack GetTask(ISkill iSkill) {
+            TargetDestroyableInfo targetDestroyableInfo = this.sharedTargetAction.Value.TargetDestroyableInfo;
+
+            TaskSkillGaussFlayerOverloadPrepare gaussBlaster = new TaskSkillGaussFlayerOverloadPrepare(this.nodeSkillable, this.skill);
+            // Search fills the candidates first; SelectTarget then picks the shared target from
+            // them.
+            gaussBlaster.Search();
+            gaussBlaster.SelectTarget(targetDestroyableInfo.GetTarget());
+            
+            return gaussBlaster.GetTask(iSkill);
+        }
+    }
+};

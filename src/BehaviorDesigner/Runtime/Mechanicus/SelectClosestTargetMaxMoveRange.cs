@@ -1,0 +1,56 @@
+using BehaviorDesigner.Runtime.Tasks;
+using Mechanicus.Dungeon.Helpers;
+using Mechanicus.Dungeon.Entities;
+using Mechanicus.Data.Entities;
+using ZenveVik.PathFinding;
+
+using Mechanicus.Dungeon.Mechanicus.CalraBex.PathFinding;
+using UnityEngine;
+
+namespace BehaviorDesigner.Runtime.Mechanicus
+
+{
+    /// <summary>
+    /// Picks the nearest target, then the action for it whose end square lies farthest from the
+    /// target.
+    /// </summary>
+    [TaskCategory("Mechanicus/Select")]
+    public class SelectClosestTargetMaxMoveRange : SelectTarget
+    {
+        protected override void ChooseTarget () {
+            float distance = float.MaxValue;
+            INode lastTarget = null;
+            foreach (TargetAction targetAction in sharedTargetActions.Value) {
+                float cost = Vector3.Distance (nodeSkillable.GetCenterPosition (), targetAction.TargetDestroyableInfo.GetTarget ().GetCenterPosition ());
+                if (cost > distance)
+                    continue;
+                distance = cost;
+                targetActionSelected = targetAction;
+                // The target is stored apart from the action because targetActionSelected is
+                // overwritten in the second pass.
+                lastTarget = targetAction.GetTarget ();
+            }
+            if (sharedTargetActionSelected == null)
+                return;
+            distance = 0f;
+            foreach (TargetAction targetAction in sharedTargetActions.Value) {
+                if (targetAction.TargetDestroyableInfo.GetTarget () != lastTarget)
+                    continue;
+                // Destination is used here without a null check, so every action for the chosen
+                // target must carry a move.
+                float cost = Vector3.Distance (targetAction.Destination.node.Position, targetAction.TargetDestroyableInfo.GetTarget ().GridNode.Position);
+                foreach (GridNode node in targetAction.TargetDestroyableInfo.GetTarget ().GetGridNodes ()) {
+                    // Each loop pass overwrites cost, so only the distance to the last square
+                    // returned by GetGridNodes counts in the test below.
+                    cost = Vector3.Distance (targetAction.Destination.node.Position, node.Position);
+                    if (cost < distance)
+                        continue;
+                }
+                if (cost < distance)
+                    continue;
+                distance = cost;
+                targetActionSelected = targetAction;
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace Mechanicus.Config.I2Localization
+{
+	/// <summary>
+	/// D-pad down sprite for each gamepad type. There is no keyboard equivalent, so the prompt
+	/// becomes an empty string without a gamepad.
+	/// </summary>
+	public class I2LocGlobalParamActionDPadDown : I2LocGlobalParamAction
+	{
+		//-------------------------------------------------------------------------
+		protected override string GetSwitchValue() => SWITCH_DPAD_DOWN;
+
+		//-------------------------------------------------------------------------
+		protected override string GetXboxValue() => XBOX_DPAD_DOWN;
+
+		//-------------------------------------------------------------------------
+		protected override string GetPs4Value() => PS4_DPAD_DOWN;
+
+		//-------------------------------------------------------------------------
+		protected override string GetKeyboardValue() => string.Empty;
+	}
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using ZenveVik.GameSystems.Contexts;
+using Mechanicus.Config.I2Localization;
+using Mechanicus.UI;
+using I2.Loc;
+
+namespace Mechanicus.Contexts
+{
+    /// <summary>
+    /// Second-skin helper bar with confirm on submit and close on cancel.
+    /// </summary>
+    public class GameContextDungeonCanticlePicker : GameContext<GameContextDungeonCanticlePicker>
+    {
+        public GameContextDungeonCanticlePicker()
+        {
+        }
+
+        protected override IEnumerable<GameContextBehaviour> SetupBehaviours()
+        {
+            yield return new GameContextBehaviourControllerHelperOpen()
+                .SetSkin(ControllerHelper.SKIN.SKIN_2)
+                .SetAction1(ScriptLocalization.DlcHeretek.ActionConfirm , I2LocalizationConfig.GLOBAL_ACTION.G_SUBMIT)
+                .SetAction2(ScriptLocalization.UI.BtnClose, I2LocalizationConfig.GLOBAL_ACTION.G_CANCEL);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using ZenveVik.GameSystems.Contexts;
+using Mechanicus.Config.I2Localization;
+using Mechanicus.UI;
+using I2.Loc;
+
+namespace Mechanicus.Contexts
+{
+    /// <summary>
+    /// Second-skin helper bar showing only confirm on submit.
+    /// </summary>
+    public class GameContextExplorationMissionEnd : GameContext<GameContextExplorationMissionEnd>
+    {
+        public GameContextExplorationMissionEnd()
+        {
+        }
+
+        protected override IEnumerable<GameContextBehaviour> SetupBehaviours()
+        {
+            yield return new GameContextBehaviourControllerHelperOpen()
+                .SetSkin(ControllerHelper.SKIN.SKIN_2)
+                .SetAction1(ScriptLocalization.DlcHeretek.ActionConfirm , I2LocalizationConfig.GLOBAL_ACTION.G_SUBMIT);
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using ZenveVik.Interfaces.Triggers;
+using Events;
+using Global.Events;
+using Mechanicus.Dungeon.Entities;
+using Mechanicus.Dungeon.Controllers;
+using Mechanicus.Dungeon.Actions;
+using Mechanicus.Dungeon.Managers;
+using Mechanicus.Dungeon.Presenters;
+using Mechanicus.Dungeon.Story;
+using Mechanicus.Dungeon.UI;
+using Mechanicus.Utils;
+using ZenveVik.AssetLibrary;
+using ZenveVik.Utils;
+using DG.Tweening;
+using UnityEngine;
+using ZenveVik.Dungeon.Managers;
+using Sirenix.OdinInspector;
+
+namespace Mechanicus.Data.Entities
+{
+	/// <summary>
+	/// Base for platform setup components; the two fields below share order 50 so they sit together
+	/// after subclass fields in the inspector.
+	/// </summary>
+	public abstract class PlatformDataMb : SerializedMonoBehaviour
+	{
+		[PropertyOrder(50)] public bool autoExecuteWhenEnterRoom;
+		/// <summary>
+		/// Full-turn numbers at which the platform acts on its own; an empty list means no
+		/// turn-based auto execution.
+		/// </summary>
+		[PropertyOrder(50)] public List<int> autoExecuteAtFullTurns = new List<int>();
+	}
+}

@@ -1,0 +1,5 @@
+namespace Mechanicus.Dungeon.Data.Buffs;
+
+public class BuffMovement : Buff
+{
+}

@@ -1,0 +1,39 @@
+using Mechanicus.Dungeon.Data.Attributes;
+using System;
+using UnityEngine;
+
+namespace Mechanicus.Dungeon.Data.Buffs
+{
+    /// <summary>
+    /// Une zone qui reduit les dégats reçus par les joueurs
+    /// </summary>
+    public class BuffPlayerReduceDamagePhysicalTaken : BuffPlayerAttributeModifier<AttributeReceiveDamageEnergeticDecrease>
+    {
+        /// <summary>
+        /// Set in the inspector; its value is used whole as the additive reduction.
+        /// </summary>
+        [SerializeField]
+        private int reduiceDamage;
+
+        public override object Clone()
+        {
+            var buff = base.Clone() as BuffPlayerReduceDamagePhysicalTaken;
+            buff.reduiceDamage = reduiceDamage;
+            return buff;
+        }
+
+        /// <summary>
+        /// This class uses the energy damage-decrease attribute, so the reduction applies to the
+        /// energy damage taken.
+        /// </summary>
+        public override float GetAttributeValue()
+        {
+            return reduiceDamage;
+        }
+
+        protected override Attribute.TYPE GetAttributeType()
+        {
+            return Attribute.TYPE.ADD;
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System.Linq;
+using ZenveVik.I2Localization;
+using Mechanicus.Dungeon.Data.Attributes;
+using Mechanicus.Dungeon.Data.Buffs;
+using Sirenix.Utilities;
+namespace Mechanicus.Dungeon.Data.Skills
+{
+	/// <summary>
+	/// Fills the placeholder with the first AttributeRange modifier, truncated to an integer.
+	/// </summary>
+	public class SkillI2LocOwnerBuffableInitializeGenericRange : SkillI2LocOwnerBuffableInitialize<BuffGeneric>
+	{
+		protected override void SetData(BuffGeneric buff, ref I2LocParamValue data, ref string valueUsedForPlural)
+		{
+			var enumerable = buff.GetModifiers().FilterCast<AttributeRange>();
+			// A null sequence or no range modifier leaves both the text and the plural key empty
+			// instead of throwing.
+			if (enumerable == null)
+			{
+				data.Value = string.Empty;
+				valueUsedForPlural = data.Value;
+				return;
+			}
+			AttributeRange attributeRange = enumerable.FirstOrDefault();
+			if (attributeRange == null)
+			{
+				data.Value = string.Empty;
+				valueUsedForPlural = data.Value;
+				return;
+			}
+			int num = (int)attributeRange.GetValue(null);
+			data.Value = num.ToString();
+			valueUsedForPlural = data.Value;
+		}
+	}
+}

@@ -1,0 +1,21 @@
+using System.Linq;
+using ZenveVik.I2Localization;
+using Mechanicus.Dungeon.Data.Attributes;
+using Mechanicus.Dungeon.Data.Buffs;
+namespace Mechanicus.Dungeon.Data.Skills
+{
+	/// <summary>
+	/// Takes the first AttributeCritical modifier, truncated to an integer; First throws if the
+	/// buff has none.
+	/// </summary>
+	public class SkillI2LocOwnerBuffableInitializeTravellerCritical : SkillI2LocOwnerBuffableInitialize<BuffTraveller>
+	{
+		protected override void SetData(BuffTraveller buff, ref I2LocParamValue data, ref string valueUsedForPlural)
+		{
+			var critical = buff.GetModifiers().OfType<AttributeCritical>().First();
+			int num = (int)critical.GetValue(null);
+			data.Value = num.ToString();
+			valueUsedForPlural = data.Value;
+		}
+	}
+}

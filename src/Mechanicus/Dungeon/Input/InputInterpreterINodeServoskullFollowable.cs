@@ -1,0 +1,11 @@
+using ZenveVik.Inputs;
+
+namespace Mechanicus.Dungeon.Input
+{
+	/// <summary>
+	/// Adds no events or bindings; all behaviour comes from the base component interpreter.
+	/// </summary>
+	public class InputInterpreterINodeServoskullFollowable : InputInterpreterComponent<Entities.INodeServoskullFollowable>
+	{
+	}
+}

@@ -1,0 +1,28 @@
+using Mechanicus.Config;
+using Mechanicus.Dungeon.UI;
+
+namespace Mechanicus.Dungeon.Timelines
+{
+    /// <summary>
+    /// Starts a loading transition to the Heretek victory ending. The step does not wait for the
+    /// load.
+    /// </summary>
+    public class StepUILoadingGoToEndingVictoryDlcHeretek : Step
+    {
+        public StepUILoadingGoToEndingVictoryDlcHeretek() {}
+
+        public override void Start()
+        {
+            UILoading.Instance.GoTo(GameStateConfig.endingVictoryDlcHeretek, null, true);
+        }
+
+        public override bool Update(float deltaTime)
+        {
+            return true;
+        }
+
+        public override void End()
+        {
+        }
+    }
+}

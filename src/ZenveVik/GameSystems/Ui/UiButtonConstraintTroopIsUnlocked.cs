@@ -1,0 +1,61 @@
+using Mechanicus.Dungeon.Data.Libraries;
+using Mechanicus.Saves;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace ZenveVik.GameSystems.Ui
+{
+    // Some setting may not be active depending on the state of the game
+    // We want EventsSystem to execute Navigation StateChangeNewSelection, StateChangeValidation only for active targets
+    // DO NOT REMOVE THIS CLASS
+    [RequireComponent(typeof(UiButton))]
+    public class UiButtonConstraintTroopIsUnlocked : UiButtonConstraint
+    {
+        // --------------------------------------------------------------------
+
+        [SerializeField]
+        UIArkMechTechTreeTroop UITroop;
+
+        // --------------------------------------------------------------------
+
+        [Sirenix.OdinInspector.ShowInInspector]
+        bool isActive;
+
+        // --------------------------------------------------------------------
+
+        void OnEnable()
+        {
+        }
+
+        void OnDisable()
+        {
+        }
+
+        /// <summary>
+        /// Refreshes the button only on frames where the troop's unlocked state differs from the
+        /// cached flag.
+        /// </summary>
+        void Update()
+        {
+            if (isActive == IsValid())
+                return;
+
+            // The early return proves the two differ, so negating the flag re-syncs it with
+            // IsValid().
+            isActive = !isActive;
+            RefreshButtonState();
+        }
+
+        public override bool IsValid()
+        {
+            // Reads UITroop.troopBlueprint without a null check, so both must be assigned before
+            // this component updates.
+            if ( UITroop.troopBlueprint.IsUnlocked())
+                return true;
+            return false;
+
+        }
+    }
+}
