@@ -139,7 +139,7 @@ namespace UnityEngine
                 return false;
             if (field.IsPublic)
                 return true;
-            return field.GetCustomAttributes(true).Any(a => a.GetType().Name == "SerializeField" || a.GetType().Name == "OdinSerializeAttribute" || a.GetType().Name == "SerializeReference");
+            return field.GetCustomAttributes(true).Any(a => a.GetType().Name == "SerializeField" || a.GetType().Name == "OdinSerializeAttribute");
         }
 
         internal static void CopySerializedFields(object source, object target, Dictionary<object, object> map)

@@ -149,7 +149,7 @@ namespace I2.Loc
 		/// Accessors for terms under the "DlcHeretek/" category. They follow the same rule as the
 		/// console block: the string literal is the key, and it must match a source term exactly.
 		/// </summary>
-		public static class DlcHeretek
+		public static partial class DlcHeretek
 		{
 			/// <summary>
 			/// The Achievement_Desc_N and Achievement_Name_N terms run from 25 to 35 as pairs. A

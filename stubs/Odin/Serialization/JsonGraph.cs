@@ -56,10 +56,17 @@ namespace Sirenix.Serialization
                 FloatParseHandling = FloatParseHandling.Double,
                 MaxDepth = null,
                 Formatting = format == DataFormat.JSON ? Formatting.Indented : Formatting.None,
-                Context = new StreamingContext(StreamingContextStates.All, new GraphState(unityObjects))
+                Context = CallContext(new GraphState(unityObjects))
             };
             return JsonSerializer.Create(settings);
         }
+
+#pragma warning disable SYSLIB0050
+        static StreamingContext CallContext(GraphState state)
+        {
+            return new StreamingContext(StreamingContextStates.All, state);
+        }
+#pragma warning restore SYSLIB0050
 
         internal static List<UnityEngine.Object> UnityObjectsOf(JsonSerializer serializer)
         {
@@ -90,7 +97,9 @@ namespace Sirenix.Serialization
             {
                 using (JsonTextReader reader = new JsonTextReader(text))
                 {
-                    return serializer.Deserialize(reader, type);
+                    if (!reader.Read())
+                        return null;
+                    return ReadSlot(reader, type, serializer);
                 }
             }
         }
@@ -167,6 +176,7 @@ namespace Sirenix.Serialization
         readonly PairConverter pairConverter = new PairConverter();
         readonly SlotConverter slotConverter = new SlotConverter();
         readonly DelegateConverter delegateConverter = new DelegateConverter();
+        readonly StackConverter stackConverter = new StackConverter();
 
         public GraphContractResolver()
         {
@@ -194,6 +204,12 @@ namespace Sirenix.Serialization
                 pairContract.Converter = pairConverter;
                 return pairContract;
             }
+            if (objectType.IsGenericType && objectType.GetGenericTypeDefinition() == typeof(Stack<>))
+            {
+                JsonArrayContract stackContract = CreateArrayContract(objectType);
+                stackContract.Converter = stackConverter;
+                return stackContract;
+            }
             JsonContract contract;
             if (HasNonStringKeys(objectType))
                 contract = CreateArrayContract(objectType);
@@ -203,9 +219,11 @@ namespace Sirenix.Serialization
                 contract = base.CreateContract(objectType);
             if (contract is JsonArrayContract array && array.CollectionItemType != null && JsonGraph.IsOpenSlot(array.CollectionItemType))
                 array.ItemConverter = slotConverter;
+            if (objectType.IsValueType)
+                contract.IsReference = false;
             // Arrays and collections built from a constructor cannot be shared on reading: such a collection is written whole
             // wherever it is met (its items keep their references).
-            if (contract is JsonArrayContract && (objectType.IsArray || !objectType.IsInterface && !objectType.IsAbstract && objectType.GetConstructor(Type.EmptyTypes) == null))
+            if (contract is JsonArrayContract && !CanBeShared(objectType))
                 contract.IsReference = false;
             if (contract is JsonDictionaryContract dictionary && dictionary.DictionaryValueType != null && JsonGraph.IsOpenSlot(dictionary.DictionaryValueType))
                 dictionary.ItemConverter = slotConverter;
@@ -220,6 +238,23 @@ namespace Sirenix.Serialization
             foreach (Type i in type.GetInterfaces())
                 if (i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IDictionary<,>))
                     return i.GetGenericArguments()[0] != typeof(string);
+            return false;
+        }
+
+        // Whether a collection can be read back as one shared object: it is made empty, then filled.
+        static bool CanBeShared(Type type)
+        {
+            if (type.IsArray)
+                return false;
+            if (type.IsInterface || type.IsAbstract)
+                return true;
+            if (type.GetConstructor(Type.EmptyTypes) == null)
+                return false;
+            if (typeof(IList).IsAssignableFrom(type))
+                return true;
+            foreach (Type i in type.GetInterfaces())
+                if (i.IsGenericType && i.GetGenericTypeDefinition() == typeof(ICollection<>))
+                    return true;
             return false;
         }
 
@@ -329,9 +364,16 @@ namespace Sirenix.Serialization
             };
         }
 
+#pragma warning disable SYSLIB0050
+        static bool IsNonSerialized(FieldInfo field)
+        {
+            return field.IsNotSerialized;
+        }
+#pragma warning restore SYSLIB0050
+
         static bool IsSerializedField(FieldInfo field)
         {
-            if (field.IsStatic || field.IsLiteral || field.IsNotSerialized)
+            if (field.IsStatic || field.IsLiteral || IsNonSerialized(field))
                 return false;
             Type type = field.FieldType;
             if (typeof(Delegate).IsAssignableFrom(type) || type.IsPointer || type == typeof(IntPtr) || type == typeof(UIntPtr))
@@ -342,8 +384,7 @@ namespace Sirenix.Serialization
                 return false;
             return field.IsPublic
                 || field.IsDefined(typeof(OdinSerializeAttribute), true)
-                || field.IsDefined(typeof(UnityEngine.SerializeField), true)
-                || field.IsDefined(typeof(UnityEngine.SerializeReference), true);
+                || field.IsDefined(typeof(UnityEngine.SerializeField), true);
         }
     }
 
@@ -427,9 +468,14 @@ namespace Sirenix.Serialization
         {
             Type type = value.GetType();
             Type[] args = type.GetGenericArguments();
+            object key = type.GetProperty("Key").GetValue(value);
+            // A pair whose engine-object key would be written as null (no list, or a destroyed object) is left out, as a
+            // dictionary cannot take a null key back.
+            if (key is UnityEngine.Object unityKey && (unityKey == null || JsonGraph.UnityObjectsOf(serializer) == null))
+                return;
             writer.WriteStartObject();
             writer.WritePropertyName("Key");
-            JsonGraph.WriteSlot(writer, type.GetProperty("Key").GetValue(value), args[0], serializer);
+            JsonGraph.WriteSlot(writer, key, args[0], serializer);
             writer.WritePropertyName("Value");
             JsonGraph.WriteSlot(writer, type.GetProperty("Value").GetValue(value), args[1], serializer);
             writer.WriteEndObject();
@@ -480,6 +526,43 @@ namespace Sirenix.Serialization
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
             return JsonGraph.ReadSlot(reader, objectType, serializer);
+        }
+    }
+
+    // A stack as a list from bottom to top, so that pushing the items back in order rebuilds it as it was.
+    internal sealed class StackConverter : JsonConverter
+    {
+        public override bool CanConvert(Type objectType)
+        {
+            return objectType.IsGenericType && objectType.GetGenericTypeDefinition() == typeof(Stack<>);
+        }
+
+        public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+        {
+            Type itemType = value.GetType().GetGenericArguments()[0];
+            List<object> items = new List<object>();
+            foreach (object item in (IEnumerable) value)
+                items.Insert(0, item);
+            writer.WriteStartArray();
+            foreach (object item in items)
+                JsonGraph.WriteSlot(writer, item, itemType, serializer);
+            writer.WriteEndArray();
+        }
+
+        public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+        {
+            if (reader.TokenType == JsonToken.Null)
+                return null;
+            Type itemType = objectType.GetGenericArguments()[0];
+            object stack = Activator.CreateInstance(objectType);
+            MethodInfo push = objectType.GetMethod("Push");
+            reader.Read();
+            while (reader.TokenType != JsonToken.EndArray)
+            {
+                push.Invoke(stack, new object[] { JsonGraph.ReadSlot(reader, itemType, serializer) });
+                reader.Read();
+            }
+            return stack;
         }
     }
 

@@ -1,4 +1,3 @@
-using ZenveVik.GameSystems.Common.Eces;
 using UnityEngine;
 using Sirenix.OdinInspector;
 using Sirenix.Serialization;

@@ -1,5 +1,3 @@
-using ZenveVik.GameSystems.Common;
-using ZenveVik.GameSystems.Common.Eces;
 using UnityEngine;
 using UnityEngine.UI;
 using Sirenix.OdinInspector;

@@ -1,0 +1,6 @@
+namespace ZenveVik.FOV
+{
+	public interface IFOVOwner
+	{
+	}
+}

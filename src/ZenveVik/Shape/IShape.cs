@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace ZenveVik.Shape
+{
+	public interface IShape
+	{
+		Vector3 GetOffset();
+	}
+}
