@@ -33,7 +33,7 @@ namespace UnityEngine
 
         internal bool StartedThisFrame(bool endOfFrame)
         {
-            return !endOfFrame && startFrame == Time.frameCount && waitingOn == null;
+            return !endOfFrame && startFrame == Time.frameCount;
         }
 
         internal void Stop()
