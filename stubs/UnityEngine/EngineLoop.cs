@@ -193,10 +193,11 @@ namespace UnityEngine
                 CollectActive(child.gameObject, order);
         }
 
-        internal static void DeactivateTree(GameObject root)
+        internal static void DeactivateTree(GameObject root, Action afterCollect = null)
         {
             List<GameObject> order = new List<GameObject>();
             CollectActive(root, order);
+            afterCollect?.Invoke();
             foreach (GameObject go in order)
                 DisableComponents(go);
         }

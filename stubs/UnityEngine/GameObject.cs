@@ -109,7 +109,7 @@ namespace UnityEngine
             if (!value)
             {
                 if (wasActive)
-                    EngineLoop.DeactivateTree(this);
+                    EngineLoop.DeactivateTree(this, () => activeSelfValue = false);
                 activeSelfValue = false;
             }
             else
