@@ -1,6 +1,7 @@
 using I2.Loc;
 using Mechanicus.Data.Constants;
 using UnityEngine;
+using ZenveVik.Utils.I2Localization;
 
 /// <summary>
 /// Unlock goal counting attacks made with one damage type.

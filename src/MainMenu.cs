@@ -26,6 +26,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using ZenveVik.Utils.I2Localization;
 
 /// <summary>
 /// Main menu controller; exposes itself through the static instance so the per-button scripts can

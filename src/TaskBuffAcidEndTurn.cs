@@ -15,6 +15,7 @@ using Mechanicus.Dungeon.Audios;
 using System.Collections.Generic;
 using Mechanicus.Dungeon.Blackbox;
 using Mechanicus.Utils.DataStruct;
+using ZenveVik.Utils.I2Localization;
 
 /// <summary>
 /// Deals acid damage to the buffed unit at the end of its turn, showing camera, text, effect and

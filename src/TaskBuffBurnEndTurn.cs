@@ -15,6 +15,7 @@ using Mechanicus.Dungeon.Audios;
 using System.Collections.Generic;
 using Mechanicus.Dungeon.Blackbox;
 using Mechanicus.Utils.DataStruct;
+using ZenveVik.Utils.I2Localization;
 
 /// <summary>
 /// Deals burn damage at end of turn; same flow as the acid task, but with fire effect, sound and

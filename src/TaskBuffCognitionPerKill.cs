@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using ZenveVik.AssetLibrary;
-using Dungeon.Blackbox.Timelines;
+using Mechanicus.Dungeon.Vfxs;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Data.Level;
@@ -10,6 +10,7 @@ using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.Timelines;
 using UnityEngine;
+using ZenveVik.Utils.I2Localization;
 
 /// <summary>
 /// Gives the owning player cognition points when the buffed unit kills something.

@@ -13,6 +13,7 @@ using Mechanicus.Dungeon.Timelines;
 using Mechanicus.Dungeon.Vfxs;
 using Mechanicus.Utils.DataStruct;
 using UnityEngine;
+using ZenveVik.Utils.I2Localization;
 
 /// <summary>
 /// Deals fixed acid-style damage to the buffed unit after it attacks.

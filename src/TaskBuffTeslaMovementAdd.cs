@@ -4,6 +4,7 @@ using Mechanicus.Data.Constants;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Timelines;
+using ZenveVik.Utils.I2Localization;
 
 public class TaskBuffTeslaMovementAdd : TaskBuff<BuffRadiumBullets>
 {

@@ -1,5 +1,4 @@
 using ZenveVik.Utils.Fmod;
-using Cinemachine;
 using FMODUnity;
 using Sirenix.OdinInspector;
 using UnityEngine;

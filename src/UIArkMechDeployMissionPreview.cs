@@ -10,6 +10,7 @@ using Mechanicus.Saves;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using ZenveVik.Utils.I2Localization;
 
 /// <summary>
 /// Fills the mission summary: title, objective list, a difficulty colour-coded against the default,

@@ -14,6 +14,7 @@ using Mechanicus.UI;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using ZenveVik.Utils.I2Localization;
 
 /// <summary>
 /// Character sheet panel: health, portrait, level, energy, skills, stats and equipment, kept in

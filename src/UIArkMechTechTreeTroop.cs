@@ -11,6 +11,7 @@ using Mechanicus.Saves;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using ZenveVik.Utils.I2Localization;
 
 /// <summary>
 /// Troop button in the tech tree: shows the portrait and the name with its tier, NORMAL once

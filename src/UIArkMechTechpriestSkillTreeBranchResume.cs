@@ -9,6 +9,7 @@ using Mechanicus.UI;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using ZenveVik.Utils.I2Localization;
 
 /// <summary>
 /// Summary of one skill tree branch: its title, art and a button for each unlocked skill.

@@ -8,6 +8,7 @@ using Mechanicus.UI;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using ZenveVik.Utils.I2Localization;
 
 /// <summary>
 /// Choice drawn as a text button with a number key label and optional reward icons.

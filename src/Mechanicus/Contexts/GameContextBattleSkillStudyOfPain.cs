@@ -5,7 +5,6 @@ using ZenveVik.GameSystems.Contexts;
 using ZenveVik.GameSystems.FunctionManager;
 using ZenveVik.TimeManager;
 using I2.Loc;
-using HQ;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Graphics;
 using Mechanicus.Config.I2Localization;

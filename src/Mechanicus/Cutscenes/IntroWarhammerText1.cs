@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Mechanicus.Dungeon.Data.Libraries;
 using TMPro;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.Cutscenes
 {

@@ -5,6 +5,7 @@ using I2.Loc;
 using System.Linq;
 using System.IO;
 using UnityEngine;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.Saves
 {

@@ -5,6 +5,7 @@ using I2.Loc;
 using Mechanicus.Dungeon.Data.Level.Room;
 using Sirenix.Serialization;
 using UnityEngine;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.Saves
 {

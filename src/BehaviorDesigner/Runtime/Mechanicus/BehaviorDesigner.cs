@@ -8,7 +8,6 @@ using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
-using RotaryHeart.Lib.SerializableDictionary;
 using UnityEngine;
 using UnityEngine.Serialization;
 using ZenveVik.AssetLibrary;

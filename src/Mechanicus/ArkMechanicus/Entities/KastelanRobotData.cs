@@ -12,6 +12,7 @@ using UnityEngine;
 using System;
 
 using Object = UnityEngine.Object;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.ArkMechanicus.Entities {
 	/// <summary>

@@ -11,6 +11,7 @@ using UnityEngine;
 using System;
 
 using Object = UnityEngine.Object;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.ArkMechanicus.Entities {
 	/// <summary>

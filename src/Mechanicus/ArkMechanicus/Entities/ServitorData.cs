@@ -13,6 +13,7 @@ using UnityEngine;
 
 
 using Object = UnityEngine.Object;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.ArkMechanicus.Entities
 {

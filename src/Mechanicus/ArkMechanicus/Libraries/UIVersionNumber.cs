@@ -1,6 +1,7 @@
 using I2.Loc;
 using TMPro;
 using UnityEngine;
+using ZenveVik.Utils.I2Localization;
 
 // -------------------------------------------------------------------------
 namespace Mechanicus.ArkMechanicus.Libraries

@@ -12,6 +12,7 @@ using Mechanicus.Contexts;
 using Mechanicus.Data.Libraries;
 using Mechanicus.Dungeon.Data.Libraries;
 using System.Collections.Generic;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.ArkMechanicus.UI
 {

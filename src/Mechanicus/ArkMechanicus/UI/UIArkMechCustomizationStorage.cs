@@ -1,3 +1,4 @@
+using ZenveVik.Utils.I2Localization;
 namespace Mechanicus.ArkMechanicus.UI
 {
     using System;

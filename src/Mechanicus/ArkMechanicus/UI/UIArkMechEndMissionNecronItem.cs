@@ -7,6 +7,7 @@ using Mechanicus.Data.Entities;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using ZenveVik.Utils.I2Localization;
 
 
 namespace Mechanicus.ArkMechanicus.UI

@@ -3,6 +3,7 @@ using Mechanicus.Data.Missions;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.ArkMechanicus.UI
 {

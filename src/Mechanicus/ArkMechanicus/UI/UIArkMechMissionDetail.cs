@@ -20,6 +20,7 @@ using Mechanicus.Saves;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.ArkMechanicus.UI
 {

@@ -14,6 +14,7 @@ using UnityEngine;
 using UnityEngine.Assertions;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.ArkMechanicus.UI
 {

@@ -18,7 +18,6 @@ using Mechanicus.Dungeon.HUD;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Contexts;
 using Mechanicus.Saves;
-using DG.DemiLib;
 using JetBrains.Annotations;
 using ZenveVik.Extensions;
 using ZenveVik.GameSystems.Contexts;

@@ -22,6 +22,7 @@ using ZenveVik.Application;
 using Mechanicus.Data;
 using Mechanicus.Trigger;
 using ZenveVik.AssetLibrary;
+using ZenveVik.Utils.I2Localization;
 
 
 namespace Mechanicus.ArkMechanicus.UI

@@ -8,6 +8,7 @@ using Mechanicus.Config;
 using Mechanicus.UI;
 using Mechanicus.Data.Missions;
 using ZenveVik.GameSystems.Contexts;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.ArkMechanicus.UI
 {

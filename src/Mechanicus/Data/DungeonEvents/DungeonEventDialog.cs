@@ -3,6 +3,7 @@ using System.Linq;
 using Mechanicus.Saves;
 using Mechanicus.Utils;
 using UnityEngine;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.Data.DungeonEvents
 {

@@ -1,10 +1,11 @@
+using Mechanicus.Data.Entities;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Schema;
 using Mechanicus.Dungeon.Blackbox.Actions;
 using Mechanicus.Dungeon.Blackbox.Tasks;
-using Mechanicus.Dungeon.Config.Search;
+using static Mechanicus.Dungeon.Config.Search;
 using Mechanicus.Dungeon.Data.Attributes;
 using Mechanicus.Dungeon.Data.Booster;
 using Mechanicus.Dungeon.Data.Buffs;

@@ -9,6 +9,7 @@ using Mechanicus.Data.Customizations;
 using Mechanicus.Data.Libraries;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using UnityEngine;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.Dungeon.Entities {
     /// <summary>

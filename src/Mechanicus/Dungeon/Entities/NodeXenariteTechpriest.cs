@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Mechanicus.Dungeon.Blackbox.Actions;
 using Mechanicus.Dungeon.Blackbox.Tasks;
-using Mechanicus.Dungeon.Config.Search;
+using static Mechanicus.Dungeon.Config.Search;
 using Mechanicus.Dungeon.Data.Booster;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Utils;

@@ -13,6 +13,7 @@ using Mechanicus.Saves;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.Dungeon.UI {
     /// <summary>

@@ -30,7 +30,7 @@ using Mechanicus.UI.Window;
 using UnityEngine;
 using UnityEngine.UI;
 using I2.Loc;
-using I2LocalizationManager = I2.Loc.LocalizationManager;
+using I2LocalizationManager = ZenveVik.Utils.I2Localization.I2LocalizationManager;
 
 namespace Mechanicus.Dungeon.UI {
 	/// <summary>

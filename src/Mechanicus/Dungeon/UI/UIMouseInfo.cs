@@ -44,7 +44,7 @@ namespace Mechanicus.Dungeon.UI
         private void Update()
         {
             // Offset of 16 right and 8 up keeps the box from covering the cursor.
-            rectTransform.anchoredPosition = Input.mousePosition + new Vector3(16f, 8f);
+            rectTransform.anchoredPosition = UnityEngine.Input.mousePosition + new Vector3(16f, 8f);
         }
 
         public void AddLine(

@@ -19,8 +19,8 @@ namespace Mechanicus.Dungeon.UI
         private void Update()
         {
             // Normalised to -1..1 from the screen centre, e.g. a mouse at the right edge gives 1.
-            float mouseOffsetX = (Input.mousePosition.x - (Screen.width * 0.5f)) / (Screen.width * 0.5f);
-            float mouseOffsetY = (Input.mousePosition.y - (Screen.height * 0.5f)) / (Screen.height * 0.5f);
+            float mouseOffsetX = (UnityEngine.Input.mousePosition.x - (Screen.width * 0.5f)) / (Screen.width * 0.5f);
+            float mouseOffsetY = (UnityEngine.Input.mousePosition.y - (Screen.height * 0.5f)) / (Screen.height * 0.5f);
             // The sign is flipped so the element moves away from the cursor, by 0.5 units at most.
             Vector2 mouseOffset = new Vector2(-1f * mouseOffsetX * mouseOffsetMax, -1f * mouseOffsetY * mouseOffsetMax);
             // The same sine is used on both axes, so the time sway runs diagonally with amplitude

@@ -6,6 +6,7 @@ using TMPro;
 using System;
 using ZenveVik.GameSystems.Contexts;
 using Mechanicus.Contexts;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.UI.Window
 {

@@ -13,6 +13,7 @@ using UnityEngine.UI;
 using static Mechanicus.UI.Window.UIWindowNewGameExtraSettingsOption;
 using Button = UnityEngine.UI.Button;
 using Selectable = UnityEngine.UI.Selectable;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.UI.Window
 {

@@ -9,6 +9,7 @@ using Mechanicus.Data.Constants;
 using Mechanicus.Game;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Contexts;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.UI.Window
 {

@@ -10,6 +10,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Mechanicus.Contexts;
 using ZenveVik.TimeManager;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.UI.Window
 {

@@ -13,6 +13,7 @@ using Mechanicus.Exceptions;
 using Mechanicus.Keys;
 using Mechanicus.Saves;
 using System;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.UI.Window
 {

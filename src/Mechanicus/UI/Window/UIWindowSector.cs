@@ -8,6 +8,7 @@ using System;
 using System.Collections;
 using DG.Tweening;
 using Rewired;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.UI.Window
 {

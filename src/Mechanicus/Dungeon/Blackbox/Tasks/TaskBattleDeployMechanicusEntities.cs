@@ -1,3 +1,4 @@
+using ZenveVik.Utils.I2Localization;
 namespace Mechanicus.Dungeon.Blackbox.Tasks
 {
     using System;

@@ -31,7 +31,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
         /// <summary>
         /// Raised only after all cleanup tasks and the battle end action have been queued.
         /// </summary>
-        public static event Action OnExecute;
+        public static event System.Action OnExecute;
         
         public override IEnumerator Execute()
         {

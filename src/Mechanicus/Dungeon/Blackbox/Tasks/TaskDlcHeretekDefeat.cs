@@ -9,6 +9,7 @@ using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Input;
 using Mechanicus.Dungeon.Timelines;
 using UnityEngine;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks {
     public class TaskDlcHeretekDefeat : Task {

@@ -7,6 +7,7 @@ using Mechanicus.Dungeon.Timelines;
 using UnityEngine;
 using ZenveVik.AssetLibrary;
 using Mechanicus.Dungeon.Data.Libraries;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks
 {

@@ -15,6 +15,7 @@ using ZenveVik.Utils.Fmod;
 using Mechanicus.General;
 using Mechanicus.Saves;
 using UnityEngine;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks
 {

@@ -37,7 +37,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 		}
 		public override IEnumerator Execute()
 		{
-			foreach (Player player in AssetLibrary.Get<DungeonLibrary>().players)
+			foreach (Mechanicus.Dungeon.Entities.Player player in AssetLibrary.Get<DungeonLibrary>().players)
 			{
 				SavedNode selectedSavedNode = null;
 				// If no saved node matches a player, TaskPlayerInit gets a null injected node.

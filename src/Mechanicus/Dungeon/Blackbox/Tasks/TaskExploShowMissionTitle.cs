@@ -7,6 +7,7 @@ using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Timelines;
 using Mechanicus.Saves;
 using UnityEngine;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks
 {

@@ -1,4 +1,3 @@
-using DG.Blending;
 using DG.Tweening;
 using Mechanicus.ArkMechanicus.Audio;
 using Mechanicus.Config;

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using DG.Blending;
 using DG.Tweening;
 using Mechanicus.ArkMechanicus.Audio;
 using Mechanicus.Config;

@@ -6,7 +6,6 @@ using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Input;
 using Mechanicus.Dungeon.Timelines;
 using Mechanicus.UI.Component;
-using Core = Rewired.Core;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks {
     /// <summary>

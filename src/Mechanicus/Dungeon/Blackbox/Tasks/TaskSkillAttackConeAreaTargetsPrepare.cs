@@ -21,6 +21,7 @@ using Mechanicus.Dungeon.Input;
 using Mechanicus.Dungeon.Timelines;
 using UnityEngine;
 using ZenveVik.GameSystems.Contexts;
+using ZenveVik.Utils.I2Localization;
 namespace Mechanicus.Dungeon.Blackbox.Tasks
 {
 public abstract class TaskSkillAttackConeAreaTargetsPrepare : TaskSkillAttackPrepare, ITaskInitializable

@@ -21,6 +21,7 @@ using Mechanicus.Dungeon.HUD;
 using Mechanicus.Dungeon.Input;
 using Mechanicus.Dungeon.Timelines;
 using UnityEngine;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks
 {

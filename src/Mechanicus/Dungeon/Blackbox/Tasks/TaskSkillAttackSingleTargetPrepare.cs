@@ -25,6 +25,7 @@ using Mechanicus.Dungeon.Timelines;
 using Mechanicus.Dungeon.Timelines.View.UI;
 using Mechanicus.Saves;
 using UnityEngine;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks
 {

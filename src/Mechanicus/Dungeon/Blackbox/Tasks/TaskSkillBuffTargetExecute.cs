@@ -1,7 +1,7 @@
 using ZenveVik.Utils.YieldInstruction;
 using System.Collections;
 using System.Collections.Generic;
-using Mechanicus.Data.Buffs;
+using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Data.Skills;
 using Mechanicus.Dungeon.Blackbox.Actions;
 using Mechanicus.Dungeon.Config;

@@ -15,6 +15,7 @@ using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.Input;
 using Mechanicus.Dungeon.Timelines;
 using UnityEngine;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks
 {

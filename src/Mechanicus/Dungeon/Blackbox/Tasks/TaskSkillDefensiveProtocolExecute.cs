@@ -17,6 +17,7 @@ using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Timelines;
 using Mechanicus.Dungeon.Vfxs;
+using ZenveVik.Utils.I2Localization;
 
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks {

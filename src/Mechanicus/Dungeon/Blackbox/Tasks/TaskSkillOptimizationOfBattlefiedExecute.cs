@@ -14,6 +14,7 @@ using Mechanicus.Dungeon.Timelines;
 using Mechanicus.Dungeon.Vfxs;
 using Sirenix.Utilities;
 using UnityEngine;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks {
     /// <summary>

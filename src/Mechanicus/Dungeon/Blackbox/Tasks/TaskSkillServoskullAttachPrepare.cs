@@ -26,6 +26,7 @@ using Pathfinding;
 using I2.Loc;
 using Mechanicus.Data.Libraries;
 using GridNode = ZenveVik.PathFinding.GridNode;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks
 {

@@ -26,6 +26,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Mechanicus.Contexts;
 using System.Linq;
+using ZenveVik.Utils.I2Localization;
 namespace Mechanicus.Dungeon.Blackbox.Tasks
 {
     using Cameras;

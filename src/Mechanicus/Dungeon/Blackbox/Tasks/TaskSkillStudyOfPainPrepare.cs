@@ -19,6 +19,7 @@ using Mechanicus.Dungeon.Data.Models;
 using ZenveVik.GameSystems.Contexts;
 using Mechanicus.Contexts;
 using Mechanicus.Data.Constants;
+using ZenveVik.Utils.I2Localization;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks  {
 	/// <summary>

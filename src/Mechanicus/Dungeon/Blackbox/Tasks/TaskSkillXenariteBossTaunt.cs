@@ -16,6 +16,7 @@ using Mechanicus.Dungeon.Timelines;
 using Mechanicus.Dungeon.Vfxs;
 
 using UnityEngine;
+using ZenveVik.Utils.I2Localization;
 
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks {

@@ -6,7 +6,6 @@ using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.Timelines;
-using TimerTask.Helper;
 using UnityEngine;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks

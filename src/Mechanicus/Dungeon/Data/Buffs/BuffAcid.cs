@@ -1,4 +1,3 @@
-using BehaviorDesigner.Runtime.Tasks.Biped.PlayerActions;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using UnityEngine;
 using Sirenix.OdinInspector;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BehaviorDesigner.Runtime.Tasks.Biped;
 using ZenveVik.I2Localization;
 using ZenveVik.Utils.I2Localization;
 using JetBrains.Annotations;

@@ -1,5 +1,6 @@
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Data.Attributes;
+using Attribute = Mechanicus.Dungeon.Data.Attributes.Attribute;
 using System;
 using UnityEngine;
 

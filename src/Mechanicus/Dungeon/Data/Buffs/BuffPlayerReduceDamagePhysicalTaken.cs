@@ -1,4 +1,5 @@
 using Mechanicus.Dungeon.Data.Attributes;
+using Attribute = Mechanicus.Dungeon.Data.Attributes.Attribute;
 using System;
 using UnityEngine;
 

@@ -280,7 +280,7 @@ namespace Mechanicus.Dungeon.Data.Libraries
 			{
 				Cursor.visible = false;
 				// Stores the cursor position so CheckMouse only switches back after a real move.
-				mousePosition = Input.mousePosition;
+				mousePosition = UnityEngine.Input.mousePosition;
 				standaloneInputModule.allowMouseInput = false;
 				standaloneInputModule.allowMouseInputIfTouchSupported = false;
 				Selectable selectable = null;
@@ -292,7 +292,7 @@ namespace Mechanicus.Dungeon.Data.Libraries
 					foreach(var select in GetAllSelectables())
 					{
 						if (!IsSelectableValid(select.gameObject)) continue;
-						float distance = Vector3.Distance(Input.mousePosition, RectTransformUtility.WorldToScreenPoint(null, select.transform.position));
+						float distance = Vector3.Distance(UnityEngine.Input.mousePosition, RectTransformUtility.WorldToScreenPoint(null, select.transform.position));
 						if(distance < minDistance)
 						{
 							minDistance = distance;
@@ -342,7 +342,7 @@ namespace Mechanicus.Dungeon.Data.Libraries
 		{
 			// The cursor must move at least 10 pixels from the stored position; smaller jitter
 			// keeps gamepad mode.
-			bool isMouseMoved = Vector3.Distance(mousePosition, Input.mousePosition) >= 10f;
+			bool isMouseMoved = Vector3.Distance(mousePosition, UnityEngine.Input.mousePosition) >= 10f;
 			if (isMouseMoved)
 			{
 				Cursor.visible = true;

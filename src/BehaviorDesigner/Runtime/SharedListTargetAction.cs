@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using BehaviorDesigner.Runtime.Mechanicus;
+
+namespace BehaviorDesigner.Runtime {
+    /// <summary>
+    /// Behaviour tree variable holding the target actions found by a GetTargets task, for the
+    /// Select tasks to choose from.
+    /// </summary>
+    [Serializable]
+    public class SharedListTargetAction : SharedVariable<List<TargetAction> > {
+        /// <summary>
+        /// Wraps the same list rather than copying it, so changes made through either side are
+        /// visible to both.
+        /// </summary>
+        public static implicit operator SharedListTargetAction(List<TargetAction> value) {
+            return new SharedListTargetAction { Value = value };
+        }
+    }
+}

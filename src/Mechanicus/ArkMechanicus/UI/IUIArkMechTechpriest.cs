@@ -1,0 +1,12 @@
+using Mechanicus.ArkMechanicus.Entities;
+
+namespace Mechanicus.ArkMechanicus.UI
+{
+    /// <summary>
+    /// A hub widget that shows one techpriest.
+    /// </summary>
+    public interface IUIArkMechTechpriest
+    {
+        void Populate(TechpriestData techpriestData);
+    }
+}

@@ -1,0 +1,25 @@
+namespace Mechanicus.Dungeon.Blackbox.Actions
+{
+	/// <summary>
+	/// Action working on one object, such as a node.
+	/// </summary>
+	public abstract class ActionItem<T> : Action
+	{
+		protected T item;
+
+		protected ActionItem(T item)
+		{
+			this.item = item;
+		}
+
+		public T GetItem()
+		{
+			return item;
+		}
+
+		public override string ToString()
+		{
+			return base.ToString() + " item: " + item;
+		}
+	}
+}

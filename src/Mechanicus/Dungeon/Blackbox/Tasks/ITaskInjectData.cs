@@ -1,0 +1,9 @@
+namespace Mechanicus.Dungeon.Blackbox.Tasks
+{
+    /// <summary>
+    /// Task that rebuilds a node's view and links from the saved data just injected into it.
+    /// </summary>
+    public interface ITaskInjectData : ITask
+    {
+    }
+}

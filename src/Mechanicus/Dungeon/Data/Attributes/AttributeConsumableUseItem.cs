@@ -1,0 +1,19 @@
+using System;
+
+namespace Mechanicus.Dungeon.Data.Attributes
+{
+	/// <summary>
+	/// Number of items a consumable skill takes from its equipment's stock on each use.
+	/// </summary>
+	[Serializable]
+	public class AttributeConsumableUseItem : Attribute
+	{
+		public AttributeConsumableUseItem()
+		{
+		}
+
+		public AttributeConsumableUseItem(float value) : base(value)
+		{
+		}
+	}
+}

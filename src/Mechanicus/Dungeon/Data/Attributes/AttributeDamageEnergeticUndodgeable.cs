@@ -1,0 +1,19 @@
+using System;
+
+namespace Mechanicus.Dungeon.Data.Attributes
+{
+	/// <summary>
+	/// Above 0, the unit's energetic damage cannot be dodged.
+	/// </summary>
+	[Serializable]
+	public class AttributeDamageEnergeticUndodgeable : Attribute
+	{
+		public AttributeDamageEnergeticUndodgeable()
+		{
+		}
+
+		public AttributeDamageEnergeticUndodgeable(float value) : base(value)
+		{
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace Mechanicus.Dungeon.Data.Attributes
+{
+	/// <summary>
+	/// Distance a skill pushes its target back.
+	/// </summary>
+	[Serializable]
+	public class AttributePushBack : Attribute
+	{
+		public AttributePushBack()
+		{
+		}
+
+		public AttributePushBack(float value) : base(value)
+		{
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace Mechanicus.Dungeon.Data.Attributes
+{
+	/// <summary>
+	/// Range added to the unit's skills.
+	/// </summary>
+	[Serializable]
+	public class AttributeRange : Attribute
+	{
+		public AttributeRange()
+		{
+		}
+
+		public AttributeRange(float value) : base(value)
+		{
+		}
+	}
+}

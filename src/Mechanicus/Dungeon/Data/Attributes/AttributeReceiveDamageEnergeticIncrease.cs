@@ -1,0 +1,19 @@
+using System;
+
+namespace Mechanicus.Dungeon.Data.Attributes
+{
+	/// <summary>
+	/// Damage taken from energetic hits is raised by this amount.
+	/// </summary>
+	[Serializable]
+	public class AttributeReceiveDamageEnergeticIncrease : Attribute
+	{
+		public AttributeReceiveDamageEnergeticIncrease()
+		{
+		}
+
+		public AttributeReceiveDamageEnergeticIncrease(float value) : base(value)
+		{
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace Mechanicus.Dungeon.Data.Attributes
+{
+	/// <summary>
+	/// Damage taken from physical hits is raised by this amount.
+	/// </summary>
+	[Serializable]
+	public class AttributeReceiveDamagePhysicalIncrease : Attribute
+	{
+		public AttributeReceiveDamagePhysicalIncrease()
+		{
+		}
+
+		public AttributeReceiveDamagePhysicalIncrease(float value) : base(value)
+		{
+		}
+	}
+}

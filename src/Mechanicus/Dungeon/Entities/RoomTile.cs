@@ -1,0 +1,593 @@
+using System.Collections.Generic;
+using System.Linq;
+using ZenveVik.AssetLibrary;
+using ZenveVik.Utils.BFS;
+using Mechanicus.Data.DungeonEvents;
+using Mechanicus.Data.Missions;
+using Mechanicus.Dungeon.Config;
+using Mechanicus.Dungeon.Data.Libraries;
+using Mechanicus.Dungeon.Data.Level;
+using UnityEngine;
+
+namespace Mechanicus.Dungeon.Entities
+{
+	/// <summary>
+	/// One room of the dungeon map: the cells of its shape, the roads leaving it and the events
+	/// placed in it. Its state is a RoomTileData, which the save stores as it is. Events are first
+	/// accepted with AddEvent, then spawned by the map and registered with AddNodeEvent.
+	/// </summary>
+	public class RoomTile : MonoBehaviour, IBFSNode<RoomTile>
+	{
+		/// <summary>
+		/// An event accepted by the room and not spawned yet.
+		/// </summary>
+		public class PendingEvent
+		{
+			public DungeonEvent dungeonEvent;
+			public Objective objective;
+			public List<Glyph> glyphs;
+		}
+
+		[SerializeField] private RoomTileData data = new RoomTileData();
+
+		private Map map;
+		private readonly List<RoomConnection> connections = new List<RoomConnection>();
+		private readonly List<INodeDungeonEvent> nodeEvents = new List<INodeDungeonEvent>();
+		private readonly List<INodeDungeonEventDoor> nodeEventsDoor = new List<INodeDungeonEventDoor>();
+		private readonly List<PendingEvent> pendingEvents = new List<PendingEvent>();
+		private readonly Dictionary<Vector2, object> occupiedCells = new Dictionary<Vector2, object>();
+		private readonly List<DungeonConfig.POSITION> doors = new List<DungeonConfig.POSITION>();
+		private GameObject icon;
+
+		private bool displayed = true;
+		private bool visited;
+		private bool current;
+		private bool hovered;
+		private bool selected;
+
+		#region Setup
+		/// <summary>
+		/// Called by the map when the room is placed: the room is known by its base cell.
+		/// </summary>
+		public void Setup(Map map, Vector2 basePosition, RoomShape roomShape)
+		{
+			this.map = map;
+			this.data.basePosition = basePosition;
+			this.data.position = basePosition;
+			this.data.roomShape = roomShape;
+		}
+
+		/// <summary>
+		/// Gives the room the battle it leads to.
+		/// </summary>
+		public void Generate(RoomData roomData, RoomTemplateData.TEMPLATE template, Room.TYPE roomType)
+		{
+			this.data.roomData = roomData;
+			this.data.template = template;
+			this.data.roomType = roomType;
+		}
+
+		/// <summary>
+		/// Takes the saved state. The saved events are not kept here: the map spawns them again
+		/// and registers them, after which GetRoomTileData lists them anew.
+		/// </summary>
+		public void SetData(RoomTileData roomTileData)
+		{
+			if (roomTileData == null)
+			{
+				return;
+			}
+
+			this.data.basePosition = roomTileData.basePosition;
+			this.data.position = roomTileData.position;
+			this.data.roomShape = roomTileData.roomShape;
+			this.data.roomData = roomTileData.roomData;
+			this.data.template = roomTileData.template;
+			this.data.roomType = roomTileData.roomType;
+			this.data.revealEvent = roomTileData.revealEvent;
+		}
+
+		/// <summary>
+		/// The live state, with the spawned events listed as they are now.
+		/// </summary>
+		public RoomTileData GetRoomTileData()
+		{
+			this.data.savedNodeEvent = new List<RoomTileData.SavedNodeEvent>();
+			foreach (INodeDungeonEvent nodeEvent in this.nodeEvents)
+			{
+				if (IsDestroyed(nodeEvent))
+				{
+					continue;
+				}
+				this.data.savedNodeEvent.Add(new RoomTileData.SavedNodeEvent(nodeEvent.GetDungeonEvent(), nodeEvent.GetGameObject().transform.position, nodeEvent.Data));
+			}
+
+			this.data.savedNodeEventsDoor = new List<RoomTileData.SavedNodeEvent>();
+			foreach (INodeDungeonEventDoor nodeEvent in this.nodeEventsDoor)
+			{
+				if (IsDestroyed(nodeEvent))
+				{
+					continue;
+				}
+				this.data.savedNodeEventsDoor.Add(new RoomTileData.SavedNodeEvent(nodeEvent.GetDungeonEvent(), nodeEvent.GetGameObject().transform.position, nodeEvent.Data));
+			}
+
+			return this.data;
+		}
+
+		public Vector2 GetPosition()
+		{
+			return this.data.position;
+		}
+
+		public Vector2 GetBasePosition()
+		{
+			return this.data.basePosition;
+		}
+
+		public RoomData GetRoomData()
+		{
+			return this.data.roomData;
+		}
+
+		public RoomTemplateData.TEMPLATE GetTemplate()
+		{
+			return this.data.template;
+		}
+
+		public Room.TYPE GetRoomType()
+		{
+			return this.data.roomType;
+		}
+
+		public Map GetMap()
+		{
+			return this.map;
+		}
+
+		/// <summary>
+		/// Map cells covered by the room shape; a room without shape covers its base cell.
+		/// </summary>
+		public IEnumerable<Vector2> GetCells()
+		{
+			if (this.data.roomShape == null || this.data.roomShape.cells == null || this.data.roomShape.cells.Count == 0)
+			{
+				yield return this.data.basePosition;
+				yield break;
+			}
+
+			foreach (Vector2 cell in this.data.roomShape.cells)
+			{
+				yield return this.data.basePosition + cell;
+			}
+		}
+
+		public bool Contains(Vector2 cell)
+		{
+			return GetCells().Contains(cell);
+		}
+		#endregion
+
+		#region Connections
+		public void AddConnection(RoomConnection connection)
+		{
+			if (connection != null && !this.connections.Contains(connection))
+			{
+				this.connections.Add(connection);
+			}
+		}
+
+		public IEnumerable<RoomConnection> GetConnections()
+		{
+			return this.connections;
+		}
+
+		/// <summary>
+		/// Rooms reached by one road from this one.
+		/// </summary>
+		public IEnumerable<RoomTile> GetNeighbors()
+		{
+			foreach (RoomConnection connection in this.connections)
+			{
+				RoomTile other = connection.GetOther(this);
+				if (other != null)
+				{
+					yield return other;
+				}
+			}
+		}
+
+		public bool IsConnectedTo(RoomTile room)
+		{
+			return room != null && GetNeighbors().Contains(room);
+		}
+
+		/// <summary>
+		/// Opens the walls of the room where its roads leave it.
+		/// </summary>
+		public void GenerateDoors()
+		{
+			this.doors.Clear();
+			foreach (RoomConnection connection in this.connections)
+			{
+				DungeonConfig.POSITION direction = connection.GetRoom1() == this ? connection.GetRoom1Direction() : connection.GetRoom2Direction();
+				if (!this.doors.Contains(direction))
+				{
+					this.doors.Add(direction);
+				}
+			}
+		}
+
+		public IEnumerable<DungeonConfig.POSITION> GetDoors()
+		{
+			return this.doors;
+		}
+		#endregion
+
+		#region Events
+		/// <summary>
+		/// Accepts the event when the room meets its constraints (battle room, template, room type)
+		/// and holds no other event; it is spawned later by the map. Door events do not take the
+		/// room.
+		/// </summary>
+		public bool AddEvent(DungeonEvent dungeonEvent, Objective objective = null, IEnumerable<Glyph> glyphs = null)
+		{
+			if (dungeonEvent == null || !CanHold(dungeonEvent))
+			{
+				return false;
+			}
+
+			this.pendingEvents.Add(new PendingEvent
+			{
+				dungeonEvent = dungeonEvent,
+				objective = objective,
+				glyphs = glyphs == null ? new List<Glyph>() : glyphs.ToList()
+			});
+			return true;
+		}
+
+		public bool CanHold(DungeonEvent dungeonEvent)
+		{
+			if (dungeonEvent == null)
+			{
+				return false;
+			}
+
+			if (dungeonEvent.type != DungeonEvent.TYPE.DOOR && HasEvent())
+			{
+				return false;
+			}
+
+			if (dungeonEvent.constrainRoom)
+			{
+				if (dungeonEvent.roomData != this.data.roomData)
+				{
+					return false;
+				}
+				if (dungeonEvent.constrainTemplate && dungeonEvent.roomDataTemplate != this.data.template)
+				{
+					return false;
+				}
+			}
+
+			if (dungeonEvent.constrainRoomType && dungeonEvent.roomType != this.data.roomType)
+			{
+				return false;
+			}
+
+			return true;
+		}
+
+		/// <summary>
+		/// Whether an event other than a door is placed in the room, spawned or not.
+		/// </summary>
+		public bool HasEvent()
+		{
+			if (this.pendingEvents.Any(e => e.dungeonEvent.type != DungeonEvent.TYPE.DOOR))
+			{
+				return true;
+			}
+			return this.nodeEvents.Any(e => !IsDestroyed(e));
+		}
+
+		public IEnumerable<PendingEvent> GetPendingEvents()
+		{
+			return this.pendingEvents;
+		}
+
+		/// <summary>
+		/// Takes the pending entry of the event out of the list, when there is one.
+		/// </summary>
+		public PendingEvent TakePendingEvent(DungeonEvent dungeonEvent)
+		{
+			PendingEvent pending = this.pendingEvents.Find(e => e.dungeonEvent == dungeonEvent);
+			if (pending != null)
+			{
+				this.pendingEvents.Remove(pending);
+			}
+			return pending;
+		}
+
+		public void AddNodeEvent(INodeDungeonEvent nodeEvent)
+		{
+			if (nodeEvent != null && !this.nodeEvents.Contains(nodeEvent))
+			{
+				this.nodeEvents.Add(nodeEvent);
+			}
+		}
+
+		public void RemoveNodeEvent(INodeDungeonEvent nodeEvent)
+		{
+			this.nodeEvents.Remove(nodeEvent);
+		}
+
+		public void AddNodeEventDoor(INodeDungeonEventDoor nodeEvent)
+		{
+			if (nodeEvent != null && !this.nodeEventsDoor.Contains(nodeEvent))
+			{
+				this.nodeEventsDoor.Add(nodeEvent);
+			}
+		}
+
+		public IEnumerable<INodeDungeonEvent> GetNodeEvents()
+		{
+			return this.nodeEvents.Where(e => !IsDestroyed(e)).ToList();
+		}
+
+		public IEnumerable<INodeDungeonEventDoor> GetNodeEventsDoor()
+		{
+			return this.nodeEventsDoor.Where(e => !IsDestroyed(e)).ToList();
+		}
+
+		/// <summary>
+		/// Whether a fight of the room is still to be fought.
+		/// </summary>
+		public bool IsFight()
+		{
+			foreach (INodeDungeonEvent nodeEvent in GetNodeEvents())
+			{
+				DungeonEvent dungeonEvent = nodeEvent.GetDungeonEvent();
+				if (!nodeEvent.IsEnded && dungeonEvent != null && dungeonEvent.type == DungeonEvent.TYPE.FIGHT)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Takes a free cell of the room for an event or a pointer, the one nearest the middle of
+		/// the room first. Null when every cell is taken.
+		/// </summary>
+		public Vector2? ReserveCell(object owner)
+		{
+			Vector2? cell = GetFreeCell();
+			if (cell.HasValue)
+			{
+				this.occupiedCells[cell.Value] = owner;
+			}
+			return cell;
+		}
+
+		public void ReserveCell(Vector2 cell, object owner)
+		{
+			this.occupiedCells[cell] = owner;
+		}
+
+		public void ReleaseCells(object owner)
+		{
+			foreach (Vector2 cell in this.occupiedCells.Where(pair => ReferenceEquals(pair.Value, owner)).Select(pair => pair.Key).ToList())
+			{
+				this.occupiedCells.Remove(cell);
+			}
+		}
+
+		public Vector2? GetFreeCell()
+		{
+			List<Vector2> cells = GetCells().ToList();
+			if (cells.Count == 0)
+			{
+				return null;
+			}
+
+			Vector2 middle = Vector2.zero;
+			foreach (Vector2 cell in cells)
+			{
+				middle += cell;
+			}
+			middle /= cells.Count;
+
+			foreach (Vector2 cell in cells.OrderBy(c => Vector2.Distance(c, middle)))
+			{
+				if (!this.occupiedCells.ContainsKey(cell))
+				{
+					return cell;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Shows on the map what the room holds, once it was visited or its events are revealed.
+		/// </summary>
+		public void RefreshEvent()
+		{
+			if (this.icon != null)
+			{
+				Destroy(this.icon);
+				this.icon = null;
+			}
+
+			if (!this.visited && !this.data.revealEvent)
+			{
+				return;
+			}
+
+			INodeDungeonEvent nodeEvent = GetNodeEvents().FirstOrDefault(e => !e.IsEnded && e.GetDungeonEvent() != null && e.GetDungeonEvent().type != DungeonEvent.TYPE.DOOR);
+			if (nodeEvent == null)
+			{
+				return;
+			}
+
+			GameObject prefab = GetIcon(nodeEvent);
+			if (prefab != null)
+			{
+				this.icon = Instantiate(prefab, base.transform);
+				this.icon.transform.localPosition = Vector3.zero;
+			}
+		}
+
+		private static GameObject GetIcon(INodeDungeonEvent nodeEvent)
+		{
+			ExplorationLibrary library = AssetLibrary.Get<ExplorationLibrary>();
+			if (library == null)
+			{
+				return null;
+			}
+
+			if (nodeEvent.GetObjective() != null)
+			{
+				return library.roomIcoObjective;
+			}
+
+			switch (nodeEvent.GetDungeonEvent().type)
+			{
+				case DungeonEvent.TYPE.FIGHT:
+					return library.roomIcoFight;
+				case DungeonEvent.TYPE.GLYPH:
+					return library.roomIcoGlyph;
+				default:
+					return library.roomIcoMystery;
+			}
+		}
+
+		public GameObject GetEventIcon()
+		{
+			return this.icon;
+		}
+		#endregion
+
+		#region States
+		/// <summary>
+		/// The squad can go to the room from the room it stands in, along one road.
+		/// </summary>
+		public bool CanInteract()
+		{
+			NodePlayer mechanicus = DungeonManager.GetMechanicus();
+			if (mechanicus == null)
+			{
+				return false;
+			}
+
+			Vector2 currentRoom = mechanicus.data.room;
+			if (GetPosition() == currentRoom)
+			{
+				return false;
+			}
+
+			return GetNeighbors().Any(room => room.GetPosition() == currentRoom);
+		}
+
+		public void Show(bool instant = false)
+		{
+			this.displayed = true;
+			base.gameObject.SetActive(true);
+		}
+
+		public void Hide()
+		{
+			this.displayed = false;
+			this.hovered = false;
+			this.selected = false;
+		}
+
+		public bool IsDisplayed()
+		{
+			return this.displayed;
+		}
+
+		public void Visit()
+		{
+			this.visited = true;
+			this.displayed = true;
+		}
+
+		public bool IsVisited()
+		{
+			return this.visited;
+		}
+
+		/// <summary>
+		/// Marks the room as the one the squad stands in; the map keeps a single current room.
+		/// </summary>
+		public void SetCurrent()
+		{
+			if (this.map != null)
+			{
+				foreach (RoomTile room in this.map.GetRoomTiles())
+				{
+					if (room != this)
+					{
+						room.current = false;
+					}
+				}
+			}
+			this.current = true;
+			Visit();
+		}
+
+		public bool IsCurrent()
+		{
+			return this.current;
+		}
+
+		public void OnRoomEnter()
+		{
+			this.hovered = true;
+		}
+
+		public void OnRoomExit()
+		{
+			this.hovered = false;
+			this.selected = false;
+		}
+
+		public void OnRoomSelected()
+		{
+			this.selected = true;
+		}
+
+		public bool IsHovered()
+		{
+			return this.hovered;
+		}
+
+		public bool IsSelected()
+		{
+			return this.selected;
+		}
+		#endregion
+
+		#region BFS
+		Vector3 IBFSNode<RoomTile>.GetPosition()
+		{
+			return new Vector3(this.data.position.x, 0f, this.data.position.y);
+		}
+
+		HashSet<RoomTile> IBFSNode<RoomTile>.GetBFSConnectedNodes()
+		{
+			return new HashSet<RoomTile>(GetNeighbors());
+		}
+		#endregion
+
+		private static bool IsDestroyed(INodeDungeonEvent nodeEvent)
+		{
+			if (ReferenceEquals(nodeEvent, null))
+			{
+				return true;
+			}
+			Object unityObject = nodeEvent as Object;
+			return !ReferenceEquals(unityObject, null) && unityObject == null;
+		}
+	}
+}

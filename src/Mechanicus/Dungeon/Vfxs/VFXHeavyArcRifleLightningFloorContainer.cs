@@ -1,0 +1,9 @@
+namespace Mechanicus.Dungeon.Vfxs
+{
+	/// <summary>
+	/// Lightning arc of the heavy arc rifle that ends on an empty floor tile, so it hits nothing. Its own parts and timing come from its prefab.
+	/// </summary>
+	public class VFXHeavyArcRifleLightningFloorContainer : VFXProjectileContainer
+	{
+	}
+}

@@ -1,0 +1,80 @@
+// Stand-in for the store platform the game starts on: no store client runs here. The user is the
+// machine's user, the language the system's, no content pack is owned (a purchase opens the store page
+// and grants nothing; only a test's own call grants one), unlocked achievements and sent analytics
+// events are kept in memory and logged.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace ZenveVik.Platform
+{
+	public class Steam : Platform
+	{
+		private readonly HashSet<uint> ownedDlcs = new HashSet<uint>();
+		private readonly HashSet<string> unlockedAchievements = new HashSet<string>();
+		private readonly List<string> sentAnalyticsEvents = new List<string>();
+		private uint appId;
+		private bool running;
+
+		public bool IsRunning { get { return running; } }
+		public uint AppId { get { return appId; } }
+		public IEnumerable<string> UnlockedAchievements { get { return unlockedAchievements; } }
+		public IList<string> SentAnalyticsEvents { get { return sentAnalyticsEvents; } }
+
+		/// <summary>
+		/// For tests only: the store answers that this content pack is owned.
+		/// </summary>
+		public void GrantDlcForTest(PlatformDlc dlc)
+		{
+			ownedDlcs.Add(dlc.steamAppDlcId);
+		}
+
+		public override bool HasDlc(PlatformDlc dlc)
+		{
+			return running && ownedDlcs.Contains(dlc.steamAppDlcId);
+		}
+
+		public override void BuyDlc(PlatformDlc dlc)
+		{
+			Application.OpenURL(dlc.steamUrlStore);
+		}
+
+		public override SystemLanguage GetLanguage()
+		{
+			return Application.systemLanguage;
+		}
+
+		public override string GetUserName()
+		{
+			return Environment.UserName;
+		}
+
+		protected override void InitializePlatform(IPlatformConfig config)
+		{
+			ISteamConfig steamConfig = config as ISteamConfig;
+			appId = steamConfig != null ? steamConfig.GetAppId() : 0;
+			running = true;
+			Debug.Log("Platform Steam initialized (app " + appId + ")");
+		}
+
+		protected override void UpdatePlatform()
+		{
+		}
+
+		protected override void ShutdownPlatform()
+		{
+			running = false;
+		}
+
+		protected override void UnlockOnPlatform(PlatformAchievement achievement)
+		{
+			if (running && unlockedAchievements.Add(achievement.steamId))
+				Debug.Log("Achievement unlocked: " + achievement.steamId);
+		}
+
+		protected override void SendAnalyticsEvent(string eventName, Dictionary<string, object> eventData)
+		{
+			sentAnalyticsEvents.Add(eventName);
+		}
+	}
+}

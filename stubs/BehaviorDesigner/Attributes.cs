@@ -1,0 +1,27 @@
+// Stand-in for the behaviour-tree library's task attributes (BehaviorDesigner.Runtime.Tasks): the editor category of a task
+// and the mark of a field that must be filled in.
+using System;
+
+namespace BehaviorDesigner.Runtime.Tasks
+{
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = true)]
+    public class TaskCategoryAttribute : Attribute
+    {
+        readonly string category;
+
+        public TaskCategoryAttribute(string category)
+        {
+            this.category = category;
+        }
+
+        public string Category
+        {
+            get { return category; }
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = false)]
+    public class RequiredFieldAttribute : Attribute
+    {
+    }
+}
