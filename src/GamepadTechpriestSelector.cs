@@ -80,7 +80,7 @@ public class GamepadTechpriestSelector : MonoBehaviour
 
     void ControllerManager_OnControllerTypeChange(ControllerManager.CONTROLLER_TYPE obj)
     {
-        if (obj == ControllerManager.CONTROLLER_TYPE.KEYBOARD_AND_MOUSE)
+        if (obj == ControllerManager.CONTROLLER_TYPE.MOUSE)
         {
             techByDistance.Select(x => x.Key).ToList().ForEach(x => x.OnMouseExit());
         }
@@ -117,7 +117,7 @@ public class GamepadTechpriestSelector : MonoBehaviour
 
     void Update()
     {
-        if (ControllerManager.GetControllerType() == ControllerManager.CONTROLLER_TYPE.KEYBOARD_AND_MOUSE)
+        if (ControllerManager.GetControllerType() == ControllerManager.CONTROLLER_TYPE.MOUSE)
         {
             return;
         }

@@ -42,6 +42,14 @@ public class UIStateButton : MonoBehaviour, IPointerEnterHandler, IPointerExitHa
     public event Action OnClicked;
     public event Action OnPressed;
 
+    /// <summary>
+    /// Drops every listener of OnPressed, so a reused button does not call the ones of before.
+    /// </summary>
+    public void CleanOnPressed()
+    {
+        OnPressed = null;
+    }
+
     public STATE state
     {
         get { return currentState; }

@@ -3,7 +3,6 @@ using System;
 
 namespace UnityEngine
 {
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
     public sealed class SerializeField : Attribute { }
 
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]

@@ -105,7 +105,7 @@ namespace Mechanicus.ArkMechanicus
             GetComponentInChildren<HUDArkMechMissionArvusLighter>().Show(missionData);
         }
 
-        public void HideMissionDeployment(bool instant)
+        public void HideMissionDeployment(bool instant = false)
         {
             GetComponentInChildren<HUDArkMechMissionArvusLighter>().Hide(instant);
         }

@@ -104,7 +104,7 @@ namespace Mechanicus.ArkMechanicus
         {
             // The instance is bound to EntityEmpty.blank so the preview never touches a real team
             // member.
-            var equipment = new EquipmentInstance(customizationConfigEquipment, true);
+            Dungeon.Data.Equipments.IEquipment equipment = new EquipmentInstance(customizationConfigEquipment, true);
             equipment.Initialize(EntityEmpty.blank);
 
             var equipmentBehaviour = equipment.Get<EquipmentBehaviourModelCustomizeTechpriest>();

@@ -36,7 +36,7 @@ namespace Mechanicus.ArkMechanicus
         private IList<ValueDropdownItem<int>> GetProfileIds()
         {
             SaveManager.RefreshSaveStates();
-            SaveState[] saveStates = SaveManager.GetAllSaveStates();
+            SaveState[] saveStates = System.Linq.Enumerable.ToArray(SaveManager.GetAllSaveStates());
             ValueDropdownList<int> state = new ValueDropdownList<int>();
             for (int i = 0; i < saveStates.Length; i++)
             {

@@ -110,7 +110,7 @@ namespace Mechanicus.Game
         {
             isStarted = false;
             // The cursor was hidden in Begin and comes back only for mouse and keyboard users.
-            if (ControllerManager.GetControllerType() == ControllerManager.CONTROLLER_TYPE.MOUSE_AND_KEYBOARD)
+            if (ControllerManager.GetControllerType() == ControllerManager.CONTROLLER_TYPE.MOUSE)
                 Cursor.visible = true;
 
             yield return blackFade.DOFade(1f, 1f).WaitForCompletion();

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using I2.Loc;
-using Mechanicus.Dungeon.Data.Level.Room;
+using static Mechanicus.Dungeon.Data.Level.Room;
 using Sirenix.Serialization;
 using UnityEngine;
 using ZenveVik.Utils.I2Localization;

@@ -75,12 +75,12 @@ namespace Mechanicus.UI
         protected override void UpdateGamepad()
         {
             // A mapping of A with no action binds nothing extra, so there is nothing to poll.
-            if (action == ControllerManager.ACTION.None && mapping == ControllerManager.CONTROLLER_MAPPING.A)
+            if (action == ControllerManager.ACTION.NONE && mapping == ControllerManager.CONTROLLER_MAPPING.ACTION_BOTTOM_ROW_1)
                 return;
 
 
             // Mapping A is never polled here. Only other mappings trigger a submit.
-            if (mapping != ControllerManager.CONTROLLER_MAPPING.A)
+            if (mapping != ControllerManager.CONTROLLER_MAPPING.ACTION_BOTTOM_ROW_1)
             {
                 if (player.GetButtonDown(ControllerManager.GetActionId(mapping)))
                 {
@@ -91,7 +91,7 @@ namespace Mechanicus.UI
 
             // The action is checked after the mapping. The return after a submit stops one press
             // from submitting twice in a frame.
-            if (action != Mechanicus.Dungeon.Data.Libraries.ControllerManager.ACTION.None)
+            if (action != Mechanicus.Dungeon.Data.Libraries.ControllerManager.ACTION.NONE)
             {
                 if (player.GetButtonDown(Mechanicus.Dungeon.Data.Libraries.ControllerManager.GetActionId(action)))
                 {

@@ -70,7 +70,7 @@ namespace Mechanicus.UI
         protected override void UpdateGamepad()
         {
             // A mapping of A with no action has nothing to listen for.
-            if (action == ControllerManager.ACTION.None && mapping == ControllerManager.CONTROLLER_MAPPING.A)
+            if (action == ControllerManager.ACTION.NONE && mapping == ControllerManager.CONTROLLER_MAPPING.ACTION_BOTTOM_ROW_1)
                 return;
 
             // Without a target there is nothing to submit, so input is not read.
@@ -78,7 +78,7 @@ namespace Mechanicus.UI
                 return;
 
             // Mapping A is excluded from polling. Any other mapping submits the target.
-            if (mapping != ControllerManager.CONTROLLER_MAPPING.A)
+            if (mapping != ControllerManager.CONTROLLER_MAPPING.ACTION_BOTTOM_ROW_1)
             {
                 if (player.GetButtonDown(ControllerManager.GetActionId(mapping)))
                 {
@@ -88,7 +88,7 @@ namespace Mechanicus.UI
             }
 
             // The return after the first submit keeps one press from submitting the target twice.
-            if (action != Mechanicus.Dungeon.Data.Libraries.ControllerManager.ACTION.None)
+            if (action != Mechanicus.Dungeon.Data.Libraries.ControllerManager.ACTION.NONE)
             {
                 if (player.GetButtonDown(Mechanicus.Dungeon.Data.Libraries.ControllerManager.GetActionId(action)))
                 {

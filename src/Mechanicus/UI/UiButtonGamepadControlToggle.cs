@@ -22,12 +22,12 @@ namespace Mechanicus.UI
                 return;
 
             // A mapping of A with no action binds nothing, so there is nothing to poll.
-            if (action == ControllerManager.ACTION.None && mapping == ControllerManager.CONTROLLER_MAPPING.A)
+            if (action == ControllerManager.ACTION.NONE && mapping == ControllerManager.CONTROLLER_MAPPING.ACTION_BOTTOM_ROW_1)
                 return;
 
             // Only mappings other than A flip the toggle. Setting isOn fires the Toggle's
             // onValueChanged.
-            if (mapping != ControllerManager.CONTROLLER_MAPPING.A)
+            if (mapping != ControllerManager.CONTROLLER_MAPPING.ACTION_BOTTOM_ROW_1)
             {
                 if (player.GetButtonDown(ControllerManager.GetActionId(mapping)))
                 {
@@ -36,7 +36,7 @@ namespace Mechanicus.UI
                 }
             }
 
-            if (action != Mechanicus.Dungeon.Data.Libraries.ControllerManager.ACTION.None)
+            if (action != Mechanicus.Dungeon.Data.Libraries.ControllerManager.ACTION.NONE)
             {
                 // The early return above keeps one press from flipping the toggle twice in a
                 // frame.

@@ -10,6 +10,9 @@ namespace UnityEngine
 
         public float speed { get; set; } = 1f;
 
+        /// <summary>The parameters of the animator's controller: none unless a model sets them.</summary>
+        public AnimatorControllerParameter[] parameters { get; set; } = new AnimatorControllerParameter[0];
+
         public void SetTrigger(string name)
         {
             triggers.Add(name);
@@ -19,5 +22,19 @@ namespace UnityEngine
         {
             floats[name] = value;
         }
+    }
+
+    public enum AnimatorControllerParameterType
+    {
+        Float = 1,
+        Int = 3,
+        Bool = 4,
+        Trigger = 9
+    }
+
+    public class AnimatorControllerParameter
+    {
+        public string name { get; set; }
+        public AnimatorControllerParameterType type { get; set; }
     }
 }

@@ -11,8 +11,6 @@ namespace BehaviorDesigner.Runtime.Mechanicus {
     public abstract class ActionINodeSkillable : ActionTask {
         public SharedGameObject sharedNodeControllable;
 
-        public bool debug = false;
-
         protected INodeSkillable nodeSkillable;
 
         public override void OnStart() {
@@ -23,13 +21,6 @@ namespace BehaviorDesigner.Runtime.Mechanicus {
             this.nodeSkillable = this.gameObject.GetComponent<INodeSkillable>();
             if(this.nodeSkillable == null && this.sharedNodeControllable != null && this.sharedNodeControllable.Value != null)
                 this.nodeSkillable = this.sharedNodeControllable.Value.GetComponent<INodeSkillable>();
-        }
-
-        protected void Debug(string message) {
-            if(this.debug == false)
-                return;
-
-            UnityEngine.Debug.Log("[" + this.GetType().Name + "] " + message);
         }
     }
 };

@@ -256,6 +256,17 @@ namespace Mechanicus.ArkMechanicus.Entities {
 		#endregion
 
 		#region Customization
+		/// <summary>
+		/// Every skill of the techpriest: the asset's, the learned ones and those its equipment
+		/// gives.
+		/// </summary>
+		public IEnumerable<ISkill> GetEquipedSkills() {
+			if(skillsData == null)
+				yield break;
+			foreach(ISkill skill in skillsData)
+				yield return skill;
+		}
+
 		public IEnumerable<IEquipment> GetEquipments() {
 			if(equipmentsData == null)
 				yield break;

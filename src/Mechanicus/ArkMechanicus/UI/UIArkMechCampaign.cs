@@ -43,7 +43,7 @@ namespace Mechanicus.ArkMechanicus.UI
 
         UIArkMechDeploymentPointer firstSelectable;
 
-        public override void Open(bool instant)
+        public override void Open(bool instant = false)
         {
             base.Open(instant);
             GameContextSystem.AddLayer(GameContext<GameContextArkCampaign>.Instance, GameContextSystem.INDEX.MAIN);
@@ -53,7 +53,7 @@ namespace Mechanicus.ArkMechanicus.UI
             StartCoroutine(CrtSelectGamepadObject(firstSelectable));
         }
 
-        public override void Close(bool instant)
+        public override void Close(bool instant = false)
         {
             // Stops the pending gamepad selection and the story message coroutines before the
             // panel hides.

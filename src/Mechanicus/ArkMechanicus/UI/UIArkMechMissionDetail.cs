@@ -73,7 +73,7 @@ namespace Mechanicus.ArkMechanicus.UI
 
 		public Action<MissionData> onMissionChange;
 
-		public override void Open(bool instant)
+		public override void Open(bool instant = false)
 		{
 			// Removing the layer before adding it keeps a reopen from stacking a second copy of
 			// the mission-select context.
@@ -85,7 +85,7 @@ namespace Mechanicus.ArkMechanicus.UI
 			StartCoroutine(SelectObject());
 		}
 
-		public override void Close(bool instant)
+		public override void Close(bool instant = false)
 		{
 			// Stops a pending SelectObject so it cannot auto-select after the panel has closed.
 			base.StopAllCoroutines();

@@ -8,6 +8,10 @@ namespace Mechanicus.ArkMechanicus.UI
     /// </summary>
     public class UIArkMechNav : MonoBehaviour
     {
+        public UIArkMechNavButton btnMission;
+        public UIArkMechNavButton btnTeam;
+        public UIArkMechNavButton btnShop;
+
         private void OnEnable()
         {
             UIArkMechNavButton.OnArkMechNavButtonPressed += OnArkMechNavButtonPressed;
@@ -37,6 +41,19 @@ namespace Mechanicus.ArkMechanicus.UI
         public UIArkMechNavButton[] GetButtons()
         {
             return GetComponentsInChildren<UIArkMechNavButton>(true);
+        }
+
+        /// <summary>
+        /// Selects a button as a press would; with open, also opens its window.
+        /// </summary>
+        public void SelectMenu(UIArkMechNavButton button, bool open)
+        {
+            if (open)
+            {
+                button.DispatchArkMechNavButtonPressed();
+                return;
+            }
+            OnArkMechNavButtonPressed(button);
         }
 
         private void OnArkMechNavButtonPressed(UIArkMechNavButton pressed)

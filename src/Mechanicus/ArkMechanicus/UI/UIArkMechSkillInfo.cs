@@ -1,4 +1,5 @@
 using ZenveVik.I2Localization;
+using ZenveVik.Utils.I2Localization;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.UI;
 using TMPro;
@@ -50,7 +51,7 @@ namespace Mechanicus.ArkMechanicus.UI
             SkillBehaviourDescription description = skill.Get<SkillBehaviourDescription>();
             if (txtName != null)
             {
-                txtName.text = description != null ? description.skillName.TranslateAndFormat().ToUpper() : string.Empty;
+                txtName.text = description != null ? I2LocalizationManager.TranslateAndFormat(description.skillName).ToUpper() : string.Empty;
             }
 
             if (txtDescription != null)

@@ -10,6 +10,7 @@ using Mechanicus.Data.Customizations;
 using Mechanicus.Dungeon.Data.Equipments;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Saves;
+using Mechanicus.ArkMechanicus.Config;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -96,7 +96,7 @@ namespace Mechanicus.ArkMechanicus.UI
 
             skillContainer.Clear();
             GameObject prefab = AssetLibrary.Get<UILibrary>().prBtnSkillLog;
-            foreach (ISkill skill in data.GetEquipedSkills())
+            foreach (ISkill skill in ((Mechanicus.Data.Entities.IEquipable)data).GetEquipedSkills())
             {
                 SkillBehaviourType type = skill.GetBehaviourType();
                 if (type != null && type.Is(SkillBehaviourType.TYPE.NOT_DISPLAYED))

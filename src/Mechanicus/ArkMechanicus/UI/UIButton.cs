@@ -81,7 +81,7 @@ namespace Mechanicus.ArkMechanicus.UI
         /// <summary>
         /// IsSelected is cleared first so that SetState is not blocked by the selection lock.
         /// </summary>
-        public void Enable(bool value)
+        public void Enable(bool value = true)
         {
             IsSelected = false;
             if (value)

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using ZenveVik.I2Localization;
+using ZenveVik.Utils.I2Localization;
 using Mechanicus.ArkMechanicus.Entities;
 using Mechanicus.Dungeon.Data.Equipments;
 using Mechanicus.Dungeon.Data.Skills;
@@ -181,7 +182,7 @@ namespace Mechanicus.ArkMechanicus.UI
                 return;
             }
 
-            lines.Add(description.skillName.TranslateAndFormat().ToUpper());
+            lines.Add(I2LocalizationManager.TranslateAndFormat(description.skillName).ToUpper());
             if (hideTrad)
             {
                 return;

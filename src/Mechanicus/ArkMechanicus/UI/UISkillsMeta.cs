@@ -77,6 +77,17 @@ namespace Mechanicus.ArkMechanicus.UI
             }
         }
 
+        /// <summary>
+        /// Shows the full description of a skill in the info panel.
+        /// </summary>
+        public void ShowSkillInfo(ISkill skill)
+        {
+            if (skillInfoContainer != null && skill != null)
+            {
+                skillInfoContainer.ShowFull(skill);
+            }
+        }
+
         public void HideSkillInfo()
         {
             if (skillInfoContainer != null)

@@ -56,5 +56,11 @@ namespace Mechanicus.Data.Constants
         public static Color gridNodeAllyColor = new Color(0.30f, 0.85f, 0.30f, 1f);
 
         public static Color gridNodeEnemyColor = new Color(0.90f, 0.20f, 0.15f, 1f);
+
+        //----------MATERIALS
+        /// <summary>
+        /// Noosphere glow of a Mechanicus model fighting on the enemy side.
+        /// </summary>
+        public static Color materialNoosphereColorEnemy = new Color(0.85f, 0.15f, 0.10f, 1f);
     }
 }

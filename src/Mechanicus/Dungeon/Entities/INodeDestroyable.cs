@@ -10,7 +10,7 @@ namespace Mechanicus.Dungeon.Entities
 	/// A node that can be hit, killed and possibly revived. The "WhenInit" values are read once,
 	/// when its life is first built.
 	/// </summary>
-	public interface INodeDestroyable : INodePlayer
+	public interface INodeDestroyable : INodePlayable
 	{
 		string GetName();
 

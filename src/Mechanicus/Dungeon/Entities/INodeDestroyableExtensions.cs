@@ -16,7 +16,7 @@ namespace Mechanicus.Dungeon.Entities
 	{
 		private const string UNKNOWN_DAMAGES_TEXT = "?";
 
-		public static bool IsScanned(this INodeDestroyable nodeDestroyable)
+		public static bool IsScanned(INodeDestroyable nodeDestroyable)
 		{
 			if (nodeDestroyable == null)
 			{
@@ -44,7 +44,7 @@ namespace Mechanicus.Dungeon.Entities
 			{
 				return false;
 			}
-			if (nodeDestroyable.IsScanned())
+			if (IsScanned(nodeDestroyable))
 			{
 				return false;
 			}

@@ -17,7 +17,7 @@ namespace Mechanicus.Dungeon.Entities
 
 		Node GetNode();
 
-		void Setup(DungeonEvent dungeonEvent, IEnumerable<Glyph> glyphs, Vector2 roomPosition, Objective objective);
+		void Setup(DungeonEvent dungeonEvent, IEnumerable<Glyph> glyphs, Vector2 roomPosition, Objective objective = null);
 
 		Objective GetObjective();
 

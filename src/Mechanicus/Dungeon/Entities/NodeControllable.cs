@@ -122,7 +122,7 @@ namespace Mechanicus.Dungeon.Entities
 			Search.INodeSkillables.Add(this);
 			Search.INodeSaveables.Add(this);
 			Search.INodeNoospherables.Add(this);
-			if (!IsMechanicus() && data.awakeLevel > AWAKE_LEVEL.LEVEL_0)
+			if (!this.IsMechanicus() && data.awakeLevel > AWAKE_LEVEL.LEVEL_0)
 			{
 				Search.INodeAwakables.Add(this);
 			}
@@ -169,25 +169,6 @@ namespace Mechanicus.Dungeon.Entities
 		#endregion
 
 		#region Unit
-		/// <summary>
-		/// The unit's entity decides; false before the entity has set the data up.
-		/// </summary>
-		public bool IsTroop()
-		{
-			return data.entity != null && data.entity.IsTroop();
-		}
-
-		public bool IsTechpriest()
-		{
-			return data.entity != null && data.entity.GetEntityType() == EntityDataBase.TYPE.TECHPRIEST;
-		}
-
-		public bool IsMechanicus()
-		{
-			Player player = GetPlayer();
-			return player != null && player.Faction != null && player.Faction.type == Faction.TYPE.MECHANICUS;
-		}
-
 		/// <summary>
 		/// Whether the unit may spend its side's tactical points, as for extra movement.
 		/// </summary>

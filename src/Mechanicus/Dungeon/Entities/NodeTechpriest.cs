@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Mechanicus.Data.Customizations;
 using Mechanicus.Data.Entities;
 using Mechanicus.Data.Libraries;
 using Mechanicus.Dungeon.Blackbox.Actions;

@@ -13,6 +13,7 @@ namespace Mechanicus.Dungeon.Timelines
         private bool started;
         private bool completed;
         private bool instant;
+        private Action onStepEnded;
 
         public abstract void Start();
 
@@ -31,6 +32,15 @@ namespace Mechanicus.Dungeon.Timelines
         public Step SetInstant()
         {
             instant = true;
+            return this;
+        }
+
+        /// <summary>
+        /// The callback runs once, right after End, when the step has ended.
+        /// </summary>
+        public Step SetStepEnded(Action onStepEnded)
+        {
+            this.onStepEnded = onStepEnded;
             return this;
         }
 
@@ -79,6 +89,7 @@ namespace Mechanicus.Dungeon.Timelines
             {
                 completed = true;
                 End();
+                CallStepEnded();
             }
 
             return completed;
@@ -99,7 +110,19 @@ namespace Mechanicus.Dungeon.Timelines
             if (started)
             {
                 End();
+                CallStepEnded();
             }
+        }
+
+        private void CallStepEnded()
+        {
+            if (onStepEnded == null)
+            {
+                return;
+            }
+            Action callback = onStepEnded;
+            onStepEnded = null;
+            callback();
         }
     }
 }

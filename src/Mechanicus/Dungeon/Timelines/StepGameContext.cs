@@ -13,7 +13,7 @@ namespace Mechanicus.Dungeon.Timelines
         readonly IGameContext gameContext;
         readonly GameContextSystem.INDEX index;
 
-        public StepGameContext(IGameContext gameContext, GameContextSystem.INDEX index)
+        public StepGameContext(IGameContext gameContext, GameContextSystem.INDEX index = GameContextSystem.INDEX.MAIN)
         {
             this.gameContext = gameContext;
             this.index = index;

@@ -12,7 +12,7 @@ namespace Mechanicus.Dungeon.Timelines
         readonly IGameContext gameContext;
         readonly GameContextSystem.INDEX index;
 
-        public StepGameContextAddLayer(IGameContext gameContext, GameContextSystem.INDEX index)
+        public StepGameContextAddLayer(IGameContext gameContext, GameContextSystem.INDEX index = GameContextSystem.INDEX.MAIN)
         {
             this.gameContext = gameContext;
             this.index = index;

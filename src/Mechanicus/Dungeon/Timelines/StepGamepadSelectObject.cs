@@ -10,7 +10,7 @@ namespace Mechanicus.Dungeon.Timelines
     {
         readonly GameObject go;
 
-        public StepGamepadSelectObject(GameObject go)
+        public StepGamepadSelectObject(GameObject go = null)
         {
             this.go = go;
         }

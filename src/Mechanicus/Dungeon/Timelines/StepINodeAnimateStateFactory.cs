@@ -23,11 +23,11 @@ namespace Mechanicus.Dungeon.Timelines
         NodeConfig.TRIGGER trigger;
         bool instant;
 
-        public StepINodeAnimateStateFactory(INode node, NodeConfig.TRIGGER trigger, bool instant = false)
+        public StepINodeAnimateStateFactory(INode node, NodeConfig.TRIGGER trigger, bool workInECS = false)
         {
             this.node = node;
             this.trigger = trigger;
-            this.instant = instant;
+            this.instant = workInECS;
         }
 
         IStep IStepFactory.GetStep()

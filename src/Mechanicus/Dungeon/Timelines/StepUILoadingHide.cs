@@ -10,7 +10,7 @@ namespace Mechanicus.Dungeon.Timelines
     {
         private float duration;
         
-        public StepUILoadingHide(float duration) 
+        public StepUILoadingHide(float duration = 0.3f) 
         {
             this.duration = duration;
         }

@@ -41,7 +41,7 @@ namespace Mechanicus.Dungeon.UI {
 		}
 
 		private IEnumerator CrtShow(float duration, Func<IEnumerator> onCovered) {
-			yield return FadeTo(1f, duration);
+			yield return FadeTo(1f, duration).WaitForCompletion();
 			Debug.Log("UILoading shown");
 			if (onCovered != null)
 				yield return StartCoroutine(onCovered());
@@ -53,15 +53,15 @@ namespace Mechanicus.Dungeon.UI {
 		}
 
 		private IEnumerator CrtHide(float duration) {
-			yield return FadeTo(0f, duration);
+			yield return FadeTo(0f, duration).WaitForCompletion();
 			Debug.Log("UILoading hidden");
 		}
 
-		private YieldInstruction FadeTo(float alpha, float duration) {
+		private Tweener FadeTo(float alpha, float duration) {
 			if (fade != null)
 				fade.Kill();
 			fade = canvasGroup.DOFade(alpha, duration);
-			return fade.WaitForCompletion();
+			return fade;
 		}
 
 		/// <summary>

@@ -1,6 +1,6 @@
 using I2.Loc;
 using Mechanicus.Data.Libraries;
-using Mechanicus.Dungeon.Data.Level.Room;
+using TILESET = Mechanicus.Dungeon.Data.Level.Room.TILESET;
 using Mechanicus.Saves;
 using TMPro;
 using UnityEngine;

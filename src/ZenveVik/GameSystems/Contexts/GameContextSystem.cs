@@ -169,9 +169,10 @@ namespace ZenveVik.GameSystems.Contexts
         }
 
         /// <summary>
-        /// Removes every layer and starts again from this context.
+        /// Removes every layer and starts again from this context. Typed on the context class, so a
+        /// context (an engine object, which also converts to bool) is not taken for the silent flag.
         /// </summary>
-        public static void ResetContexts(IGameContext context)
+        public static void ResetContexts<T>(GameContext<T> context) where T : GameContext<T>
         {
             RemoveLayersFrom(0);
             SetLayerContext(Current, context, INDEX.MAIN, true);

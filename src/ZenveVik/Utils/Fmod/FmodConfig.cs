@@ -11,6 +11,7 @@ namespace ZenveVik.Utils.Fmod
 		private static FmodEventInstance music;
 		private static Action musicEnded;
 		private static FmodMusicWatcher watcher;
+		private static FmodEventInstance battleMusic;
 
 		/// <summary>
 		/// The track before fades out over the same time as the new one fades in.
@@ -52,6 +53,32 @@ namespace ZenveVik.Utils.Fmod
 			music = new FmodEventInstance(path);
 			musicEnded = onEnded;
 			music.Start(fadeIn);
+		}
+
+		/// <summary>
+		/// The fight track, kept apart from the music track so that a battle keeps its track from
+		/// one turn to the next; a new one replaces it.
+		/// </summary>
+		public static void StartBattleMusic(FmodEventInstance instance, float fadeIn)
+		{
+			if (battleMusic != null && battleMusic != instance)
+				battleMusic.Stop(fadeIn);
+			battleMusic = instance;
+			if (!battleMusic.IsPlaying())
+				battleMusic.Start(fadeIn);
+		}
+
+		public static bool HasBattleMusic()
+		{
+			return battleMusic != null && battleMusic.IsPlaying();
+		}
+
+		public static void StopBattleMusic(float fadeOut = 3f)
+		{
+			if (battleMusic == null)
+				return;
+			battleMusic.Stop(fadeOut);
+			battleMusic = null;
 		}
 
 		internal static void CheckMusicEnded()

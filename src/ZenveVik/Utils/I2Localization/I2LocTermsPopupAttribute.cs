@@ -10,10 +10,19 @@ namespace ZenveVik.Utils.I2Localization
 	public class I2LocTermsPopupAttribute : Attribute
 	{
 		public string Filter { get; private set; }
+		public string Group { get; private set; }
 
 		public I2LocTermsPopupAttribute(string filter = "")
 		{
 			this.Filter = filter;
+		}
+
+		/// <summary>
+		/// With the inspector group the popup is shown in.
+		/// </summary>
+		public I2LocTermsPopupAttribute(string filter, string group) : this(filter)
+		{
+			this.Group = group;
 		}
 	}
 }

@@ -14,6 +14,8 @@ namespace Mechanicus.Dungeon.Blackbox.Actions
     {
         private Dictionary<BlackboxConfig.PARAMS, object> customParams = new Dictionary<BlackboxConfig.PARAMS, object>();
 
+        private bool instant;
+
         protected Action() { }
 
         public abstract void ManageGameEffects();
@@ -24,6 +26,21 @@ namespace Mechanicus.Dungeon.Blackbox.Actions
         {
             customParams.Add(name, param);
             return this;
+        }
+
+        /// <summary>
+        /// The steps of an instant action do not hold their layer: each ends on its first frame,
+        /// while what it started (a tween, a sound) goes on by itself.
+        /// </summary>
+        public Action SetInstant()
+        {
+            instant = true;
+            return this;
+        }
+
+        public bool IsInstant()
+        {
+            return instant;
         }
 
         public Dictionary<BlackboxConfig.PARAMS, object> GetCustomParams()
@@ -65,6 +82,10 @@ namespace Mechanicus.Dungeon.Blackbox.Actions
                 layer = GetParam<TimelineConfig.LAYER>(BlackboxConfig.PARAMS.STEP_LAYER);
             if (!subLayer.HasValue)
                 subLayer = GetParam<TimelineConfig.SUB_LAYER>(BlackboxConfig.PARAMS.STEP_SUB_LAYER);
+
+            Step instantStep = step as Step;
+            if (instant && instantStep != null)
+                instantStep.SetInstant();
 
             BlackboxManager.timeline.Append(step, layer.Value, subLayer.Value);
         }

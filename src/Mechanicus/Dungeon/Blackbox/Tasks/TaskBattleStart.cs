@@ -19,5 +19,10 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
         public TaskBattleStart()
         {
         }
+
+        public override System.Collections.IEnumerator Execute()
+        {
+            yield break;
+        }
     }
 }

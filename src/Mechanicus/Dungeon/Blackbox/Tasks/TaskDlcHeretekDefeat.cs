@@ -28,7 +28,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks {
                 // wait below ends only through this handler.
                 InputManager.Get<InputContextExploEvent, InputInterpreterUIExploEvent>().OnDialogEventEndActionTriggered += OnDialogEventEndActionTriggered;
                 AppendStep(new StepUIDungeonEventEndShow());
-                AppendStep(new StepUIDungeonEventEndDialogShow(DungeonManager.mission, I2LocalizationManager.TranslateAndFormat(DungeonManager.mission.missionFail)));
+                AppendStep(new StepUIDungeonEventEndDialogShow(DungeonManager.mission, I2LocalizationManager.TranslateAndFormat(DungeonManager.mission.missionFail), false));
 
                 // With missionFailHide set, none of this runs and the flow goes straight on
                 // without waiting.

@@ -31,7 +31,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
                 AppendStep(new StepInputContext<InputContextExploEvent>());
                 InputManager.Get<InputContextExploEvent, InputInterpreterUIExploEvent>().OnDialogEventEndActionTriggered += OnDialogEventEndActionTriggered;
                 AppendStep(new StepUIDungeonEventEndShow());
-                AppendStep(new StepUIDungeonEventEndDialogShow(DungeonManager.mission, I2LocalizationManager.TranslateAndFormat(DungeonManager.mission.missionSuccess)));
+                AppendStep(new StepUIDungeonEventEndDialogShow(DungeonManager.mission, I2LocalizationManager.TranslateAndFormat(DungeonManager.mission.missionSuccess), true));
                 // Blocks until the end-dialog action fires; the flag is never reset, so each
                 // instance waits only once.
                 yield return new WaitUntil(() => endMessageEnded == true);

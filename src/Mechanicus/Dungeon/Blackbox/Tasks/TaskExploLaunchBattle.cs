@@ -31,7 +31,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
         /// </summary>
         private          Func<IEnumerator>                    onCustomEnd;
 
-        public TaskExploLaunchBattle(Mission mission, RoomData roomData, RoomTemplateData.TEMPLATE template, AreaSpawnDataMb.START_POSITION startPosition, Func<IEnumerator> onCustomEnd = null)
+        public TaskExploLaunchBattle(Mission mission, RoomData roomData, RoomTemplateData.TEMPLATE template, AreaSpawnDataMb.START_POSITION startPosition = AreaSpawnDataMb.START_POSITION.START_POSITION_1, Func<IEnumerator> onCustomEnd = null)
         {
             this.mission       = mission;
             this.roomData      = roomData;

@@ -41,7 +41,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 			{
 				// The ctan mission gets its own ambiance flag, found by reference equality with
 				// the story library's ctanMission.
-				if (DungeonManager.mission == AssetLibrary.Get<StoryLibrary>(null).ctanMission)
+				if (DungeonManager.mission == AssetLibrary.Get<StoryLibrary>().ctanMission)
 					isCtanMission = true;
 				
 				tilesetRoom = DungeonManager.mission.tileset;

@@ -56,7 +56,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
                     // The charge counter lives on the Mechanicus' own instance, so it is looked up
                     // there; if the Mechanicus no longer holds it, the buff is skipped.
                     BuffPlayerLitanyOfTheElectromancerIgnoreArmor buffPlayer =
-                        DungeonManager.GetMechanicus().GetBuffs().Get<BuffPlayerLitanyOfTheElectromancerIgnoreArmor>(
+                        ((INodeBuffable)DungeonManager.GetMechanicus()).GetBuffs().Get<BuffPlayerLitanyOfTheElectromancerIgnoreArmor>(
                             bLitanyElect);
                     if (buffPlayer == null)
                         continue;

@@ -13,7 +13,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
         Buff buff;
         int? instanceNumber;
 
-        public TaskINodeBuffableRemove(INodeBuffable nodeBuffable, Buff buff, int? instanceNumber)
+        public TaskINodeBuffableRemove(INodeBuffable nodeBuffable, Buff buff, int? instanceNumber = null)
             : base(nodeBuffable)
         {
             this.buff = buff;

@@ -723,7 +723,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
                 TaskINodeSkillableSkillPrepare taskPrepare = subTask as TaskINodeSkillableSkillPrepare;
                 if (taskPrepare != null)
                 {
-                    SkillBehaviourSound skillBehaviourSound = taskPrepare.GetSkill().Get<SkillBehaviourSound>();
+                    SkillBehaviourSound skillBehaviourSound = ((ITaskNodeSkillable)taskPrepare).GetSkill().Get<SkillBehaviourSound>();
                     if (skillBehaviourSound != null && !string.IsNullOrEmpty(skillBehaviourSound.GetCancelEvent()))
                     {
                         eventGUID = skillBehaviourSound.GetCancelEvent();

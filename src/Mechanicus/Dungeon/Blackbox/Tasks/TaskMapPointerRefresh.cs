@@ -4,6 +4,7 @@ using BehaviorDesigner.Runtime.Tasks;
 using ZenveVik.BehaviorDesigner.Tasks;
 using ZenveVik.Utils.YieldInstruction;
 using Mechanicus.Dungeon.Data.Level;
+using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.Timelines;
 

@@ -131,7 +131,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
                     if (i >= 1)
                     {
                         i = 0;
-                        yield return new YieldInstruction.CustomWaitForNextFrame();
+                        yield return new CustomWaitForNextFrame();
                     }
                 }
             }
@@ -161,7 +161,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
                     if (i >= 1)
                     {
                         i = 0;
-                        yield return new YieldInstruction.CustomWaitForNextFrame();
+                        yield return new CustomWaitForNextFrame();
                     }
                 }
             }
@@ -202,7 +202,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
                 var path = GetPath(item);
                 // Waits one frame after each path search, whether or not a path was found, because
                 // each GetPath call runs several blocking tracer searches.
-                yield return new YieldInstruction.CustomWaitForNextFrame();
+                yield return new CustomWaitForNextFrame();
                 if (path == null)
                 {
                     continue;

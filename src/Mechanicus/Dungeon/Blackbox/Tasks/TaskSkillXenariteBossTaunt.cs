@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using ZenveVik.AssetLibrary;
 using ZenveVik.Utils.YieldInstruction;
 
-using Mechanicus.ArkMechanicus.UI.StoryManager;
+using static Mechanicus.ArkMechanicus.UI.StoryManager;
 using Mechanicus.Data.Constants;
 using Mechanicus.Data.Entities;
 using Mechanicus.Dungeon.Config;

@@ -1,0 +1,34 @@
+using Mechanicus.Dungeon.Entities;
+using ZenveVik.Utils.I2Localization;
+
+namespace Mechanicus.Data.Entities
+{
+	/// <summary>
+	/// Melee skitarii vanguard troop entity, created from the ark's team data and bound to a NodeSkitariiVanguardMelee.
+	/// </summary>
+	public class SkitariiVanguardMelee : EntityControllable<SkitariiVanguardMeleeDataBase, NodeSkitariiVanguardMelee>, IEntityMechanicus
+	{
+		#region Setup
+		public SkitariiVanguardMelee()
+		{
+		}
+
+		protected override void SetupData()
+		{
+			// Hands this entity to the node's data so the node can refer back to it.
+			Node.data.Setup(this);
+		}
+		#endregion
+
+		#region Methods
+		public override void RefreshData()
+		{
+		}
+
+		public override string GetName()
+		{
+			return I2LocalizationManager.TranslateAndFormat(baseData.unitName);
+		}
+		#endregion
+	}
+}

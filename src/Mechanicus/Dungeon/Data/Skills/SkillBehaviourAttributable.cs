@@ -1,0 +1,40 @@
+using Mechanicus.Dungeon.Data.Attributes;
+using UnityEngine;
+
+namespace Mechanicus.Dungeon.Data.Skills
+{
+	/// <summary>
+	/// The skill's own attributes (push back, items used, machine spirit raise, range bonus, uses
+	/// per turn...). Each skill instance starts its attributes from a copy of these.
+	/// </summary>
+	public class SkillBehaviourAttributable : SkillBehaviour
+	{
+		[SerializeField]
+		private AttributeModifierContainer attributes = new AttributeModifierContainer();
+
+		public SkillBehaviourAttributable()
+		{
+		}
+
+		public SkillBehaviourAttributable(params Attribute[] attributesToAdd)
+		{
+			foreach (Attribute attribute in attributesToAdd)
+			{
+				attributes.Add(attribute);
+			}
+		}
+
+		public AttributeModifierContainer GetAttributes()
+		{
+			return attributes;
+		}
+
+		protected override void Initialize()
+		{
+			if (attributes == null)
+			{
+				attributes = new AttributeModifierContainer();
+			}
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+namespace Mechanicus.Dungeon.Data.Skills
+{
+	/// <summary>
+	/// Icon of the skill on its buttons, tooltips and buff lists.
+	/// </summary>
+	public class SkillBehaviourIcons : SkillBehaviour
+	{
+		[SerializeField]
+		private Sprite icon;
+
+		public SkillBehaviourIcons()
+		{
+		}
+
+		public SkillBehaviourIcons(Sprite icon)
+		{
+			this.icon = icon;
+		}
+
+		public Sprite GetIcon()
+		{
+			return icon;
+		}
+
+		protected override void Initialize()
+		{
+		}
+	}
+}

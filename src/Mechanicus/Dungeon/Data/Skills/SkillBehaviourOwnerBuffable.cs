@@ -1,0 +1,73 @@
+using System.Collections.Generic;
+using JetBrains.Annotations;
+using Mechanicus.Dungeon.Data.Buffs;
+
+namespace Mechanicus.Dungeon.Data.Skills
+{
+	/// <summary>
+	/// Buffs the skill gives its owner each time it is used (and takes back when it is undone).
+	/// </summary>
+	public class SkillBehaviourOwnerBuffable : SkillBehaviour
+	{
+		/// <summary>
+		/// Buff templates; the unit receives clones of them.
+		/// </summary>
+		public List<Buff> buffs = new List<Buff>();
+
+		public SkillBehaviourOwnerBuffable()
+		{
+		}
+
+		public SkillBehaviourOwnerBuffable(params Buff[] buffs)
+		{
+			this.buffs = new List<Buff>(buffs);
+		}
+
+		public IEnumerable<Buff> GetBuffs()
+		{
+			if (buffs == null)
+			{
+				yield break;
+			}
+
+			foreach (Buff buff in buffs)
+			{
+				if (buff != null)
+				{
+					yield return buff;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The first buff that is T or derives from it, or null.
+		/// </summary>
+		[CanBeNull]
+		public T GetBuff<T>() where T : Buff
+		{
+			foreach (Buff buff in GetBuffs())
+			{
+				T typed = buff as T;
+				if (typed != null)
+				{
+					return typed;
+				}
+			}
+
+			return null;
+		}
+
+		public bool HasBuffs()
+		{
+			return buffs != null && buffs.Count > 0;
+		}
+
+		protected override void Initialize()
+		{
+			if (buffs == null)
+			{
+				buffs = new List<Buff>();
+			}
+		}
+	}
+}

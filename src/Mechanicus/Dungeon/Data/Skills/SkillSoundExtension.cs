@@ -1,0 +1,32 @@
+namespace Mechanicus.Dungeon.Data.Skills
+{
+	/// <summary>
+	/// Sound events of a skill asset, read from its sound behaviour; empty when it has none.
+	/// </summary>
+	public static class SkillSoundExtension
+	{
+		public static string GetSelectionSound(this Skill skill)
+		{
+			SkillBehaviourSound sound = skill != null ? skill.Get<SkillBehaviourSound>() : null;
+			return sound != null ? sound.GetSelectionEvent() : string.Empty;
+		}
+
+		public static string GetUseSound(this Skill skill)
+		{
+			SkillBehaviourSound sound = skill != null ? skill.Get<SkillBehaviourSound>() : null;
+			return sound != null ? sound.GetUseEvent() : string.Empty;
+		}
+
+		public static string GetHoverSound(this Skill skill)
+		{
+			SkillBehaviourSound sound = skill != null ? skill.Get<SkillBehaviourSound>() : null;
+			return sound != null ? sound.GetHoverEvent() : string.Empty;
+		}
+
+		public static string GetCancelSound(this Skill skill)
+		{
+			SkillBehaviourSound sound = skill != null ? skill.Get<SkillBehaviourSound>() : null;
+			return sound != null ? sound.GetCancelEvent() : string.Empty;
+		}
+	}
+}

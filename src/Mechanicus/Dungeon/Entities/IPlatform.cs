@@ -1,0 +1,16 @@
+namespace Mechanicus.Dungeon.Entities
+{
+	/// <summary>
+	/// A platform of a battle room (flying or emerging) that can act on its own: when the
+	/// Mechanicus enter the room, or at given full turns of the battle.
+	/// </summary>
+	public interface IPlatform : INode
+	{
+		bool AutoExecuteWhenEnterRoom();
+
+		/// <summary>
+		/// Whether the platform acts at this full turn of the battle.
+		/// </summary>
+		bool AutoExecuteAtFullTurn(int fullTurn);
+	}
+}

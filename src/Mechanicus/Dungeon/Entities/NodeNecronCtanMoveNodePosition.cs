@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace Mechanicus.Dungeon.Entities {
+    /// <summary>
+    /// Marks a tile the C'tan may move onto: the grid node under the marker's position. The
+    /// C'tan lists its markers in movePositionTiles.
+    /// </summary>
+    public sealed class NodeNecronCtanMoveNodePosition : MonoBehaviour {
+        /// <summary>
+        /// The world position of the tile, where the C'tan stands once it moved there.
+        /// </summary>
+        public Vector3 GetPosition() {
+            return transform.position;
+        }
+    }
+}

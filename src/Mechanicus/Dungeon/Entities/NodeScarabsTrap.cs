@@ -1,0 +1,189 @@
+using System.Collections.Generic;
+using Mechanicus.Dungeon.Config;
+using Mechanicus.Saves;
+using Sirenix.OdinInspector;
+using Sirenix.Serialization;
+using UnityEngine;
+using ZenveVik.Engine3D;
+using ZenveVik.Interfaces.Triggers;
+using ZenveVik.PathFinding;
+
+namespace Mechanicus.Dungeon.Entities
+{
+	/// <summary>
+	/// A scarab nest in a room: scarab swarms call reinforcements out of it. A trap that was shut
+	/// gives no more scarabs.
+	/// </summary>
+	[RequireComponent(typeof(Node))]
+	public sealed class NodeScarabsTrap : SerializedMonoBehaviour, IPreparable, INode, ISaveable
+	{
+		[OdinSerialize]
+		[BoxGroup("Data", true, false, 0)]
+		[HideLabel]
+		[DisableInEditorMode]
+		[DisableInPlayMode]
+		public NodeScarabsTrapData data = new NodeScarabsTrapData();
+
+		private Node node;
+
+		public Node Node
+		{
+			get
+			{
+				if (node == null)
+				{
+					node = GetComponent<Node>();
+				}
+				return node;
+			}
+		}
+
+		private void OnDestroy()
+		{
+			((INode)this).Despawn();
+		}
+
+		void IPreparable.Prepare()
+		{
+			node = GetComponent<Node>();
+		}
+
+		public bool IsActive()
+		{
+			return data.isActive;
+		}
+
+		public void SetActive(bool value)
+		{
+			data.isActive = value;
+		}
+
+		/// <summary>
+		/// Counts the scarabs that came out of the trap.
+		/// </summary>
+		public void AddSpawned(int count)
+		{
+			if (count > 0)
+			{
+				data.nbScarabsSpawned += count;
+			}
+		}
+
+		#region INode Implementation
+		public Node Get()
+		{
+			return Node;
+		}
+
+		object INode.Data
+		{
+			get
+			{
+				return data;
+			}
+			set
+			{
+				data = value as NodeScarabsTrapData;
+			}
+		}
+
+		public Transform GetPivot()
+		{
+			return Node.pivot;
+		}
+
+		public GridNode GridNode
+		{
+			get
+			{
+				return Node.data.GetGridNode();
+			}
+			set
+			{
+				Node.data.SetGridNode(value);
+			}
+		}
+
+		public IEnumerable<GridNode> GetGridNodes()
+		{
+			return Node.data.GetGridNodes();
+		}
+
+		public IEnumerable<GridNode> GetGridNodes(GridNode gridNode)
+		{
+			return Node.data.GetGridNodes(gridNode);
+		}
+
+		public Vector3 Position
+		{
+			get
+			{
+				return Node.data.GetPosition();
+			}
+			set
+			{
+				Node.data.SetPosition(value);
+			}
+		}
+
+		public int GetSize()
+		{
+			return Node.size;
+		}
+
+		public NodeRenderer3D GetNodeRenderer()
+		{
+			return Node.nodeRenderer;
+		}
+
+		public void RefreshSearch()
+		{
+			Search.NodeScarabsTrap.Add(this);
+		}
+
+		void INode.Despawn()
+		{
+			Search.NodeScarabsTrap.Remove(this);
+		}
+
+		public Transform GetPoint(string name)
+		{
+			NodeRenderer3D nodeRenderer = GetNodeRenderer();
+			Transform point = nodeRenderer != null ? nodeRenderer.GetPoint(name) : null;
+			return point != null ? point : transform;
+		}
+
+		public Vector3 GetCenterPosition()
+		{
+			return Node.GetCenterPosition();
+		}
+		#endregion
+
+		#region ISaveable Implementation
+		IEnumerable<ISavedInjectable> ISaveable.GetData()
+		{
+			yield return data;
+			yield return Node.data;
+		}
+
+		void ISaveable.Inject(int index, ISavedInjectable savedData)
+		{
+			if (index == 0)
+			{
+				savedData.Inject(data, savedData);
+				data = savedData as NodeScarabsTrapData;
+			}
+			if (index == 1)
+			{
+				savedData.Inject(Node.data, savedData);
+				Node.data = savedData as NodeData;
+			}
+		}
+
+		bool ISaveable.IsSaveable()
+		{
+			return Node != null;
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,152 @@
+using Mechanicus.Dungeon.Data.Libraries;
+using UnityEngine;
+using ZenveVik.AssetLibrary;
+using ZenveVik.Engine3D;
+
+namespace Mechanicus.Dungeon.HUD
+{
+    /// <summary>
+    /// Placement cursor on the battle grid: a preview of the unit at the place it would go, turned
+    /// toward a point, sized to the unit and tinted. Showing it again moves it.
+    /// </summary>
+    public class HUDCursor : MonoBehaviour
+    {
+        private const string COLOR_PROPERTY = "_Color";
+
+        [SerializeField]
+        private Transform preview;
+
+        private NodeRenderer3D source;
+        private Vector3 position;
+        private Vector3 lookAt;
+        private Vector3 centerOffset;
+        private float size = 1f;
+        private Color color = Color.white;
+        private bool shown;
+
+        /// <summary>
+        /// The cursor HUD of the world HUD, added beside its object HUD when the scene has none;
+        /// null outside a battle HUD.
+        /// </summary>
+        public static HUDCursor Get()
+        {
+            if (HUDManager.HUDWorld == null)
+            {
+                return null;
+            }
+
+            HUDCursor hud = HUDManager.HUDWorld.GetHud<HUDCursor>();
+            if (hud != null)
+            {
+                return hud;
+            }
+
+            HUDObject hudObject = HUDManager.HUDWorld.GetHud<HUDObject>();
+            if (hudObject == null)
+            {
+                return null;
+            }
+
+            hud = hudObject.GetComponent<HUDCursor>();
+            if (hud == null)
+            {
+                hud = hudObject.gameObject.AddComponent<HUDCursor>();
+            }
+            return hud;
+        }
+
+        public bool IsShown
+        {
+            get { return shown; }
+        }
+
+        /// <summary>
+        /// The renderer of the unit being previewed.
+        /// </summary>
+        public NodeRenderer3D Source
+        {
+            get { return source; }
+        }
+
+        public Vector3 Position
+        {
+            get { return position; }
+        }
+
+        public Vector3 LookAt
+        {
+            get { return lookAt; }
+        }
+
+        public Vector3 CenterOffset
+        {
+            get { return centerOffset; }
+        }
+
+        public float Size
+        {
+            get { return size; }
+        }
+
+        public Color Color
+        {
+            get { return color; }
+        }
+
+        /// <summary>
+        /// Places the preview on position, turned toward lookAt on the horizontal plane. Its
+        /// centre lies centerOffset above the position, as for a unit covering several nodes.
+        /// </summary>
+        public void Show(Vector3 position, NodeRenderer3D source, Vector3 lookAt, Vector3 centerOffset, float size, Color color)
+        {
+            this.source = source;
+            this.position = position;
+            this.lookAt = lookAt;
+            this.centerOffset = centerOffset;
+            this.size = size;
+            this.color = color;
+            shown = true;
+
+            if (preview == null)
+            {
+                GameObject previewObject = new GameObject("HUDCursorPreview");
+                previewObject.transform.SetParent(transform, false);
+                preview = previewObject.transform;
+
+                HUDLibrary library = AssetLibrary.Get<HUDLibrary>();
+                if (library != null && library.matHUDCursorPreview != null)
+                {
+                    previewObject.AddComponent<MeshRenderer>().sharedMaterial = library.matHUDCursorPreview;
+                }
+            }
+
+            preview.position = position + centerOffset;
+            Vector3 direction = lookAt - position;
+            direction.y = 0f;
+            if (direction.sqrMagnitude > 0.0001f)
+            {
+                preview.rotation = Quaternion.LookRotation(direction.normalized, Vector3.up);
+            }
+            preview.localScale = Vector3.one * Mathf.Max(0.01f, size);
+
+            foreach (Renderer previewRenderer in preview.GetComponentsInChildren<Renderer>(true))
+            {
+                if (previewRenderer.sharedMaterial != null)
+                {
+                    previewRenderer.material.SetColor(COLOR_PROPERTY, color);
+                }
+            }
+
+            preview.gameObject.SetActive(true);
+        }
+
+        public void Hide()
+        {
+            shown = false;
+            if (preview != null)
+            {
+                preview.gameObject.SetActive(false);
+            }
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using Mechanicus.Dungeon.Config;
+using Mechanicus.Dungeon.Entities;
+
+namespace Mechanicus.Dungeon.Helpers
+{
+    /// <summary>
+    /// Checks on the servoskulls.
+    /// </summary>
+    public static class SearchNodeServoskullConstraints
+    {
+        /// <summary>
+        /// The first place around the node that no servoskull following it takes; 0 when none
+        /// follows it.
+        /// </summary>
+        public static int GetNextIndexPosition(Node node)
+        {
+            if (node == null)
+            {
+                return 0;
+            }
+
+            int index = 0;
+            while (IsIndexTaken(node, index))
+            {
+                index++;
+            }
+
+            return index;
+        }
+
+        /// <summary>
+        /// How many servoskulls follow the node.
+        /// </summary>
+        public static int GetFollowersCount(Node node)
+        {
+            int count = 0;
+            foreach (NodeServoskull nodeServoskull in Search.NodeServoskull.GetAll())
+            {
+                if (nodeServoskull.data != null && node != null && nodeServoskull.data.Follow == node)
+                {
+                    count++;
+                }
+            }
+
+            return count;
+        }
+
+        private static bool IsIndexTaken(Node node, int index)
+        {
+            foreach (NodeServoskull nodeServoskull in Search.NodeServoskull.GetAll())
+            {
+                if (nodeServoskull.data != null && nodeServoskull.data.Follow == node && nodeServoskull.data.followIndex == index)
+                {
+                    return true;
+                }
+            }
+
+            return false;
+        }
+    }
+}
