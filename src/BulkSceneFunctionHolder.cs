@@ -1,10 +1,7 @@
 using ZenveVik.TimeManager;
 using UnityEngine;
 using TMPro;
-using ZenveVik.GameSystems.Player;
 using ZenveVik.GameSystems.Ui;
-using ZenveVik.GameSystems.Ui.State;
-using ZenveVik.GameSystems.Ui.State.TalbleauCombat;
 
 public class BulkSceneFunctionHolder : MonoBehaviour
 {

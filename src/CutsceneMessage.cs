@@ -3,6 +3,7 @@ using TMPro;
 using UnityEngine.UI;
 using UnityEngine;
 using System.Collections;
+using ZenveVik.Utils.I2Localization;
 
 /// <summary>
 /// Shows a localized message through the progressive text component on txtMessage and hides itself

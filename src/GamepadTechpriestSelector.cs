@@ -1,6 +1,5 @@
 using ZenveVik.GameSystems.Contexts;
 using Mechanicus.ArkMechanicus;
-using Mechanicus.ArkMechanicus.ArkMechanicus.UI.Utils;
 using Mechanicus.Config.I2Localization;
 using Mechanicus.Contexts;
 using Mechanicus.Dungeon.Data.Libraries;

@@ -1,7 +1,6 @@
 using System.Collections;
 using ZenveVik.GameSystems.Contexts;
 using ZenveVik.Log;
-using ZenveVik.Noosphere;
 using ZenveVik.Platform;
 using ZenveVik.Utils.Fmod;
 using DG.Tweening;
@@ -14,7 +13,6 @@ using Mechanicus.Dungeon.UI;
 using Mechanicus.Game;
 using Mechanicus.UI;
 using Mechanicus.UI.Window;
-using Mechanicus.UI.Window.Main;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Rendering.PostProcessing;

@@ -11,10 +11,8 @@ using ZenveVik.AssetLibrary;
 using Mechanicus.Dungeon.Vfxs;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Data.Constants;
-using Mechanicus.Dungeon.Audios;
 using System.Collections.Generic;
 using Mechanicus.Dungeon.Blackbox;
-using Mechanicus.Utils.DataStruct;
 using ZenveVik.Utils.I2Localization;
 
 /// <summary>

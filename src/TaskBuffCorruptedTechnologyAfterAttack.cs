@@ -11,7 +11,6 @@ using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.Timelines;
 using Mechanicus.Dungeon.Vfxs;
-using Mechanicus.Utils.DataStruct;
 using UnityEngine;
 using ZenveVik.Utils.I2Localization;
 

@@ -4,11 +4,8 @@ using Mechanicus.Dungeon.Data.Attributes;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Data.Libraries;
 using ZenveVik.AssetLibrary;
-using Mechanicus.Dungeon.Data.Material.Properties;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Timelines;
-using Mechanicus.Dungeon.Timelines.Arcs;
-using Mechanicus.Dungeon.Type;
 
 /// <summary>
 /// On spawn, every player-wide buff listed is granted to the unit's player. Each add finishes

@@ -5,7 +5,6 @@ using Mechanicus.Dungeon;
 using Mechanicus.Dungeon.Data.Attributes;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Data.Skills;
-using Mechanicus.Dungeon.Data.Skills.Abilities;
 using Sirenix.OdinInspector;
 using TMPro;
 using UnityEngine;

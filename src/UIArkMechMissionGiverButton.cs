@@ -1,12 +1,10 @@
 using DG.Tweening;
 using I2.Loc;
-using Mechanicus.ArkMechanicus.DataArkMechanicus;
 using Mechanicus.ArkMechanicus.UI;
 using Mechanicus.Data.Entities;
 using Mechanicus.Data.Libraries;
 using Mechanicus.Dungeon.UI;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 /// <summary>

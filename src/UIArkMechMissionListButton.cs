@@ -1,6 +1,5 @@
 using ZenveVik.AssetLibrary;
 using Mechanicus.ArkMechanicus;
-using Mechanicus.ArkMechanicus.DataArkMechanicus;
 using Mechanicus.ArkMechanicus.UI;
 using Mechanicus.Data.Libraries;
 using Mechanicus.Dungeon;

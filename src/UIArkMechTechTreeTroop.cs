@@ -1,7 +1,5 @@
 using System;
 using ZenveVik.AssetLibrary;
-using ZenveVik.Localization;
-using ZenveVik.Scripting;
 using DG.Tweening;
 using I2.Loc;
 using Mechanicus.Data.Customizations;

@@ -6,10 +6,8 @@ using ZenveVik.Utils;
 using Mechanicus.Config;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Libraries;
 using Mechanicus.Dungeon.UI;
 using Sirenix.Utilities;
-using Mechanicus.Dungeon.Extensions;
 
 using UnityEngine;
 using UnityEngine.UI;

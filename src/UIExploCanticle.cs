@@ -1,7 +1,6 @@
 using I2.Loc;
 using Mechanicus.ArkMechanicus.UI;
 using Mechanicus.Data.DungeonEvents;
-using Mechanicus.Data.Reactors.Canticles;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.HUD;
 using Mechanicus.Dungeon.Input;
@@ -10,7 +9,6 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Mechanicus.UI.Homepage;
 using Rewired;
 using Button = UnityEngine.UI.Button;
 

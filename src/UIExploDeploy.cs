@@ -2,17 +2,11 @@ using System.Collections.Generic;
 using I2.Loc;
 using Mechanicus.ArkMechanicus;
 using Mechanicus.Data.Entities;
-using Mechanicus.Dungeon.CharacterSheet.UI;
-using Mechanicus.Dungeon.Data.Gamification;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.HUD;
 using Mechanicus.Dungeon.Input;
 using Mechanicus.Dungeon.UI;
-using Mechanicus.Dungeon.UI.Battle.FieldWeaponsInfo;
-using Mechanicus.Dungeon.UI.Battle.Weapons;
-using Mechanicus.Dungeon.UI.Statistics;
-using Mechanicus.Dungeon.UI.Statistics.Statistics;
 using UnityEngine;
 using UnityEngine.UI;
 

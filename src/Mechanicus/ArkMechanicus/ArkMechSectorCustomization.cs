@@ -9,7 +9,6 @@ using Mechanicus.Config;
 using Mechanicus.ArkMechanicus.Entities;
 using Mechanicus.Data.Customizations;
 using Mechanicus.Dungeon.Vfxs;
-using Mechanicus.Dungeon.UI.V2;
 
 namespace Mechanicus.ArkMechanicus
 {

@@ -1,7 +1,6 @@
 using ZenveVik.TimeManager;
 using ZenveVik.Utils;
 using ZenveVik.Utils.Fmod;
-using Mechanicus.ArkMechanicus.ArkMechanicus.UI.Utils;
 using Mechanicus.ArkMechanicus.Entities;
 using Mechanicus.ArkMechanicus.UI;
 using Mechanicus.Dungeon.Data.Libraries;
@@ -71,7 +70,7 @@ namespace Mechanicus.ArkMechanicus
             ambiance = new FmodEventInstance(fmodAmbianceEvent);
             // Without the Heretek DLC owned and enabled in the save, its troop slots are destroyed
             // and taken out of troopSlots, so later loops and the gamepad map never see them.
-            if (!ZenveVik.Platform.Platform.Get().HasDlc(Config.DlcConfig.DLC_HERETECK) || !SaveManager.Get().dataArk.Settings.HeretekDlc)
+            if (!ZenveVik.Platform.Platform.Get().HasDlc(Mechanicus.Config.DlcConfig.DLC_HERETECK) || !SaveManager.Get().dataArk.Settings.HeretekDlc)
             {
                 if (troopSlotsDlcHeretek != null)
                 {

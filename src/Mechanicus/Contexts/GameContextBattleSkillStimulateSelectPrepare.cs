@@ -2,24 +2,17 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using ZenveVik.GameSystems.Contexts;
-using ZenveVik.GameSystems.FunctionManager;
 using ZenveVik.TimeManager;
 using I2.Loc;
 using Mechanicus.Dungeon.Data.Libraries;
-using Mechanicus.Dungeon.Graphics;
 using Mechanicus.Config.I2Localization;
 using Mechanicus.UI;
-using Mechanicus.Dungeon.Blackbox.Data;
 using Mechanicus.Dungeon.Data;
-using Mechanicus.Dungeon.Data.Localization;
 using Mechanicus.Dungeon.HUD;
 using Mechanicus.Dungeon.UI;
 using Mechanicus.Dungeon.Blackbox;
 using Mechanicus.Dungeon.Input;
 using Mechanicus.Config;
-using Mechanicus.Dungeon.AI;
-using Mechanicus.Dungeon.Functions;
-using Mechanicus.Dungeon.Managers;
 
 #pragma warning disable 0414
 

@@ -64,7 +64,7 @@ namespace Mechanicus.Cutscenes
             // again.
             fmodUpdateVolume.Enable(GameContextSystem.INDEX.MAIN);
 
-            DialogueLibrary dialogueLibrary = AssetLibrary.Get<Mechanicus.Data.Libraries.StoryLibrary>().introDialogFaustiniusReditus;
+            StoryDialog dialogueLibrary = AssetLibrary.Get<Mechanicus.Data.Libraries.StoryLibrary>().introDialogFaustiniusReditus;
 
             storyManager.StartStory(dialogueLibrary.messages, EndDialog);
 

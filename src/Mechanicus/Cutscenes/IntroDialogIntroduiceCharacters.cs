@@ -124,7 +124,7 @@ namespace Mechanicus.Cutscenes
             fmodUpdateVolume.Enable(GameContextSystem.INDEX.MAIN);
 
             //Start of the intro cinematic
-            DialogueLibrary dialogueLibrary = AssetLibrary.Get<Mechanicus.Data.Libraries.StoryLibrary>().introDialogIntroduiceCharacters;
+            StoryDialog dialogueLibrary = AssetLibrary.Get<Mechanicus.Data.Libraries.StoryLibrary>().introDialogIntroduiceCharacters;
 
             storyManager.StartStory(dialogueLibrary.messages, EndDialog);
 

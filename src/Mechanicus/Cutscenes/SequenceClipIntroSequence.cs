@@ -1,3 +1,7 @@
+using System.Collections;
+using DG.Tweening;
+using TMPro;
+using UnityEngine;
 using ZenveVik.Utils.Fmod;
 
 namespace Mechanicus.Cutscenes
@@ -17,6 +21,25 @@ namespace Mechanicus.Cutscenes
 		/// Ambience loop that follows the text music; stopped by the character dialog clip.
 		/// </summary>
 		public static FmodEventInstance musicCinematicTxtLoop;
+
+		private const float TEXT_FADE_DURATION = 1f;
+		private const float TEXT_READ_DURATION = 2f;
+
+		/// <summary>
+		/// Shows a text of the introduction in the centre of the screen: it fades in, stays to be
+		/// read, fades out and is hidden again.
+		/// </summary>
+		protected IEnumerator DisplayTextCenter(TextMeshProUGUI text)
+		{
+			text.gameObject.SetActive(true);
+			Color color = text.color;
+			color.a = 0f;
+			text.color = color;
+			yield return text.DOFade(1f, TEXT_FADE_DURATION).WaitForCompletion();
+			yield return new WaitForSeconds(TEXT_READ_DURATION);
+			yield return text.DOFade(0f, TEXT_FADE_DURATION).WaitForCompletion();
+			text.gameObject.SetActive(false);
+		}
 
 		/// <summary>
 		/// Instances that no longer play are let go, so a replayed introduction builds new ones

@@ -1,13 +1,10 @@
 using System;
 using System.Collections;
-using Mechanicus.Dungeon.Battle;
-using Mechanicus.Dungeon.Battle.LightOfTerra;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
-using Mechanicus.Dungeon.Ophanim;
 using Mechanicus.Dungeon.Timelines;
 using UnityEngine;
 

@@ -1,14 +1,11 @@
 using System;
 using System.Collections;
 using Mechanicus.Data.Constants;
-using Mechanicus.Dungeon.Battle;
 using Mechanicus.Dungeon.Blackbox.Actions;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
-using Mechanicus.Dungeon.LightOfTerra;
-using Mechanicus.Dungeon.Ophanim;
 using Mechanicus.Dungeon.Timelines;
 
 namespace Mechanicus.Dungeon

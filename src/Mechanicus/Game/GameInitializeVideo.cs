@@ -1,7 +1,6 @@
 using System.Collections;
 using DG.Tweening;
 using Mechanicus.Config;
-using Mechanicus.Config.Choregraphies;
 using Mechanicus.Dungeon.Data.Libraries;
 using Sirenix.OdinInspector;
 using UnityEngine;

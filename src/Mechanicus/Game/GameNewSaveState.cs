@@ -7,10 +7,7 @@ using Mechanicus.Config;
 using Mechanicus.Data.Canticles;
 using Mechanicus.Data.Customizations;
 using Mechanicus.Data.Entities;
-using Mechanicus.Data.Levels;
 using Mechanicus.Data.Libraries;
-using Mechanicus.Routines.Mission;
-using Mechanicus.Routines.Navigation;
 using Mechanicus.Saves;
 using UnityEngine;
 

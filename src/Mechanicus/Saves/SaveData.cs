@@ -1,18 +1,11 @@
-using Mechanicus.Core.Helper;
 using Mechanicus.Data.Entities;
 using Mechanicus.Data.Libraries;
 using Mechanicus.Dungeon;
 using Mechanicus.Dungeon.Blackbox;
 using Mechanicus.Dungeon.Data;
-using Mechanicus.Dungeon.Data.Entity;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Level.Battles;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Manager;
-using Mechanicus.Dungeon.Services;
-using Mechanicus.Dungeon.Visuals.Character;
-using Mechanicus.Dungeon.Visuals.Controller;
-using Mechanicus.Dungeon.Visuals.World;
 using UnityEngine;
 
 namespace Mechanicus.Saves

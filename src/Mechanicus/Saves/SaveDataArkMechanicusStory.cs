@@ -5,7 +5,6 @@ using Mechanicus.Data.Customizations;
 using Mechanicus.Data.DungeonEvents;
 using Mechanicus.Data.Libraries;
 using Mechanicus.Data.Missions;
-using Mechanicus.Data.QuantumGates;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Utils;
 using Sirenix.OdinInspector;

@@ -7,12 +7,9 @@ using Mechanicus.Dungeon;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Level.Battles;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Links;
 using Sirenix.OdinInspector;
 using UnityEngine;
-using Mechanicus.Core.Helper;
 using Mechanicus.Dungeon.Blackbox;
-using Mechanicus.Dungeon.Manager;
 
 namespace Mechanicus.Saves
 {

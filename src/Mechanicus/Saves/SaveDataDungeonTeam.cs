@@ -1,19 +1,12 @@
 using System.Collections.Generic;
 using Mechanicus.Data.Canticles;
-using Mechanicus.Data.Customizations.Items;
 using Mechanicus.Data.Entities;
 using Mechanicus.Data.Libraries;
-using Mechanicus.Dungeon.Data.Entity;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Manager;
-using Mechanicus.Dungeon.Visuals.Controller;
 using UnityEngine;
 using Mechanicus.Dungeon.Blackbox;
 using Mechanicus.Dungeon.Data;
 using Mechanicus.Dungeon.Data.Level.Battles;
-using Mechanicus.Dungeon.Services;
-using Mechanicus.Dungeon.Visuals.Character;
-using Mechanicus.Dungeon.Visuals.World;
 
 namespace Mechanicus.Saves
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Mechanicus.Dungeon.Manager;
-using Mechanicus.Dungeon.Services.Nodes;
 using UnityEngine;
 
 namespace Mechanicus.Saves

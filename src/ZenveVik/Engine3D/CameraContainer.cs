@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ZenveVik.Interfaces;
 using ZenveVik.Utils;
-using ZenveVik.Utils.Objects;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Rendering.PostProcessing;

@@ -9,9 +9,9 @@ namespace ZenveVik.Inputs
 	/// There is one context of each type, made the first time it is named and kept afterwards, so
 	/// listeners may subscribe to its interpreters before it is set. The manager holds a current
 	/// context per slot (see InputType); setting a context in a slot enables it and disables the one
-	/// it replaces, unless that one is still current in another slot. Each frame, while the providers
-	/// are active, every provider reads its device and each raw input reaches the current contexts,
-	/// each context once, in slot order.
+	/// it replaces, unless that one is still current in another slot; a context set again in its
+	/// slot starts over. Each frame, while the providers are active, every provider reads its device
+	/// and each raw input reaches the current contexts, each context once, in slot order.
 	/// The manager starts on first use: it makes an object, kept across scenes, that ticks it each
 	/// frame, and one provider of each kind of InputProvider the game defines.
 	/// </summary>
@@ -134,6 +134,9 @@ namespace ZenveVik.Inputs
 			InputContext previous = slots[index];
 			if (previous == context)
 			{
+				// Set again, the context starts over: its interpreters listen again to what they
+				// had been removed from (see InputEvents.Clean) and forget the inputs in progress.
+				context.Disable();
 				context.Enable();
 				return;
 			}

@@ -22,6 +22,23 @@ namespace UnityEngine
             pixels = new Color32[0];
         }
 
+        static Texture2D white;
+
+        /// <summary>A 4x4 white texture.</summary>
+        public static Texture2D whiteTexture
+        {
+            get
+            {
+                if (white == null)
+                {
+                    white = new Texture2D(4, 4);
+                    for (int i = 0; i < white.pixels.Length; i++)
+                        white.pixels[i] = new Color32(255, 255, 255, 255);
+                }
+                return white;
+            }
+        }
+
         public Texture2D(int width, int height)
         {
             base.width = width;

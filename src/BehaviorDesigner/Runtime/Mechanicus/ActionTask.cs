@@ -3,7 +3,6 @@ namespace BehaviorDesigner.Runtime.Mechanicus {
     using BehaviorDesigner.Runtime.Tasks;
     using global::Mechanicus.Dungeon.Blackbox;
     using global::Mechanicus.Dungeon.Blackbox.Tasks;
-    using global::Mechanicus.Dungeon.Data.TaskTimeline;
     using JetBrains.Annotations;
 
     /// <summary>

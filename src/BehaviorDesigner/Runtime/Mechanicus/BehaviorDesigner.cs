@@ -11,7 +11,6 @@ using Mechanicus.Dungeon.Helpers;
 using UnityEngine;
 using UnityEngine.Serialization;
 using ZenveVik.AssetLibrary;
-using ZenveVik.DS.Stats;
 using System.Collections.Generic;
 using System.Linq;
 using Mechanicus.Dungeon.Data.Level;

@@ -4,7 +4,6 @@ using Mechanicus.Dungeon.Entities;
 using Mechanicus.Data.Entities;
 using ZenveVik.PathFinding;
 using UnityEngine;
-using Mechanicus.Dungeon.Mechanicus.CalraBex.PathFinding;
 
 namespace BehaviorDesigner.Runtime.Mechanicus
 {

@@ -4,7 +4,6 @@ using Mechanicus.Dungeon.Entities;
 using Mechanicus.Data.Entities;
 using ZenveVik.PathFinding;
 
-using Mechanicus.Dungeon.Mechanicus.CalraBex.PathFinding;
 using UnityEngine;
 
 namespace BehaviorDesigner.Runtime.Mechanicus

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Mechanicus.Data.Entities;
 using ZenveVik.PathFinding;
 using UnityEngine;
-using Mechanicus.Dungeon.Mechanicus.CalraBex.PathFinding;
 
 namespace BehaviorDesigner.Runtime.Mechanicus {
     /// <summary>

@@ -10,9 +10,7 @@ using Mechanicus.Contexts;
 using Mechanicus.Data.Canticles;
 using Mechanicus.Data.Libraries;
 using Mechanicus.Dungeon.Data.Libraries;
-using Mechanicus.Dungeon.Data.Libraries.FMOD;
 using Mechanicus.Dungeon.Data.Level;
-using Mechanicus.Model.Canticles;
 using Mechanicus.Saves;
 using Mechanicus.UI;
 using Sirenix.OdinInspector;
@@ -172,7 +170,7 @@ namespace Mechanicus.ArkMechanicus.UI
             // Reads input only while this window's context is present, and only for keyboard
             // users.
             if (!GameContextSystem.HasContext(GameContext<GameContextArkMissionDeploymentSelectCanticle>.Instance)) return;
-            if (ControllerManager.GetControllerType() != ControllerType.Keyboard) return;
+            if (ControllerManager.GetControllerType() != ControllerManager.CONTROLLER_TYPE.MOUSE) return;
             // On AZERTY layouts the left-hand key sits where Q is, so left is Q instead of A.
             if (ApplicationExtensions.IsAzerty())
             {

@@ -1,4 +1,3 @@
-using ZenveVik.Application;
 using DG.Tweening;
 using System.Collections;
 using TMPro;

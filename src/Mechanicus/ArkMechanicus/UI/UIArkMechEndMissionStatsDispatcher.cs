@@ -2,7 +2,6 @@ using System.Collections;
 using DG.Tweening;
 using Mechanicus.ArkMechanicus.Config;
 using Mechanicus.Config.I2Localization;
-using Mechanicus.Trigger;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

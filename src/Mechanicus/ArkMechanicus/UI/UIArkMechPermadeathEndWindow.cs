@@ -7,7 +7,6 @@ using Mechanicus.ArkMechanicus;
 using Mechanicus.Contexts;
 using Mechanicus.Dungeon.Data.Libraries;
 using DG.Tweening;
-using Mechanicus.Trigger;
 using Mechanicus.UI.Window;
 
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
-using Mechanicus.ArkMechanicus.Sectors;
 
 namespace Mechanicus.ArkMechanicus.UI {
 	/// <summary>

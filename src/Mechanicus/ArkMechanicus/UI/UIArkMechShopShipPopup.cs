@@ -1,6 +1,5 @@
 using System;
 using ZenveVik.AssetLibrary;
-using ZenveVik.Localization;
 using Mechanicus.Data.Libraries;
 using Mechanicus.Dungeon.UI;
 using Mechanicus.Saves;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using ZenveVik.AssetLibrary;
-using ZenveVik.Localization;
 using Mechanicus.ArkMechanicus.Entities;
 using Mechanicus.Data.Customizations;
 using Mechanicus.Data.Entities;

@@ -1,4 +1,3 @@
-using Mechanicus.ArkMechanicus.Controls;
 using Mechanicus.Data.Customizations;
 using TMPro;
 using UnityEngine;

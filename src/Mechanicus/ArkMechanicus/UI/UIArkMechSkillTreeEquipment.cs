@@ -3,7 +3,6 @@ using ZenveVik.AssetLibrary;
 using ZenveVik.GameSystems.Contexts;
 using ZenveVik.GameSystems.Ui;
 using ZenveVik.Utils;
-using Mechanicus.ArkMechanicus.Controls;
 using Mechanicus.ArkMechanicus.Libraries;
 using Mechanicus.Contexts;
 using Mechanicus.Data.Customizations;

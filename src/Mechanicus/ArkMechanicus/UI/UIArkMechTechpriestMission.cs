@@ -1,6 +1,5 @@
 using ZenveVik.Interfaces.Triggers;
 using Mechanicus.Data.Libraries;
-using Mechanicus.Dungeon.Missions;
 using Mechanicus.Saves;
 using UnityEngine;
 

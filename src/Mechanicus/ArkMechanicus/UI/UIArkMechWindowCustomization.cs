@@ -3,13 +3,9 @@ using UnityEngine;
 using System.Collections.Generic;
 using ZenveVik.Utils;
 using UnityEngine.UI;
-using ZenveVik.Stanley.Logging;
 using Node = Mechanicus.ArkMechanicus.Entities.SkillTreeModel.Node;
 using Mechanicus.Data.Customizations;
 using Mechanicus.Dungeon.Data.Equipments;
-using Mechanicus.Data.Enumerations;
-using Mechanicus.Data.Entities.Skills.Common;
-using Mechanicus.Data.Entities.Skills.Cohort;
 using I2.Loc;
 using DG.Tweening;
 using ZenveVik.AssetLibrary;
@@ -19,7 +15,6 @@ using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Contexts;
 using Mechanicus.Saves;
 using JetBrains.Annotations;
-using ZenveVik.Extensions;
 using ZenveVik.GameSystems.Contexts;
 
 namespace Mechanicus.ArkMechanicus.UI

@@ -1,4 +1,3 @@
-using Mechanicus.ArkMechanicus.Sectors;
 using ZenveVik.AssetLibrary;
 using ZenveVik.GameSystems.Contexts;
 using ZenveVik.Platform;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using ZenveVik.Prefab;
 using UnityEngine.SceneManagement;
 
 namespace Mechanicus.ArkMechanicus.UI

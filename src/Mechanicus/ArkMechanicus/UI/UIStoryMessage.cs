@@ -1,11 +1,8 @@
 using ZenveVik.GameSystems.Contexts;
-using ZenveVik.Stride.Systems;
 using ZenveVik.Utils.Fmod;
 using DG.Tweening;
 using I2.Loc;
 using Mechanicus.Dungeon.Data.Libraries;
-using Mechanicus.Dungeon.Data.Levels;
-using Mechanicus.Dungeon.Scripts.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -8,7 +8,6 @@ using Mechanicus.Data.Constants;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Saves;
-using UnityEngine.Assertions;
 
 namespace Mechanicus.Data.Canticles
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Events.Consequences;
 using Mechanicus.Saves;
 using Mechanicus.Utils;
 using Sirenix.OdinInspector;

@@ -2,7 +2,6 @@ using ZenveVik.AssetLibrary;
 using Mechanicus.Data.Libraries;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Data.Libraries;
-using Mechanicus.Dungeon.Data.Playable;
 using Mechanicus.Saves;
 using UnityEngine;
 

@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using Sirenix.OdinInspector;
 using UnityEngine;
 using Mechanicus.Data.Entities;
-using Mechanicus.Dungeon.Blackbox.Board;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Utils;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Events.Consequences;
 
 namespace Mechanicus.Data.DungeonEvents
 {

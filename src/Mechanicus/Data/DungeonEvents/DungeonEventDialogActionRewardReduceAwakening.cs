@@ -1,7 +1,6 @@
 using System;
 using ZenveVik.AssetLibrary;
 using Mechanicus.Data.Libraries;
-using Mechanicus.Dungeon.Blackbox.Board;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Libraries;

@@ -1,6 +1,5 @@
 using System;
 using ZenveVik.AssetLibrary;
-using Mechanicus.Dungeon.Blackbox.Board;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Libraries;

@@ -1,4 +1,3 @@
-using Mechanicus.Dungeon.Gameplay;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Entities;
 using Sirenix.OdinInspector;

@@ -3,7 +3,6 @@ using BehaviorDesigner.Runtime;
 using Mechanicus.Dungeon.Data.Grid;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Environnement;
 using UnityEngine;
 
 [Serializable]

@@ -1,19 +1,11 @@
 using ZenveVik.Interfaces.Triggers;
-using Events;
-using Global.Events;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Controllers;
-using Mechanicus.Dungeon.Actions;
-using Mechanicus.Dungeon.Managers;
-using Mechanicus.Dungeon.Presenters;
-using Mechanicus.Dungeon.Story;
 using Mechanicus.Dungeon.UI;
 using Mechanicus.Utils;
 using ZenveVik.AssetLibrary;
 using ZenveVik.Utils;
 using DG.Tweening;
 using UnityEngine;
-using ZenveVik.Dungeon.Managers;
 using Sirenix.OdinInspector;
 
 namespace Mechanicus.Data.Entities

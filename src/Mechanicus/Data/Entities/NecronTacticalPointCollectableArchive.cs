@@ -1,6 +1,5 @@
 using UnityEngine;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Story;
 using Sirenix.OdinInspector;
 
 namespace Mechanicus.Data.Entities

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Mechanicus.Data.Entities;
-using Mechanicus.Dungeon.Data.Entities;
 using Mechanicus.Dungeon.Data.Skills;
 using Sirenix.OdinInspector;
 

@@ -1,12 +1,6 @@
-using ZenveVik.Timeline;
-using Mechanicus.Dungeon.Controllers;
 using UnityEngine;
-using Mechanicus.Dungeon.Data.Entities;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Data.Equipments;
-using Mechanicus.Dungeon.Presenters;
-using ZenveVik.Dungeon.Managers;
-using ZenveVik.Dungeon.Controllers;
 namespace Mechanicus.Data.Entities
 {
 	/// <summary>

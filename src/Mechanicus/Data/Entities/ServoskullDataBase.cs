@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Mechanicus.Dungeon.Data.Actions;
-using Mechanicus.Dungeon.Selector.Objects;
 using Mechanicus.Dungeon.Data.Skills;
-using Mechanicus.Dungeon.Controllers;
 using Mechanicus.Dungeon.Data.Equipments;
 using Sirenix.OdinInspector;
-using ZenveVik.Dungeon.AI.DataBases;
 
 namespace Mechanicus.Data.Entities
 {

@@ -15,7 +15,6 @@ using JetBrains.Annotations;
 using Mechanicus.Dungeon.Data.Level;
 using Sirenix.OdinInspector;
 using UnityEngine;
-using Utils;
 
 namespace Mechanicus.Data.Libraries
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ZenveVik.Utils.Net;
 using Mechanicus.Data.DungeonEvents;
 using Mechanicus.Data.Missions;
 using Mechanicus.Dungeon.Blackbox.Tasks;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ZenveVik.Interfaces.Triggers;
-using ZenveVik.Utils.Net;
 using Mechanicus.Data.DungeonEvents;
 using Mechanicus.Data.Missions;
 using Mechanicus.Dungeon.Data.Level;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
-using ZenveVik.Utils.Net;
 using Mechanicus.Data.DungeonEvents;
 using Mechanicus.Data.Missions;
 using Mechanicus.Saves;

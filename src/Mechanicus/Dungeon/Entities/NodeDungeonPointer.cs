@@ -1,5 +1,4 @@
 using ZenveVik.Interfaces.Triggers;
-using ZenveVik.Utils.Net;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Level;
 using Sirenix.OdinInspector;

@@ -2,7 +2,6 @@ using System;
 using Mechanicus.Data.Entities;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Data.Attributes;
-using Mechanicus.Dungeon.Data.Booster;
 using Mechanicus.Dungeon.Helpers;
 using ZenveVik.Utils;
 using UnityEngine;

@@ -7,7 +7,6 @@ using Mechanicus.Dungeon.Blackbox.Actions;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using static Mechanicus.Dungeon.Config.Search;
 using Mechanicus.Dungeon.Data.Attributes;
-using Mechanicus.Dungeon.Data.Booster;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Utils;
 using ZenveVik.AssetLibrary;
@@ -15,7 +14,6 @@ using ZenveVik.Utils;
 using ZenveVik.Utils.Fmod;
 using Mechanicus.Data.Entities;
 using Mechanicus.Data.Libraries;
-using Mechanicus.Data.Upgrades;
 using UnityEngine;
 
 namespace Mechanicus.Dungeon.Entities {

@@ -1,7 +1,6 @@
 using System;
 using Mechanicus.Data.Entities;
 using Mechanicus.Dungeon.Data.Attributes;
-using Mechanicus.Dungeon.Data.Booster;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Utils;
 using ZenveVik.AssetLibrary;

@@ -7,9 +7,7 @@ using Mechanicus.Dungeon.Blackbox.Actions;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using static Mechanicus.Dungeon.Config.Search;
 using Mechanicus.Dungeon.Data.Attributes;
-using Mechanicus.Dungeon.Data.Booster;
 using Mechanicus.Dungeon.Data.Buffs;
-using Mechanicus.Data.Upgrades;
 using UnityEngine;
 
 namespace Mechanicus.Dungeon.Entities {

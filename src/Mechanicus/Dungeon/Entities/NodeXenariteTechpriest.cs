@@ -5,7 +5,6 @@ using System.Linq;
 using Mechanicus.Dungeon.Blackbox.Actions;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using static Mechanicus.Dungeon.Config.Search;
-using Mechanicus.Dungeon.Data.Booster;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Utils;
 using Mechanicus.Data.Customizations;
@@ -17,7 +16,6 @@ using ZenveVik.AssetLibrary;
 using ZenveVik.Engine3D;
 using ZenveVik.Utils.Fmod;
 using Mechanicus.Data.Entities;
-using Mechanicus.Data.Upgrades;
 using Sirenix.OdinInspector;
 
 using UnityEngine;

@@ -12,6 +12,8 @@ namespace Mechanicus.Dungeon.HUD
     /// </summary>
     public class HUDLine : MonoBehaviour
     {
+        private const string COLOR_PROPERTY = "_Color";
+
         /// <summary>
         /// One drawn line: its points (offset included), look and the node it follows.
         /// </summary>
@@ -113,7 +115,7 @@ namespace Mechanicus.Dungeon.HUD
             if (material != null)
             {
                 line.lineRenderer.material = material;
-                line.lineRenderer.material.color = color;
+                line.lineRenderer.material.SetColor(COLOR_PROPERTY, color);
             }
 
             lines[id] = line;

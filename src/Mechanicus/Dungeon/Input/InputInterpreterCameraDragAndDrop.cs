@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ZenveVik.Inputs;
-using ZenveVik.Extensions.Unity;
 using ZenveVik.Utils;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ZenveVik.Inputs;
 using ZenveVik.Engine3D;
-using ZenveVik.Extensions.Unity;
 using UnityEngine;
 using DG.Tweening;
 using ZenveVik.PathFinding;

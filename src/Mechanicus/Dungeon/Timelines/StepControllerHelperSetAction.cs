@@ -3,7 +3,6 @@ using Mechanicus.UI;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Config;
 using Mechanicus.Config.I2Localization;
-using Mechanicus.Dungeon.Libraries;
 
 namespace Mechanicus.Dungeon.Timelines
 {

@@ -7,7 +7,6 @@ using Mechanicus.Dungeon.Timelines;
 using ZenveVik.Utils;
 using ZenveVik.Utils.StateMachine;
 using ZenveVik.PathFinding;
-using Mechanicus.Dungeon.Timelines.Traps;
 
 namespace Mechanicus.Dungeon.Timelines
 {

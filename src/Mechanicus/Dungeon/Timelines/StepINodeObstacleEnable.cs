@@ -4,7 +4,6 @@ using UnityEngine;
 using Mechanicus.Config;
 using Mechanicus.Dungeon.Entities;
 using ZenveVik.PathFinding;
-using Mechanicus.Dungeon.AI;
 
 namespace Mechanicus.Dungeon.Timelines
 {

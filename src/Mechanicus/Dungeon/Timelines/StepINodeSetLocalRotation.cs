@@ -2,7 +2,6 @@ using UnityEngine;
 using Mechanicus.Config;
 using Mechanicus.Dungeon.Entities;
 using ZenveVik.PathFinding;
-using Mechanicus.Dungeon.AI;
 using DG.Tweening;
 namespace Mechanicus.Dungeon.Timelines
 {

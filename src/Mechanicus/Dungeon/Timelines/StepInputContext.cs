@@ -1,7 +1,4 @@
-using ZenveVik.GameSystems.States;
 using ZenveVik.Inputs;
-using Mechanicus.Dungeon.Input.Context;
-using Mechanicus.Dungeon.States;
 using UnityEngine;
 
 namespace Mechanicus.Dungeon.Timelines

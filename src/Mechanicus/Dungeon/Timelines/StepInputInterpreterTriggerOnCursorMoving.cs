@@ -1,8 +1,6 @@
-using ZenveVik.GameSystems.States;
 using ZenveVik.Inputs;
 using ZenveVik.Utils.StateMachine;
 using Mechanicus.Dungeon.Input;
-using Mechanicus.Dungeon.States;
 using UnityEngine;
 
 namespace Mechanicus.Dungeon.Timelines

@@ -39,7 +39,6 @@ namespace Mechanicus.Dungeon.Timelines
                 UIBtnCharacter button = buttons[i];
                 button.gameObject.SetActive(true);
                 button.Populate(nodePlayables[i]);
-                button.UnSelect(nodePlayables[i]);
             }
 
             for (int i = count; i < buttons.Count; i++)

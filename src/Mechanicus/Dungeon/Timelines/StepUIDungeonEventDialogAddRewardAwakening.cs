@@ -1,4 +1,3 @@
-using Mechanicus.Dungeon.Rewards;
 using Mechanicus.Dungeon.UI;
 
 namespace Mechanicus.Dungeon.Timelines

@@ -1,5 +1,4 @@
 using Mechanicus.Data.Customizations;
-using Mechanicus.Dungeon.Rewards;
 using Mechanicus.Dungeon.UI;
 
 namespace Mechanicus.Dungeon.Timelines

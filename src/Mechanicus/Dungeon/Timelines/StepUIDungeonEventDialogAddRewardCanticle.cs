@@ -1,8 +1,6 @@
 using Mechanicus.Data.Canticles;
 using Mechanicus.Dungeon.Data.Level;
-using Mechanicus.Dungeon.Rewards;
 using Mechanicus.Dungeon.UI;
-using Mechanicus.Utils.Localisations;
 
 namespace Mechanicus.Dungeon.Timelines
 {

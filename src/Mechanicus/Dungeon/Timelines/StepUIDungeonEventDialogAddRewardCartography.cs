@@ -1,5 +1,4 @@
 using Mechanicus.Data.DungeonEvents;
-using Mechanicus.Dungeon.Rewards;
 using Mechanicus.Dungeon.UI;
 using UnityEngine;
 

@@ -1,6 +1,4 @@
-using Mechanicus.Dungeon.Data.Entities;
 using Mechanicus.Dungeon.Helpers;
-using Mechanicus.Dungeon.Rewards;
 using Mechanicus.Dungeon.UI;
 
 namespace Mechanicus.Dungeon.Timelines

@@ -1,5 +1,4 @@
 using Mechanicus.Dungeon.UI;
-using Mechanicus.Dungeon.Rewards;
 
 namespace Mechanicus.Dungeon.Timelines
 {

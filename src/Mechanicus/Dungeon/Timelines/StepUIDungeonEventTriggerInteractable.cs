@@ -1,4 +1,3 @@
-using Mechanicus.Dungeon.Data.Nodes;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.UI;
 

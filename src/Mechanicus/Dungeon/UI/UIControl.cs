@@ -1,4 +1,3 @@
-using ZenveVik.Stanford;
 using UnityEngine;
 using DG.Tweening;
 using Mechanicus.Dungeon.Helpers;

@@ -1,4 +1,3 @@
-using ZenveVik.Stanford;
 using Mechanicus.Dungeon.Data.Level;
 using System.Collections;
 using UnityEngine;

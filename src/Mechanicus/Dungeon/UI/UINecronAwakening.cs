@@ -2,7 +2,6 @@ namespace Mechanicus.Dungeon.UI
 {
     using ZenveVik.AssetLibrary;
     using ZenveVik.GameSystems.Contexts;
-    using ZenveVik.GameSystems.Audio;
     using I2.Loc;
     using DG.Tweening;
     using FMODUnity;

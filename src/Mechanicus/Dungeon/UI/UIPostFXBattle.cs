@@ -1,4 +1,3 @@
-using ZenveVik.Stanford;
 using ZenveVik.Utils;
 using UnityEngine;
 

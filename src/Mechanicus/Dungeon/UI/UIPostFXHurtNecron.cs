@@ -2,7 +2,6 @@ using ZenveVik.Utils;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
-using ZenveVik.Stanford;
 using Mechanicus.Dungeon.Data.Level;
 
 namespace Mechanicus.Dungeon.UI

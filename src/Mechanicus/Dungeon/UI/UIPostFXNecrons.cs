@@ -1,7 +1,6 @@
 using ZenveVik.Utils;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using ZenveVik.Stanford;
 using DG.Tweening;
 using UnityEngine.UI;
 using Mechanicus.Dungeon.Data.Level;

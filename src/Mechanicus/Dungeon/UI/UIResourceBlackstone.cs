@@ -1,13 +1,11 @@
 using System.Collections;
 using I2.Loc;
 using Mechanicus.ArkMechanicus.UI;
-using Mechanicus.Data.Loot;
 using Mechanicus.Dungeon.Blackbox;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.HUD;
-using Mechanicus.Dungeon.UI.Battle;
 using UnityEngine;
 using TMPro;
 using UnityEngine.UI;

@@ -7,7 +7,6 @@ using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using Mechanicus.Dungeon.Data.Entities;
 using Mechanicus.Dungeon.Data.Equipments;
 
 namespace Mechanicus.Dungeon.UI

@@ -1,6 +1,5 @@
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Input;
-using ZenveVik.GameSystems.Audio;
 
 
 namespace Mechanicus.Dungeon.UI

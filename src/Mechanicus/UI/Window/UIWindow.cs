@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using ZenveVik.GameSystems.Layers;
 using DG.Tweening;
-using Mechanicus.Scene;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using ZenveVik.GameSystems.Factories;
 using Mechanicus.Dungeon.Data.Libraries;
 using UnityEngine;
 using DG.Tweening;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ZenveVik.GameSystems.Factories;
 using Mechanicus.Dungeon.Data.Libraries;
 using UnityEngine;
 using DG.Tweening;

@@ -1,12 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using ZenveVik.GameSystems.ContextManager;
 using ZenveVik.GameSystems.Contexts;
-using Mechanicus.Biology;
 using Mechanicus.Contexts;
-using Mechanicus.Exceptions;
-using Mechanicus.Keys;
 using Mechanicus.Saves;
 using System;
 using UnityEngine.SceneManagement;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using ZenveVik.GameSystems.ContextManager;
 using ZenveVik.GameSystems.Contexts;
 using Mechanicus.Contexts;
 using System;

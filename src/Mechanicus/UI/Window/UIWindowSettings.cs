@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ZenveVik.GameSystems.Contexts;
-using ZenveVik.GameSystems.Factories;
 using DG.Tweening;
 using Mechanicus.Config;
 using Mechanicus.Contexts;

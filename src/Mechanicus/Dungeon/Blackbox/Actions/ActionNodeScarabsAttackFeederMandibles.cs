@@ -1,23 +1,15 @@
 using UnityEngine;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Level;
-using Mechanicus.Dungeon.Grid;
-using Mechanicus.Dungeon.Systems.Stats;
 using ZenveVik.AssetLibrary;
 using Mechanicus.Dungeon.Timelines;
 using Mechanicus.Dungeon.Vfxs;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Blackbox.Engine;
-using Mechanicus.Dungeon.Systems.Els;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Blackbox.GameEffects;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Data.Attributes;
-using Mechanicus.Dungeon.Data.Traits;
 using Mechanicus.Dungeon.Data.Skills;
-using Mechanicus.Dungeon.Components.UI;
-using Mechanicus.Enums;
-using Mechanicus.Dungeon.Data.Buffs.DisplayInAbilityInformations;
 using Mechanicus.Dungeon.Data.Equipments;
 using Mechanicus.Dungeon.Helpers;
 

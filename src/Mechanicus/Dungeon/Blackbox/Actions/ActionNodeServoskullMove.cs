@@ -1,10 +1,8 @@
 using UnityEngine;
-using Mechanicus.Dungeon.Grid;
 using ZenveVik.AssetLibrary;
 using Mechanicus.Dungeon.Timelines;
 using Mechanicus.Dungeon.Vfxs;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Systems.Els;
 using Mechanicus.Dungeon.Data.Libraries;
 using System.Collections.Generic;
 using Mechanicus.Dungeon.Blackbox.GameEffects;

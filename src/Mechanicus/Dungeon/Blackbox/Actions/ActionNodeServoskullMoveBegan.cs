@@ -1,14 +1,10 @@
 using UnityEngine;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Level;
-using Mechanicus.Dungeon.Grid;
-using Mechanicus.Dungeon.Systems.Stats;
 using ZenveVik.AssetLibrary;
 using Mechanicus.Dungeon.Timelines;
 using Mechanicus.Dungeon.Vfxs;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Blackbox.Engine;
-using Mechanicus.Dungeon.Systems.Els;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Blackbox.GameEffects;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mechanicus.Dungeon.Grid;
 using Mechanicus.Dungeon.Timelines;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Blackbox.GameEffects;

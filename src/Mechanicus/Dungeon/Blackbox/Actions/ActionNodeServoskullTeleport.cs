@@ -1,7 +1,6 @@
 using UnityEngine;
 using Mechanicus.Dungeon.Blackbox.GameEffects;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Grid;
 using Mechanicus.Dungeon.Timelines;
 
 namespace Mechanicus.Dungeon.Blackbox.Actions

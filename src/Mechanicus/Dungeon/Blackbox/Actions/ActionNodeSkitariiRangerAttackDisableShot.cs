@@ -1,30 +1,19 @@
 using FMOD.Studio;
 using FMODUnity;
-using Mechanicus.Dungeon.Blackbox.Engine;
 using Mechanicus.Dungeon.Blackbox.GameEffects;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Attributes;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Data.Equipments;
-using Mechanicus.Dungeon.Data.Interactions;
-using Mechanicus.Dungeon.Data.Layers;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Libraries;
 using UnityEngine;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Grid;
 using Mechanicus.Dungeon.Timelines;
 using ZenveVik.AssetLibrary;
-using Mechanicus.Dungeon.Systems.Els;
-using Mechanicus.Dungeon.Data.Traits;
-using Mechanicus.Dungeon.Animations;
-using Mechanicus.Dungeon.Data.Level.General;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Helpers;
-using Mechanicus.Dungeon.Components.UI;
 using Mechanicus.Dungeon.Vfxs;
-using Mechanicus.Dungeon.Vfxs.Bags;
-using Mechanicus.Sounds;
 
 namespace Mechanicus.Dungeon.Blackbox.Actions
 {

@@ -1,5 +1,4 @@
 using System.Collections;
-using Mechanicus.Dungeon.Condition;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Skills;

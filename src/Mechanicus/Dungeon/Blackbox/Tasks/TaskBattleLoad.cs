@@ -2,24 +2,17 @@ using System.Collections;
 using System.Collections.Generic;
 using ZenveVik.Utils.YieldInstruction;
 using Mechanicus.Data.Constants;
-using Mechanicus.Data.Constants.Animation;
 using Mechanicus.Data.Entities;
 using Mechanicus.Data.Missions;
-using Mechanicus.Data.Strings;
 using Mechanicus.Dungeon.Blackbox.Actions;
-using Mechanicus.Dungeon.Condition;
 using Mechanicus.Dungeon.Config;
-using Mechanicus.Dungeon.Config.Levels;
-using Mechanicus.Dungeon.Data.Inventories;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.Timelines;
-using Mechanicus.Dungeon.Procedural;
 using Mechanicus.Saves;
-using UI;
 using UnityEngine;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks

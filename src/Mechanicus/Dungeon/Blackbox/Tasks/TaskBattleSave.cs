@@ -6,7 +6,6 @@ using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.Config;
-using Mechanicus.Dungeon.Config.Levels;
 using Mechanicus.Saves;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,12 +1,9 @@
-using Mechanicus.Combat.Ability;
 using Mechanicus.Data.Missions;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Timelines;
-using Mechanicus.Dungeon.Procedural;
-using Saves.Data;
 using UnityEngine;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks

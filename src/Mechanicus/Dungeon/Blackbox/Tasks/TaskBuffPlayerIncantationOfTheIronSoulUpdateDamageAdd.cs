@@ -1,6 +1,5 @@
 using System.Collections;
 using Mechanicus.Dungeon.Blackbox.Actions;
-using Mechanicus.Dungeon.Blackbox.Events.TurnHandling;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Timelines;

@@ -1,7 +1,6 @@
 using System.Collections;
 using ZenveVik.AssetLibrary;
 using ZenveVik.Inputs;
-using ZenveVik.Timelines.Blackbox.Tasks;
 using Mechanicus.Data.Missions;
 using Mechanicus.Dungeon.Blackbox.Actions;
 using Mechanicus.Dungeon.Data.Level;

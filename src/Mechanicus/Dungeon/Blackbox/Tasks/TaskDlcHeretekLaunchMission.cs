@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using ZenveVik.AssetLibrary;
 using ZenveVik.GameSystems.Contexts;
-using ZenveVik.Timelines.Blackbox.Tasks;
 using ZenveVik.Utils;
 using ZenveVik.Utils.YieldInstruction;
 using Mechanicus.Data.DungeonEvents;

@@ -1,6 +1,5 @@
 using System.Collections;
 using ZenveVik.AssetLibrary;
-using ZenveVik.Timelines.Blackbox.Tasks;
 using ZenveVik.Utils.YieldInstruction;
 using Mechanicus.Dungeon.Blackbox.Actions;
 using Mechanicus.Dungeon.Data.Level;

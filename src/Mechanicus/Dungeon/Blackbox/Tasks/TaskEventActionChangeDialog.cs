@@ -52,7 +52,9 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 				yield break;
 			}
 
-			yield return Execute(new TaskExploEventDialog(nodeDungeonEvent, false, true));
+			// The panel is already open when the dialog changes from a choice; opening it again does
+			// nothing, and it opens when the change comes from an event without dialog.
+			yield return Execute(new TaskExploEventDialog(nodeDungeonEvent, true, true));
 		}
 
 		protected override string AddToStringInfo()

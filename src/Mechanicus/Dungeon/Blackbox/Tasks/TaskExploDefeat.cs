@@ -1,4 +1,3 @@
-using ZenveVik.Config;
 using ZenveVik.Inputs;
 using Mechanicus.Config;
 using Mechanicus.Data.Libraries;
@@ -12,7 +11,6 @@ using System.Collections;
 using ZenveVik.AssetLibrary;
 using ZenveVik.Platform;
 using ZenveVik.Utils.Fmod;
-using Mechanicus.General;
 using Mechanicus.Saves;
 using UnityEngine;
 using ZenveVik.Utils.I2Localization;

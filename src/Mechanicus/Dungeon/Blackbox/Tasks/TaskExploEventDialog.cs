@@ -54,6 +54,9 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 			}
 
 			DungeonManager.dungeonEvent = item;
+			// Victory actions have run once a dialog of the event shows again; a save made from
+			// now on must not give them a second time.
+			DungeonManager.dungeonEventActionVictory = null;
 
 			if (item.EventDialog == null)
 			{

@@ -319,10 +319,6 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 				// The library has no room shape: the room covers its base cell only.
 				return null;
 			}
-			catch (System.NullReferenceException)
-			{
-				return null;
-			}
 		}
 
 		/// <summary>

@@ -7,32 +7,16 @@ using Mechanicus.Data;
 using Mechanicus.Data.Entities;
 using Mechanicus.Data.Libraries;
 using Mechanicus.Data.Missions;
-using Mechanicus.Data.Statistics;
 using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.Timelines;
-using Mechanicus.ArkMechanicus.Sanctum;
-using Mechanicus.Data.Attributes;
-using Mechanicus.Data.Level;
-using Mechanicus.Data.Level.Campaign;
-using Mechanicus.Data.Level.Room;
-using Mechanicus.Data.Marker;
-using Mechanicus.Data.UI;
 using Mechanicus.Dungeon.Blackbox.Actions;
-using Mechanicus.Dungeon.Blackbox.Conditions;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Inputs;
-using Mechanicus.Dungeon.Level;
-using Mechanicus.Dungeon.Models;
-using Mechanicus.Dungeon.Particles;
-using Mechanicus.Dungeon.Physics;
-using Mechanicus.Dungeon.UI.GUI;
-using Mechanicus.FmodTools;
 using Mechanicus.Saves;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using Task = Mechanicus.Dungeon.Blackbox.Tasks.Task;
+using Task = Mechanicus.Dungeon.Task;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks
 {

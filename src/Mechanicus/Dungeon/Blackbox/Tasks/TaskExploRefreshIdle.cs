@@ -1,8 +1,6 @@
 using System.Collections;
 using ZenveVik.Inputs;
-using ZenveVik.Utils.Extensions;
 using ZenveVik.Utils.YieldInstruction;
-using ZenveVik.Utils.YieldInstruction.Extensions;
 using I2.Loc;
 using Mechanicus.Data.DungeonEvents;
 using Mechanicus.Dungeon.Data.Level;

@@ -3,7 +3,6 @@ using Mechanicus.Config;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Saves;
-using Mechanicus.Data.Level;
 using Action = Mechanicus.Dungeon.Blackbox.Actions.Action;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks

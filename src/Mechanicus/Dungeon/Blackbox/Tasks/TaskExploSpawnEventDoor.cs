@@ -1,5 +1,4 @@
 using System.Collections;
-using Mechanicus.ArkMechanicus.Audio;
 using Mechanicus.Config;
 using Mechanicus.Data.DungeonEvents;
 using Mechanicus.Dungeon.Blackbox.Tasks;

@@ -1,15 +1,12 @@
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using Mechanicus.ArkMechanicus.Audio;
 using Mechanicus.Config;
 using Mechanicus.Data.DungeonEvents;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Entities.UI;
 using Mechanicus.Dungeon.Timelines;
-using Mechanicus.Tools;
 using UnityEngine;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks

@@ -5,17 +5,12 @@ using ZenveVik.Utils.Fmod;
 using Mechanicus.Data;
 using Mechanicus.Data.Missions;
 using Mechanicus.Dungeon.Blackbox.Actions;
-using Mechanicus.Dungeon.Blackbox.Conditions;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
-using Mechanicus.Dungeon.Inputs;
-using Mechanicus.Dungeon.Level;
 using Mechanicus.Dungeon.Timelines;
-using Mechanicus.Dungeon.UI.GUI;
 using Mechanicus.Data.Libraries;
-using Mechanicus.FmodTools;
 using Mechanicus.Saves;
 using UnityEngine;
 

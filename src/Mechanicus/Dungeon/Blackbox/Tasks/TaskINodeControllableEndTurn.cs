@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Mechanicus.Dungeon.Blackbox.Actions;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Skills;
-using Mechanicus.Dungeon.Effects;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.Input;

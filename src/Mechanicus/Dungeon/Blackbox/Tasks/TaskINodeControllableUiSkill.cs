@@ -5,7 +5,6 @@ using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Input;
 using Mechanicus.Dungeon.Timelines;
-using Mechanicus.UI.Component;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks {
     /// <summary>

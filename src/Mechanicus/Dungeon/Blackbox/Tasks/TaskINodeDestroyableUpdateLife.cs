@@ -11,7 +11,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
     /// Lets everything that reads the life of a node follow its last change: the buffs whose
     /// value depends on the life run their refresh task, then the health bar shows the new values.
     /// </summary>
-    public class TaskINodeDestroyableUpdateLife : TaskItem<INodeDestroyable>
+    public class TaskINodeDestroyableUpdateLife : TaskItem<INodeDestroyable>, ITaskInstant
     {
         public TaskINodeDestroyableUpdateLife(INodeDestroyable nodeDestroyable) : base(nodeDestroyable)
         {

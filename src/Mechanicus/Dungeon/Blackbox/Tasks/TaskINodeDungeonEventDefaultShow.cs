@@ -8,7 +8,6 @@ using Mechanicus.Data.Libraries;
 using Mechanicus.Dungeon.Blackbox.Actions;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Entities.UI;
 using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.Timelines;
 using Mechanicus.Saves;

@@ -1,6 +1,5 @@
 using System.Collections;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Entities.UI;
 using Mechanicus.Dungeon.Timelines;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks

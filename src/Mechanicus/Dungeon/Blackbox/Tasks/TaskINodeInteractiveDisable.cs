@@ -10,7 +10,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
     /// its lord, a node whose data has an active flag gets it cleared, any other node has its
     /// object hidden. A platform is left as it is: it stops being active once it has come up.
     /// </summary>
-    public class TaskINodeInteractiveDisable : TaskItem<INodeInteractive>
+    public class TaskINodeInteractiveDisable : TaskItem<INodeInteractive>, ITaskInstant
     {
         public TaskINodeInteractiveDisable(INodeInteractive nodeInteractive) : base(nodeInteractive)
         {

@@ -10,7 +10,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
     /// an active flag gets it set, any other node has its object shown. A platform is active until
     /// it has come up, which this does not change.
     /// </summary>
-    public class TaskINodeInteractiveEnable : TaskItem<INodeInteractive>
+    public class TaskINodeInteractiveEnable : TaskItem<INodeInteractive>, ITaskInstant
     {
         public TaskINodeInteractiveEnable(INodeInteractive nodeInteractive) : base(nodeInteractive)
         {

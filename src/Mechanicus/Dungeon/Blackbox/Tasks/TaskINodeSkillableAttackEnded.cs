@@ -1,8 +1,6 @@
 using System.Collections;
 
-using Mechanicus.ArkMechanicus.Services;
 using Mechanicus.Dungeon.Blackbox.Actions;
-using Mechanicus.Dungeon.Blackbox.Services;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;

@@ -7,8 +7,6 @@ using Mechanicus.Saves;
 using Mechanicus.ArkMechanicus.UI;
 using Mechanicus.Data.Libraries;
 using Mechanicus.Dungeon.Helpers;
-using Mechanicus.Data.Tutorials;
-using Mechanicus.Data.VN;
 using Mechanicus.Dungeon.Data.Skills;
 using ZenveVik.AssetLibrary;
 

@@ -1,16 +1,13 @@
 using ZenveVik.Utils.YieldInstruction;
 using System.Collections;
 using System.Collections.Generic;
-using Mechanicus.Data.Skills;
 using Mechanicus.Dungeon.Blackbox.Actions;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Data.Equipments;
 using Mechanicus.Dungeon.Data.Skills;
-using Mechanicus.Dungeon.Data.Statistics.SubStats;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
-using Mechanicus.Dungeon.Statistics;
 using Mechanicus.Dungeon.Timelines;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using ZenveVik.Utils.YieldInstruction;
 using System.Collections;
 using Mechanicus.ArkMechanicus.UI;
-using Mechanicus.Data.Contexts;
 using Mechanicus.Data.Libraries;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Config;
@@ -15,7 +14,6 @@ using Mechanicus.Contexts;
 using Mechanicus.Dungeon.Input;
 using Mechanicus.Dungeon.Helpers;
 using ZenveVik.Utils;
-using Mechanicus.Data.VN;
 using Mechanicus.Dungeon.Data.Buffs;
 using ZenveVik.AssetLibrary;
 

@@ -1,18 +1,11 @@
 using System.Collections;
-using Mechanicus.Data.Skills;
 using Mechanicus.Dungeon.Blackbox.Actions;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Data.Level;
-using Mechanicus.Dungeon.Data.Scripts;
 using Mechanicus.Dungeon.Data.Skills;
-using Mechanicus.Dungeon.Data.Statistics.SubStats;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Statistics;
 using UnityEngine;
-using Mechanicus.Dungeon.Entities.Operations;
-using Mechanicus.Mapping;
 using Mechanicus.Dungeon.Helpers;
-using Mechanicus.Dungeon.Generics;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Equipments;
 

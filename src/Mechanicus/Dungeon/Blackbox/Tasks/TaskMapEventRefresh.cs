@@ -1,9 +1,7 @@
 using System.Collections;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Entities.UI;
 using Mechanicus.Dungeon.Helpers;
-using Mechanicus.Dungeon.Steering;
 using Mechanicus.Dungeon.Timelines;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks

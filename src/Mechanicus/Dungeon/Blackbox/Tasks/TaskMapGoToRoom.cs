@@ -5,11 +5,8 @@ using Mechanicus.Dungeon.Blackbox.Actions;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Entities.UI;
-using Mechanicus.Dungeon.Steering;
 using Mechanicus.Dungeon.Timelines;
 using UnityEngine;
-using EventManager = ZenveVik.Utils.Observer.EventManager;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks
 {

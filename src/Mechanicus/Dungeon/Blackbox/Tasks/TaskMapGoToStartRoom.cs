@@ -1,7 +1,5 @@
 using System.Collections;
 using BehaviorDesigner.Runtime.Tasks;
-using ZenveVik.BehaviorDesigner.Tasks;
-using ZenveVik.Timelines.Blackbox.Tasks;
 using ZenveVik.Utils.YieldInstruction;
 using Mechanicus.Dungeon.Blackbox.Actions;
 using Mechanicus.Dungeon.Blackbox.GameEffects;

@@ -1,9 +1,7 @@
 using System.Collections;
 using BehaviorDesigner.Runtime.Tasks;
 using ZenveVik.AssetLibrary;
-using ZenveVik.BehaviorDesigner.Tasks;
 using ZenveVik.Engine3D;
-using ZenveVik.Timelines.Blackbox.Tasks;
 using ZenveVik.Utils;
 using ZenveVik.Utils.YieldInstruction;
 using Mechanicus.Dungeon.Blackbox.Actions;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using BehaviorDesigner.Runtime.Tasks;
-using ZenveVik.BehaviorDesigner.Tasks;
 using ZenveVik.Utils.YieldInstruction;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Entities;

@@ -1,6 +1,5 @@
 using System.Collections;
 using BehaviorDesigner.Runtime.Tasks;
-using ZenveVik.BehaviorDesigner.Tasks;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Timelines;

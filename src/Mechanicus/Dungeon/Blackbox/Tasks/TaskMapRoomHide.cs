@@ -1,7 +1,7 @@
 using System.Collections;
 using BehaviorDesigner.Runtime.Tasks;
-using ZenveVik.BehaviorDesigner.Tasks;
 using Mechanicus.Dungeon.Data.Level;
+using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.Timelines;
 using UnityEngine;

@@ -13,7 +13,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
     /// gauge, and a cognition-reducing buff of the side halves a gain (rounded down) or cancels
     /// it. A negative count takes points away, never below 0.
     /// </summary>
-    public class TaskNodePlayerTacticalPointAdd : TaskItem<NodePlayer>
+    public class TaskNodePlayerTacticalPointAdd : TaskItem<NodePlayer>, ITaskInstant
     {
         private readonly int nbTacticalPoint;
 

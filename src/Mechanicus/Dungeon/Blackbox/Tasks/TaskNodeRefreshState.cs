@@ -13,7 +13,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
     /// unit shows what it can still do. With refreshLife its health bar is redrawn; with
     /// refreshTurnEntities the turn bar too.
     /// </summary>
-    public class TaskNodeRefreshState : TaskItem<Node>
+    public class TaskNodeRefreshState : TaskItem<Node>, ITaskInstant
     {
         private readonly bool refreshLife;
 

@@ -11,7 +11,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
     /// stands: it takes that place on the grid, is listed again by the searches of the battle, and
     /// a unit becomes active so it can act, be targeted and be hurt.
     /// </summary>
-    public class TaskNodeRoomEnter : TaskItem<Node>
+    public class TaskNodeRoomEnter : TaskItem<Node>, ITaskInstant
     {
         public TaskNodeRoomEnter(Node node) : base(node)
         {

@@ -33,9 +33,8 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 
             NodeScarabs scarabs = item;
             AppendStep(new StepCallMethod(scarabs.RemoveDeadScarabs));
-            yield return WaitUntilTimelineEmpty.Default;
-
             AppendStep(new StepHUDINodeDestroyableHealthRefresh(item));
+            yield break;
         }
     }
 }

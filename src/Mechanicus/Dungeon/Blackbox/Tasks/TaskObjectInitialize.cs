@@ -18,6 +18,13 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
         {
         }
 
+        /// <summary>
+        /// The object that holds the component.
+        /// </summary>
+        public TaskObjectInitialize(Component component) : base(component != null ? component.gameObject : null)
+        {
+        }
+
         public override IEnumerator Execute()
         {
             if (item == null)

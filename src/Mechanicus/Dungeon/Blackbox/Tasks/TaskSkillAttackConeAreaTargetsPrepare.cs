@@ -16,7 +16,6 @@ using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.HUD;
 using Mechanicus.Dungeon.Helpers;
-using Mechanicus.Dungeon.Helpers.Rendering;
 using Mechanicus.Dungeon.Input;
 using Mechanicus.Dungeon.Timelines;
 using UnityEngine;

@@ -22,7 +22,6 @@ using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.HUD;
 using Mechanicus.Dungeon.Input;
 using Mechanicus.Dungeon.Timelines;
-using Mechanicus.Dungeon.Timelines.View.UI;
 using Mechanicus.Saves;
 using UnityEngine;
 using ZenveVik.Utils.I2Localization;

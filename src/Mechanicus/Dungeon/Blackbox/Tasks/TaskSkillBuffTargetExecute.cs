@@ -2,14 +2,11 @@ using ZenveVik.Utils.YieldInstruction;
 using System.Collections;
 using System.Collections.Generic;
 using Mechanicus.Dungeon.Data.Buffs;
-using Mechanicus.Data.Skills;
 using Mechanicus.Dungeon.Blackbox.Actions;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
-using Mechanicus.Dungeon.Statistics;
-using Mechanicus.Dungeon.Statistics.Buffs;
 using UnityEngine;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks

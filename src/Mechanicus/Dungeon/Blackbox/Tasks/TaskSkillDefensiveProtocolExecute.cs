@@ -3,11 +3,8 @@ using System.Collections;
 using ZenveVik.AssetLibrary;
 using ZenveVik.Utils.YieldInstruction;
 
-using Mechanicus.ArkMechanicus.FMOD;
-using Mechanicus.ArkMechanicus.Services;
 using Mechanicus.Data.Constants;
 using Mechanicus.Dungeon.Blackbox.Actions;
-using Mechanicus.Dungeon.Blackbox.Services;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Buffs;

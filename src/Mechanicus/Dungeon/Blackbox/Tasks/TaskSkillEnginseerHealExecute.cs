@@ -6,7 +6,6 @@ using Mechanicus.Data.Constants;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Data.Skills;
-using Mechanicus.Dungeon.Effects;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.Timelines;

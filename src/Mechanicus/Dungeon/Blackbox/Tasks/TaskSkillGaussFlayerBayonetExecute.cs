@@ -1,8 +1,6 @@
 using ZenveVik.Utils.YieldInstruction;
 
-using Mechanicus.ArkMechanicus.Services;
 using Mechanicus.Dungeon.Blackbox.Actions;
-using Mechanicus.Dungeon.Blackbox.Services;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Level;

@@ -1,6 +1,5 @@
 using ZenveVik.Utils.YieldInstruction;
 
-using Mechanicus.ArkMechanicus.Services;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;

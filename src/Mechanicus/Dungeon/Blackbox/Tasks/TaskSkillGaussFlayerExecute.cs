@@ -2,10 +2,7 @@ using ZenveVik.AssetLibrary;
 using ZenveVik.Utils;
 using ZenveVik.Utils.YieldInstruction;
 
-using Mechanicus.ArkMechanicus.FMOD;
-using Mechanicus.ArkMechanicus.Services;
 using Mechanicus.Dungeon.Blackbox.Actions;
-using Mechanicus.Dungeon.Blackbox.Services;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Level;

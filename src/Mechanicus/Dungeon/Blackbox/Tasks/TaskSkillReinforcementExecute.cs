@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ZenveVik.PathFinding;
-using Mechanicus.Constants;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Libraries;

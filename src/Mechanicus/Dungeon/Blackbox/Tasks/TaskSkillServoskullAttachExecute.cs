@@ -15,7 +15,6 @@ using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Tutorial;
 using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.Timelines;
 using Mechanicus.Dungeon.Vfxs;

@@ -2,8 +2,6 @@ using ZenveVik;
 using ZenveVik.Engine3D;
 using ZenveVik.GameSystems.Contexts;
 using ZenveVik.Inputs;
-using ZenveVik.Triggers;
-using ZenveVik.UI.Menus.Contexts;
 using DG.Tweening;
 using I2.Loc;
 using Mechanicus.Data.Constants;
@@ -15,7 +13,6 @@ using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Data.Skills;
-using Mechanicus.Dungeon.Effects;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.Input;
@@ -29,7 +26,6 @@ using System.Linq;
 using ZenveVik.Utils.I2Localization;
 namespace Mechanicus.Dungeon.Blackbox.Tasks
 {
-    using Cameras;
     using HUD;
 
 

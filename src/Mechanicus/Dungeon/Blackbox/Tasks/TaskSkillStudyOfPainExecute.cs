@@ -4,7 +4,6 @@ using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
-using Mechanicus.Dungeon.Helpers.Reseachers;
 using Mechanicus.Dungeon.Timelines;
 using Sirenix.Utilities;
 using UnityEngine;

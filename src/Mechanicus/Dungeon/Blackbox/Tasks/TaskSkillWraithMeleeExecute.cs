@@ -1,10 +1,7 @@
 using ZenveVik.AssetLibrary;
 using ZenveVik.Utils.YieldInstruction;
 
-using Mechanicus.ArkMechanicus.FMOD;
-using Mechanicus.ArkMechanicus.Services;
 using Mechanicus.Dungeon.Blackbox.Actions;
-using Mechanicus.Dungeon.Blackbox.Services;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Libraries;
@@ -12,7 +9,6 @@ using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Timelines;
 using Mechanicus.Dungeon.Vfxs;
-using Mechanicus.TimerHelper;
 
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks {

@@ -6,17 +6,13 @@ using ZenveVik.PathFinding;
 using ZenveVik.Utils;
 using ZenveVik.Utils.YieldInstruction;
 
-using Mechanicus.ArkMechanicus.FMOD;
-using Mechanicus.ArkMechanicus.Services;
 using Mechanicus.Data.Entities;
 using Mechanicus.Dungeon.Blackbox.Actions;
-using Mechanicus.Dungeon.Blackbox.Services;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Grid;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Data.Skills;
-using Mechanicus.Dungeon.Data.Turn;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.Timelines;

@@ -1,15 +1,11 @@
 using System.Collections;
 
-using Mechanicus.ArkMechanicus.FMOD;
-using Mechanicus.ArkMechanicus.Services;
-using Mechanicus.Dungeon.Blackbox.Services;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Timelines;
 using Mechanicus.Dungeon.Vfxs;
-using Mechanicus.TimerHelper;
 
 using UnityEngine;
 

@@ -4,7 +4,6 @@ using Mechanicus.Config;
 using Mechanicus.Config.Log;
 using UnityEngine;
 using ZenveVik.GameSystems.Contexts;
-using ZenveVik.QuestSystem;
 using ZenveVik.Utils;
 
 namespace Mechanicus.Dungeon.Data.Libraries
@@ -18,7 +17,7 @@ namespace Mechanicus.Dungeon.Data.Libraries
 			DOTween.Init(useSafeMode: true).SetCapacity(200, 200);
 			// Turns off all Unity logger output; logging goes through Log after this.
 			Debug.unityLogger.logEnabled = false;
-			Log.Initialize(new LogConfig());
+			ZenveVik.Log.Log.Initialize(new LogConfig());
 			GameContextSystem.Load();
 		}
 	}

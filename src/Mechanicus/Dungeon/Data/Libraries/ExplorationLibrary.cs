@@ -1,5 +1,4 @@
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Entities.Items;
 using ZenveVik.AssetLibrary;
 using UnityEngine;
 using Mechanicus.Dungeon.HUD;

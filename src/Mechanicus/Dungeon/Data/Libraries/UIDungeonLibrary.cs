@@ -1,6 +1,5 @@
 using Mechanicus.Dungeon.Entities;
 using ZenveVik.AssetLibrary;
-using ZenveVik.Utils.PostFX;
 using UnityEngine;
 
 namespace Mechanicus.Dungeon.Data.Libraries

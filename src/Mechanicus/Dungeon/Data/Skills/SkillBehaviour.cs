@@ -3,7 +3,6 @@ using InspectorAttributes;
 using JetBrains.Annotations;
 using Mechanicus.Data;
 using Mechanicus.Data.Canticles;
-using Mechanicus.Dungeon.Data.Actors;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Saves;
 using Sirenix.Serialization;

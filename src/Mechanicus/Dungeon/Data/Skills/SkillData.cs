@@ -1,4 +1,3 @@
-using Mechanicus.Dungeon.Data.Gear;
 using Mechanicus.Saves;
 using Mechanicus.Utils;
 using Sirenix.Serialization;

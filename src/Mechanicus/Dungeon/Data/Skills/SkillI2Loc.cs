@@ -1,6 +1,5 @@
 using I2.Loc;
 using ZenveVik.I2Localization;
-using Mechanicus.Dungeon.Data.Actors;
 using Mechanicus.Dungeon.Data.Attributes;
 using Mechanicus.Dungeon.Data.Skills;
 using Sirenix.OdinInspector;

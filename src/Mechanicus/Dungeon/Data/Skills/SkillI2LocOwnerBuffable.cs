@@ -3,7 +3,6 @@ using I2.Loc;
 using ZenveVik.I2Localization;
 using JetBrains.Annotations;
 using Mechanicus.Data.Canticles;
-using Mechanicus.Dungeon.Data.Actors;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Data.Skills;
 using Sirenix.OdinInspector;

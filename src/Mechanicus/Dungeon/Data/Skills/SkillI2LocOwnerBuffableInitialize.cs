@@ -3,7 +3,6 @@ using ZenveVik.I2Localization;
 using JetBrains.Annotations;
 using Mechanicus.Dungeon.Data.Attributes;
 using Mechanicus.Dungeon.Data.Buffs;
-using Mechanicus.Dungeon.Data.Effects;
 using Mechanicus.Dungeon.Data.Skills;
 using Sirenix.OdinInspector;
 using Sirenix.Utilities;

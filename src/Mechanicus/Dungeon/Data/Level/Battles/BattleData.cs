@@ -1,7 +1,6 @@
 using Mechanicus.Data.Canticles;
 using Mechanicus.Dungeon.Data.Equipments;
 using Mechanicus.Dungeon.Entities;
-using Mechanicus.Dungeon.Level;
 using Sirenix.OdinInspector;
 using Sirenix.Serialization;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the store platform the game starts on: no store client runs here. The user is the
+// Stand-in for the store platform the game starts on (compiled into the game, as it derives from the game's Platform): no store client runs here. The user is the
 // machine's user, the language the system's, no content pack is owned (a purchase opens the store page
 // and grants nothing; only a test's own call grants one), unlocked achievements and sent analytics
 // events are kept in memory and logged.

@@ -1,0 +1,32 @@
+using TMPro;
+using UnityEngine;
+
+namespace Mechanicus.Dungeon.HUD
+{
+    /// <summary>
+    /// Name tag shown over a unit: the text of the tag, hidden while it is empty.
+    /// </summary>
+    public class HUDEntityName : MonoBehaviour
+    {
+        [SerializeField]
+        private TextMeshProUGUI txtName;
+
+        public string Name
+        {
+            get { return txtName != null ? txtName.text : string.Empty; }
+        }
+
+        public void SetName(string name)
+        {
+            if (txtName == null)
+            {
+                txtName = GetComponentInChildren<TextMeshProUGUI>(true);
+            }
+            if (txtName != null)
+            {
+                txtName.text = name ?? string.Empty;
+            }
+            gameObject.SetActive(!string.IsNullOrEmpty(name));
+        }
+    }
+}
