@@ -56,6 +56,7 @@ namespace I2.Loc
                     }
                     language = source.Languages[index];
                 }
+                Debug.Log("Localization: language " + language);
                 if (language == currentLanguage)
                     return;
                 currentLanguage = language;

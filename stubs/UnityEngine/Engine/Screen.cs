@@ -38,6 +38,7 @@ namespace UnityEngine
         {
             current = new Resolution { width = width, height = height, refreshRate = current.refreshRate };
             fullScreenValue = fullscreen;
+            Debug.Log("Screen.SetResolution " + width + "x" + height + (fullscreen ? " fullscreen" : " windowed"));
         }
     }
 

@@ -25,6 +25,7 @@ namespace UnityEngine
         public static void SetGlobalFloat(string name, float value)
         {
             globalFloats[name] = value;
+            Debug.Log("Shader global " + name + " = " + value);
         }
 
         /// <summary>The value last set; 0 when never set.</summary>
@@ -36,6 +37,7 @@ namespace UnityEngine
         public static void SetGlobalColor(string name, Color value)
         {
             globalColors[name] = value;
+            Debug.Log("Shader global " + name + " = " + value);
         }
 
         /// <summary>The value last set; clear black when never set.</summary>

@@ -54,6 +54,7 @@ namespace UnityEngine.Video
             if (playing)
                 return;
             playing = true;
+            Debug.Log("VideoPlayer.Play " + (clip != null ? clip.name : "(no clip)"));
             Track();
         }
 
@@ -102,6 +103,7 @@ namespace UnityEngine.Video
                 playing = false;
                 playedTime = 0.0;
                 running.Remove(this);
+                Debug.Log("VideoPlayer end of " + (clip != null ? clip.name : "(no clip)"));
                 loopPointReached?.Invoke(this);
             }
         }
