@@ -45,6 +45,10 @@ public class UIKeyBindingItem : MonoBehaviour
 
     void OnDisable()
     {
+        // A capture still open when the window closes ends here, else the row would take a key
+        // unseen once the window opens again.
+        if (isListening) aKeyIsWaiting = false;
+        isListening = false;
         CloseDialog();
     }
 

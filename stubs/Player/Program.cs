@@ -1,6 +1,6 @@
 // Stand-in for the engine player: loads the first scene, "Initialize", the way the engine would — the
-// start-up object holding Mechanicus.Game.GameInitialize with the logo and video components its
-// serialized fields point at — then runs the frame loop. The scenes that the start-up sequence loads
+// start-up object holding Mechanicus.Game.GameInitialize (kept across scene loads) and the logo and video
+// components its serialized fields point at — then runs the frame loop. The scenes that the start-up sequence loads
 // (Config, ConfigUI, MainMenu) are not written: of their contents only the loading screen, which the
 // sequence itself drives, is created. The logo duration and the video are blank placeholders.
 // Usage: dotnet run --project stubs/Player [frames]   (ends on Application.Quit, or after that many frames)
@@ -47,30 +47,34 @@ namespace Player
 		}
 
 		/// <summary>
-		/// The Initialize scene: the start-up object and the screens of the logo and the video.
+		/// The Initialize scene: the screens of the logo and the video, and the start-up object, kept
+		/// across scene loads: it runs the store platform for the whole game and shuts it down when
+		/// it is destroyed.
 		/// </summary>
 		private static void CreateInitialize()
 		{
+			GameObject screens = new GameObject("InitializeScreens");
 			GameObject root = new GameObject("GameInitialize");
 			root.SetActive(false);
+			UnityEngine.Object.DontDestroyOnLoad(root);
 
-			GameInitializeLogo logo = root.AddComponent<GameInitializeLogo>();
-			Set(logo, "container", NewScreen(root, "Logo").AddComponent<CanvasGroup>());
-			Set(logo, "skip", NewChild(root, "LogoSkip").AddComponent<CanvasGroup>());
+			GameInitializeLogo logo = screens.AddComponent<GameInitializeLogo>();
+			Set(logo, "container", NewScreen(screens, "Logo").AddComponent<CanvasGroup>());
+			Set(logo, "skip", NewChild(screens, "LogoSkip").AddComponent<CanvasGroup>());
 			Set(logo, "duration", LOGO_DURATION);
 
-			GameInitializeVideo video = root.AddComponent<GameInitializeVideo>();
-			GameObject videoContainer = NewScreen(root, "Video");
+			GameInitializeVideo video = screens.AddComponent<GameInitializeVideo>();
+			GameObject videoContainer = NewScreen(screens, "Video");
 			GameObject videoScreen = NewChild(videoContainer, "VideoPlayer");
 			videoScreen.AddComponent<RawImage>();
 			videoScreen.AddComponent<AudioSource>();
 			VideoClip clip = new VideoClip { name = "Intro", length = VIDEO_LENGTH };
 			Set(video, "container", videoContainer);
-			Set(video, "skip", NewChild(root, "VideoSkip").AddComponent<CanvasGroup>());
+			Set(video, "skip", NewChild(screens, "VideoSkip").AddComponent<CanvasGroup>());
 			Set(video, "videoPlayer", videoScreen.AddComponent<VideoPlayer>());
 			Set(video, "videoDefault", clip);
 			Set(video, "videoLinux", clip);
-			Set(video, "blackFade", NewChild(root, "BlackFade").AddComponent<Image>());
+			Set(video, "blackFade", NewChild(screens, "BlackFade").AddComponent<Image>());
 
 			GameInitialize initialize = root.AddComponent<GameInitialize>();
 			Set(initialize, "logo", logo);

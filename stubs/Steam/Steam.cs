@@ -10,7 +10,8 @@ namespace ZenveVik.Platform
 {
 	public class Steam : Platform
 	{
-		private readonly HashSet<uint> ownedDlcs = new HashSet<uint>();
+		// Packs are told apart by name: the game's packs all carry the store id 0 here.
+		private readonly HashSet<string> ownedDlcs = new HashSet<string>();
 		private readonly HashSet<string> unlockedAchievements = new HashSet<string>();
 		private readonly List<string> sentAnalyticsEvents = new List<string>();
 		private uint appId;
@@ -26,12 +27,12 @@ namespace ZenveVik.Platform
 		/// </summary>
 		public void GrantDlcForTest(PlatformDlc dlc)
 		{
-			ownedDlcs.Add(dlc.steamAppDlcId);
+			ownedDlcs.Add(dlc.name);
 		}
 
 		public override bool HasDlc(PlatformDlc dlc)
 		{
-			return running && ownedDlcs.Contains(dlc.steamAppDlcId);
+			return running && ownedDlcs.Contains(dlc.name);
 		}
 
 		public override void BuyDlc(PlatformDlc dlc)

@@ -35,7 +35,9 @@ namespace UnityEngine
         public override bool Equals(object other)
         {
             Object o = other as Object;
-            if (other != null && o == null)
+            // Only a non-engine object is unequal outright; a destroyed object still equals itself
+            // (lists holding it can remove it).
+            if (other != null && ReferenceEquals(o, null))
                 return false;
             return this == o;
         }

@@ -6,7 +6,9 @@ namespace ZenveVik.Engine3D
     /// Trauma-based shake of the object it sits on, usually the camera. Each Shake adds trauma,
     /// capped at maxTrauma; the offset grows with the square of the trauma ratio and follows a
     /// smooth noise, and the trauma decays by decay per second. A blocking shake cannot be stacked:
-    /// other shakes are ignored until it has died out.
+    /// other shakes are ignored until it has died out. The offset is added after the frame's moves
+    /// (LateUpdate) and taken off again before the next frame's (Update), so whatever else moves
+    /// the object meanwhile (zoom, tweens) keeps its effect.
     /// </summary>
     public class CameraShake : MonoBehaviour
     {
@@ -28,8 +30,8 @@ namespace ZenveVik.Engine3D
         private float time;
         private float seed;
         private bool applied;
-        private Vector3 basePosition;
-        private Quaternion baseRotation;
+        private Vector3 appliedPosition;
+        private Quaternion appliedRotation = Quaternion.identity;
 
         public float Trauma
         {
@@ -86,17 +88,17 @@ namespace ZenveVik.Engine3D
                 value = defaultTrauma;
             }
 
-            if (!applied)
-            {
-                basePosition = transform.localPosition;
-                baseRotation = transform.localRotation;
-            }
             trauma = Mathf.Min(maxTrauma, trauma + value);
         }
 
         private void OnDisable()
         {
             Stop();
+        }
+
+        private void Update()
+        {
+            Restore();
         }
 
         private void LateUpdate()
@@ -119,8 +121,11 @@ namespace ZenveVik.Engine3D
                 maxRotationOffset.y * shake * Noise(4f),
                 maxRotationOffset.z * shake * Noise(5f));
 
-            transform.localPosition = basePosition + position;
-            transform.localRotation = baseRotation * Quaternion.Euler(rotation);
+            Restore();
+            appliedPosition = position;
+            appliedRotation = Quaternion.Euler(rotation);
+            transform.localPosition += appliedPosition;
+            transform.localRotation = transform.localRotation * appliedRotation;
             applied = true;
 
             trauma = Mathf.Max(0f, trauma - decay * Time.deltaTime);
@@ -146,8 +151,8 @@ namespace ZenveVik.Engine3D
                 return;
             }
 
-            transform.localPosition = basePosition;
-            transform.localRotation = baseRotation;
+            transform.localPosition -= appliedPosition;
+            transform.localRotation = transform.localRotation * Quaternion.Inverse(appliedRotation);
             applied = false;
         }
     }

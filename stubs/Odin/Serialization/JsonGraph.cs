@@ -55,6 +55,8 @@ namespace Sirenix.Serialization
                 DateTimeZoneHandling = DateTimeZoneHandling.RoundtripKind,
                 FloatParseHandling = FloatParseHandling.Double,
                 MaxDepth = null,
+                // Objects are tracked by identity, as the serializer does: a type's own Equals is never asked.
+                EqualityComparer = ReferenceEqualityComparer.Instance,
                 Formatting = format == DataFormat.JSON ? Formatting.Indented : Formatting.None,
                 Context = CallContext(new GraphState(unityObjects))
             };

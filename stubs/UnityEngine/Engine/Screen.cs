@@ -23,6 +23,12 @@ namespace UnityEngine
             get { return current.height; }
         }
 
+        public static bool fullScreen
+        {
+            get { return fullScreenValue; }
+            set { fullScreenValue = value; }
+        }
+
         /// <summary>The display modes on offer, smallest first; the last one is the display's own.</summary>
         public static Resolution[] resolutions
         {

@@ -1,5 +1,5 @@
 // Stand-in for the engine's Button and Toggle (UnityEngine.UI): a left click or a submit on an active, interactable control
-// fires onClick, or flips isOn and fires onValueChanged.
+// fires onClick, or flips isOn and fires onValueChanged; toggles of a ToggleGroup keep one on.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -49,13 +49,34 @@ namespace UnityEngine.UI
 
         [SerializeField] bool m_IsOn;
         [SerializeField] ToggleEvent m_OnValueChanged = new ToggleEvent();
+        [SerializeField] ToggleGroup m_Group;
 
         public ToggleEvent onValueChanged
         {
             get { return m_OnValueChanged; }
         }
 
-        // Setting a new value fires onValueChanged with it; setting the same value fires nothing.
+        // Joining a group with the toggle on switches the group's other toggles off.
+        public ToggleGroup group
+        {
+            get { return m_Group; }
+            set
+            {
+                if (m_Group != null)
+                    m_Group.UnregisterToggle(this);
+                m_Group = value;
+                if (m_Group != null)
+                {
+                    m_Group.RegisterToggle(this);
+                    if (m_IsOn && IsActive())
+                        m_Group.NotifyToggleOn(this);
+                }
+            }
+        }
+
+        // Setting a new value fires onValueChanged with it; setting the same value fires nothing. In an active group, a
+        // toggle switched on first switches the others off (their events fire first), and the last one on of a group
+        // that does not allow switching off stays on.
         public bool isOn
         {
             get { return m_IsOn; }
@@ -64,8 +85,22 @@ namespace UnityEngine.UI
                 if (m_IsOn == value)
                     return;
                 m_IsOn = value;
-                m_OnValueChanged.Invoke(value);
+                if (m_Group != null && m_Group.isActiveAndEnabled && IsActive()
+                    && (m_IsOn || !m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff))
+                {
+                    m_IsOn = true;
+                    m_Group.NotifyToggleOn(this);
+                }
+                m_OnValueChanged.Invoke(m_IsOn);
             }
+        }
+
+        // A group set in the scene is joined when the toggle wakes up.
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            if (m_Group != null)
+                m_Group.RegisterToggle(this);
         }
 
         void InternalToggle()

@@ -139,6 +139,8 @@ namespace Mechanicus.ArkMechanicus.UI
 
         protected void Next()
         {
+            // A story already ended (skipped while its ribbon slid in) must not end again.
+            if (progression < 0) return;
             if (progression < messages.Count && progression >= 0)
             {
                 LaunchMessage(messages[progression]);

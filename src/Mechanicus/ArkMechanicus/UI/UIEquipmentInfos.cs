@@ -150,22 +150,24 @@ namespace Mechanicus.ArkMechanicus.UI
         {
             List<string> lines = new List<string>();
 
+            ISkill mainSkill = null;
             EquipmentBehaviourSkillable skillable = equipment.Get<EquipmentBehaviourSkillable>();
             if (skillable != null)
             {
-                var mainSkill = skillable.GetMainSkill();
+                mainSkill = skillable.GetMainSkill();
                 if (mainSkill != null)
                 {
                     AddSkillLines(lines, mainSkill.Get<SkillBehaviourDescription>(), hideTrad);
                 }
             }
 
+            // The skills the equipment gives include its main skill, already listed first.
             IEnumerable<ISkill> additionalSkills = equipment.GetAdditionalSkills();
             if (additionalSkills != null)
             {
                 foreach (ISkill skill in additionalSkills)
                 {
-                    if (skill != null)
+                    if (skill != null && skill != mainSkill)
                     {
                         AddSkillLines(lines, skill.Get<SkillBehaviourDescription>(), hideTrad);
                     }

@@ -150,7 +150,7 @@ namespace Mechanicus.ArkMechanicus.UI
       portraitImage.preserveAspect = true; 
       // A null portrait keeps the sprite already shown.
       portraitImage.sprite = portrait ?? portraitImage.sprite;
-      portraitImage.material = character.matPortrait;
+      portraitImage.material = character != null ? character.matPortrait : null;
       nameComponent.text = name.TranslateAndFormat().ToUpper();
       msgContainer.SetActive(true);
       text.Clear();

@@ -121,7 +121,7 @@ namespace Mechanicus.Data.Entities
 
 		/// <summary>
 		/// Raises the maximum and the current value by the same amount, e.g. 10/12 with +3 gives
-		/// 13/15.
+		/// 13/15. The health of a dead unit stays at 0: a higher maximum does not bring it back.
 		/// </summary>
 		public void IncreaseMax(TYPE type, int value)
 		{
@@ -132,8 +132,12 @@ namespace Mechanicus.Data.Entities
 			}
 
 			EnsureValues();
+			bool dead = IsDead();
 			maxima[(int)type] += value;
-			currents[(int)type] += value;
+			if (type != TYPE.HEALTH || !dead)
+			{
+				currents[(int)type] += value;
+			}
 		}
 
 		/// <summary>

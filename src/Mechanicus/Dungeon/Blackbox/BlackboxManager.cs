@@ -199,10 +199,12 @@ namespace Mechanicus.Dungeon.Blackbox
         }
 
         /// <summary>
-        /// The last task that became the current one; null before the first.
+        /// The last task that became the current one; null before the first, and once the world
+        /// it ran in was torn down.
         /// </summary>
         public static ITask GetCurrentTask()
         {
+            EnsureRunner();
             return currentTask;
         }
 
@@ -302,6 +304,10 @@ namespace Mechanicus.Dungeon.Blackbox
         /// </summary>
         public static void SetCamera(CameraContainer camera)
         {
+            // The runner is checked first: finding it gone drops the state of the torn-down world,
+            // which must not take the camera given here with it.
+            EnsureRunner();
+
             SubTaskEntry previous = cameraEntry;
             cameraEntry = null;
             if (previous != null && previous.active)

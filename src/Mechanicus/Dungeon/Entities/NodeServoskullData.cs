@@ -113,6 +113,19 @@ namespace Mechanicus.Dungeon.Entities
 			{
 				newData.player = oldData.player;
 			}
+
+			// The behaviours of an equipment are not saved: each loaded equipment builds them again
+			// from its asset for the servoskull, keeping its saved use counts and data.
+			if (newData.equipments != null)
+			{
+				foreach (IEquipment equipment in newData.equipments.Gets())
+				{
+					if (equipment != null)
+					{
+						equipment.Load(newData.node);
+					}
+				}
+			}
 		}
 		#endregion
 

@@ -74,7 +74,8 @@ namespace Mechanicus.Dungeon.UI {
 		}
 
 		private IEnumerator CrtGoTo(GameStateConfig.State state, Action beforeLoad, bool autoHide) {
-			foreach (string sceneName in state.GetUnloadScenes()) {
+			// The state left behind names the scenes it unloads.
+			foreach (string sceneName in GameStateConfig.Current.GetUnloadScenes()) {
 				if (!SceneManager.GetSceneByName(sceneName).isLoaded)
 					continue;
 				AsyncOperation unload = SceneManager.UnloadSceneAsync(sceneName);

@@ -31,6 +31,11 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 			if (BattleManager.engine3D != null && BattleManager.engine3D.containerCamera != null)
 			{
 				BlackboxManager.SetCamera(BattleManager.engine3D.containerCamera);
+				// A new camera task starts inactive: the player moves the battle camera as soon
+				// as the room is shown.
+				BlackboxManager.ActiveCamera();
+				// The player moves the camera from the deployment to the end of the battle.
+				BlackboxManager.ActiveCamera();
 				AppendStep(new StepCameraBounds(BattleManager.engine3D.containerCamera));
 			}
 

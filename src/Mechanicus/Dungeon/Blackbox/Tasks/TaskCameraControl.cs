@@ -95,7 +95,9 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks {
 		}
 
 		void ITaskActive.Activate() {
-			AppendStep(new Timelines.StepInputContext<Input.InputContextControlCamera>());
+			// The camera has a slot of its own, beside the context of the running task, so the
+			// player can move it whatever the task listens to.
+			AppendStep(new Timelines.StepInputContext<Input.InputContextControlCamera>(InputType.Joystick));
 
 			// Static fields of the interpreter, so the last activated camera task overwrites them.
 			Input.InputInterpreterGamepadCamera.cameraContainer = cameraContainer;
@@ -128,7 +130,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks {
 			InputManager.Get<Input.InputContextControlCamera, Input.InputInterpreterScreenBorder>().OnLeft						+= OnLeftArrowDown;
 		}
 		void ITaskActive.Deactivate() {
-			AppendStep(new Timelines.StepInputContext<InputContextNone>());
+			AppendStep(new Timelines.StepInputContext<InputContextNone>(InputType.Joystick));
 
 			Data.Libraries.ControllerManager.OnControllerTypeChange -= OnControllerTypeChange;
 			// Mouse.

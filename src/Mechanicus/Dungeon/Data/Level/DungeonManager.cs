@@ -1,23 +1,28 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using Mechanicus.ArkMechanicus.Entities;
 using Mechanicus.Data.Canticles;
 using Mechanicus.Data.DungeonEvents;
 using Mechanicus.Data.Entities;
 using Mechanicus.Data.Missions;
+using Mechanicus.Dungeon.Blackbox;
+using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using ZenveVik.Engine3D;
 
 namespace Mechanicus.Dungeon.Data.Level
 {
     /// <summary>
     /// Exploration scene controller. Its Awake publishes the scene's camera and map container
-    /// through static members, and finds out whether the scene is a test; the mission state (map,
-    /// players, squad, canticles, awakening, current event) is kept in static members by the tasks
-    /// that run the expedition, until Clean ends it.
+    /// through static members, and finds out whether the scene is a test; its Start runs the
+    /// expedition. The mission state (map, players, squad, canticles, awakening, current event) is
+    /// kept in static members by the tasks that run the expedition, until Clean ends it or the
+    /// scene goes.
     /// </summary>
     public class DungeonManager : MonoBehaviour
     {
@@ -140,6 +145,21 @@ namespace Mechanicus.Dungeon.Data.Level
             }
         }
 
+        /// <summary>
+        /// The expedition starts once the scenes of the dungeon are loaded and this one is the
+        /// active scene, where the units, rooms and events of the expedition are made: a test, a
+        /// saved expedition or the mission of the deployment (TaskExploInitialize).
+        /// </summary>
+        private IEnumerator Start()
+        {
+            while (SceneManager.GetActiveScene() != gameObject.scene)
+            {
+                yield return null;
+            }
+
+            BlackboxManager.StartCleanTask(new TaskExploInitialize());
+        }
+
         private void OnDestroy()
         {
             // A newer exploration scene may already have published its own members.
@@ -147,6 +167,9 @@ namespace Mechanicus.Dungeon.Data.Level
             {
                 go = null;
                 mapContainer = null;
+                // The map, units and events of the expedition went with the scene: a reloaded
+                // scene starts from the save, not from what this one left.
+                Clean();
             }
         }
 

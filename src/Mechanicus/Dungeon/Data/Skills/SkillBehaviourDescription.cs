@@ -29,7 +29,7 @@ namespace Mechanicus.Dungeon.Data.Skills
 
 		/// <summary>
 		/// The description lines in order, each bound to the skill (when there is one) before it
-		/// is given.
+		/// is given, see Link.
 		/// </summary>
 		public IEnumerable<ILocalizable> GetDescription()
 		{
@@ -47,7 +47,7 @@ namespace Mechanicus.Dungeon.Data.Skills
 
 				if (skill != null)
 				{
-					description.Initialize(skill);
+					Link(description, skill);
 				}
 
 				yield return description;
@@ -66,9 +66,24 @@ namespace Mechanicus.Dungeon.Data.Skills
 			{
 				if (description != null)
 				{
-					description.Initialize(skill);
+					Link(description, skill);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Binds a line to what it reads: a line about equipment reads the equipment the skill
+		/// comes from, any other line reads the skill.
+		/// </summary>
+		internal static void Link(ILocalizable line, ISkill skill)
+		{
+			if (line is EquipmentI2LocItem && skill != null && skill.GetEquipment() != null)
+			{
+				line.Initialize(skill.GetEquipment());
+				return;
+			}
+
+			line.Initialize(skill);
 		}
 	}
 }

@@ -47,7 +47,7 @@ namespace Mechanicus.Dungeon.Data.Skills
 
 		/// <summary>
 		/// The tooltip lines in order, each bound to the skill (when there is one) before it is
-		/// given.
+		/// given, see SkillBehaviourDescription.Link.
 		/// </summary>
 		public IEnumerable<ILocalizable> GetDescription()
 		{
@@ -65,7 +65,7 @@ namespace Mechanicus.Dungeon.Data.Skills
 
 				if (skill != null)
 				{
-					description.Initialize(skill);
+					SkillBehaviourDescription.Link(description, skill);
 				}
 
 				yield return description;
@@ -113,7 +113,7 @@ namespace Mechanicus.Dungeon.Data.Skills
 			{
 				if (description != null)
 				{
-					description.Initialize(skill);
+					SkillBehaviourDescription.Link(description, skill);
 				}
 			}
 

@@ -57,7 +57,8 @@ namespace Mechanicus.Dungeon.Data.Skills
 		}
 
 		/// <summary>
-		/// The lines in order, each bound to the skill (when there is one) before it is given.
+		/// The lines in order, each bound to the skill (when there is one) before it is given, see
+		/// SkillBehaviourDescription.Link.
 		/// </summary>
 		public IEnumerable<ILocalizable> GetDescription()
 		{
@@ -75,7 +76,7 @@ namespace Mechanicus.Dungeon.Data.Skills
 
 				if (skill != null)
 				{
-					description.Initialize(skill);
+					SkillBehaviourDescription.Link(description, skill);
 				}
 
 				yield return description;

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
+using UnityEngine;
 
 namespace Mechanicus.Dungeon.Data.Skills
 {
@@ -7,11 +9,14 @@ namespace Mechanicus.Dungeon.Data.Skills
 	/// Skills of one owner in the order they were added. A skill can be disabled, which keeps it
 	/// in the container but leaves it out of the enabled lists.
 	/// </summary>
+	[Serializable]
 	public class SkillContainer
 	{
-		private readonly List<ISkill> skills = new List<ISkill>();
+		[SerializeField]
+		private List<ISkill> skills = new List<ISkill>();
 
-		private readonly HashSet<ISkill> disabledSkills = new HashSet<ISkill>();
+		[SerializeField]
+		private HashSet<ISkill> disabledSkills = new HashSet<ISkill>();
 
 		public int Count
 		{

@@ -1,0 +1,669 @@
+using System.Collections.Generic;
+using Mechanicus;
+using Mechanicus.ArkMechanicus.Entities;
+using Mechanicus.Data.Entities;
+using Mechanicus.Dungeon.Blackbox;
+using Mechanicus.Dungeon.Blackbox.Tasks;
+using Mechanicus.Dungeon.Data.Attributes;
+using Mechanicus.Dungeon.Data.Grid;
+using Mechanicus.Dungeon.Data.Level;
+using Mechanicus.Dungeon.Data.Skills;
+using Mechanicus.Dungeon.Entities;
+using Mechanicus.Dungeon.UI;
+using Mechanicus.Saves;
+using Mechanicus.Dungeon.Input;
+using ZenveVik.GameSystems.Contexts;
+using Mechanicus.Dungeon.Config;
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Mechanicus;
+using Mechanicus.Data.Missions;
+using Mechanicus.ArkMechanicus.Libraries;
+using Mechanicus.Data.Libraries;
+using Mechanicus.Dungeon.Data.Libraries;
+using ZenveVik.AssetLibrary;
+using Mechanicus.UI.Window;
+using Pathfinding;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using ZenveVik.Engine3D;
+using ZenveVik.PathFinding;
+using GridNode = ZenveVik.PathFinding.GridNode;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// A small battle as the game's scenes hold it: the three sides, the exploration scene's battle
+    /// manager (camera rig, an 8 x 8 grid of 1-unit cells whose centres are at x.5 / z.5, the turn
+    /// order), the squad spawned from its entities, and a battle room scene (a layout with a spawn
+    /// area and enemy units) that is filled when the game loads it. Units are described with
+    /// UnitData and skills with Skill; the runner helpers play the frame loop.
+    /// </summary>
+    public class BattleBuilder
+    {
+        public const int Width = 8;
+        public const int Depth = 8;
+        public const string RoomScene = "BattleRoom";
+
+        public readonly Faction MechanicusFaction;
+        public readonly Faction NecronFaction;
+        public readonly Faction XenariteFaction;
+        public readonly Player Mechanicus;
+        public readonly Player Necron;
+        public readonly Player Xenarite;
+
+        public readonly CameraContainer CameraRig;
+        public readonly BattleManager Battle;
+        public readonly GridManager Grids;
+        public readonly TurnManager Turns;
+        public readonly AstarPath Astar;
+
+        public readonly RoomData RoomData;
+        public readonly List<GameObject> Squad = new List<GameObject>();
+
+        /// <summary>The objective of the room's layout: with no task of its own, every enemy is to fall.</summary>
+        public readonly ObjectiveBattle Objective = new ObjectiveBattle();
+
+        /// <summary>Set once the room scene is loaded.</summary>
+        public Room Room;
+
+        /// <summary>The cells of the room's spawn area (x, z of the cells).</summary>
+        public readonly List<Vector2Int> SpawnCells = new List<Vector2Int> { new Vector2Int(0, 0), new Vector2Int(1, 0), new Vector2Int(0, 1), new Vector2Int(1, 1) };
+
+        readonly List<System.Action<GameObject>> roomContent = new List<System.Action<GameObject>>();
+        readonly List<EntityData> squadData = new List<EntityData>();
+        readonly Dictionary<System.Guid, GameObject> uniqueObjects = new Dictionary<System.Guid, GameObject>();
+
+        /// <summary>Prefabs live under an inactive root, as assets do: they never wake, their copies do.</summary>
+        readonly GameObject prefabs;
+
+        /// <summary>The errors and exceptions the engine logged since the battle was built.</summary>
+        public readonly List<string> Errors = new List<string>();
+
+        void OnLog(string condition, string stackTrace, LogType type)
+        {
+            if (type == LogType.Exception || type == LogType.Error)
+                Errors.Add(condition + "\n" + stackTrace);
+        }
+
+        public BattleBuilder()
+        {
+            ResetGameState();
+            Application.logMessageReceived += OnLog;
+            GameContextSystem.Load();
+            SaveManager.New();
+
+            MechanicusFaction = Asset<Faction>("Mechanicus");
+            NecronFaction = Asset<Faction>("Necron");
+            XenariteFaction = Asset<Faction>("Xenarite");
+            MechanicusFaction.type = Faction.TYPE.MECHANICUS;
+            NecronFaction.type = Faction.TYPE.NECRON;
+            XenariteFaction.type = Faction.TYPE.XENARITE;
+            MechanicusFaction.relations = Relations(MechanicusFaction, NecronFaction, XenariteFaction);
+            NecronFaction.relations = Relations(NecronFaction, MechanicusFaction, XenariteFaction);
+            XenariteFaction.relations = Relations(XenariteFaction, MechanicusFaction, NecronFaction);
+            Mechanicus = Asset<Player>("PlayerMechanicus").Set("faction", MechanicusFaction);
+            Mechanicus.isControllable = true;
+            Necron = Asset<Player>("PlayerNecron").Set("faction", NecronFaction);
+            Xenarite = Asset<Player>("PlayerXenarite").Set("faction", XenariteFaction);
+
+            // The battle side of the exploration scene: the camera rig and the battle manager with
+            // the path-finding grid and the turn order. The expedition itself is played by
+            // StartExpedition, not by the exploration's manager.
+            CameraRig = BuildCameraRig();
+            GameObject battle = new GameObject("Battle");
+            battle.SetActive(false);
+            Astar = battle.AddComponent<AstarPath>();
+            GridGraph graph = Astar.data.AddGraph<GridGraph>();
+            graph.name = GridManager.GRID.Grid_1x1.ToString();
+            graph.SetDimensions(Width, Depth, 1f);
+            graph.center = new Vector3(Width * 0.5f, 0f, Depth * 0.5f);
+            graph.Scan();
+            Grids = battle.AddComponent<GridManager>().Set("astarPath", Astar);
+            Turns = battle.AddComponent<TurnManager>();
+            Battle = battle.AddComponent<BattleManager>()
+                .Set("engine", new BattleManager.Engine3D { containerCamera = CameraRig })
+                .Set("gridManager", Grids)
+                .Set("turnManager", Turns);
+            battle.SetActive(true);
+
+            prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            Library<VFXLibrary>();
+            Library<StoryLibrary>();
+            Library<UIDungeonLibrary>();
+            Library<UILibrary>();
+            Library<MechanicusLibrary>(library => library.Set("techpriestInfos", new List<TechpriestInfo> { Asset<TechpriestInfo>("Look") }));
+            BuildUi();
+
+            RoomData = Asset<RoomData>(RoomScene);
+            SceneManager.sceneLoaded += OnSceneLoaded;
+        }
+
+        /// <summary>Leaves the scene hooks and the shared state of the game as they were.</summary>
+        public void Dispose()
+        {
+            SceneManager.sceneLoaded -= OnSceneLoaded;
+            Application.logMessageReceived -= OnLog;
+            ResetGameState();
+        }
+
+        /// <summary>
+        /// The state the game keeps in static members, forgotten as by a fresh start (the engine's
+        /// objects themselves go with EngineLoop.Reset).
+        /// </summary>
+        static void ResetGameState()
+        {
+            Input.Clear();
+            InputEvents.Clean();
+            AssetLibrary.Clear();
+            DungeonManager.Clean();
+            BattleManager.room = null;
+            BattleManager.battleData = null;
+            GameContextSystem.ResetContexts(true);
+        }
+
+        //------------------------------------------------------------------------------------------
+        // Assets
+        //------------------------------------------------------------------------------------------
+
+        public static T Asset<T>(string name) where T : ScriptableObject
+        {
+            T asset = ScriptableObject.CreateInstance<T>();
+            asset.name = name;
+            return asset;
+        }
+
+        static Faction.FactionRelation[] Relations(Faction self, params Faction[] hostiles)
+        {
+            List<Faction.FactionRelation> relations = new List<Faction.FactionRelation> { new Faction.FactionRelation { otherFaction = self, relation = Faction.RELATION_TYPE.SAME } };
+            foreach (Faction hostile in hostiles)
+                relations.Add(new Faction.FactionRelation { otherFaction = hostile, relation = Faction.RELATION_TYPE.HOSTILE });
+            return relations.ToArray();
+        }
+
+        /// <summary>
+        /// The data asset of a unit kind: its life, initiative, movement and damage, and its skills.
+        /// </summary>
+        public static T UnitData<T>(string name, int health, int initiative, int movement, int damage = 2, params Skill[] skills) where T : EntityControllableDataBase
+        {
+            T data = Asset<T>(name);
+            data.unitName = name;
+            data.life = new EntityLife();
+            data.life.SetRawMax(EntityLife.TYPE.HEALTH, health);
+            data.initiative = initiative;
+            data.movementRangeMax = movement;
+            data.movementSpeed = 4;
+            data.damage = damage;
+            data.Set("skills", new List<Skill>(skills));
+            data.Set("skillMove", MoveSkill());
+            return data;
+        }
+
+        /// <summary>A skill asset made of its behaviours.</summary>
+        public static Skill SkillAsset(string name, params ISkillBehaviour[] behaviours)
+        {
+            Skill skill = Asset<Skill>(name);
+            skill.Set("behaviours", new List<ISkillBehaviour>(behaviours));
+            return skill;
+        }
+
+        /// <summary>The walk every unit has: prepared on the grid, executed along the path.</summary>
+        public static Skill MoveSkill()
+        {
+            return SkillAsset("Move",
+                new SkillBehaviourType(),
+                new SkillBehaviourTag(SkillBehaviourTag.TAG.MOVE),
+                new SkillBehaviourTask(new TaskINodeSkillableSkillMovePrepare(), new TaskINodeSkillableSkillMoveExecute()));
+        }
+
+        /// <summary>A techpriest of the ark, as the squad's leader.</summary>
+        public static TechpriestDataBase Techpriest(string name, int health = 12, int initiative = 4, int movement = 3, params Skill[] skills)
+        {
+            TechpriestDataBase data = UnitData<TechpriestDataBase>(name, health, initiative, movement, 2, skills);
+            data.firstname = name;
+            data.level = 1;
+            return data;
+        }
+
+        //------------------------------------------------------------------------------------------
+        // Scenes
+        //------------------------------------------------------------------------------------------
+
+        static CameraContainer BuildCameraRig()
+        {
+            GameObject rig = new GameObject("CameraRig");
+            rig.SetActive(false);
+            rig.transform.position = new Vector3(Width * 0.5f, 0f, Depth * 0.5f);
+            GameObject pivot = new GameObject("Pivot");
+            pivot.transform.SetParent(rig.transform, false);
+            pivot.transform.localEulerAngles = new Vector3(90f, 0f, 0f);
+            GameObject cameraObject = new GameObject("MainCamera");
+            cameraObject.tag = "MainCamera";
+            cameraObject.transform.SetParent(pivot.transform, false);
+            cameraObject.transform.localPosition = new Vector3(0f, 0f, -20f);
+            CameraContainer container = rig.AddComponent<CameraContainer>()
+                .Set("pivot", pivot.transform)
+                .Set("zoomMin", -40f)
+                .Set("zoomMax", -5f);
+            container.mainCamera = cameraObject.AddComponent<Camera>();
+            rig.SetActive(true);
+            return container;
+        }
+
+        /// <summary>The world centre of the cell (x, z).</summary>
+        public static Vector3 Cell(int x, int z)
+        {
+            return new Vector3(x + 0.5f, 0f, z + 0.5f);
+        }
+
+        public GridNode GridNode(int x, int z)
+        {
+            return Grids.GetGrid(GridManager.GRID.Grid_1x1).GetNode(Cell(x, z));
+        }
+
+        /// <summary>
+        /// Puts an enemy unit of the entity in the room's layout, on the cell.
+        /// </summary>
+        public T AddEnemy<TNode, TEntity, TDataMb, T>(TEntity entity, T data, int x, int z)
+            where TNode : Component where TEntity : class, IEntity where TDataMb : EntityDataMb<TNode, TEntity> where T : EntityControllableDataBase
+        {
+            roomContent.Add(layout =>
+            {
+                GameObject go = new GameObject(data.name);
+                go.SetActive(false);
+                go.transform.SetParent(layout.transform, false);
+                go.transform.position = Cell(x, z);
+                entity.RefData = data;
+                go.AddComponent<Node>();
+                go.AddComponent<UniqueId>();
+                AddModel(go);
+                uniqueObjects[System.Guid.NewGuid()] = go;
+                SetSide(go.AddComponent<TNode>(), Necron);
+                go.AddComponent<TDataMb>().entity = entity;
+                // The enemy's mind: a tree that ends its turn.
+                BehaviorTree tree = go.AddComponent<BehaviorTree>();
+                tree.StartWhenEnabled = false;
+                tree.RootTask = new ActionINodeControllableEndTurn();
+                go.SetActive(true);
+            });
+            return data;
+        }
+
+        /// <summary>A necron warrior of the room, on the cell.</summary>
+        public NecronDataBase AddWarrior(NecronDataBase data, int x, int z)
+        {
+            return AddEnemy<NodeNecronWarrior, NecronWarrior, NecronWarriorDataMb, NecronDataBase>(new NecronWarrior(), data, x, z);
+        }
+
+        /// <summary>The unit in play made from the data asset.</summary>
+        public static INodeControllable Unit(EntityControllableDataBase data)
+        {
+            foreach (INodeControllable unit in Search.INodeControllables.GetAll())
+                if (unit.GetEntity() != null && unit.GetEntity().RefData == data)
+                    return unit;
+            return null;
+        }
+
+        /// <summary>
+        /// A unit of the squad, as the ark hands it to the expedition: its data asset carries the
+        /// prefab of its node.
+        /// </summary>
+        public T AddSquad<TNode, T>(T data) where TNode : Component where T : EntityControllableDataBase
+        {
+            GameObject prefab = new GameObject(data.name);
+            prefab.transform.SetParent(prefabs.transform, false);
+            prefab.AddComponent<Node>();
+            prefab.AddComponent<UniqueId>();
+            AddModel(prefab);
+            SetSide(prefab.AddComponent<TNode>(), Mechanicus);
+            data.prefabEntity = prefab;
+            squadData.Add(EntityData.Create(data));
+            return data;
+        }
+
+        /// <summary>
+        /// What the exploration does before a battle: the players of the sides and the squad
+        /// spawned off the map, inactive.
+        /// </summary>
+        public void StartExpedition()
+        {
+            // The mission and its map, the battle room as the start room.
+            DungeonManager.mission = Asset<Mission>("Mission");
+            DungeonManager.map = new Map(new GameObject("Map").transform, new Bounds());
+            RoomShape shape = Asset<RoomShape>("Shape");
+            shape.cells = new List<Vector2> { Vector2.zero };
+            RoomTile start = DungeonManager.map.SetupRoom(Vector2.zero, shape);
+            DungeonManager.map.GenerateRoom(start, RoomData, RoomTemplateData.TEMPLATE.TEMPLATE_1, Room.TYPE.SMALL);
+            DungeonManager.map.SetStartRoom(start);
+
+            Run(new TaskPlayerInit(Mechanicus));
+            Run(new TaskPlayerInit(Necron));
+            Run(new TaskPlayerInit(Xenarite));
+            DungeonManager.SetDeploymentEntitiesData(squadData);
+            Run(new TaskExploSpawnMechanicusEntities());
+        }
+
+        /// <summary>
+        /// The expedition, then the squad enters the battle room: the room scene loads, the battle
+        /// is set up and the deployment waits for the player.
+        /// </summary>
+        public void Launch(int cognition = 0)
+        {
+            StartExpedition();
+            DungeonManager.GetMechanicus().data.tacticalPoint = cognition;
+            BlackboxManager.StartCleanTask(new TaskExploLaunchBattle(DungeonManager.mission, RoomData, RoomTemplateData.TEMPLATE.TEMPLATE_1));
+            Settle();
+        }
+
+        /// <summary>Picks the unit in the deployment panel, then clicks the cell.</summary>
+        public void Deploy(EntityControllableDataBase data, int x, int z)
+        {
+            Click(UIManager.GetUI<UIBattleDeploy>().GetButton((INodePlayable) Unit(data)));
+            Settle();
+            ClickCell(x, z);
+            Settle();
+        }
+
+        /// <summary>Presses the start button of the deployment panel: the first turn is played.</summary>
+        public void StartBattle()
+        {
+            Click((Component) typeof(UIBattleDeploy).GetField("btnStart", Flags).GetValue(UIManager.GetUI<UIBattleDeploy>()));
+            Settle();
+        }
+
+        /// <summary>Presses the end-turn button of the control bar.</summary>
+        public void EndTurn()
+        {
+            Click(UIManager.GetUI<UIBtnEndTurn>());
+            Settle();
+        }
+
+        /// <summary>Presses the delay button of the control bar.</summary>
+        public void DelayTurn()
+        {
+            Click(UIManager.GetUI<UIBtnDelay>());
+            Settle();
+        }
+
+        /// <summary>The unit whose turn is played, null for another entry.</summary>
+        public INodeControllable Current
+        {
+            get { return (Turns.GetCurrentTurnEntity() as TurnEntityControllable)?.NodeControllable; }
+        }
+
+        //------------------------------------------------------------------------------------------
+        // The player's hand
+        //------------------------------------------------------------------------------------------
+
+        /// <summary>Moves the mouse over the cell (a frame plays).</summary>
+        public void HoverCell(int x, int z)
+        {
+            Vector3 screen = CameraRig.mainCamera.WorldToScreenPoint(Cell(x, z));
+            Input.mousePosition = new Vector3(screen.x, screen.y, 0f);
+            EngineLoop.Step();
+        }
+
+        /// <summary>Moves the mouse over the cell and clicks it with the left button.</summary>
+        public void ClickCell(int x, int z)
+        {
+            HoverCell(x, z);
+            Input.Press(KeyCode.Mouse0);
+            EngineLoop.Step();
+            Input.Release(KeyCode.Mouse0);
+            EngineLoop.Step();
+        }
+
+        /// <summary>A click of the pointer on a button of the interface.</summary>
+        public static void Click(Component button)
+        {
+            foreach (UnityEngine.EventSystems.IPointerClickHandler handler in button.GetComponents<UnityEngine.EventSystems.IPointerClickHandler>())
+                handler.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current));
+        }
+
+        //------------------------------------------------------------------------------------------
+        // Frame loop
+        //------------------------------------------------------------------------------------------
+
+        /// <summary>
+        /// Starts the task in a blackbox routine, as the game does, and plays frames until it and
+        /// the steps it queued are over (at most maxFrames).
+        /// </summary>
+        public static bool Run(ITask task, int maxFrames = 600)
+        {
+            bool done = false;
+            BlackboxManager.StartBlackboxRoutine(Wrap(task, () => done = true));
+            return EngineLoop.RunUntil(() => done && BlackboxManager.timeline.IsEmpty(), maxFrames);
+        }
+
+        static System.Collections.IEnumerator Wrap(ITask task, System.Action onEnd)
+        {
+            yield return BlackboxManager.Execute(task, null);
+            onEnd();
+        }
+
+        /// <summary>
+        /// Plays frames until the game is idle: nothing left on the timeline for a few frames in a
+        /// row (routines waiting on it have gone on and are waiting for the player).
+        /// </summary>
+        public static void Settle(int maxFrames = 600)
+        {
+            int idle = 0;
+            int i = 0;
+            for (; i < maxFrames && idle < 10; i++)
+            {
+                EngineLoop.Step();
+                idle = BlackboxManager.timeline.IsEmpty() ? idle + 1 : 0;
+            }
+
+        }
+
+        /// <summary>Plays frames until the condition holds; false when it never did.</summary>
+        public static bool Until(System.Func<bool> condition, int maxFrames = 600)
+        {
+            return EngineLoop.RunUntil(condition, maxFrames);
+        }
+
+        //------------------------------------------------------------------------------------------
+        // Interface
+        //------------------------------------------------------------------------------------------
+
+        /// <summary>The panels of the dungeon interface the battle drives, in the UIManager.</summary>
+        static readonly System.Type[] UiElements =
+        {
+            typeof(UIBattleDeploy), typeof(UIControl), typeof(UISkills), typeof(UISkillInfoContainer), typeof(UITurnEntities),
+            typeof(UITurnMechanicus), typeof(UIBtnMenu), typeof(UIBtnCharacter),
+            typeof(UIBtnNoosphere), typeof(UIBtnReinforcement), typeof(UICognitionPoints), typeof(UIObjectives),
+            typeof(UIObjectiveStart), typeof(UIErrorMessage), typeof(UIErrorMessageMiddle), typeof(UIMouseInfo),
+            typeof(UIContainerCommon), typeof(UICanticles), typeof(UICanticleActive), typeof(UICanticleBattle),
+            typeof(UIAwakeLevel), typeof(UINecronAwakening), typeof(UIBgMachineSpirit), typeof(UISelection),
+            typeof(UIPostFX), typeof(UIPostFXBattle), typeof(UIPostFXHurtNecron), typeof(UIPostFXNecrons),
+            typeof(UIExploControl), typeof(UIExploCanticle), typeof(UIExploInitiative), typeof(UIExploTeamIndicator), typeof(UIResourceBlackstone)
+        };
+
+        static readonly System.Type[] Windows =
+        {
+            typeof(UIWindowMenuPauseDungeon), typeof(UIWindowSaveGame), typeof(UIWindowLoadGame), typeof(UIWindowSettings),
+            typeof(UIWindowSettingsConsole), typeof(UIWindowDifficultySettings)
+        };
+
+        /// <summary>
+        /// The dungeon interface scene: the loading screen, and the UIManager with its panels, its
+        /// windows and the controller hint bar, every serialized reference set to an object of its
+        /// type, as in the scene file.
+        /// </summary>
+        void BuildUi()
+        {
+            new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+            Make<UILoading>(null).gameObject.SetActive(true);
+
+            UIManager manager = Make<UIManager>(null);
+            manager.gameObject.AddComponent<Canvas>();
+            foreach (System.Type element in UiElements)
+                Make(element, manager.transform);
+            // The turn buttons and the prayer button sit in the control bar.
+            Transform control = manager.GetComponentInChildren<UIControl>(true).transform;
+            Make(typeof(UIBtnEndTurn), control).gameObject.AddComponent<UIStateButton>();
+            Make(typeof(UIBtnDelay), control).gameObject.AddComponent<UIStateButton>();
+            Make(typeof(UICanticleOpen), control);
+            object windowManager = typeof(UIManager).GetField("refWindowManager", Flags).GetValue(manager);
+            Transform windows = ((Component) typeof(UIWindowManager).GetField("windowContainer", Flags).GetValue(windowManager)).transform;
+            foreach (System.Type window in Windows)
+                Make(window, windows);
+            manager.gameObject.SetActive(true);
+        }
+
+        /// <summary>
+        /// A library of the game as its scene holds it: every asset it refers to is there (a
+        /// prefab or an empty asset of its type), and it is the one AssetLibrary gives.
+        /// </summary>
+        public T Library<T>(System.Action<T> setup = null) where T : AssetLibrary
+        {
+            GameObject go = new GameObject(typeof(T).Name);
+            go.SetActive(false);
+            T library = go.AddComponent<T>();
+            setup?.Invoke(library);
+            allPrefabs = true;
+            Wire(library, go.transform, 0);
+            allPrefabs = false;
+            go.SetActive(true);
+            AssetLibrary.Register(library);
+            return library;
+        }
+
+        bool allPrefabs;
+
+        const System.Reflection.BindingFlags Flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly;
+
+        T Make<T>(Transform parent) where T : Component
+        {
+            return (T) Make(typeof(T), parent);
+        }
+
+        /// <summary>
+        /// A scene object with the component, inactive under its parent (the parent wakes it),
+        /// with its null serialized references wired.
+        /// </summary>
+        Component Make(System.Type type, Transform parent)
+        {
+            GameObject go = new GameObject(type.Name);
+            go.AddComponent<RectTransform>();
+            if (parent != null)
+                go.transform.SetParent(parent, false);
+            else
+                go.SetActive(false);
+            Component component = go.AddComponent(type);
+            Wire(component, go.transform, 0);
+            return component;
+        }
+
+        /// <summary>
+        /// Sets the null serialized references of the object (and of the plain serialized objects
+        /// it holds) to new objects of their type: children for scene references, objects under the
+        /// prefab root for prefabs.
+        /// </summary>
+        void Wire(object target, Transform owner, int depth)
+        {
+            for (System.Type t = target.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly; t = t.BaseType)
+            {
+                foreach (System.Reflection.FieldInfo field in t.GetFields(Flags))
+                {
+                    if (field.IsInitOnly || field.IsNotSerialized || field.IsStatic)
+                        continue;
+                    if (!field.IsPublic && !System.Attribute.IsDefined(field, typeof(SerializeField)))
+                        continue;
+                    object current = field.GetValue(target);
+                    if (current != null && !(current is Object) && field.FieldType.IsClass && field.FieldType.Assembly != typeof(GameObject).Assembly
+                        && !(current is System.Collections.IEnumerable) && depth < 3)
+                        Wire(current, owner, depth + 1);
+                    if (current is Object o ? o != null : current != null)
+                        continue;
+                    object value = MakeReference(field, owner, depth);
+                    if (value != null)
+                        field.SetValue(target, value);
+                }
+            }
+        }
+
+        object MakeReference(System.Reflection.FieldInfo field, Transform owner, int depth)
+        {
+            System.Type type = field.FieldType;
+            bool prefab = allPrefabs || field.Name.ToLowerInvariant().Contains("prefab") || field.Name.Length > 2 && field.Name.StartsWith("pr") && char.IsUpper(field.Name[2]);
+            Transform parent = prefab ? prefabs.transform : owner;
+            if (type == typeof(GameObject))
+            {
+                GameObject go = new GameObject(field.Name);
+                go.AddComponent<RectTransform>();
+                go.transform.SetParent(parent, false);
+                return go;
+            }
+            if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract && !type.IsGenericTypeDefinition)
+            {
+                ScriptableObject asset = ScriptableObject.CreateInstance(type);
+                asset.name = field.Name;
+                return asset;
+            }
+            if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.IsGenericTypeDefinition || depth >= 3)
+                return null;
+            GameObject child = new GameObject(field.Name);
+            child.AddComponent<RectTransform>();
+            child.transform.SetParent(parent, false);
+            if (type == typeof(Transform))
+                return child.transform;
+            Component made = child.AddComponent(type);
+            Wire(made, child.transform, depth + 1);
+            return made;
+        }
+
+        /// <summary>The 3D model of a unit, under it.</summary>
+        static void AddModel(GameObject unit)
+        {
+            GameObject model = new GameObject("Model");
+            model.transform.SetParent(unit.transform, false);
+            model.AddComponent<NodeRenderer3D>();
+        }
+
+        /// <summary>The side a unit fights for, as its prefab sets it.</summary>
+        static void SetSide(Component node, Player player)
+        {
+            object data = node.GetType().GetField("data").GetValue(node);
+            data.GetType().GetField("player").SetValue(data, player);
+        }
+
+        void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+        {
+            if (scene.name != RoomData.GetSceneName())
+                return;
+
+            GameObject roomObject = new GameObject("Room");
+            roomObject.SetActive(false);
+            SceneManager.MoveGameObjectToScene(roomObject, scene);
+            Room = roomObject.AddComponent<Room>();
+            Room.roomData = RoomData;
+            Room.uniqueObjectManager = roomObject.AddComponent<UniqueObjectManager>().Set("uniqueObjectsData", uniqueObjects);
+
+            GameObject layout = new GameObject("Template1");
+            layout.transform.SetParent(roomObject.transform, false);
+            layout.AddComponent<RoomTemplate>().data = new RoomTemplateData { template = RoomTemplateData.TEMPLATE.TEMPLATE_1, objectives = new List<ObjectiveBattle> { Objective } };
+
+            // The deployment area: one scaled cube over the spawn cells.
+            GameObject area = new GameObject("AreaSpawn");
+            area.SetActive(false);
+            area.transform.SetParent(layout.transform, false);
+            GameObject bounds = new GameObject("Bounds");
+            bounds.transform.SetParent(area.transform, false);
+            GameObject cube = new GameObject("Cube");
+            cube.transform.SetParent(bounds.transform, false);
+            cube.transform.position = new Vector3(1f, 0f, 1f);
+            cube.transform.localScale = new Vector3(2f, 1f, 2f);
+            area.AddComponent<Node>();
+            area.AddComponent<AreaSpawn>();
+            area.AddComponent<AreaSpawnDataMb>().Set("boundsContainer", bounds);
+            area.SetActive(true);
+
+            foreach (System.Action<GameObject> content in roomContent)
+                content(layout);
+
+            roomObject.SetActive(true);
+        }
+    }
+}

@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using I2.Loc;
+using Mechanicus.ArkMechanicus.UI;
+using Mechanicus.Data.Constants;
+using Mechanicus.Data.Entities;
+using Mechanicus.Dungeon.Blackbox.Tasks;
+using Mechanicus.Dungeon.Data.Buffs;
+using Mechanicus.Dungeon.Config;
+using Mechanicus.Dungeon.Data.Attributes;
+using Mechanicus.Dungeon.Data.Equipments;
+using Mechanicus.Dungeon.Data.Skills;
+using Mechanicus.Dungeon.Entities;
+using Mechanicus.Dungeon.Helpers;
+using Mechanicus.Saves;
+using Sirenix.Serialization;
+using TMPro;
+using UnityEngine;
+using Xunit;
+using ZenveVik.AssetLibrary;
+using ZenveVik.I2Localization;
+using ZenveVik.Utils;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The equipment and skills a unit gets from its data asset, their uses, saves and the texts
+    /// that describe them.
+    /// </summary>
+    public class EquipmentAndSkillTests : EngineTest, IDisposable
+    {
+        readonly Player necrons = DungeonUnits.Side(Faction.TYPE.NECRON, "Necrons");
+
+        public EquipmentAndSkillTests()
+        {
+            Search.Clear();
+            AssetLibrary.Clear();
+        }
+
+        // The language manager is static: each test leaves it with the source the game ships, in English.
+        void IDisposable.Dispose()
+        {
+            LocalizationManager.LoadSource(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "I2Languages.csv")));
+            LocalizationManager.CurrentLanguage = "English";
+            Dispose();
+        }
+
+        static Skill SkillAsset(string name, params ISkillBehaviour[] behaviours)
+        {
+            Skill skill = ScriptableObject.CreateInstance<Skill>();
+            skill.name = name;
+            skill.Set("behaviours", new List<ISkillBehaviour>(behaviours));
+            return skill;
+        }
+
+        static Equipment EquipmentAsset(string name, params IEquipmentBehaviour[] behaviours)
+        {
+            Equipment equipment = ScriptableObject.CreateInstance<Equipment>();
+            equipment.name = name;
+            equipment.Set("behaviours", new List<IEquipmentBehaviour>(behaviours));
+            return equipment;
+        }
+
+        static EquipmentBehaviourConsumable Consumable(int capacity)
+        {
+            return new EquipmentBehaviourConsumable().Set("maxCapacity", capacity);
+        }
+
+        /// <summary>A unit of the necron side: its uses of equipment refresh no skill bar.</summary>
+        NodeNecronWarrior Warrior(params Equipment[] equipments)
+        {
+            NecronDataBase data = DungeonUnits.UnitData<NecronDataBase>("Units/Warrior", 10, 0, 0);
+            data.Set("equipments", new List<Equipment>(equipments));
+            return DungeonUnits.NecronWarrior(data, necrons, Vector3.zero);
+        }
+
+        static void Use(IEquipment equipment, ISkill skill)
+        {
+            DungeonUnits.Run(new TaskIEquipmentUse(equipment, skill, 1));
+        }
+
+        [Fact]
+        public void AUnitsEquipmentHasItsOwnBehavioursCountsItsUsesAndComesBackFromASave()
+        {
+            Skill throwSkill = SkillAsset("Throw", new SkillBehaviourDescription("Skills/Throw", null));
+            EquipmentBehaviourConsumable assetStock = Consumable(3);
+            Equipment grenades = EquipmentAsset("Grenades", assetStock,
+                new EquipmentBehaviourAttributable(new AttributeSkillLimitUseInTurn(2)),
+                new EquipmentBehaviourSkillable(throwSkill));
+            NodeNecronWarrior first = Warrior(grenades);
+            NodeNecronWarrior second = Warrior(grenades);
+
+            IEquipment equipment = first.GetEquipedEquipments().Single();
+            IEquipment other = second.GetEquipedEquipments().Single();
+            EquipmentBehaviourConsumable stock = equipment.Get<EquipmentBehaviourConsumable>();
+            Assert.NotSame(assetStock, stock);
+            Assert.NotSame(stock, other.Get<EquipmentBehaviourConsumable>());
+            ISkill skill = equipment.GetAdditionalSkills().Single();
+            Assert.Same(throwSkill, skill.GetRefSkill());
+            Assert.Same(equipment, skill.GetEquipment());
+            Assert.Contains(skill, first.GetSkills().GetAllSkills());
+
+            Use(equipment, skill);
+            Use(equipment, skill);
+            Assert.Equal(1, stock.GetItemsInStock());
+            Assert.Equal(3, other.Get<EquipmentBehaviourConsumable>().GetItemsInStock());
+            Assert.Equal(0, equipment.GetRemainingUseInTurn());
+            Assert.Equal(2, equipment.GetDefaultData().nbUseTotal);
+
+            // A saved battle written and read back as the save files are, then handed to the unit.
+            SavedNode saved = SavedNode.Get(first);
+            byte[] bytes = SerializationUtility.SerializeValue(saved, DataFormat.JSON, out List<UnityEngine.Object> references);
+            SavedNode loaded = SerializationUtility.DeserializeValue<SavedNode>(bytes, DataFormat.JSON, references);
+            for (int i = 0; i < loaded.data.Count; i++)
+                ((ISaveable) first).Inject(i, loaded.data[i]);
+
+            IEquipment reloaded = first.GetEquipedEquipments().Single();
+            Assert.NotSame(equipment, reloaded);
+            Assert.Equal(1, reloaded.Get<EquipmentBehaviourConsumable>().GetItemsInStock());
+            Assert.Equal(0, reloaded.GetRemainingUseInTurn());
+            ISkill reloadedSkill = reloaded.GetAdditionalSkills().Single();
+            Assert.Contains(reloadedSkill, first.GetSkills().GetAllSkills());
+            Assert.Same(reloaded, reloadedSkill.GetEquipment());
+            Use(reloaded, reloadedSkill);
+            Assert.Equal(0, reloaded.Get<EquipmentBehaviourConsumable>().GetItemsInStock());
+            Assert.Equal(3, reloaded.GetDefaultData().nbUseTotal);
+        }
+    
+        [Fact]
+        public void TheTextsOfAnEquipmentItsSkillAndABuffFillTheirValuesFromTheUnit()
+        {
+            LocalizationManager.LoadSource(
+                "Key,Type,Desc,English\n" +
+                "Skills/Grenade,Text,,Frag grenade\n" +
+                "Skills/Grenade_Desc,Text,,Deals {[DAMAGE]} damage within {[RANGE]} squares\n" +
+                "Equipments/Grenades_Stock,Text,,{[CONSUMABLE_QTMAX]} grenade per battle\n" +
+                "Equipments/Grenades_Stock_Plural,Text,,{[CONSUMABLE_QTMAX]} grenades per battle\n" +
+                "Buffs/Targeting_Desc,Text,,+{[CRITICAL]}% critical chance\n");
+            LocalizationManager.CurrentLanguage = "English";
+            SkillBehaviourTargetInfo reach = new SkillBehaviourTargetInfo(new AreaRangeCircle().SetRange(new ValueRangeFloat(1, 4)),
+                new List<SkillBehaviourTargetInfoValue> { new SkillBehaviourTargetInfoValue(2, 3, DamageConstant.DAMAGE_TYPE.HEALTH_PHYSICAL) },
+                Faction.RELATION_TYPE.HOSTILE);
+            Skill throwSkill = SkillAsset("Throw",
+                new SkillBehaviourTarget().Set("infos", new List<SkillBehaviourTargetInfo> { reach }),
+                new SkillBehaviourDescription("Skills/Grenade", new List<ILocalizable>
+                {
+                    new SkillI2LocItem("Skills/Grenade_Desc", null, new List<SkillI2LocDynamicValue>
+                    {
+                        new SkillI2LocTargetInfoValue().Set("paramName", SkillI2LocDynamicValue.PARAM_NAME.DAMAGE),
+                        new SkillI2LocTargetInfoRange().Set("paramName", SkillI2LocDynamicValue.PARAM_NAME.RANGE)
+                    }),
+                    new EquipmentI2LocItem("Equipments/Grenades_Stock", null, new List<EquipmentI2LocDynamicValue>
+                    {
+                        new EquipmentI2LocBhvConsumableMax().SetParamName(EquipmentI2LocDynamicValue.PARAM_NAME.CONSUMABLE_QTMAX)
+                    })
+                }));
+            NodeNecronWarrior warrior = Warrior(EquipmentAsset("Grenades", Consumable(3),
+                new EquipmentBehaviourAttributable(), new EquipmentBehaviourSkillable(throwSkill)));
+            BuffGeneric targeting = new BuffGeneric { nbTurn = -1 };
+            targeting.AddModifier(new AttributeRange(2));
+            targeting.AddModifier(new AttributeCritical(15));
+            targeting.Set("descriptions", new List<ILocalizable>
+            {
+                new BuffI2LocItem("Buffs/Targeting_Desc", null, new List<BuffI2LocDynamicValue>
+                {
+                    new BuffI2LocAttributeCritical().SetParamName(BuffI2LocDynamicValue.PARAM_NAME.CRITICAL)
+                })
+            });
+            DungeonUnits.Run(new TaskINodeBuffableAdd(warrior, targeting));
+
+            // The tooltip of the equipment, as the hub and the rewards show it.
+            GameObject tooltip = new GameObject("EquipmentInfos");
+            TextMeshProUGUI skillsText = new GameObject("Skills").AddComponent<TextMeshProUGUI>();
+            skillsText.transform.SetParent(tooltip.transform);
+            UIEquipmentInfos infos = tooltip.AddComponent<UIEquipmentInfos>().Set("txtSkills", skillsText);
+            infos.Show(warrior.GetEquipedEquipments().Single());
+
+            Assert.Equal("FRAG GRENADE\nDeals 2-3 damage within 1-6 squares\n3 grenades per battle", skillsText.text);
+            Assert.Equal("+15% critical chance\n", ((INodeBuffable) warrior).GetBuffs().Gets().Single().GetDescription());
+        }
+    }
+}

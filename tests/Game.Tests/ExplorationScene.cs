@@ -1,0 +1,403 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Mechanicus.ArkMechanicus.Entities;
+using Mechanicus.Config;
+using Mechanicus.Data.Canticles;
+using Mechanicus.Data.DungeonEvents;
+using Mechanicus.Data.Entities;
+using Mechanicus.Data.Libraries;
+using Mechanicus.Data.Missions;
+using Mechanicus.Dungeon.Blackbox;
+using Mechanicus.Dungeon.Blackbox.Tasks;
+using Mechanicus.Dungeon.Config;
+using Mechanicus.Dungeon.Data.Level;
+using Mechanicus.Dungeon.Data.Libraries;
+using Mechanicus.Dungeon.Entities;
+using Mechanicus.Dungeon.Input;
+using Mechanicus.Dungeon.UI;
+using Mechanicus.Saves;
+using Mechanicus.Game;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using ZenveVik.Engine3D;
+using ZenveVik.Inputs;
+using AssetLibrary = ZenveVik.AssetLibrary.AssetLibrary;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// What the exploration needs, made as the game's scenes and data assets would hold it: the
+    /// player assets, the event and mission libraries, a campaign save with a deployment, and the
+    /// objects of the Exploration scene (dungeon manager, camera rig) and of the start-up scene
+    /// (loading screen). The dungeon UI scene is not built: steps that draw on it are dropped by
+    /// the timeline and logged, and Faults leaves those out.
+    /// </summary>
+    public sealed class ExplorationScene : IDisposable
+    {
+        /// <summary>Inactive root of the prefabs: they keep their own active flag but never wake up.</summary>
+        public readonly GameObject assets;
+        public readonly Player mechanicus;
+        public readonly Player necron;
+        public readonly DungeonEvent doorEvent;
+        public DungeonEvent startEvent { get; private set; }
+        public readonly MissionLibrary missionLibrary;
+
+        readonly List<string> logged = new List<string>();
+        readonly DungeonEventConfig events;
+
+        /// <summary>Data assets made so far, listed in the save database when the scenes load.</summary>
+        readonly List<UnityEngine.Object> dataAssets = new List<UnityEngine.Object>();
+
+        public ExplorationScene()
+        {
+            AssetLibrary.Clear();
+            Search.Clear();
+            InputEvents.Clean();
+            DungeonManager.Clean();
+            DungeonManager.isLoadingSave = false;
+            GameStateConfig.Current = GameStateConfig.mainMenu;
+            Application.logMessageReceived += OnLog;
+            SceneManager.sceneLoaded += OnSceneLoaded;
+
+            SaveManager.RefreshSaveStates();
+            SaveManager.New();
+            SaveManager.Get().dataArk.Settings.AwakeningRoom = 2;
+
+            // Assets and libraries are kept across the scene loads of the game.
+            assets = new GameObject("Assets");
+            assets.SetActive(false);
+            UnityEngine.Object.DontDestroyOnLoad(assets);
+
+            mechanicus = NewPlayer("Mechanicus", Faction.TYPE.MECHANICUS);
+            necron = NewPlayer("Necron", Faction.TYPE.NECRON);
+            Persistent("DungeonLibrary").AddComponent<DungeonLibrary>().players = new List<Player> { mechanicus, necron };
+
+            startEvent = NewEvent<NodeDungeonEventEmpty>("Start", DungeonEvent.TYPE.EMPTY);
+            startEvent.noDialog = true;
+            doorEvent = NewEvent<NodeDungeonEventDoor>("Door", DungeonEvent.TYPE.DOOR);
+            doorEvent.noDialog = true;
+            doorEvent.noDialogActions.Add(new DungeonEventDialogActionDoor());
+
+            events = ScriptableObject.CreateInstance<DungeonEventConfig>()
+                .Set("openedDoorEvent", doorEvent)
+                .Set("startEvents", new List<DungeonEvent> { startEvent });
+            Persistent("MechanicusLibrary").AddComponent<MechanicusLibrary>().gameplayConfig = ScriptableObject.CreateInstance<GameplayConfig>();
+            missionLibrary = Persistent("MissionLibrary").AddComponent<MissionLibrary>();
+            missionLibrary.events = events;
+
+            // The tutorials of the exploration, shipped without lines: none shows.
+            StoryLibrary story = Persistent("StoryLibrary").AddComponent<StoryLibrary>();
+            foreach (System.Reflection.FieldInfo field in typeof(StoryLibrary).GetFields())
+            {
+                if (field.FieldType == typeof(StoryDialog))
+                {
+                    field.SetValue(story, ScriptableObject.CreateInstance<StoryDialog>());
+                }
+            }
+
+            GameObject pointer = new GameObject("PointerMechanicus");
+            pointer.transform.SetParent(assets.transform);
+            Persistent("UIDungeonLibrary").AddComponent<UIDungeonLibrary>().prefabPointerMechanicus = pointer.AddComponent<NodeDungeonPointer>();
+        }
+
+        public void Dispose()
+        {
+            Application.logMessageReceived -= OnLog;
+            SceneManager.sceneLoaded -= OnSceneLoaded;
+        }
+
+        static GameObject Persistent(string name)
+        {
+            GameObject go = new GameObject(name);
+            UnityEngine.Object.DontDestroyOnLoad(go);
+            return go;
+        }
+
+        //------------------------------------------------------------------------------------------
+        // Data assets
+        //------------------------------------------------------------------------------------------
+
+        Player NewPlayer(string name, Faction.TYPE type)
+        {
+            Faction faction = ScriptableObject.CreateInstance<Faction>();
+            faction.type = type;
+            faction.relations = new Faction.FactionRelation[0];
+            Player player = ScriptableObject.CreateInstance<Player>().Set("faction", faction);
+            player.name = name;
+            player.isControllable = type == Faction.TYPE.MECHANICUS;
+            Asset(faction);
+            return Asset(player);
+        }
+
+        /// <summary>An event whose node prefab holds a Node and the event component T.</summary>
+        public DungeonEvent NewEvent<T>(string name, DungeonEvent.TYPE type) where T : Component, INodeDungeonEvent
+        {
+            GameObject prefab = new GameObject(name);
+            prefab.transform.SetParent(assets.transform);
+            prefab.AddComponent<Node>();
+            DungeonEvent dungeonEvent = ScriptableObject.CreateInstance<DungeonEvent>();
+            dungeonEvent.name = name;
+            dungeonEvent.type = type;
+            dungeonEvent.node = prefab.AddComponent<T>();
+            return Asset(dungeonEvent);
+        }
+
+        /// <summary>A generic event opening on a start dialog with the given choices.</summary>
+        public DungeonEvent NewDialogEvent(string name, params DungeonEventDialogChoice[] choices)
+        {
+            DungeonEvent dungeonEvent = NewEvent<NodeDungeonEventDefault>(name, DungeonEvent.TYPE.GENERIC);
+            dungeonEvent.illustration = new Sprite();
+            dungeonEvent.startDialog = NewDialog(DungeonEventDialog.ID.START, choices);
+            return dungeonEvent;
+        }
+
+        public static DungeonEventDialog NewDialog(DungeonEventDialog.ID id, params DungeonEventDialogChoice[] choices)
+        {
+            return new DungeonEventDialog
+            {
+                id = id,
+                descriptions = new List<DungeonEventDialogDescription> { new DungeonEventDialogDescription { description = "Events/" + id } },
+                choices = choices.ToList()
+            };
+        }
+
+        public static DungeonEventDialogChoice Choice(string name, params DungeonEventDialogAction[] actions)
+        {
+            return new DungeonEventDialogChoice { choiceName = name, actions = actions.ToList() };
+        }
+
+        /// <summary>The event the start room of every dungeon gets.</summary>
+        public void UseStartEvent(DungeonEvent dungeonEvent)
+        {
+            startEvent = dungeonEvent;
+            events.Set("startEvents", new List<DungeonEvent> { dungeonEvent });
+        }
+
+        /// <summary>The modifiers the awakening draws from when it reaches a level.</summary>
+        public void UseModifiers(params DungeonModifier[] modifiers)
+        {
+            missionLibrary.modifiers = ScriptableObject.CreateInstance<DungeonModifierConfig>().Set("modifiers", modifiers.ToList());
+            foreach (DungeonModifier modifier in modifiers)
+            {
+                Asset(modifier);
+            }
+        }
+
+        /// <summary>A dialog action of fixed amount, as its asset sets it.</summary>
+        public static T Overridden<T>(T action, string flag, string field, int value) where T : DungeonEventDialogAction
+        {
+            return action.Set(flag, true).Set(field, value);
+        }
+
+        /// <summary>A mission whose primary objective is to complete the given events.</summary>
+        public Mission NewMission(params DungeonEvent[] objectiveEvents)
+        {
+            Mission mission = ScriptableObject.CreateInstance<Mission>();
+            mission.name = "Mission";
+            mission.overrideSeed = true;
+            mission.seed = 1234;
+            mission.primaryObjective = new MissionObjective
+            {
+                objective = new ObjectiveCompleteSpecificsEvents { dungeonEvents = objectiveEvents.ToList() }
+            };
+            return Asset(mission);
+        }
+
+        /// <summary>The data of a skitarii ranger of the ark, with its unit prefab.</summary>
+        public EntityData NewRanger(int health)
+        {
+            GameObject prefab = new GameObject("Ranger");
+            prefab.transform.SetParent(assets.transform);
+            prefab.AddComponent<Node>();
+            prefab.AddComponent<UniqueId>();
+            prefab.AddComponent<NodeSkitariiRanger>();
+            SkitariiRangerDataBase rangerBase = ScriptableObject.CreateInstance<SkitariiRangerDataBase>();
+            rangerBase.name = "Ranger";
+            rangerBase.prefabEntity = prefab;
+            rangerBase.life = new EntityLife(health, 0, 0);
+            Asset(rangerBase);
+            return EntityData.Create(rangerBase);
+        }
+
+        /// <summary>The deployment the ark's mission screen makes before the expedition starts.</summary>
+        public Deployment Deploy(Mission mission, params EntityData[] troops)
+        {
+            Deployment deployment = new Deployment(troops.ToList(), new List<Canticle>(), mission);
+            SaveManager.Get().dataArk.currentDeployment = deployment;
+            return deployment;
+        }
+
+        /// <summary>Lists a data asset the saves may refer to.</summary>
+        public T Asset<T>(T asset) where T : UnityEngine.Object
+        {
+            dataAssets.Add(asset);
+            return asset;
+        }
+
+        //------------------------------------------------------------------------------------------
+        // Scenes
+        //------------------------------------------------------------------------------------------
+
+        /// <summary>
+        /// The ark's mission screen sends the squad: the loading screen takes the game to the
+        /// dungeon, whose Exploration scene starts the expedition; runs until the squad waits in
+        /// the start room.
+        /// </summary>
+        public void Enter()
+        {
+            LoadPersistentScenes();
+            UILoading.Instance.GoTo(GameStateConfig.dungeon);
+            Xunit.Assert.True(RunUntilIdle(), "The expedition did not start: " + string.Join("\n", Faults));
+        }
+
+        /// <summary>
+        /// The pause menu loads the save of the slot as it does for a dungeon save: the loading
+        /// screen reloads the Exploration scene, which resumes the saved expedition; runs until
+        /// the player has the hand.
+        /// </summary>
+        public void LoadSave(int index)
+        {
+            GameLoadSaveState.Load(index, out SaveResult result);
+            Xunit.Assert.True(result.state == SaveResult.STATE.SUCCESS, result.error);
+            GameObject before = DungeonManager.go;
+            UILoading.Instance.GoTo(GameStateConfig.dungeon, () => DungeonManager.isLoadingSave = true);
+            bool resumed = EngineLoop.RunUntil(() => DungeonManager.go != null && DungeonManager.go != before && !DungeonManager.isLoadingSave, 600) && Settle();
+            Xunit.Assert.True(resumed, "The expedition did not resume: " + string.Join("\n", Faults));
+        }
+
+        /// <summary>
+        /// What stays loaded for the whole game: the save database and the loading screen.
+        /// </summary>
+        void LoadPersistentScenes()
+        {
+            if (UILoading.Instance != null)
+            {
+                return;
+            }
+
+            GameObject database = new GameObject("SaveDataBase");
+            database.SetActive(false);
+            UnityEngine.Object.DontDestroyOnLoad(database);
+            database.AddComponent<SaveDataBaseObject>().Set("refObjects", dataAssets.Select((asset, i) => new SaveDataBaseObject.RefObject
+            {
+                guid = "asset-" + i,
+                path = "Data/" + asset.name,
+                type = asset.GetType().ToString(),
+                refObj = asset
+            }).ToList());
+            database.SetActive(true);
+
+            GameObject loading = new GameObject("UILoading");
+            loading.SetActive(false);
+            UnityEngine.Object.DontDestroyOnLoad(loading);
+            loading.AddComponent<CanvasGroup>();
+            loading.AddComponent<UILoading>();
+            loading.SetActive(true);
+        }
+
+        /// <summary>The objects of the Exploration scene, as its file holds them: the camera rig and the dungeon manager.</summary>
+        void OnSceneLoaded(Scene loaded, LoadSceneMode mode)
+        {
+            if (loaded.name != "Exploration")
+            {
+                return;
+            }
+
+            GameObject rig = new GameObject("CameraContainer");
+            rig.SetActive(false);
+            SceneManager.MoveGameObjectToScene(rig, loaded);
+            GameObject pivot = new GameObject("Pivot");
+            pivot.transform.SetParent(rig.transform);
+            GameObject lens = new GameObject("MainCamera");
+            lens.transform.SetParent(pivot.transform);
+            lens.transform.localPosition = new Vector3(0f, 0f, -40f);
+            CameraContainer camera = rig.AddComponent<CameraContainer>();
+            camera.mainCamera = lens.AddComponent<Camera>();
+            camera.Set("pivot", pivot.transform);
+
+            GameObject dungeon = new GameObject("DungeonManager");
+            dungeon.SetActive(false);
+            SceneManager.MoveGameObjectToScene(dungeon, loaded);
+            dungeon.AddComponent<DungeonManager>().Set("engine", new DungeonManager.Engine3D { containerCamera = camera });
+
+            rig.SetActive(true);
+            dungeon.SetActive(true);
+        }
+
+        /// <summary>The player clicks the event in the room, then its dialog or actions play out.</summary>
+        public void Trigger(INodeDungeonEvent nodeEvent)
+        {
+            InputEvents.OnEventTriggered.Dispatch(nodeEvent);
+            Settle();
+        }
+
+        /// <summary>The player clicks a choice of the dialog shown, as its button in the event panel does.</summary>
+        public void Choose(INodeDungeonEvent nodeEvent, int index)
+        {
+            InputEvents.OnDialogEventActionTriggered.Dispatch(nodeEvent.EventDialog.GetDialogInfo(nodeEvent).actions[index]);
+            Settle();
+        }
+
+        /// <summary>Runs frames until the player has the hand again: nothing left to play and an input context listening.</summary>
+        public bool Settle(int maxFrames = 600)
+        {
+            return EngineLoop.RunUntil(() => BlackboxManager.timeline.IsEmpty() && !(InputManager.GetCurrentContext() is InputContextNone), maxFrames);
+        }
+
+        /// <summary>Runs frames until the player has the hand in exploration with nothing left to play.</summary>
+        public bool RunUntilIdle(int maxFrames = 600)
+        {
+            return EngineLoop.RunUntil(() => BlackboxManager.GetCurrentTask() is TaskExploIdle && BlackboxManager.timeline.IsEmpty(), maxFrames);
+        }
+
+        //------------------------------------------------------------------------------------------
+        // State read by the tests
+        //------------------------------------------------------------------------------------------
+
+        public NodePlayer Squad
+        {
+            get { return DungeonManager.GetMechanicus(); }
+        }
+
+        public RoomTile CurrentRoom
+        {
+            get { return DungeonManager.map.GetRoom(Squad.data.room); }
+        }
+
+        public INodeDungeonEvent FindEvent(DungeonEvent dungeonEvent)
+        {
+            return DungeonManager.map.GetAllEvents().First(e => e.GetDungeonEvent() == dungeonEvent);
+        }
+
+        /// <summary>The door of the current room that leads to another room.</summary>
+        public INodeDungeonEventDoor DoorOut()
+        {
+            return CurrentRoom.GetNodeEventsDoor().First();
+        }
+
+        /// <summary>
+        /// Exceptions and errors logged, but those of steps that show the dungeon UI, whose scene
+        /// is not loaded.
+        /// </summary>
+        public List<string> Faults
+        {
+            get { return logged.Where(text => !text.Contains("Mechanicus.Dungeon.UI.UIManager.GetUI")).ToList(); }
+        }
+
+        /// <summary>Fails with the text of every fault logged so far.</summary>
+        public void AssertNoFaults()
+        {
+            List<string> faults = Faults;
+            Xunit.Assert.True(faults.Count == 0, string.Join("\n\n", faults));
+        }
+
+        void OnLog(string condition, string stackTrace, LogType type)
+        {
+            if (type == LogType.Exception || type == LogType.Error || type == LogType.Assert)
+            {
+                logged.Add(condition + "\n" + stackTrace);
+            }
+        }
+    }
+}
