@@ -15,7 +15,7 @@ public class CanticleUnlockObjectiveAttackDone : CanticleUnlockObjective
     public override bool Unlocked(StatsContainer currentStats)
     {
         // Strict comparison: with attacksDone 1, it needs at least 2 recorded attacks.
-        return CalculteValue(currentStats) > attacksDone;
+        return CalculteValue(currentStats) >= attacksDone;
     }
 
     public override int GetUnlockValue()

@@ -11,6 +11,11 @@ using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.UI;
 using Mechanicus.Saves;
+using Mechanicus.Config;
+using System.Linq;
+using Mechanicus.Data.Constants;
+using Mechanicus.Dungeon.Helpers;
+using ZenveVik.Utils;
 using Mechanicus.Dungeon.Input;
 using ZenveVik.GameSystems.Contexts;
 using Mechanicus.Dungeon.Config;
@@ -43,6 +48,7 @@ namespace Game.Tests
         public const int Width = 8;
         public const int Depth = 8;
         public const string RoomScene = "BattleRoom";
+        public const string ExplorationScene = "Exploration";
 
         public readonly Faction MechanicusFaction;
         public readonly Faction NecronFaction;
@@ -89,6 +95,9 @@ namespace Game.Tests
         {
             ResetGameState();
             Application.logMessageReceived += OnLog;
+            // The battle takes place in the exploration scene, the room scene loaded beside it.
+            GameStateConfig.Current = GameStateConfig.dungeon;
+            SceneManager.SetActiveScene(SceneManager.CreateScene(ExplorationScene));
             GameContextSystem.Load();
             SaveManager.New();
 
@@ -160,6 +169,14 @@ namespace Game.Tests
             BattleManager.room = null;
             BattleManager.battleData = null;
             GameContextSystem.ResetContexts(true);
+            // The interface published its panels in static members; they go with its scene.
+            typeof(UIManager).GetField("uis", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+            UIManager.windowManager = null;
+            UIManager.canvas = null;
+            UIManager.containerHudBattle = null;
+            UIManager.containerHudExplo = null;
+            UIManager.controllerHelper = null;
+            UIManager.cameraShake = null;
         }
 
         //------------------------------------------------------------------------------------------
@@ -203,8 +220,31 @@ namespace Game.Tests
         public static Skill SkillAsset(string name, params ISkillBehaviour[] behaviours)
         {
             Skill skill = Asset<Skill>(name);
-            skill.Set("behaviours", new List<ISkillBehaviour>(behaviours));
+            List<ISkillBehaviour> all = new List<ISkillBehaviour>(behaviours) { new SkillBehaviourIcons(null) };
+            skill.Set("behaviours", all);
             return skill;
+        }
+
+        /// <summary>
+        /// An attack on one target: its range on the grid, its damage (physical, min to max), the
+        /// tasks that aim and strike, and other behaviours (cost, limits...).
+        /// </summary>
+        public static Skill AttackSkill(string name, float range, int damage, System.Type prepare, System.Type execute, params ISkillBehaviour[] behaviours)
+        {
+            SkillBehaviourTarget target = new SkillBehaviourTarget().Set("infos", new List<SkillBehaviourTargetInfo>
+            {
+                new SkillBehaviourTargetInfo(new AreaRangeCircle().SetRange(new ValueRangeFloat(0f, range)),
+                    new List<SkillBehaviourTargetInfoValue> { new SkillBehaviourTargetInfoValue(damage, damage, DamageConstant.DAMAGE_TYPE.HEALTH_PHYSICAL) },
+                    Faction.RELATION_TYPE.HOSTILE)
+            });
+            List<ISkillBehaviour> all = new List<ISkillBehaviour>
+            {
+                new SkillBehaviourType(SkillBehaviourType.TYPE.ACTION, SkillBehaviourType.TYPE.ATTACK_RANGE),
+                target,
+                new SkillBehaviourTask((ITaskNodeSkillable) System.Activator.CreateInstance(prepare, true), (ITaskNodeSkillable) System.Activator.CreateInstance(execute, true))
+            };
+            all.AddRange(behaviours);
+            return SkillAsset(name, all.ToArray());
         }
 
         /// <summary>The walk every unit has: prepared on the grid, executed along the path.</summary>
@@ -413,6 +453,24 @@ namespace Game.Tests
             EngineLoop.Step();
         }
 
+        /// <summary>The skill bar's button of the unit's skill made from the asset, clicked.</summary>
+        public void ClickSkill(INodeControllable unit, Skill skill)
+        {
+            ISkill instance = unit.GetSkills().GetAllSkills().First(s => s.GetRefSkill() == skill);
+            Click((Component) UIManager.GetUI<UISkills>().GetBtnEquipment(instance));
+            Settle();
+        }
+
+        /// <summary>
+        /// What the model's animation clips do while a unit strikes: the hit events reach its node.
+        /// </summary>
+        public static void PlayStrike(INodeControllable unit)
+        {
+            unit.Get().TriggerEvent(NodeConfig.EVENT.Attack_Hit);
+            unit.Get().TriggerEvent(NodeConfig.EVENT.Attack_Hit_End);
+            Settle();
+        }
+
         /// <summary>A click of the pointer on a button of the interface.</summary>
         public static void Click(Component button)
         {
@@ -505,6 +563,14 @@ namespace Game.Tests
             Make(typeof(UIBtnEndTurn), control).gameObject.AddComponent<UIStateButton>();
             Make(typeof(UIBtnDelay), control).gameObject.AddComponent<UIStateButton>();
             Make(typeof(UICanticleOpen), control);
+            // The slots of the skill bar.
+            Transform bar = manager.GetComponentInChildren<UISkills>(true).transform;
+            for (int i = 0; i < 6; i++)
+            {
+                Component slot = Make(typeof(UIBtnEquipmentWeapon), bar);
+                slot.gameObject.AddComponent<UIStateButton>();
+                Wire(slot.GetComponent<UISkillButton>(), slot.transform, 0);
+            }
             object windowManager = typeof(UIManager).GetField("refWindowManager", Flags).GetValue(manager);
             Transform windows = ((Component) typeof(UIWindowManager).GetField("windowContainer", Flags).GetValue(windowManager)).transform;
             foreach (System.Type window in Windows)
@@ -620,6 +686,9 @@ namespace Game.Tests
             GameObject model = new GameObject("Model");
             model.transform.SetParent(unit.transform, false);
             model.AddComponent<NodeRenderer3D>();
+            BoxCollider body = model.AddComponent<BoxCollider>();
+            body.center = new Vector3(0f, 1f, 0f);
+            body.size = new Vector3(0.8f, 2f, 0.8f);
         }
 
         /// <summary>The side a unit fights for, as its prefab sets it.</summary>

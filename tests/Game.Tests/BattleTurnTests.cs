@@ -7,6 +7,10 @@ using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Entities;
+using Mechanicus.Data.Missions;
+using Mechanicus.Dungeon.Data.Skills;
+using Mechanicus.Dungeon.Helpers;
+using Mechanicus.Saves;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -20,7 +24,7 @@ namespace Game.Tests
     public class BattleTurnTests : EngineTest, System.IDisposable
     {
         readonly BattleBuilder battle;
-        readonly TechpriestDataBase techpriest = BattleBuilder.Techpriest("Tp", health: 12, initiative: 4);
+        TechpriestDataBase techpriest;
 
         readonly Xunit.Abstractions.ITestOutputHelper output;
 
@@ -28,13 +32,19 @@ namespace Game.Tests
         {
             this.output = output;
             battle = new BattleBuilder();
+        }
+
+        /// <summary>The squad's techpriest, with its skills.</summary>
+        void AddTechpriest(params Skill[] skills)
+        {
+            techpriest = BattleBuilder.Techpriest("Tp", health: 12, initiative: 4, skills: skills);
             battle.AddSquad<NodeTechpriest, TechpriestDataBase>(techpriest);
         }
 
         public new void Dispose()
         {
-            foreach (string e in battle.Errors.Distinct()) output.WriteLine("ERR " + string.Join("\n", e.Split('\n').Take(6)));
-            output.WriteLine("task " + BlackboxManager.GetCurrentTask());
+            foreach (string error in battle.Errors.Distinct())
+                output.WriteLine(error);
             battle.Dispose();
             base.Dispose();
         }
@@ -42,6 +52,7 @@ namespace Game.Tests
         [Fact]
         public void LaunchLoadsTheRoomAndDeploymentPlacesThePaidUnitsInTheSpawnArea()
         {
+            AddTechpriest();
             SkitariiVanguardDataBase vanguard = battle.AddSquad<NodeSkitariiVanguard, SkitariiVanguardDataBase>(BattleBuilder.UnitData<SkitariiVanguardDataBase>("Vanguard", 10, 6, 3));
             vanguard.cognitionPointCostDeployment = 2;
             NecronDataBase warrior = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 8, 5, 3), 6, 6);
@@ -70,6 +81,7 @@ namespace Game.Tests
         [Fact]
         public void TurnsFollowInitiativeAndEndOrDelayPassToTheNextUntilTheFullTurnEnds()
         {
+            AddTechpriest();
             SkitariiVanguardDataBase vanguard = battle.AddSquad<NodeSkitariiVanguard, SkitariiVanguardDataBase>(BattleBuilder.UnitData<SkitariiVanguardDataBase>("Vanguard", 10, 6, 3));
             NecronDataBase warrior = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 8, 5, 3), 6, 6);
             NecronDataBase immortal = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Immortal", 8, 5, 3), 6, 5);
@@ -111,6 +123,52 @@ namespace Game.Tests
             Assert.Same(BattleBuilder.Unit(vanguard), battle.Current);
             Assert.False(battle.Turns.GetCurrentTurnEntity().IsDelayed);
             Assert.Equal(new[] { BattleBuilder.Unit(vanguard), BattleBuilder.Unit(immortal), BattleBuilder.Unit(warrior), tp }, Order());
+        }
+
+        [Fact]
+        public void KillingTheLastEnemyWinsAndLeavesTheBattleForTheExploration()
+        {
+            Skill blast = BattleBuilder.AttackSkill("Blast", 3f, 20, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute));
+            AddTechpriest(blast);
+            NecronDataBase warrior = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 8, 5, 3), 2, 2);
+            battle.Launch();
+            battle.Deploy(techpriest, 0, 0);
+            battle.StartBattle();
+            INodeControllable tp = BattleBuilder.Unit(techpriest);
+
+            battle.ClickSkill(tp, blast);
+            battle.ClickCell(2, 2);
+            BattleBuilder.PlayStrike(tp);
+            Assert.True(BattleBuilder.Until(() => BlackboxManager.GetCurrentTask() is TaskExploStartFromBattle));
+
+            Assert.Equal(Objective.STATE.SUCCESS, battle.Objective.GetState());
+            Assert.Equal(BattleManager.STATE.VICTORY, BattleManager.battleData.state);
+            Assert.False(BattleManager.InBattle());
+            Assert.False(SceneManager.GetSceneByName(BattleBuilder.RoomScene).isLoaded);
+            Assert.Equal(BattleBuilder.ExplorationScene, tp.Get().gameObject.scene.name);
+            Assert.False(SearchINodeControllableConstraints.Active(tp));
+            Assert.Null(SaveManager.Get().dataBattle);
+        }
+
+        [Fact]
+        public void LosingTheLastTechpriestIsADefeat()
+        {
+            AddTechpriest();
+            battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 8, 5, 3), 6, 6);
+            battle.Launch();
+            battle.Deploy(techpriest, 0, 0);
+            INodeControllable tp = BattleBuilder.Unit(techpriest);
+            BattleBuilder.Run(new TaskINodeBuffableAdd((INodeBuffable) tp, new BuffBurn { damagePerTurn = 20, stopPercentChance = 0f, nbTurn = -1 }));
+            battle.StartBattle();
+
+            // The burn of the end of its turn knocks the techpriest out: nobody is left to lead.
+            battle.EndTurn();
+            Assert.True(BattleBuilder.Until(() => BlackboxManager.GetCurrentTask() is TaskExploStartFromBattle || BlackboxManager.GetCurrentTask() is TaskExploDefeat));
+
+            Assert.True(((INodeDestroyable) tp).GetLife().IsDead());
+            Assert.Equal(BattleManager.STATE.DEFEAT, BattleManager.battleData.state);
+            Assert.False(BattleManager.InBattle());
+            Assert.False(SceneManager.GetSceneByName(BattleBuilder.RoomScene).isLoaded);
         }
 
         IEnumerable<INodeControllable> Order()

@@ -81,6 +81,18 @@ namespace Game.Tests
             DungeonUnits.Run(new TaskIEquipmentUse(equipment, skill, 1));
         }
 
+        /// <summary>
+        /// The unit's state written and read back as the save files are, then handed to the unit
+        /// as a loaded battle does.
+        /// </summary>
+        static void SaveAndLoad(ISaveable unit)
+        {
+            byte[] bytes = SerializationUtility.SerializeValue(SavedNode.Get(unit), DataFormat.JSON, out List<UnityEngine.Object> references);
+            SavedNode loaded = SerializationUtility.DeserializeValue<SavedNode>(bytes, DataFormat.JSON, references);
+            for (int i = 0; i < loaded.data.Count; i++)
+                unit.Inject(i, loaded.data[i]);
+        }
+
         [Fact]
         public void AUnitsEquipmentHasItsOwnBehavioursCountsItsUsesAndComesBackFromASave()
         {
@@ -109,12 +121,7 @@ namespace Game.Tests
             Assert.Equal(0, equipment.GetRemainingUseInTurn());
             Assert.Equal(2, equipment.GetDefaultData().nbUseTotal);
 
-            // A saved battle written and read back as the save files are, then handed to the unit.
-            SavedNode saved = SavedNode.Get(first);
-            byte[] bytes = SerializationUtility.SerializeValue(saved, DataFormat.JSON, out List<UnityEngine.Object> references);
-            SavedNode loaded = SerializationUtility.DeserializeValue<SavedNode>(bytes, DataFormat.JSON, references);
-            for (int i = 0; i < loaded.data.Count; i++)
-                ((ISaveable) first).Inject(i, loaded.data[i]);
+            SaveAndLoad(first);
 
             IEquipment reloaded = first.GetEquipedEquipments().Single();
             Assert.NotSame(equipment, reloaded);
@@ -127,7 +134,23 @@ namespace Game.Tests
             Assert.Equal(0, reloaded.Get<EquipmentBehaviourConsumable>().GetItemsInStock());
             Assert.Equal(3, reloaded.GetDefaultData().nbUseTotal);
         }
-    
+
+        [Fact]
+        public void AServoskullsEquipmentComesBackFromASaveWithItsStock()
+        {
+            ServoskullDataBase data = ScriptableObject.CreateInstance<ServoskullDataBase>();
+            data.name = "Servoskull";
+            data.Set("equipments", new List<Equipment> { EquipmentAsset("Scanner", Consumable(2), new EquipmentBehaviourAttributable()) });
+            NodeServoskull servoskull = DungeonUnits.Unit<NodeServoskull, Servoskull, ServoskullDataMb>(data, necrons, Vector3.zero);
+            Use(servoskull.data.equipments.Gets().Single(), null);
+
+            SaveAndLoad(servoskull);
+
+            IEquipment reloaded = servoskull.data.equipments.Gets().Single();
+            Assert.Equal(1, reloaded.Get<EquipmentBehaviourConsumable>().GetItemsInStock());
+            Assert.Equal(1, reloaded.GetDefaultData().nbUseTotal);
+        }
+
         [Fact]
         public void TheTextsOfAnEquipmentItsSkillAndABuffFillTheirValuesFromTheUnit()
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Mechanicus;
 using Mechanicus.ArkMechanicus.Entities;
 using Mechanicus.Config;
 using Mechanicus.Data.Canticles;
@@ -22,6 +23,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using ZenveVik.Engine3D;
 using ZenveVik.Inputs;
+using ZenveVik.Platform;
 using AssetLibrary = ZenveVik.AssetLibrary.AssetLibrary;
 
 namespace Game.Tests
@@ -42,9 +44,12 @@ namespace Game.Tests
         public readonly DungeonEvent doorEvent;
         public DungeonEvent startEvent { get; private set; }
         public readonly MissionLibrary missionLibrary;
+        public readonly StoryLibrary story;
+        public readonly Steam Platform;
 
         readonly List<string> logged = new List<string>();
         readonly DungeonEventConfig events;
+        readonly Dictionary<string, System.Action<Scene>> roomScenes = new Dictionary<string, System.Action<Scene>>();
 
         /// <summary>Data assets made so far, listed in the save database when the scenes load.</summary>
         readonly List<UnityEngine.Object> dataAssets = new List<UnityEngine.Object>();
@@ -56,6 +61,13 @@ namespace Game.Tests
             InputEvents.Clean();
             DungeonManager.Clean();
             DungeonManager.isLoadingSave = false;
+            BattleManager.room = null;
+            BattleManager.battleData = null;
+            // The dungeon UI scene is not loaded: no panel of an earlier one is found.
+            typeof(UIManager).GetField("uis", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+            // As the start scene does: the store platform; the game is at the main menu.
+            Platform = new Steam();
+            ZenveVik.Platform.Platform.Initialize(Platform, new SteamConfig());
             GameStateConfig.Current = GameStateConfig.mainMenu;
             Application.logMessageReceived += OnLog;
             SceneManager.sceneLoaded += OnSceneLoaded;
@@ -87,7 +99,7 @@ namespace Game.Tests
             missionLibrary.events = events;
 
             // The tutorials of the exploration, shipped without lines: none shows.
-            StoryLibrary story = Persistent("StoryLibrary").AddComponent<StoryLibrary>();
+            story = Persistent("StoryLibrary").AddComponent<StoryLibrary>();
             foreach (System.Reflection.FieldInfo field in typeof(StoryLibrary).GetFields())
             {
                 if (field.FieldType == typeof(StoryDialog))
@@ -246,9 +258,15 @@ namespace Game.Tests
         /// </summary>
         public void Enter()
         {
+            GoToDungeon();
+            Xunit.Assert.True(RunUntilIdle(), "The expedition did not start: " + string.Join("\n", Faults));
+        }
+
+        /// <summary>The loading screen starts taking the game to the dungeon.</summary>
+        public void GoToDungeon()
+        {
             LoadPersistentScenes();
             UILoading.Instance.GoTo(GameStateConfig.dungeon);
-            Xunit.Assert.True(RunUntilIdle(), "The expedition did not start: " + string.Join("\n", Faults));
         }
 
         /// <summary>
@@ -296,33 +314,89 @@ namespace Game.Tests
             loading.SetActive(true);
         }
 
-        /// <summary>The objects of the Exploration scene, as its file holds them: the camera rig and the dungeon manager.</summary>
-        void OnSceneLoaded(Scene loaded, LoadSceneMode mode)
+        static CameraContainer CameraRig(string name, Scene scene)
         {
-            if (loaded.name != "Exploration")
-            {
-                return;
-            }
-
-            GameObject rig = new GameObject("CameraContainer");
+            GameObject rig = new GameObject(name);
             rig.SetActive(false);
-            SceneManager.MoveGameObjectToScene(rig, loaded);
+            SceneManager.MoveGameObjectToScene(rig, scene);
             GameObject pivot = new GameObject("Pivot");
             pivot.transform.SetParent(rig.transform);
-            GameObject lens = new GameObject("MainCamera");
+            GameObject lens = new GameObject("Camera");
+            lens.tag = "MainCamera";
             lens.transform.SetParent(pivot.transform);
             lens.transform.localPosition = new Vector3(0f, 0f, -40f);
             CameraContainer camera = rig.AddComponent<CameraContainer>();
             camera.mainCamera = lens.AddComponent<Camera>();
             camera.Set("pivot", pivot.transform);
+            return camera;
+        }
+
+        /// <summary>
+        /// The objects of the scenes, as their files hold them: the Exploration scene has the
+        /// camera rigs, the dungeon manager and the battle manager; a battle room scene has its
+        /// room.
+        /// </summary>
+        void OnSceneLoaded(Scene loaded, LoadSceneMode mode)
+        {
+            if (roomScenes.TryGetValue(loaded.name, out System.Action<Scene> content))
+            {
+                content(loaded);
+                return;
+            }
+
+            if (loaded.name != "Exploration")
+            {
+                return;
+            }
+
+            CameraContainer camera = CameraRig("CameraContainer", loaded);
+            CameraContainer battleCamera = CameraRig("BattleCameraContainer", loaded);
+
+            GameObject battle = new GameObject("BattleManager");
+            battle.SetActive(false);
+            SceneManager.MoveGameObjectToScene(battle, loaded);
+            battle.AddComponent<BattleManager>().Set("engine", new BattleManager.Engine3D { containerCamera = battleCamera });
 
             GameObject dungeon = new GameObject("DungeonManager");
             dungeon.SetActive(false);
             SceneManager.MoveGameObjectToScene(dungeon, loaded);
             dungeon.AddComponent<DungeonManager>().Set("engine", new DungeonManager.Engine3D { containerCamera = camera });
 
-            rig.SetActive(true);
+            camera.gameObject.SetActive(true);
+            battleCamera.gameObject.SetActive(true);
+            battle.SetActive(true);
             dungeon.SetActive(true);
+        }
+
+        /// <summary>
+        /// A battle room: its data, and its scene holding the room with a layout for each template
+        /// and the camera of the expansion's cinematic.
+        /// </summary>
+        public RoomData NewBattleRoom(string sceneName, params RoomTemplateData.TEMPLATE[] templates)
+        {
+            RoomData roomData = Asset(ScriptableObject.CreateInstance<RoomData>());
+            roomData.name = sceneName;
+            roomScenes[sceneName] = loaded =>
+            {
+                GameObject root = new GameObject(sceneName);
+                root.SetActive(false);
+                SceneManager.MoveGameObjectToScene(root, loaded);
+                Room room = root.AddComponent<Room>();
+                room.roomData = roomData;
+                GameObject cinematic = new GameObject("CinematicCamera");
+                cinematic.tag = "MainCamera";
+                cinematic.transform.SetParent(root.transform);
+                cinematic.SetActive(false);
+                room.dlcHeretekCinematicCamera = cinematic.AddComponent<Camera>();
+                foreach (RoomTemplateData.TEMPLATE template in templates)
+                {
+                    GameObject layout = new GameObject(template.ToString());
+                    layout.transform.SetParent(root.transform);
+                    layout.AddComponent<RoomTemplate>().data = new RoomTemplateData { template = template };
+                }
+                root.SetActive(true);
+            };
+            return roomData;
         }
 
         /// <summary>The player clicks the event in the room, then its dialog or actions play out.</summary>
@@ -342,6 +416,9 @@ namespace Game.Tests
         /// <summary>Runs frames until the player has the hand again: nothing left to play and an input context listening.</summary>
         public bool Settle(int maxFrames = 600)
         {
+            // The frame after the player's click is played first: what the click started may
+            // still be waiting for it.
+            EngineLoop.Step();
             return EngineLoop.RunUntil(() => BlackboxManager.timeline.IsEmpty() && !(InputManager.GetCurrentContext() is InputContextNone), maxFrames);
         }
 
@@ -374,6 +451,39 @@ namespace Game.Tests
         public INodeDungeonEventDoor DoorOut()
         {
             return CurrentRoom.GetNodeEventsDoor().First();
+        }
+
+        /// <summary>The door of the current room that leads to the room.</summary>
+        public INodeDungeonEventDoor DoorTo(RoomTile room)
+        {
+            return CurrentRoom.GetNodeEventsDoor().First(door => door.GetRoom1() == room.GetPosition() || door.GetRoom2() == room.GetPosition());
+        }
+
+        /// <summary>The player takes door after door along the shortest way to the room.</summary>
+        public void WalkTo(RoomTile target)
+        {
+            Dictionary<RoomTile, RoomTile> cameFrom = new Dictionary<RoomTile, RoomTile> { { target, null } };
+            Queue<RoomTile> open = new Queue<RoomTile>(new[] { target });
+            while (open.Count > 0)
+            {
+                RoomTile room = open.Dequeue();
+                foreach (RoomTile neighbor in room.GetNeighbors().Where(n => !cameFrom.ContainsKey(n)))
+                {
+                    cameFrom[neighbor] = room;
+                    open.Enqueue(neighbor);
+                }
+            }
+
+            while (CurrentRoom != target)
+            {
+                Trigger(DoorTo(cameFrom[CurrentRoom]));
+            }
+        }
+
+        /// <summary>Runs frames until the loading screen has taken the game to the state.</summary>
+        public bool RunUntilLoaded(GameStateConfig.State state, int maxFrames = 600)
+        {
+            return EngineLoop.RunUntil(() => GameStateConfig.Current == state && SceneManager.GetActiveScene().name == state.GetActiveScene(), maxFrames);
         }
 
         /// <summary>

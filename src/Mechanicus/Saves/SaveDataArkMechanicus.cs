@@ -167,7 +167,7 @@ namespace Mechanicus.Saves
 
         /// <summary>
         /// A blueprint with no requireTroop counts as tier 1 and is always unlockable unless it is
-        /// already unlocked.
+        /// already unlocked; a higher tier needs the tier it requires unlocked first.
         /// </summary>
         public bool IsTroopTierUnlockable(TroopBlueprint troop)
         {
@@ -180,7 +180,7 @@ namespace Mechanicus.Saves
                 return true;
 
             //Else if not unlocked previous tier
-            return IsTroopUnlocked(troop.requireTroop) == false;
+            return IsTroopUnlocked(troop.requireTroop);
         }
 
         /// <summary>

@@ -70,9 +70,10 @@ namespace BehaviorDesigner.Runtime.Mechanicus
                 searchInfo.targetDestroyableInfo = new TargetDestroyableInfo(nodeSkillable, nodeDestroyable);
                 searchInfos.Add(searchInfo);
                 
-                // When the nearest tile is the ally's own tile no path is built; the entry keeps a
-                // null path and is skipped later.
-                if (!ReferenceEquals(target.Get().data.GetGridNode(), destination.node))
+                // Units do not block the search, so the nearest tile is the ally's own tile, which
+                // the walk back below leaves first. An ally next to the start leaves no tile to walk
+                // back to: no path is built; the entry keeps a null path and is skipped later.
+                if (destination.parentData != null)
                 {
                     BFSData<GridNode> bfsDataOptimal = destination;
                     // Walks back towards the start until reaching a tile the unit may stand on

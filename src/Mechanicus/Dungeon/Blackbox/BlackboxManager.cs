@@ -178,10 +178,10 @@ namespace Mechanicus.Dungeon.Blackbox
         /// </summary>
         public static void ClearBlackboxRoutine()
         {
-            if (runner != null)
-            {
-                runner.StopAllCoroutines();
-            }
+            // The runner is checked first: the sub tasks of a torn-down world are dropped with it,
+            // not deactivated against the world that replaced it.
+            EnsureRunner();
+            runner.StopAllCoroutines();
             ClearSubTasks();
         }
 

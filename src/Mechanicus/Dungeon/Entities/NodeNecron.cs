@@ -70,12 +70,14 @@ namespace Mechanicus.Dungeon.Entities {
         }
 
         /// <summary>
-        /// Revival needs the begin-turn reanimation buff and works only once.
+        /// A unit whose data says it revives (or that carries the reanimation protocol) is
+        /// knocked out instead of destroyed, once. The kill takes its buffs off before asking, so
+        /// the data decides for the rank and file.
         /// </summary>
         bool INodeDestroyable.IsReviveable() {
             if (data.revivedTimes > 0)
                 return false;
-            return data.buffs.Get<BuffReanimationProtocolBeginTurn>() != null;
+            return data.isRevivable || data.buffs.Get<BuffReanimationProtocolBeginTurn>() != null;
         }
 
         bool INodeDestroyable.IsMetalic() {

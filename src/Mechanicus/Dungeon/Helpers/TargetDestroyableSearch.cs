@@ -323,6 +323,11 @@ namespace Mechanicus.Dungeon.Helpers
             return false;
         }
 
+        /// <summary>
+        /// The nearest obstacle between the source and the candidate. The bodies of the units
+        /// stand on the obstacle layers too, but the source's and the candidate's own never hide
+        /// the candidate.
+        /// </summary>
         private bool IsSightBlocked(INodeDestroyable candidate, out RaycastHit hit)
         {
             hit = default(RaycastHit);
@@ -332,7 +337,28 @@ namespace Mechanicus.Dungeon.Helpers
                 return false;
             }
 
-            return Physics.Linecast(GetOrigin(), candidate.GetCenterPosition(), out hit, mask);
+            Vector3 origin = GetOrigin();
+            Vector3 delta = candidate.GetCenterPosition() - origin;
+            RaycastHit[] hits = Physics.SphereCastAll(new Ray(origin, delta), 0f, delta.magnitude, mask);
+            System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
+            foreach (RaycastHit obstacle in hits)
+            {
+                if (IsPartOf(obstacle, source) || IsPartOf(obstacle, candidate))
+                {
+                    continue;
+                }
+
+                hit = obstacle;
+                return true;
+            }
+
+            return false;
+        }
+
+        private static bool IsPartOf(RaycastHit hit, INode node)
+        {
+            Node owner = node != null ? node.Get() : null;
+            return owner != null && hit.collider != null && hit.collider.transform.IsChildOf(owner.transform);
         }
 
         private IEnumerable<Vector3> GetOrigins()

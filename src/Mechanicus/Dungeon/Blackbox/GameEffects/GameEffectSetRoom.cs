@@ -4,6 +4,8 @@ namespace Mechanicus.Dungeon.Blackbox.GameEffects
 {
     /// <summary>
     /// Sets the battle room; null leaves the battle, after which BattleManager.InBattle is false.
+    /// The room of an expansion mission stays: its scene is kept loaded from one battle to the
+    /// next, the mission goes on in it after a battle, and leaving the dungeon unloads it.
     /// </summary>
     public class GameEffectSetRoom : GameEffect
     {
@@ -16,6 +18,11 @@ namespace Mechanicus.Dungeon.Blackbox.GameEffects
 
         public override void Apply()
         {
+            if (room == null && DungeonManager.mission != null && DungeonManager.mission.IsMissionDlcHeretek())
+            {
+                return;
+            }
+
             BattleManager.room = room;
         }
 

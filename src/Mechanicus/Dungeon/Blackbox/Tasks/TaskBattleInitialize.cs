@@ -34,8 +34,6 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 				// A new camera task starts inactive: the player moves the battle camera as soon
 				// as the room is shown.
 				BlackboxManager.ActiveCamera();
-				// The player moves the camera from the deployment to the end of the battle.
-				BlackboxManager.ActiveCamera();
 				AppendStep(new StepCameraBounds(BattleManager.engine3D.containerCamera));
 			}
 

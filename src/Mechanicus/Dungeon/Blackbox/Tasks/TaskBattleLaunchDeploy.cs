@@ -1,7 +1,10 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Entities;
+using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.Timelines;
 
 namespace Mechanicus.Dungeon.Blackbox.Tasks
@@ -30,10 +33,41 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 
 			yield return Execute(taskDeploy);
 
+			yield return StartBattle();
+
 			AppendStep(new StepUITurnEntitiesRefresh());
 			AppendStep(new StepUITurnEntitiesShow());
 
 			yield return Execute(new TaskBattleTurnEntityExecuteCurrent());
+		}
+
+		/// <summary>
+		/// The fight starts once the squad is on the field: the buffs of every unit in play that
+		/// wait for the start of the battle fire (stealth of the first turn, reanimation protocol).
+		/// </summary>
+		private IEnumerator StartBattle()
+		{
+			foreach (INodeBuffable nodeBuffable in SearchINodeBuffableFactory.GetAllActive())
+			{
+				if (nodeBuffable.GetBuffs() == null)
+				{
+					continue;
+				}
+
+				// Copied first: a task may add or remove buffs.
+				foreach (IBuffTriggerStartBattle buff in nodeBuffable.GetBuffs().Gets<IBuffTriggerStartBattle>().ToList())
+				{
+					ITaskBuff task = buff.GetTask();
+					if (task == null)
+					{
+						continue;
+					}
+
+					task.SetNodeBuffable(nodeBuffable);
+					task.SetBuff(buff as Buff);
+					yield return Execute(task);
+				}
+			}
 		}
 	}
 }

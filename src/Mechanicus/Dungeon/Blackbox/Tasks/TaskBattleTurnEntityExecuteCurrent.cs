@@ -66,13 +66,22 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 
 		/// <summary>
 		/// The unit's begin-turn buffs run once per full turn: a turn that was delayed already ran
-		/// them when it first came up.
+		/// them when it first came up. A unit knocked out on the battlefield keeps its turn, in
+		/// which its buffs for the dead (reanimation) fire and its revive countdown runs; it acts
+		/// again from its next turn.
 		/// </summary>
 		private IEnumerator PlayControllable(TurnEntityControllable turnEntity)
 		{
 			INodeControllable nodeControllable = turnEntity.NodeControllable;
 			if (nodeControllable == null || !SearchINodeControllableConstraints.ActiveAlive(nodeControllable))
 			{
+				INodeDestroyable knockedOut = nodeControllable as INodeDestroyable;
+				if (knockedOut != null && !turnEntity.IsDelayed && SearchINodeControllableConstraints.Active(nodeControllable) && SearchAllConstraints.Dead(knockedOut))
+				{
+					yield return Execute(new TaskINodeBuffableBeginTurn(nodeControllable as INodeBuffable));
+					yield return Execute(new TaskBattleRevive(knockedOut));
+				}
+
 				yield return Execute(new TaskBattleTurnEntityExecuteEnd());
 				yield break;
 			}

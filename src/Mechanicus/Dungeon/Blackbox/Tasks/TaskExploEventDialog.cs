@@ -210,6 +210,12 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 				AppendStep(new StepInputContext<InputContextExploEvent>());
 				Listen();
 			}
+			// The dialog the choice moved to was shown first; the actions after it (an awakening
+			// popup) may have taken the input since, so it is given back to that dialog.
+			else if (listening != null && listening.item == item && DungeonManager.dungeonEvent == item)
+			{
+				AppendStep(new StepInputContext<InputContextExploEvent>());
+			}
 		}
 
 		private IEnumerator Close()

@@ -112,11 +112,11 @@ namespace Mechanicus.Dungeon.Data.Grid
 		}
 
 		/// <summary>
-		/// Builds the cells over the graphs as they are now.
+		/// Builds the cells over the graphs as they are now. A grid whose graph was not scanned
+		/// again keeps its cells, so the nodes standing on them stay on the grid.
 		/// </summary>
 		public void InitGrids()
 		{
-			this.grids.Clear();
 			foreach (GRID grid in Enum.GetValues(typeof(GRID)))
 			{
 				GetGrid(grid);

@@ -1,0 +1,257 @@
+using Mechanicus.ArkMechanicus;
+using Mechanicus.ArkMechanicus.UI;
+using Mechanicus.ArkMechanicus.Config;
+using Mechanicus.ArkMechanicus.Entities;
+using Mechanicus.Config;
+using Mechanicus.Data.Canticles;
+using Mechanicus.Dungeon.Data.Level;
+using Mechanicus.Game;
+using System.Collections.Generic;
+using System.Linq;
+using Mechanicus.Data.Missions;
+using TMPro;
+using Mechanicus.Contexts;
+using Mechanicus.Saves;
+using Mechanicus.UI.Window;
+using UnityEngine;
+using Xunit;
+using ZenveVik.GameSystems.Contexts;
+
+namespace Game.Tests
+{
+    public class ArkHubTests : ArkHubScene
+    {
+        [Fact]
+        public void EnteringTheHubOnANewCampaignPlaysTheIntroThenLaunchesTheTutorialMission()
+        {
+            SaveState save = NewGame();
+            BuildHub();
+
+            LoadHub();
+            Assert.True(RunUntil(() => Story.InProgress()));
+            Assert.True(GameContextSystem.HasContext(GameContext<GameContextIntro>.Instance, 0));
+
+            // The first dialog ends: the first sector is shown unlocked and saved so.
+            PressEscape();
+            UIWindowSector sectorWindow = UIArkMechanicusWindow.GetWindow<UIWindowSector>();
+            Assert.True(RunUntil(() => sectorWindow.gameObject.activeSelf));
+            Assert.Contains(Library.agrolekhSector, save.dataArk.story.GetUnlockedSectors());
+
+            // Closing it plays the second dialog, whose end deploys the tutorial mission.
+            PressEscape();
+            Assert.True(RunUntil(() => Story.InProgress()));
+            PressEscape();
+            Assert.True(RunUntil(() => GameStateConfig.Current == GameStateConfig.dungeon));
+
+            AssertNoErrors();
+            Assert.Same(TutorialMission, save.dataArk.currentDeployment.Mission);
+            Assert.True(save.dataArk.story.IsIntroTutorialEnded());
+        }
+
+        [Fact]
+        public void AMissionGiverListsItsMissionsAndTheOneChosenShowsItsDetail()
+        {
+            EnterHubAfterIntro();
+            UIArkMechWindowMission window = UIArkMechanicus.GetWindow<UIArkMechWindowMission>();
+            UIArkMechMissionDetail detail = window.missionWindow;
+
+            // Scaevola's mission needs the first one done: his portrait is off.
+            Assert.True(ScaevolaButton.IsDisabled);
+            Click(FaustiniusButton);
+
+            Assert.Same(MissionOne, detail.currentMissionData.mission);
+            Assert.True(GameContextSystem.HasContext(GameContext<GameContextArkMissionSelect>.Instance));
+            UIPrefabContainer list = detail.Get<UIPrefabContainer>("missionListContainer");
+            Assert.Equal(2, list.Count);
+
+            Click(list.Container.GetChild(1).GetComponent<UIStateButton>());
+
+            Assert.Same(MissionTwo, detail.currentMissionData.mission);
+            Assert.Equal("MissionTwo", detail.Get<TextMeshProUGUI>("missionTitle").text);
+            Assert.Equal("MissionTwo description", detail.Get<TextMeshProUGUI>("missionDescription").text);
+            window.OpenDeploymentWindow();
+            Assert.Same(MissionTwo, window.deploymentWindow.Get<MissionData>("missionData").mission);
+            AssertNoErrors();
+        }
+    
+        UIArkMechWindowDeployment OpenDeployment(UIArkMechMissionGiverButton giver)
+        {
+            UIArkMechWindowMission window = UIArkMechanicus.GetWindow<UIArkMechWindowMission>();
+            Click(giver);
+            // The detail's deploy button.
+            window.OpenDeploymentWindow();
+            Run(1);
+            return window.deploymentWindow;
+        }
+
+        static T Card<T>(UIArkMechWindowDeployment deployment, string container, int index)
+        {
+            return deployment.Get<UIPrefabContainer>(container).Container.GetChild(index).GetComponent<T>();
+        }
+
+        [Fact]
+        public void DeployingPaysTheTroopsStoresTheDeploymentAndLaunchesTheMission()
+        {
+            SaveState save = EnterHubAfterIntro();
+            int owned = ArkMechanicusConfig.ResourceDataOwned;
+            TechpriestData alpha = save.dataArk.team.techpriestsData[0];
+            Arm(alpha);
+            UIArkMechWindowDeployment deployment = OpenDeployment(FaustiniusButton);
+
+            Click(Card<UIArkMechDeployTechpriest>(deployment, "techpriestContainer", 0));
+            Click(Card<UIArkMechDeployTroopSlot>(deployment, "troopContainer", 0));
+            Assert.Equal(ServitorCost, deployment.Get<UIArkMechCostHandler>("missionCostHandler").Value);
+            deployment.Deploy();
+
+            Assert.True(RunUntil(() => GameStateConfig.Current == GameStateConfig.dungeon));
+            AssertNoErrors();
+            Deployment stored = save.dataArk.currentDeployment;
+            Assert.Same(MissionOne, stored.Mission);
+            Assert.Equal(owned - ServitorCost, ArkMechanicusConfig.ResourceDataOwned);
+            Assert.Same(alpha, stored.Troops[0]);
+            Assert.Same(Servitors.troop, stored.Troops[1].baseData);
+            Assert.Equal(new[] { LitanyOfLife }, stored.Canticles);
+        }
+
+        [Fact]
+        public void DeployingIsRefusedWithoutATechpriestOrTheBlackstoneForTheTroops()
+        {
+            SaveState save = EnterHubAfterIntro();
+            Arm(save.dataArk.team.techpriestsData[0]);
+            ArkMechanicusConfig.ResourceDataOwned = ServitorCost - 1;
+            UIArkMechWindowDeployment deployment = OpenDeployment(FaustiniusButton);
+            UIArkErrorMessage error = deployment.Get<UIArkErrorMessage>("uiArkErrorMessage");
+
+            deployment.Deploy();
+            Assert.Equal("Deploy at least one techpriest", error.Get<TextMeshProUGUI>("txtError").text);
+
+            Click(Card<UIArkMechDeployTroopSlot>(deployment, "troopContainer", 0));
+            Assert.Equal("Not enough blackstone for these troops", error.Get<TextMeshProUGUI>("txtError").text);
+            Assert.Equal(0, Card<UIArkMechDeployTroopSlot>(deployment, "troopContainer", 0).GetMissionCost());
+
+            Run(5);
+            AssertNoErrors();
+            Assert.Null(save.dataArk.currentDeployment);
+            Assert.Same(GameStateConfig.meta, GameStateConfig.Current);
+        }
+    
+        /// <summary>
+        /// What the dungeon leaves in the save when MissionOne ends: its deployment with each
+        /// techpriest's fate.
+        /// </summary>
+        Deployment ReturnFromMissionOne(SaveState save, MissionData.MISSION_STATE state, int blackstone, params bool[] dead)
+        {
+            List<TechpriestData> team = save.dataArk.team.techpriestsData;
+            Deployment deployment = new Deployment(new List<EntityData>(team), new List<Canticle>(), MissionOne);
+            deployment.missionState = state;
+            deployment.dataEarned = blackstone;
+            deployment.awakeGauge = new DungeonAwakeGauge();
+            for (int i = 0; i < team.Count; i++)
+                deployment.techpriestResult[team[i]] = new Deployment.TechpriestDataResult { dead = dead[i], currentLife = dead[i] ? 0 : team[i].GetMaxLife() };
+            save.dataArk.currentDeployment = deployment;
+            return deployment;
+        }
+
+        [Fact]
+        public void AMissionWonIsRewardedMarkedDoneAndTheHubAutosaved()
+        {
+            SaveState save = NewGame(new GameNewSaveState.Data { permadeath = true });
+            save.dataArk.story.UpdateMissionsState();
+            TechpriestData alpha = save.dataArk.team.techpriestsData[0];
+            Deployment deployment = ReturnFromMissionOne(save, MissionData.MISSION_STATE.SUCCESS, 50, false, true);
+            int owned = GameplayConfig.GetBlackstoneStart();
+
+            EnterHubAfterIntro(save);
+            UIArkMechRewardWindow rewardWindow = UIArkMechanicusWindow.GetWindow<UIArkMechRewardWindow>();
+            Assert.True(RunUntil(() => rewardWindow.gameObject.activeSelf));
+            rewardWindow.Validate();
+            Assert.True(RunUntil(() => SaveManager.GetAutoSaveStates().Any(s => s != null)));
+
+            AssertNoErrors();
+            Assert.Equal(owned + 50 + ObjectiveBlackstone, ArkMechanicusConfig.ResourceDataOwned);
+            Assert.Equal(new[] { alpha }, save.dataArk.team.techpriestsData);
+            Assert.True(RewardBlueprint.IsUnlocked());
+            Assert.True(save.dataArk.story.IsMissionDone(MissionOne));
+            Assert.Single(save.dataArk.story.GetAvailableMissionsForCharacter(Scaevola));
+            Assert.Null(save.dataArk.currentDeployment);
+            Assert.Contains(deployment, save.dataArk.deployments);
+            Assert.False(GameContextSystem.HasContext(GameContext<GameContextArkMissionReward>.Instance, 0));
+        }
+
+        [Fact]
+        public void WhenTheLastTechpriestDiesThePermadeathEndsTheCampaignInDefeat()
+        {
+            SaveState save = NewGame(new GameNewSaveState.Data { permadeath = true });
+            ReturnFromMissionOne(save, MissionData.MISSION_STATE.FAILURE, 0, true, true);
+
+            EnterHubAfterIntro(save);
+            UIArkMechRewardWindow rewardWindow = UIArkMechanicusWindow.GetWindow<UIArkMechRewardWindow>();
+            Assert.True(RunUntil(() => rewardWindow.gameObject.activeSelf));
+            rewardWindow.Validate();
+            UIArkMechPermadeathEndWindow permadeath = UIArkMechanicusWindow.GetWindow<UIArkMechPermadeathEndWindow>();
+            Assert.True(RunUntil(() => permadeath.gameObject.activeSelf));
+            Assert.Empty(save.dataArk.team.techpriestsData);
+            Assert.False(save.dataArk.story.IsMissionDone(MissionOne));
+
+            permadeath.Validate();
+            Assert.True(RunUntil(() => GameStateConfig.Current == GameStateConfig.endingDefeat));
+            AssertNoErrors();
+        }
+    
+        [Fact]
+        public void ACanticleWhoseGoalTheMissionReachedIsGivenAndAnnounced()
+        {
+            Canticle fury = AttackCanticle("LitanyOfFury", 4);
+            Library.canticleConfig.GetAllCanticles().Add(fury);
+            SaveState save = NewGame();
+            Deployment deployment = ReturnFromMissionOne(save, MissionData.MISSION_STATE.SUCCESS, 0, false, false);
+            deployment.stats.attacksDone[Mechanicus.Data.Constants.DamageConstant.DAMAGE_TYPE.HEALTH_PHYSICAL] = 4;
+
+            EnterHubAfterIntro(save);
+            UIArkMechRewardWindow rewardWindow = UIArkMechanicusWindow.GetWindow<UIArkMechRewardWindow>();
+            Assert.True(RunUntil(() => rewardWindow.gameObject.activeSelf));
+            rewardWindow.Validate();
+
+            UIWindowCanticleUnlock unlock = UIArkMechanicusWindow.GetWindow<UIWindowCanticleUnlock>();
+            Assert.True(RunUntil(() => unlock.gameObject.activeSelf));
+            Assert.Contains(fury, save.dataArk.canticles.owneds);
+            Assert.Same(fury, unlock.uiCanticleCard.GetCanticle());
+            unlock.BtnValidate();
+            Assert.True(RunUntil(() => SaveManager.GetAutoSaveStates().Any(s => s != null)));
+            Assert.True(GameContextSystem.HasContext(GameContext<GameContextArkMission>.Instance));
+            AssertNoErrors();
+        }
+    
+        [Fact]
+        public void TheNavigationMovesBetweenSectorsShowingEachOnesCameraScreenAndContext()
+        {
+            EnterHubAfterIntro();
+            UIArkMechNav nav = Ui.Get<UIArkMechNav>("refUiNav");
+            ArkMechSectorMission missions = ArkMechanicusManager.GetSector<ArkMechSectorMission>();
+            ArkMechSectorShop shop = ArkMechanicusManager.GetSector<ArkMechSectorShop>();
+            Camera shopCamera = shop.GetComponentInChildren<Camera>(true);
+            shopCamera.transform.localPosition = new Vector3(0.5f, 0f, 0f);
+
+            Click(nav.btnShop);
+            Assert.True(RunUntil(() => GameContextSystem.HasContext(GameContext<GameContextArkTech>.Instance)));
+            Assert.True(shop.gameObject.activeSelf);
+            Assert.False(missions.gameObject.activeSelf);
+            Assert.Equal(Vector3.zero, shopCamera.transform.localPosition);
+            Assert.True(UIArkMechanicus.GetWindow<UIArkMechWindowShop>().gameObject.activeSelf);
+            Assert.False(UIArkMechanicus.GetWindow<UIArkMechWindowMission>().gameObject.activeSelf);
+            Assert.True(nav.btnShop.IsSelected);
+            Assert.False(nav.btnMission.IsSelected);
+
+            Click(nav.btnTeam);
+            Assert.True(RunUntil(() => GameContextSystem.HasContext(GameContext<GameContextArkCohort>.Instance)));
+            Assert.True(ArkMechanicusManager.GetSector<ArkMechSectorTeam>().gameObject.activeSelf);
+            Assert.False(shop.gameObject.activeSelf);
+
+            Click(nav.btnMission);
+            Assert.True(RunUntil(() => GameContextSystem.HasContext(GameContext<GameContextArkMission>.Instance)));
+            Assert.True(missions.gameObject.activeSelf);
+            Assert.Same(UIArkMechanicus.GetWindow<UIArkMechWindowMission>(), UIArkMechanicus.currentWindow);
+            AssertNoErrors();
+        }
+    }
+}
