@@ -24,11 +24,6 @@ namespace Game.Tests
     /// </summary>
     public class ArkCohortTests : ArkHubScene
     {
-        /// <summary>
-        /// Blackstone a level costs, by level reached: level 1 to 2 costs 150, 2 to 3 costs 200.
-        /// </summary>
-        static readonly List<int> LevelCosts = new List<int> { 0, 100, 150, 200, 250 };
-
         Skill SkillAsset(string name)
         {
             return Asset<Skill>(name).Set("behaviours", new List<ISkillBehaviour> { new SkillBehaviourIcons(null) });
@@ -45,7 +40,6 @@ namespace Game.Tests
         /// </summary>
         UIArkMechSkillTree BuildSkillTree()
         {
-            Library.techpriestXpConfig = Asset<TechpriestXP>("TechpriestXP").Set("values", LevelCosts);
             Library.skillTreeConfig = new SkillTree();
             Library.skillTreeConfig.branches.Add(new SkillTreeBranch { skillType = SkillTree.TYPE.EXPLORATOR, nodes = { Node(SkillAsset("Servo")), Node(SkillAsset("Auspex")) } });
             Library.skillTreeConfig.branches.Add(new SkillTreeBranch { skillType = SkillTree.TYPE.SECUTOR, nodes = { Node(SkillAsset("Command")) } });
@@ -66,7 +60,7 @@ namespace Game.Tests
         /// </summary>
         UIArkMechWindowCustomization Customize(int slot)
         {
-            Click(Ui.Get<UIArkMechNav>("refUiNav").btnTeam);
+            Click(Ui.Wired<UIArkMechNav>("refUiNav").btnTeam);
             Assert.True(RunUntil(() => GameContextSystem.HasContext(GameContext<GameContextArkCohort>.Instance)));
             ArkMechSectorTeam team = ArkMechanicusManager.GetSector<ArkMechSectorTeam>();
             team.teamSlots[slot].GetComponentInChildren<HUDArkMechTeamSlotButton>().OnMouseUpAsButton();
@@ -92,7 +86,7 @@ namespace Game.Tests
             window.OpenSkillTree();
 
             Click(SkillButton(screen, 0, 0));
-            UIArkMechSkillTreePopup popup = screen.Get<UIArkMechSkillTreePopup>("skillTreePopup");
+            UIArkMechSkillTreePopup popup = screen.Wired<UIArkMechSkillTreePopup>("skillTreePopup");
             Assert.Equal(150, popup.costHandlerLevelup.Value);
             popup.OnClickBtnBuy();
             Run(90);
@@ -113,9 +107,9 @@ namespace Game.Tests
             window.OpenSkillTree();
             Click(SkillButton(screen, branch, node));
             Run(3);
-            if (!screen.Get<UIPanel>("skillTreePopupPanel").IsOpen)
+            if (!screen.Wired<UIPanel>("skillTreePopupPanel").IsOpen)
                 return false;
-            screen.Get<UIArkMechSkillTreePopup>("skillTreePopup").OnClickBtnBuy();
+            screen.Wired<UIArkMechSkillTreePopup>("skillTreePopup").OnClickBtnBuy();
             Run(3);
             return true;
         }
@@ -135,7 +129,7 @@ namespace Game.Tests
             Assert.Equal(50, ArkMechanicusConfig.ResourceDataOwned);
             Assert.False(LevelUp(window, screen, 1, 0));
 
-            Assert.Equal("Not enough blackstone to level up", screen.Get<UIArkErrorMessage>("uiArkErrorMessage").Get<TextMeshProUGUI>("txtError").text);
+            Assert.Equal("Not enough blackstone to level up", screen.Wired<UIArkErrorMessage>("uiArkErrorMessage").Wired<TextMeshProUGUI>("txtError").text);
             Assert.Equal(50, ArkMechanicusConfig.ResourceDataOwned);
             Assert.Equal(3, save.dataArk.team.techpriestsData[0].level);
             AssertNoErrors();
@@ -153,8 +147,8 @@ namespace Game.Tests
             UIArkMechWindowCustomization window = Customize(0);
 
             Assert.False(LevelUp(window, screen, 0, 0));
-            Assert.Equal("Levels are drawn at random", screen.Get<UIArkErrorMessage>("uiArkErrorMessage").Get<TextMeshProUGUI>("txtError").text);
-            Assert.True(screen.Get<GameObject>("randomButtonContainer").activeSelf);
+            Assert.Equal("Levels are drawn at random", screen.Wired<UIArkErrorMessage>("uiArkErrorMessage").Wired<TextMeshProUGUI>("txtError").text);
+            Assert.True(screen.Wired<GameObject>("randomButtonContainer").activeSelf);
 
             screen.RandomLevelUp();
 
@@ -179,10 +173,10 @@ namespace Game.Tests
         {
             SaveState save = BuildHubAfterIntro();
             UIArkMechWindowTeamColorCustomize colours = Make<UIArkMechWindowTeamColorCustomize>(Ui.GetComponentInChildren<UIArkMechWindowTeam>(true).transform);
-            UnityEngine.UI.Button green = Swatch(colours.Get<GameObject>("customPrimaryContainer"), Color.green);
-            UnityEngine.UI.Button blue = Swatch(colours.Get<GameObject>("customSecondaryContainer"), Color.blue);
+            UnityEngine.UI.Button green = Swatch(colours.Wired<GameObject>("customPrimaryContainer"), Color.green);
+            UnityEngine.UI.Button blue = Swatch(colours.Wired<GameObject>("customSecondaryContainer"), Color.blue);
             EnterHub();
-            Click(Ui.Get<UIArkMechNav>("refUiNav").btnTeam);
+            Click(Ui.Wired<UIArkMechNav>("refUiNav").btnTeam);
             Assert.True(RunUntil(() => GameContextSystem.HasContext(GameContext<GameContextArkCohort>.Instance)));
 
             colours.OnClickCustomize();
@@ -197,13 +191,13 @@ namespace Game.Tests
             Assert.True(GameContextSystem.HasContext(GameContext<GameContextArkCohortColorCustom>.Instance));
             green.onClick.Invoke();
             blue.onClick.Invoke();
-            colours.Get<UnityEngine.UI.Slider>("customPrimaryIntensitySlider").value = 0.25f;
+            colours.Wired<UnityEngine.UI.Slider>("customPrimaryIntensitySlider").value = 0.25f;
             colours.OnSliderPrimaryIntensity();
 
             Assert.Equal(Color.green, Shader.GetGlobalColor("MechanicusPrimaryColor"));
             Assert.Equal(Color.blue, Shader.GetGlobalColor("MechanicusSecondaryColor"));
             Assert.Equal(0.25f, save.dataArk.team.GetPrimaryIntensity());
-            Assert.Equal(Color.green, colours.Get<UnityEngine.UI.Image>("customPrimaryImage").color);
+            Assert.Equal(Color.green, colours.Wired<UnityEngine.UI.Image>("customPrimaryImage").color);
             AssertNoErrors();
         }
     
@@ -239,7 +233,7 @@ namespace Game.Tests
             SaveState save = BuildHubAfterIntro();
             Blueprint gun = Gear("Autogun", 0, SLOT.HANDS);
             Blueprint servoArm = Gear("ServoArm", 2, SLOT.BACKPACK_1);
-            Blueprint mindImpulse = Gear("MindImpulse", 3, SLOT.BACKPACK_2);
+            Blueprint mindImpulse = Gear("MindImpulse", 1, SLOT.BACKPACK_2);
             foreach (Blueprint gear in new[] { gun, servoArm, mindImpulse })
                 Library.UnlockBlueprint(gear);
             UIArkMechWindowCustomization window = Ui.GetComponentInChildren<UIArkMechWindowCustomization>(true);
@@ -266,7 +260,7 @@ namespace Game.Tests
             Drag(window, mindImpulse, slots[2]);
             Assert.Null(alpha.GetEquipment(SLOT.BACKPACK_2));
             Assert.Null(slots[2].UiEquipment);
-            Assert.Equal("Not enough augment capacity", window.Get<UIArkErrorMessage>("uiArkErrorMessage").Get<TextMeshProUGUI>("txtError").text);
+            Assert.Equal("Not enough augment capacity", window.Wired<UIArkErrorMessage>("uiArkErrorMessage").Wired<TextMeshProUGUI>("txtError").text);
 
             // A right click unplugs.
             slots[1].OnPointerClick(new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Right });
@@ -276,9 +270,11 @@ namespace Game.Tests
             Drag(window, mindImpulse, slots[2]);
             Assert.NotNull(alpha.GetEquipment(SLOT.BACKPACK_2));
 
-            // The techpriest's card shows the capacity used.
-            UIArkMechTechpriestCustomizationGauge gauge = window.GetComponentInChildren<UIArkMechEntityInfo>().customizationGauge;
-            Assert.Equal(2, gauge.container.transform.childCount);
+            // The techpriest's card shows the capacity used: one plot of two.
+            Transform plots = window.GetComponentInChildren<UIArkMechEntityInfo>().customizationGauge.container.transform;
+            Assert.Equal(2, plots.childCount);
+            Assert.Equal(Color.cyan, plots.GetChild(0).GetComponentInChildren<UnityEngine.UI.Image>().color);
+            Assert.Equal(Color.white, plots.GetChild(1).GetComponentInChildren<UnityEngine.UI.Image>().color);
             AssertNoErrors();
         }
     }

@@ -1,24 +1,28 @@
-using Mechanicus.ArkMechanicus;
-using Mechanicus.ArkMechanicus.UI;
-using Mechanicus.ArkMechanicus.Config;
-using Mechanicus.ArkMechanicus.Entities;
-using Mechanicus.Config;
-using Mechanicus.Data.Canticles;
-using Mechanicus.Dungeon.Data.Level;
-using Mechanicus.Game;
 using System.Collections.Generic;
 using System.Linq;
-using Mechanicus.Data.Missions;
-using TMPro;
+using Mechanicus.ArkMechanicus;
+using Mechanicus.ArkMechanicus.Config;
+using Mechanicus.ArkMechanicus.Entities;
+using Mechanicus.ArkMechanicus.UI;
+using Mechanicus.Config;
 using Mechanicus.Contexts;
+using Mechanicus.Data.Canticles;
+using Mechanicus.Data.Missions;
+using Mechanicus.Dungeon.Data.Level;
+using Mechanicus.Game;
 using Mechanicus.Saves;
 using Mechanicus.UI.Window;
+using TMPro;
 using UnityEngine;
 using Xunit;
 using ZenveVik.GameSystems.Contexts;
 
 namespace Game.Tests
 {
+    /// <summary>
+    /// The hub: entering it, moving between its sectors, choosing and deploying a mission, and
+    /// coming back from one.
+    /// </summary>
     public class ArkHubTests : ArkHubScene
     {
         [Fact]
@@ -61,19 +65,19 @@ namespace Game.Tests
 
             Assert.Same(MissionOne, detail.currentMissionData.mission);
             Assert.True(GameContextSystem.HasContext(GameContext<GameContextArkMissionSelect>.Instance));
-            UIPrefabContainer list = detail.Get<UIPrefabContainer>("missionListContainer");
+            UIPrefabContainer list = detail.Wired<UIPrefabContainer>("missionListContainer");
             Assert.Equal(2, list.Count);
 
             Click(list.Container.GetChild(1).GetComponent<UIStateButton>());
 
             Assert.Same(MissionTwo, detail.currentMissionData.mission);
-            Assert.Equal("MissionTwo", detail.Get<TextMeshProUGUI>("missionTitle").text);
-            Assert.Equal("MissionTwo description", detail.Get<TextMeshProUGUI>("missionDescription").text);
+            Assert.Equal("MissionTwo", detail.Wired<TextMeshProUGUI>("missionTitle").text);
+            Assert.Equal("MissionTwo description", detail.Wired<TextMeshProUGUI>("missionDescription").text);
             window.OpenDeploymentWindow();
-            Assert.Same(MissionTwo, window.deploymentWindow.Get<MissionData>("missionData").mission);
+            Assert.Same(MissionTwo, window.deploymentWindow.Wired<MissionData>("missionData").mission);
             AssertNoErrors();
         }
-    
+
         UIArkMechWindowDeployment OpenDeployment(UIArkMechMissionGiverButton giver)
         {
             UIArkMechWindowMission window = UIArkMechanicus.GetWindow<UIArkMechWindowMission>();
@@ -86,7 +90,7 @@ namespace Game.Tests
 
         static T Card<T>(UIArkMechWindowDeployment deployment, string container, int index)
         {
-            return deployment.Get<UIPrefabContainer>(container).Container.GetChild(index).GetComponent<T>();
+            return deployment.Wired<UIPrefabContainer>(container).Container.GetChild(index).GetComponent<T>();
         }
 
         [Fact]
@@ -100,7 +104,7 @@ namespace Game.Tests
 
             Click(Card<UIArkMechDeployTechpriest>(deployment, "techpriestContainer", 0));
             Click(Card<UIArkMechDeployTroopSlot>(deployment, "troopContainer", 0));
-            Assert.Equal(ServitorCost, deployment.Get<UIArkMechCostHandler>("missionCostHandler").Value);
+            Assert.Equal(ServitorCost, deployment.Wired<UIArkMechCostHandler>("missionCostHandler").Value);
             deployment.Deploy();
 
             Assert.True(RunUntil(() => GameStateConfig.Current == GameStateConfig.dungeon));
@@ -120,13 +124,13 @@ namespace Game.Tests
             Arm(save.dataArk.team.techpriestsData[0]);
             ArkMechanicusConfig.ResourceDataOwned = ServitorCost - 1;
             UIArkMechWindowDeployment deployment = OpenDeployment(FaustiniusButton);
-            UIArkErrorMessage error = deployment.Get<UIArkErrorMessage>("uiArkErrorMessage");
+            UIArkErrorMessage error = deployment.Wired<UIArkErrorMessage>("uiArkErrorMessage");
 
             deployment.Deploy();
-            Assert.Equal("Deploy at least one techpriest", error.Get<TextMeshProUGUI>("txtError").text);
+            Assert.Equal("Deploy at least one techpriest", error.Wired<TextMeshProUGUI>("txtError").text);
 
             Click(Card<UIArkMechDeployTroopSlot>(deployment, "troopContainer", 0));
-            Assert.Equal("Not enough blackstone for these troops", error.Get<TextMeshProUGUI>("txtError").text);
+            Assert.Equal("Not enough blackstone for these troops", error.Wired<TextMeshProUGUI>("txtError").text);
             Assert.Equal(0, Card<UIArkMechDeployTroopSlot>(deployment, "troopContainer", 0).GetMissionCost());
 
             Run(5);
@@ -134,7 +138,7 @@ namespace Game.Tests
             Assert.Null(save.dataArk.currentDeployment);
             Assert.Same(GameStateConfig.meta, GameStateConfig.Current);
         }
-    
+
         /// <summary>
         /// What the dungeon leaves in the save when MissionOne ends: its deployment with each
         /// techpriest's fate.
@@ -197,7 +201,7 @@ namespace Game.Tests
             Assert.True(RunUntil(() => GameStateConfig.Current == GameStateConfig.endingDefeat));
             AssertNoErrors();
         }
-    
+
         [Fact]
         public void ACanticleWhoseGoalTheMissionReachedIsGivenAndAnnounced()
         {
@@ -221,12 +225,12 @@ namespace Game.Tests
             Assert.True(GameContextSystem.HasContext(GameContext<GameContextArkMission>.Instance));
             AssertNoErrors();
         }
-    
+
         [Fact]
         public void TheNavigationMovesBetweenSectorsShowingEachOnesCameraScreenAndContext()
         {
             EnterHubAfterIntro();
-            UIArkMechNav nav = Ui.Get<UIArkMechNav>("refUiNav");
+            UIArkMechNav nav = Ui.Wired<UIArkMechNav>("refUiNav");
             ArkMechSectorMission missions = ArkMechanicusManager.GetSector<ArkMechSectorMission>();
             ArkMechSectorShop shop = ArkMechanicusManager.GetSector<ArkMechSectorShop>();
             Camera shopCamera = shop.GetComponentInChildren<Camera>(true);

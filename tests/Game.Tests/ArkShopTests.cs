@@ -5,10 +5,10 @@ using Mechanicus.Contexts;
 using Mechanicus.Data.Canticles;
 using Mechanicus.Data.Constants;
 using Mechanicus.Data.Customizations;
-using TMPro;
 using Mechanicus.Dungeon.Data.Equipments;
 using Mechanicus.Saves;
 using Mechanicus.UI;
+using TMPro;
 using UnityEngine;
 using Xunit;
 using ZenveVik.GameSystems.Contexts;
@@ -51,7 +51,7 @@ namespace Game.Tests
         /// </summary>
         void OpenShop()
         {
-            Click(Ui.Get<UIArkMechNav>("refUiNav").btnShop);
+            Click(Ui.Wired<UIArkMechNav>("refUiNav").btnShop);
             Assert.True(RunUntil(() => GameContextSystem.HasContext(GameContext<GameContextArkTech>.Instance)));
         }
 
@@ -186,7 +186,7 @@ namespace Game.Tests
         {
             BuildHubAfterIntro();
             BuildShop();
-            Transform list = shop.canticlesTree.Get<GameObject>("containerCanticleItemGo").transform;
+            Transform list = shop.canticlesTree.Wired<GameObject>("containerCanticleItemGo").transform;
             UIArkMechShopCanticleItem owned = Make<UIArkMechShopCanticleItem>(list);
             owned.canticle = LitanyOfLife;
             UIArkMechShopCanticleItem fury = Make<UIArkMechShopCanticleItem>(list);
@@ -200,13 +200,13 @@ namespace Game.Tests
             // The canticle tab (its scene button).
             shop.OpenCanticles();
 
-            Assert.Equal("Litany of Life 1", owned.Get<TextMeshProUGUI>("canticleName").text);
-            Assert.False(owned.Get<GameObject>("taskGameObject").activeSelf);
-            Assert.Equal("Litany of Fury 2", fury.Get<TextMeshProUGUI>("canticleName").text);
-            Assert.Equal("Perform 4 physical attacks (1/4)", fury.Get<TextMeshProUGUI>("canticleGoal").text);
+            Assert.Equal("Litany of Life 1", owned.Wired<TextMeshProUGUI>("canticleName").text);
+            Assert.False(owned.Wired<GameObject>("taskGameObject").activeSelf);
+            Assert.Equal("Litany of Fury 2", fury.Wired<TextMeshProUGUI>("canticleName").text);
+            Assert.Equal("Perform 4 physical attacks (1/4)", fury.Wired<TextMeshProUGUI>("canticleGoal").text);
             Assert.Equal(0.25f, fury.imgCanticleGoalProgress.transform.localScale.x);
-            Assert.True(fury.Get<GameObject>("taskGameObject").activeSelf);
-            Assert.Equal("???", hidden.Get<TextMeshProUGUI>("canticleName").text);
+            Assert.True(fury.Wired<GameObject>("taskGameObject").activeSelf);
+            Assert.Equal("???", hidden.Wired<TextMeshProUGUI>("canticleName").text);
             Assert.True(hidden.isSecret);
             AssertNoErrors();
         }

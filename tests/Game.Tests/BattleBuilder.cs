@@ -1,49 +1,53 @@
 using System.Collections.Generic;
+using System.Linq;
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Mechanicus;
 using Mechanicus;
 using Mechanicus.ArkMechanicus.Entities;
+using Mechanicus.ArkMechanicus.Libraries;
+using Mechanicus.Config;
+using Mechanicus.Data.Constants;
 using Mechanicus.Data.Entities;
+using Mechanicus.Data.Libraries;
+using Mechanicus.Data.Missions;
 using Mechanicus.Dungeon.Blackbox;
 using Mechanicus.Dungeon.Blackbox.Tasks;
+using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Attributes;
 using Mechanicus.Dungeon.Data.Grid;
 using Mechanicus.Dungeon.Data.Level;
+using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
+using Mechanicus.Dungeon.HUD;
+using Mechanicus.Dungeon.Helpers;
+using Mechanicus.Dungeon.Input;
 using Mechanicus.Dungeon.UI;
 using Mechanicus.Saves;
-using Mechanicus.Config;
-using System.Linq;
-using Mechanicus.Data.Constants;
-using Mechanicus.Dungeon.Helpers;
-using ZenveVik.Utils;
-using Mechanicus.Dungeon.Input;
-using ZenveVik.GameSystems.Contexts;
-using Mechanicus.Dungeon.Config;
-using BehaviorDesigner.Runtime;
-using BehaviorDesigner.Runtime.Mechanicus;
-using Mechanicus.Data.Missions;
-using Mechanicus.ArkMechanicus.Libraries;
-using Mechanicus.Data.Libraries;
-using Mechanicus.Dungeon.Data.Libraries;
-using ZenveVik.AssetLibrary;
 using Mechanicus.UI.Window;
 using Pathfinding;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using ZenveVik.AssetLibrary;
 using ZenveVik.Engine3D;
+using ZenveVik.GameSystems.Contexts;
 using ZenveVik.PathFinding;
+using ZenveVik.Utils;
 using GridNode = ZenveVik.PathFinding.GridNode;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// A small battle as the game's scenes hold it: the three sides, the exploration scene's battle
-    /// manager (camera rig, an 8 x 8 grid of 1-unit cells whose centres are at x.5 / z.5, the turn
-    /// order), the squad spawned from its entities, and a battle room scene (a layout with a spawn
-    /// area and enemy units) that is filled when the game loads it. Units are described with
-    /// UnitData and skills with Skill; the runner helpers play the frame loop.
+    /// A small battle as the game's scenes hold it: the three sides, the libraries, the dungeon
+    /// interface, the exploration scene's battle manager (camera rig, an 8 x 8 grid of 1-unit cells
+    /// whose centres are at x.5 / z.5, the turn order), the squad spawned from its entities, and a
+    /// battle room scene that is filled when the game loads it: a layout whose spawn area covers
+    /// the cells (0..1, 0..1), its enemies and its objects. Units are described with UnitData and
+    /// Techpriest, skills with SkillAsset and AttackSkill. The player's hand (clicks on cells and
+    /// buttons) and the runners (Run, Settle, Until) play the frame loop; the animation clips are
+    /// played by PlayStrike.
     /// </summary>
-    public class BattleBuilder
+    public class BattleBuilder : System.IDisposable
     {
         public const int Width = 8;
         public const int Depth = 8;
@@ -64,16 +68,12 @@ namespace Game.Tests
         public readonly AstarPath Astar;
 
         public readonly RoomData RoomData;
-        public readonly List<GameObject> Squad = new List<GameObject>();
 
         /// <summary>The objective of the room's layout: with no task of its own, every enemy is to fall.</summary>
         public readonly ObjectiveBattle Objective = new ObjectiveBattle();
 
         /// <summary>Set once the room scene is loaded.</summary>
         public Room Room;
-
-        /// <summary>The cells of the room's spawn area (x, z of the cells).</summary>
-        public readonly List<Vector2Int> SpawnCells = new List<Vector2Int> { new Vector2Int(0, 0), new Vector2Int(1, 0), new Vector2Int(0, 1), new Vector2Int(1, 1) };
 
         readonly List<System.Action<GameObject>> roomContent = new List<System.Action<GameObject>>();
         readonly List<EntityData> squadData = new List<EntityData>();
@@ -91,9 +91,15 @@ namespace Game.Tests
                 Errors.Add(condition + "\n" + stackTrace);
         }
 
+        /// <summary>
+        /// The terms the battle's texts format (the shipped language source names the languages only).
+        /// </summary>
+        const string Terms = "Key,Type,Desc,English\nHUD/RepairValue,Text,,+{0} HP\n";
+
         public BattleBuilder()
         {
             ResetGameState();
+            I2.Loc.LocalizationManager.LoadSource(Terms);
             Application.logMessageReceived += OnLog;
             // The battle takes place in the exploration scene, the room scene loaded beside it.
             GameStateConfig.Current = GameStateConfig.dungeon;
@@ -141,6 +147,7 @@ namespace Game.Tests
             Library<StoryLibrary>();
             Library<UIDungeonLibrary>();
             Library<UILibrary>();
+            Library<ShapeLibrary>();
             Library<MechanicusLibrary>(library => library.Set("techpriestInfos", new List<TechpriestInfo> { Asset<TechpriestInfo>("Look") }));
             BuildUi();
 
@@ -154,6 +161,7 @@ namespace Game.Tests
             SceneManager.sceneLoaded -= OnSceneLoaded;
             Application.logMessageReceived -= OnLog;
             ResetGameState();
+            I2.Loc.LocalizationManager.LoadSource(System.IO.File.ReadAllText(System.IO.Path.Combine(Application.streamingAssetsPath, "I2Languages.csv")));
         }
 
         /// <summary>
@@ -216,11 +224,11 @@ namespace Game.Tests
             return data;
         }
 
-        /// <summary>A skill asset made of its behaviours.</summary>
+        /// <summary>A skill asset made of its behaviours, with its icon and its name.</summary>
         public static Skill SkillAsset(string name, params ISkillBehaviour[] behaviours)
         {
             Skill skill = Asset<Skill>(name);
-            List<ISkillBehaviour> all = new List<ISkillBehaviour>(behaviours) { new SkillBehaviourIcons(null) };
+            List<ISkillBehaviour> all = new List<ISkillBehaviour>(behaviours) { new SkillBehaviourIcons(null), new SkillBehaviourDescription("Skill/" + name, null) };
             skill.Set("behaviours", all);
             return skill;
         }
@@ -231,9 +239,15 @@ namespace Game.Tests
         /// </summary>
         public static Skill AttackSkill(string name, float range, int damage, System.Type prepare, System.Type execute, params ISkillBehaviour[] behaviours)
         {
+            return AttackSkill(name, new AreaRangeCircle().SetRange(new ValueRangeFloat(0f, range)), damage, prepare, execute, behaviours);
+        }
+
+        /// <summary>An attack whose shape on the grid is the area (a circle, a cone).</summary>
+        public static Skill AttackSkill(string name, AreaRange area, int damage, System.Type prepare, System.Type execute, params ISkillBehaviour[] behaviours)
+        {
             SkillBehaviourTarget target = new SkillBehaviourTarget().Set("infos", new List<SkillBehaviourTargetInfo>
             {
-                new SkillBehaviourTargetInfo(new AreaRangeCircle().SetRange(new ValueRangeFloat(0f, range)),
+                new SkillBehaviourTargetInfo(area,
                     new List<SkillBehaviourTargetInfoValue> { new SkillBehaviourTargetInfoValue(damage, damage, DamageConstant.DAMAGE_TYPE.HEALTH_PHYSICAL) },
                     Faction.RELATION_TYPE.HOSTILE)
             });
@@ -333,6 +347,28 @@ namespace Game.Tests
         public NecronDataBase AddWarrior(NecronDataBase data, int x, int z)
         {
             return AddEnemy<NodeNecronWarrior, NecronWarrior, NecronWarriorDataMb, NecronDataBase>(new NecronWarrior(), data, x, z);
+        }
+
+        /// <summary>A necron archive of the room holding cognition points, on the cell.</summary>
+        public NodeTacticalPointNecronArchive AddArchive(int points, int x, int z)
+        {
+            GameObject go = new GameObject("Archive");
+            go.SetActive(false);
+            go.AddComponent<Node>();
+            go.AddComponent<UniqueId>();
+            AddModel(go);
+            NodeTacticalPointNecronArchive archive = go.AddComponent<NodeTacticalPointNecronArchive>();
+            archive.data.tacticalPoint = points;
+            NecronTacticalPointCollectableArchive entity = new NecronTacticalPointCollectableArchive();
+            ((IEntity) entity).RefData = Asset<NecronTacticalPointCollectableArchiveDataBase>("Archive");
+            go.AddComponent<NecronTacticalPointCollectableArchiveDataMb>().entity = entity;
+            roomContent.Add(layout =>
+            {
+                go.transform.SetParent(layout.transform, false);
+                go.transform.position = Cell(x, z);
+                go.SetActive(true);
+            });
+            return archive;
         }
 
         /// <summary>The unit in play made from the data asset.</summary>
@@ -471,6 +507,18 @@ namespace Game.Tests
             Settle();
         }
 
+        /// <summary>
+        /// The unit takes the damage to its health, as from a wound it carries (the hit of its own
+        /// acid or burn).
+        /// </summary>
+        public static void Hurt(INodeControllable unit, int damage)
+        {
+            INodeDestroyable target = (INodeDestroyable) unit;
+            TargetDestroyableInfo info = new TargetDestroyableInfo(unit, target);
+            info.OverrideDamages(new List<IHitInfoDamage> { new HitInfoDamage(damage, damage, DamageConstant.DAMAGE_TYPE.HEALTH) });
+            Run(new TaskINodeSkillableHitFactory(target, target, new HitInfoFlatDamage(info), null, NodeConfig.EVENT.None, null, NodeConfig.EVENT.None));
+        }
+
         /// <summary>A click of the pointer on a button of the interface.</summary>
         public static void Click(Component button)
         {
@@ -563,6 +611,9 @@ namespace Game.Tests
             Make(typeof(UIBtnEndTurn), control).gameObject.AddComponent<UIStateButton>();
             Make(typeof(UIBtnDelay), control).gameObject.AddComponent<UIStateButton>();
             Make(typeof(UICanticleOpen), control);
+            // The panel of a skill's details.
+            GameObject skillInfo = (GameObject) typeof(UISkillInfoContainer).GetField("prefabSkillInfo", Flags).GetValue(manager.GetComponentInChildren<UISkillInfoContainer>(true));
+            Wire(skillInfo.AddComponent<UISkillInfoBase>(), skillInfo.transform, 0);
             // The slots of the skill bar.
             Transform bar = manager.GetComponentInChildren<UISkills>(true).transform;
             for (int i = 0; i < 6; i++)
@@ -576,6 +627,15 @@ namespace Game.Tests
             foreach (System.Type window in Windows)
                 Make(window, windows);
             manager.gameObject.SetActive(true);
+
+            // The HUD drawn over the board, with its containers.
+            GameObject hud = new GameObject("HUD");
+            hud.SetActive(false);
+            Transform world = Make(typeof(HUDWorld), hud.transform).transform;
+            foreach (HUDWorld.HUD_INDEX index in System.Enum.GetValues(typeof(HUDWorld.HUD_INDEX)))
+                Make(typeof(HUDObject), world).name = index.ToString();
+            hud.AddComponent<HUDManager>();
+            hud.SetActive(true);
         }
 
         /// <summary>
@@ -680,15 +740,18 @@ namespace Game.Tests
             return made;
         }
 
-        /// <summary>The 3D model of a unit, under it.</summary>
+        /// <summary>The 3D display of a unit: its renderer and the body under it.</summary>
         static void AddModel(GameObject unit)
         {
-            GameObject model = new GameObject("Model");
-            model.transform.SetParent(unit.transform, false);
-            model.AddComponent<NodeRenderer3D>();
-            BoxCollider body = model.AddComponent<BoxCollider>();
-            body.center = new Vector3(0f, 1f, 0f);
-            body.size = new Vector3(0.8f, 2f, 0.8f);
+            unit.AddComponent<NodeRenderer3D>();
+            // The body stands in the way of shots as the lowest obstacles do.
+            GameObject body = new GameObject("Body");
+            body.transform.SetParent(unit.transform, false);
+            body.layer = LayerMask.NameToLayer(EngineConfig.ENVIRONMENT.Obstacle1.ToString());
+            BoxCollider box = body.AddComponent<BoxCollider>();
+            box.center = new Vector3(0f, 1f, 0f);
+            box.size = new Vector3(0.8f, 2f, 0.8f);
+            body.AddComponent<NodeRenderer3DCollider>();
         }
 
         /// <summary>The side a unit fights for, as its prefab sets it.</summary>

@@ -1,34 +1,34 @@
 using System.Collections.Generic;
 using System.Linq;
 using Mechanicus.Data.Entities;
+using Mechanicus.Data.Missions;
 using Mechanicus.Dungeon.Blackbox;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Libraries;
-using Mechanicus.Dungeon.Entities;
-using Mechanicus.Data.Missions;
 using Mechanicus.Dungeon.Data.Skills;
+using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Saves;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using Xunit.Abstractions;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// A battle from the launch in its room to the turns of the units: deployment, the turn order,
-    /// ending and delaying a turn, the end of a full turn.
+    /// A battle from its launch in the room to its end: deployment, the turn order, ending and
+    /// delaying a turn, the end of a full turn and its cognition collection, victory and defeat.
     /// </summary>
     public class BattleTurnTests : EngineTest, System.IDisposable
     {
+        readonly ITestOutputHelper output;
         readonly BattleBuilder battle;
         TechpriestDataBase techpriest;
 
-        readonly Xunit.Abstractions.ITestOutputHelper output;
-
-        public BattleTurnTests(Xunit.Abstractions.ITestOutputHelper output)
+        public BattleTurnTests(ITestOutputHelper output)
         {
             this.output = output;
             battle = new BattleBuilder();
@@ -37,7 +37,13 @@ namespace Game.Tests
         /// <summary>The squad's techpriest, with its skills.</summary>
         void AddTechpriest(params Skill[] skills)
         {
+            AddTechpriest(data => { }, skills);
+        }
+
+        void AddTechpriest(System.Action<TechpriestDataBase> setup, params Skill[] skills)
+        {
             techpriest = BattleBuilder.Techpriest("Tp", health: 12, initiative: 4, skills: skills);
+            setup(techpriest);
             battle.AddSquad<NodeTechpriest, TechpriestDataBase>(techpriest);
         }
 
@@ -169,6 +175,30 @@ namespace Game.Tests
             Assert.Equal(BattleManager.STATE.DEFEAT, BattleManager.battleData.state);
             Assert.False(BattleManager.InBattle());
             Assert.False(SceneManager.GetSceneByName(BattleBuilder.RoomScene).isLoaded);
+        }
+
+        [Fact]
+        public void EachFullTurnTheTechpriestsCollectTheCognitionOfTheSourcesInTheirNoosphere()
+        {
+            AddTechpriest(data =>
+            {
+                data.noosphereRadius = 3f;
+                data.cognitionPointCollect = 2f;
+            });
+            NodeTacticalPointNecronArchive near = battle.AddArchive(5, 2, 1);
+            NodeTacticalPointNecronArchive far = battle.AddArchive(5, 7, 7);
+            battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 8, 5, 3), 6, 6);
+            battle.Launch();
+            battle.Deploy(techpriest, 0, 0);
+            battle.StartBattle();
+
+            Assert.Equal(2, DungeonManager.GetMechanicus().data.tacticalPoint);
+            Assert.Equal(3, near.GetTacticalPoint());
+            Assert.Equal(5, far.GetTacticalPoint());
+
+            battle.EndTurn();
+            Assert.Equal(4, DungeonManager.GetMechanicus().data.tacticalPoint);
+            Assert.Equal(1, near.GetTacticalPoint());
         }
 
         IEnumerable<INodeControllable> Order()

@@ -160,6 +160,7 @@ namespace Game.Tests
                 .Set("btnBackShip", Child<UIButtonGreen>(w.gameObject, "BtnBackShip"))
                 .Set("btnSkipBattle", Child<UIButtonGreen>(w.gameObject, "BtnSkipBattle")));
             Window<UIWindowSaveGame>(windows);
+            Window<UIWindowSaveInProgress>(windows);
             Window<UIWindowLoadGame>(windows);
             Window<UIWindowSettings>(windows);
             Window<UIWindowSettingsConsole>(windows);

@@ -17,8 +17,8 @@ using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Input;
 using Mechanicus.Dungeon.UI;
-using Mechanicus.Saves;
 using Mechanicus.Game;
+using Mechanicus.Saves;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using ZenveVik.Engine3D;
@@ -30,10 +30,11 @@ namespace Game.Tests
 {
     /// <summary>
     /// What the exploration needs, made as the game's scenes and data assets would hold it: the
-    /// player assets, the event and mission libraries, a campaign save with a deployment, and the
-    /// objects of the Exploration scene (dungeon manager, camera rig) and of the start-up scene
-    /// (loading screen). The dungeon UI scene is not built: steps that draw on it are dropped by
-    /// the timeline and logged, and Faults leaves those out.
+    /// store platform, the player assets and the libraries (kept across scene loads), a campaign
+    /// save with a deployment, the save database and the loading screen; the objects of the
+    /// Exploration scene (camera rigs, dungeon and battle managers) and of the battle room scenes
+    /// appear when the loading screen loads those scenes. The dungeon UI scene is not built:
+    /// steps that draw on it are dropped by the timeline and logged, and Faults leaves those out.
     /// </summary>
     public sealed class ExplorationScene : IDisposable
     {

@@ -1,16 +1,20 @@
 using System.Collections.Generic;
 using System.Linq;
+using Mechanicus.Data.Constants;
 using Mechanicus.Data.Entities;
 using Mechanicus.Dungeon.Blackbox;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Attributes;
+using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
+using Mechanicus.Dungeon.Helpers;
 using UnityEngine;
 using Xunit;
 using Xunit.Abstractions;
+using ZenveVik.Utils;
 
 namespace Game.Tests
 {
@@ -160,6 +164,179 @@ namespace Game.Tests
             Assert.False(reviver.GetLife().IsDead());
             Assert.Equal(8, Life(warrior));
             Assert.Equal(0, reviver.ReviveCountdown);
+        }
+
+        [Fact]
+        public void ConeAndLineHitWhatTheirShapeReachesWithDodgeAsTheAttributesSay()
+        {
+            Skill flamer = BattleBuilder.AttackSkill("Flamer", new AreaRangeCone().SetAngle(60f).SetRange(new ValueRangeFloat(0f, 4f)), 2,
+                typeof(TaskSkillCognisFlamerPrepare), typeof(TaskSkillAttackConeAreaTargetMultiProjectilesExecute));
+            Skill atomiser = BattleBuilder.AttackSkill("Atomiser", 6f, 3, typeof(TaskSkillSolarAtomiserPrepare), typeof(TaskSkillSolarAtomiserExecute));
+            Skill shot = BattleBuilder.AttackSkill("Shot", 6f, 3, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute));
+            AddTechpriest(flamer, atomiser, shot);
+            NecronDataBase ahead = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Ahead", 8, 5, 3), 2, 0);
+            NecronDataBase aside = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Aside", 8, 5, 3), 3, 1);
+            NecronDataBase dodger = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Dodger", 8, 5, 3), 0, 3);
+            dodger.dodgeRate = 100f;
+            NecronDataBase behind = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Behind", 8, 5, 3), 0, 5);
+            battle.Launch();
+            battle.Deploy(techpriest, 0, 0);
+            battle.StartBattle();
+            INodeControllable tp = BattleBuilder.Unit(techpriest);
+
+            // The cone aimed along the row burns the two in front, not the one at its side.
+            battle.ClickSkill(tp, flamer);
+            battle.ClickCell(4, 0);
+            BattleBuilder.PlayStrike(tp);
+            Assert.Equal(new[] { 6, 6, 8, 8 }, new[] { Life(ahead), Life(aside), Life(dodger), Life(behind) });
+
+            // The beam up the column goes through both; the first one dodges.
+            battle.ClickSkill(tp, atomiser);
+            battle.ClickCell(0, 6);
+            BattleBuilder.PlayStrike(tp);
+            Assert.Equal(new[] { 6, 6, 8, 5 }, new[] { Life(ahead), Life(aside), Life(dodger), Life(behind) });
+
+            // A single shot passes over the one in front.
+            battle.ClickSkill(tp, shot);
+            battle.ClickCell(0, 5);
+            BattleBuilder.PlayStrike(tp);
+            Assert.Equal(2, Life(behind));
+        }
+
+        [Fact]
+        public void ChainLeapsBehindItsTargetAndCommandFireHasTheTroopsShoot()
+        {
+            SkillBehaviourTarget chainTargets = new SkillBehaviourTarget().Set("infos", new List<SkillBehaviourTargetInfo>
+            {
+                Targets(new AreaRangeCircle().SetRange(new ValueRangeFloat(0f, 3f)), 3, Faction.RELATION_TYPE.HOSTILE),
+                Targets(new AreaRangeCone().SetAngle(90f).SetRange(new ValueRangeFloat(0f, 3f)), 1, Faction.RELATION_TYPE.HOSTILE)
+            });
+            Skill tesla = BattleBuilder.SkillAsset("Tesla", new SkillBehaviourType(SkillBehaviourType.TYPE.ACTION, SkillBehaviourType.TYPE.ATTACK_RANGE), chainTargets,
+                new SkillBehaviourTask(new TaskSkillTeslaCarbinePrepare(), new TaskSkillAttackSingleTargetChainConeAreaExecute()));
+            Skill command = BattleBuilder.SkillAsset("Command", new SkillBehaviourType(SkillBehaviourType.TYPE.ACTION),
+                new SkillBehaviourTarget().Set("infos", new List<SkillBehaviourTargetInfo> { Targets(new AreaRangeCircle().SetRange(new ValueRangeFloat(0f, 3f)), 0, Faction.RELATION_TYPE.SAME) }),
+                new SkillBehaviourTask(new TaskSkillCommandFirePrepare(), new TaskSkillCommandFireExecute()));
+            Skill rifle = BattleBuilder.AttackSkill("Rifle", 5f, 2, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute),
+                new SkillBehaviourTag(SkillBehaviourTag.TAG.BASE_ATTACK));
+            AddTechpriest(tesla, command);
+            SkitariiVanguardDataBase vanguard = battle.AddSquad<NodeSkitariiVanguard, SkitariiVanguardDataBase>(BattleBuilder.UnitData<SkitariiVanguardDataBase>("Vanguard", 10, 1, 3, 0, rifle));
+            NecronDataBase main = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Main", 8, 5, 3), 2, 0);
+            NecronDataBase behind = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Behind", 8, 5, 3), 4, 0);
+            NecronDataBase aside = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Aside", 8, 5, 3), 2, 3);
+            battle.Launch();
+            battle.Deploy(techpriest, 0, 0);
+            battle.Deploy(vanguard, 0, 1);
+            battle.StartBattle();
+            INodeControllable tp = BattleBuilder.Unit(techpriest);
+
+            battle.ClickSkill(tp, tesla);
+            battle.ClickCell(2, 0);
+            BattleBuilder.PlayStrike(tp);
+            Assert.Equal(new[] { 5, 7, 8 }, new[] { Life(main), Life(behind), Life(aside) });
+
+            // The vanguard fires on the order, at no cost of its own.
+            battle.ClickSkill(tp, command);
+            battle.ClickCell(2, 3);
+            BattleBuilder.PlayStrike(BattleBuilder.Unit(vanguard));
+            Assert.Equal(new[] { 5, 7, 6 }, new[] { Life(main), Life(behind), Life(aside) });
+            Assert.Equal(0, BattleBuilder.Unit(vanguard).GetSkills().GetAllSkills().First(s => s.GetRefSkill() == rifle).GetData().nbUseInTurn);
+            Assert.Equal(1, tp.GetSkills().GetAllSkills().First(s => s.GetRefSkill() == command).GetData().nbUseInTurn);
+        }
+
+        [Fact]
+        public void HealCleanseAndProtocolMendCleanAndArmourTheirTargets()
+        {
+            Skill heal = BattleBuilder.SkillAsset("Heal", new SkillBehaviourType(SkillBehaviourType.TYPE.SUPPORT),
+                new SkillBehaviourTask(new TaskSkillEnginseerHealPrepare(), new TaskSkillEnginseerHealExecute()));
+            Skill cleanse = BattleBuilder.SkillAsset("Cleanse", new SkillBehaviourType(SkillBehaviourType.TYPE.SUPPORT),
+                new SkillBehaviourTask(new TaskSkillCleansePrepare(), new TaskSkillCleanseExecute()));
+            Skill protocol = BattleBuilder.SkillAsset("Protocol", new SkillBehaviourType(SkillBehaviourType.TYPE.SUPPORT),
+                new SkillBehaviourOwnerBuffable(new BuffUpdateArmorPhysicalMax { armorMelee = 2, nbTurn = 2 }, new BuffUpdateArmorEnergicalMax { armorEnergical = 1, nbTurn = 2 }),
+                new SkillBehaviourTask(null, new TaskSkillDefensiveProtocolExecute()));
+            AddTechpriest(heal, cleanse, protocol);
+            SkitariiVanguardDataBase vanguard = battle.AddSquad<NodeSkitariiVanguard, SkitariiVanguardDataBase>(BattleBuilder.UnitData<SkitariiVanguardDataBase>("Vanguard", 10, 1, 3));
+            battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 8, 5, 3), 6, 6);
+            battle.Launch();
+            battle.Deploy(techpriest, 0, 0);
+            battle.Deploy(vanguard, 0, 1);
+            INodeControllable ally = BattleBuilder.Unit(vanguard);
+            BattleBuilder.Hurt(ally, 5);
+            BattleBuilder.Run(new TaskINodeBuffableAdd((INodeBuffable) ally, new BuffAcid { damagePerTurn = 1, nbTurn = -1 }));
+            battle.StartBattle();
+            INodeControllable tp = BattleBuilder.Unit(techpriest);
+
+            battle.ClickSkill(tp, heal);
+            battle.ClickCell(0, 1);
+            BattleBuilder.Settle();
+            Assert.Equal(8, Life(vanguard));
+
+            battle.ClickSkill(tp, cleanse);
+            battle.ClickCell(0, 1);
+            BattleBuilder.Settle();
+            Assert.False(((INodeBuffable) ally).GetBuffs().Has<BuffAcid>());
+
+            battle.ClickSkill(tp, protocol);
+            Assert.Equal(2, ((INodeDestroyable) tp).GetLife().GetMax(EntityLife.TYPE.ARMOR_PHYSICAL));
+            Assert.Equal(1, ((INodeDestroyable) tp).GetLife().GetMax(EntityLife.TYPE.ARMOR_ENERGETIC));
+        }
+
+        [Fact]
+        public void ReinforcementCallsATroopLeftOutAnywhereFreeWithTheCallersTurn()
+        {
+            Skill reinforce = BattleBuilder.SkillAsset("Reinforce", new SkillBehaviourType(SkillBehaviourType.TYPE.SUPPORT),
+                new SkillBehaviourTask(null, new TaskSkillReinforcementExecute()));
+            AddTechpriest(reinforce);
+            SkitariiVanguardDataBase vanguard = battle.AddSquad<NodeSkitariiVanguard, SkitariiVanguardDataBase>(BattleBuilder.UnitData<SkitariiVanguardDataBase>("Vanguard", 10, 1, 3));
+            vanguard.cognitionPointCostDeployment = 2;
+            battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 8, 5, 3), 7, 7);
+            battle.Launch(cognition: 3);
+            battle.Deploy(techpriest, 0, 0);
+            battle.StartBattle();
+            INodeControllable tp = BattleBuilder.Unit(techpriest);
+            INodeControllable troop = BattleBuilder.Unit(vanguard);
+            Assert.False(SearchINodeControllableConstraints.Active(troop));
+
+            // Out of the spawn area and free of cost.
+            battle.ClickSkill(tp, reinforce);
+            battle.Deploy(vanguard, 5, 5);
+            battle.StartBattle();
+
+            Assert.True(SearchINodeControllableConstraints.Active(troop));
+            Assert.Equal(BattleBuilder.Cell(5, 5), troop.Position);
+            Assert.Equal(3, DungeonManager.GetMechanicus().data.tacticalPoint);
+            Assert.Equal(9, Assert.Single(battle.Turns.GetTurnEntities(troop)).GetInitiative());
+            Assert.IsType<TaskINodeControllableControlMe>(BlackboxManager.GetCurrentTask());
+            Assert.Same(tp, battle.Current);
+        }
+
+        [Fact]
+        public void StudyOfPainCollectsFromASourceOutOfTheNoosphereUpToWhatIsLeftThisTurn()
+        {
+            Skill study = BattleBuilder.SkillAsset("Study", new SkillBehaviourType(SkillBehaviourType.TYPE.SUPPORT),
+                new SkillBehaviourTarget().Set("infos", new List<SkillBehaviourTargetInfo> { Targets(new AreaRangeCircle().SetRange(new ValueRangeFloat(0f, 5f)), 3, Faction.RELATION_TYPE.NONE) }),
+                new SkillBehaviourTask(new TaskSkillStudyOfPainPrepare(), new TaskSkillStudyOfPainExecute()));
+            techpriest = BattleBuilder.Techpriest("Tp", initiative: 9, skills: study);
+            techpriest.noosphereRadius = 1f;
+            techpriest.cognitionPointCollect = 2f;
+            battle.AddSquad<NodeTechpriest, TechpriestDataBase>(techpriest);
+            NodeTacticalPointNecronArchive archive = battle.AddArchive(5, 3, 3);
+            battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 8, 5, 3), 7, 7);
+            battle.Launch();
+            battle.Deploy(techpriest, 0, 0);
+            battle.StartBattle();
+            Assert.Equal(0, DungeonManager.GetMechanicus().data.tacticalPoint);
+
+            battle.ClickSkill(BattleBuilder.Unit(techpriest), study);
+            battle.ClickCell(3, 3);
+            BattleBuilder.Settle();
+
+            Assert.Equal(2, DungeonManager.GetMechanicus().data.tacticalPoint);
+            Assert.Equal(3, archive.GetTacticalPoint());
+        }
+
+        static SkillBehaviourTargetInfo Targets(AreaRange area, int damage, Faction.RELATION_TYPE relation)
+        {
+            return new SkillBehaviourTargetInfo(area, new List<SkillBehaviourTargetInfoValue> { new SkillBehaviourTargetInfoValue(damage, damage, DamageConstant.DAMAGE_TYPE.HEALTH_PHYSICAL) }, relation);
         }
 
         static int Life(EntityControllableDataBase data)

@@ -15,7 +15,7 @@ namespace Mechanicus.Dungeon.Entities
 	/// cells it blocks while it stands.
 	/// </summary>
 	[RequireComponent(typeof(Node))]
-	public sealed class NodeBarrier : SerializedMonoBehaviour, IPreparable, INode, ISaveable
+	public class NodeBarrier : SerializedMonoBehaviour, IPreparable, INode, ISaveable
 	{
 		[OdinSerialize]
 		[BoxGroup("Data", true, false, 0)]
@@ -140,14 +140,19 @@ namespace Mechanicus.Dungeon.Entities
 			return Node.nodeRenderer;
 		}
 
-		public void RefreshSearch()
+		public virtual void RefreshSearch()
 		{
 			Search.NodeBarriers.Add(this);
 		}
 
-		void INode.Despawn()
+		protected virtual void RemoveFromSearch()
 		{
 			Search.NodeBarriers.Remove(this);
+		}
+
+		void INode.Despawn()
+		{
+			RemoveFromSearch();
 		}
 
 		public Transform GetPoint(string name)

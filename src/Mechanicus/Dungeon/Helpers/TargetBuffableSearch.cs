@@ -235,7 +235,7 @@ namespace Mechanicus.Dungeon.Helpers
             }
 
             RaycastHit hit;
-            return Physics.Linecast(GetOrigin(), candidate.GetCenterPosition(), out hit, mask);
+            return TargetDestroyableSearch.IsSightBlocked(GetOrigin(), candidate.GetCenterPosition(), mask, candidate, out hit);
         }
 
         private IEnumerable<Vector3> GetOrigins()

@@ -323,27 +323,32 @@ namespace Mechanicus.Dungeon.Helpers
             return false;
         }
 
-        /// <summary>
-        /// The nearest obstacle between the source and the candidate. The bodies of the units
-        /// stand on the obstacle layers too, but the source's and the candidate's own never hide
-        /// the candidate.
-        /// </summary>
         private bool IsSightBlocked(INodeDestroyable candidate, out RaycastHit hit)
         {
+            return IsSightBlocked(GetOrigin(), candidate.GetCenterPosition(), GetObstacleMask(researcher.GetFovLevel()), candidate, out hit);
+        }
+
+        /// <summary>
+        /// The nearest obstacle of the scenery on the way between the two points. The bodies of the
+        /// units and of the target stand on the obstacle layers too (a piercing shot finds its
+        /// targets there), but they hide nothing.
+        /// </summary>
+        public static bool IsSightBlocked(Vector3 from, Vector3 to, int mask, INode target, out RaycastHit hit)
+        {
             hit = default(RaycastHit);
-            int mask = GetObstacleMask(researcher.GetFovLevel());
             if (mask == 0)
             {
                 return false;
             }
 
-            Vector3 origin = GetOrigin();
-            Vector3 delta = candidate.GetCenterPosition() - origin;
-            RaycastHit[] hits = Physics.SphereCastAll(new Ray(origin, delta), 0f, delta.magnitude, mask);
+            Vector3 delta = to - from;
+            RaycastHit[] hits = Physics.SphereCastAll(new Ray(from, delta), 0f, delta.magnitude, mask);
             System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
+            Node targetNode = target != null ? target.Get() : null;
             foreach (RaycastHit obstacle in hits)
             {
-                if (IsPartOf(obstacle, source) || IsPartOf(obstacle, candidate))
+                if (obstacle.collider == null || obstacle.collider.GetComponentInParent<INodeDestroyable>() != null
+                    || targetNode != null && obstacle.collider.transform.IsChildOf(targetNode.transform))
                 {
                     continue;
                 }
@@ -353,12 +358,6 @@ namespace Mechanicus.Dungeon.Helpers
             }
 
             return false;
-        }
-
-        private static bool IsPartOf(RaycastHit hit, INode node)
-        {
-            Node owner = node != null ? node.Get() : null;
-            return owner != null && hit.collider != null && hit.collider.transform.IsChildOf(owner.transform);
         }
 
         private IEnumerable<Vector3> GetOrigins()

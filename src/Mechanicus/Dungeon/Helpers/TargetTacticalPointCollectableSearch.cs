@@ -98,7 +98,7 @@ namespace Mechanicus.Dungeon.Helpers
 
                 int mask = TargetDestroyableSearch.GetObstacleMask(researcher.GetFovLevel());
                 RaycastHit hit;
-                if (mask != 0 && Physics.Linecast(GetOrigin(), candidate.GetCenterPosition(), out hit, mask))
+                if (TargetDestroyableSearch.IsSightBlocked(GetOrigin(), candidate.GetCenterPosition(), mask, candidate, out hit))
                 {
                     continue;
                 }

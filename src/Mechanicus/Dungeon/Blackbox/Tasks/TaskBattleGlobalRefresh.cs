@@ -8,7 +8,8 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 {
 	/// <summary>
 	/// Lets the battle react to what just happened, then brings the objectives up to date:
-	/// - SPAWN: units just brought onto the battlefield run their spawn buffs;
+	/// - SPAWN: units just brought onto the battlefield run their spawn buffs, and get what their
+	///   side's buffs give its units;
 	/// - KILL: the unit about to die runs its death buffs, and its killer (the unit, then its
 	///   player) runs its kill buffs;
 	/// - AFTER_ACTION and DEFAULT: only the objectives are checked.
@@ -100,6 +101,35 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 					task.SetBuff(buff as Buff);
 					yield return Execute(task);
 				}
+
+				yield return SideBuffs(nodeBuffable);
+			}
+		}
+
+		/// <summary>
+		/// A unit entering the battle gets what its side's buffs (canticles, dungeon modifiers)
+		/// gave the units already in play when they were added: their add triggers run for it.
+		/// </summary>
+		private IEnumerator SideBuffs(INodeBuffable nodeBuffable)
+		{
+			INodeBuffable side = nodeBuffable.GetNodePlayer();
+			if (side == null || ReferenceEquals(side, nodeBuffable) || side.GetBuffs() == null)
+			{
+				yield break;
+			}
+
+			foreach (BuffPlayer buff in side.GetBuffs().Gets<BuffPlayer>().ToList())
+			{
+				IBuffTriggerAdd buffTriggerAdd = buff as IBuffTriggerAdd;
+				ITaskBuff task = buff is BuffPlayerOnly || buffTriggerAdd == null ? null : buffTriggerAdd.GetTask();
+				if (task == null)
+				{
+					continue;
+				}
+
+				task.SetNodeBuffable(nodeBuffable);
+				task.SetBuff(buff);
+				yield return Execute(task);
 			}
 		}
 

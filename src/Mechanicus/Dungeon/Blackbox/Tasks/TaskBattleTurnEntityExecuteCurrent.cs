@@ -30,7 +30,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 			ITurnEntity turnEntity = turnManager.GetCurrentTurnEntity();
 			if (turnEntity == null)
 			{
-				yield return Execute(new TaskBattleFullTurnBegin());
+				yield return BeginFullTurn();
 				turnEntity = turnManager.GetCurrentTurnEntity();
 				if (turnEntity == null)
 				{
@@ -162,8 +162,18 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 				yield break;
 			}
 
-			yield return Execute(new TaskBattleFullTurnBegin());
+			yield return BeginFullTurn();
 			yield return Execute(new TaskBattleTurnEntityExecuteCurrent());
+		}
+
+		/// <summary>
+		/// A full turn opens, then its Mechanicus phase: the techpriests collect the cognition of
+		/// the sources in their noosphere.
+		/// </summary>
+		private IEnumerator BeginFullTurn()
+		{
+			yield return Execute(new TaskBattleFullTurnBegin());
+			yield return Execute(new TaskBattleCollectTacticalPoint());
 		}
 
 		private static IEnumerator Nothing()
