@@ -371,6 +371,21 @@ namespace Game.Tests
             return archive;
         }
 
+        /// <summary>
+        /// An object of the room's layout (a trap, a platform), inactive until the room wakes, set
+        /// at its place when the room scene loads.
+        /// </summary>
+        public void AddToRoom(GameObject go, Vector3 position)
+        {
+            go.SetActive(false);
+            roomContent.Add(layout =>
+            {
+                go.transform.SetParent(layout.transform, true);
+                go.transform.position = position;
+                go.SetActive(true);
+            });
+        }
+
         /// <summary>The unit in play made from the data asset.</summary>
         public static INodeControllable Unit(EntityControllableDataBase data)
         {

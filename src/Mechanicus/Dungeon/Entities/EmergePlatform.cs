@@ -33,6 +33,11 @@ namespace Mechanicus.Dungeon.Entities
 
 		private Node node;
 
+		/// <summary>
+		/// The nodes the platform carries, kept once they leave the container for the room.
+		/// </summary>
+		private readonly List<Node> carriedNodes = new List<Node>();
+
 		public Node Node
 		{
 			get
@@ -52,6 +57,7 @@ namespace Mechanicus.Dungeon.Entities
 			{
 				data.Position = transform.position;
 			}
+			GetNodes();
 		}
 
 		private void OnDestroy()
@@ -85,16 +91,19 @@ namespace Mechanicus.Dungeon.Entities
 
 		/// <summary>
 		/// The nodes carried, inactive ones included; the platform's own node is not one of them.
+		/// Those that went into the room once it came up are still listed.
 		/// </summary>
 		public IEnumerable<Node> GetNodes()
 		{
 			foreach (Node child in GetContainer().GetComponentsInChildren<Node>(true))
 			{
-				if (child != Node)
+				if (child != Node && !carriedNodes.Contains(child))
 				{
-					yield return child;
+					carriedNodes.Add(child);
 				}
 			}
+			carriedNodes.RemoveAll(carried => carried == null);
+			return new List<Node>(carriedNodes);
 		}
 		#endregion
 
