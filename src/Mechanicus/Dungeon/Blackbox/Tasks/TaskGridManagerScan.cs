@@ -42,6 +42,12 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 				{
 					Anchor(grid, nodeTacticalPointCollectable);
 				}
+
+				// Servoskulls fly above the cell they stand on; their moves start from it.
+				foreach (NodeServoskull nodeServoskull in Search.NodeServoskull.GetAll())
+				{
+					Anchor(grid, nodeServoskull);
+				}
 			}
 
 			foreach (IAreaSpawn areaSpawn in Search.IAreaSpawns.GetAll())
