@@ -51,9 +51,6 @@ namespace Game.Tests
             foreach (string error in battle.Errors.Distinct())
                 output.WriteLine(error);
             battle.Dispose();
-            // The battle's interface is gone with its objects: the UI manager's list of elements is dropped too, as
-            // before any dungeon interface was loaded.
-            typeof(UIManager).GetField("uis", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             base.Dispose();
         }
 

@@ -98,7 +98,6 @@ namespace Game.Tests
 
         public BattleBuilder()
         {
-            ResetGameState();
             I2.Loc.LocalizationManager.LoadSource(Terms);
             Application.logMessageReceived += OnLog;
             // The battle takes place in the exploration scene, the room scene loaded beside it.
@@ -160,32 +159,9 @@ namespace Game.Tests
         {
             SceneManager.sceneLoaded -= OnSceneLoaded;
             Application.logMessageReceived -= OnLog;
-            ResetGameState();
             I2.Loc.LocalizationManager.LoadSource(System.IO.File.ReadAllText(System.IO.Path.Combine(Application.streamingAssetsPath, "I2Languages.csv")));
         }
 
-        /// <summary>
-        /// The state the game keeps in static members, forgotten as by a fresh start (the engine's
-        /// objects themselves go with EngineLoop.Reset).
-        /// </summary>
-        static void ResetGameState()
-        {
-            Input.Clear();
-            InputEvents.Clean();
-            AssetLibrary.Clear();
-            DungeonManager.Clean();
-            BattleManager.room = null;
-            BattleManager.battleData = null;
-            GameContextSystem.ResetContexts(true);
-            // The interface published its panels in static members; they go with its scene.
-            typeof(UIManager).GetField("uis", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
-            UIManager.windowManager = null;
-            UIManager.canvas = null;
-            UIManager.containerHudBattle = null;
-            UIManager.containerHudExplo = null;
-            UIManager.controllerHelper = null;
-            UIManager.cameraShake = null;
-        }
 
         //------------------------------------------------------------------------------------------
         // Assets

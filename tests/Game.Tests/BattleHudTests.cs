@@ -34,7 +34,6 @@ namespace Game.Tests
         {
             log.Dispose();
             battle?.Dispose();
-            DungeonUiScene.ResetStatics();
             Dispose();
         }
 

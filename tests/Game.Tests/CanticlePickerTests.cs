@@ -25,7 +25,6 @@ namespace Game.Tests
 
         public CanticlePickerTests()
         {
-            DungeonUiScene.ResetStatics();
             battle = new BattleBuilder();
             techpriest = battle.AddSquad<NodeTechpriest, TechpriestDataBase>(BattleBuilder.Techpriest("Tp", health: 12, initiative: 6));
             battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 8, 2, 3), 6, 6);
@@ -34,7 +33,6 @@ namespace Game.Tests
         public new void Dispose()
         {
             battle.Dispose();
-            DungeonUiScene.ResetStatics();
             base.Dispose();
         }
 

@@ -28,7 +28,6 @@ namespace Game.Tests
 
         public CutsceneTests()
         {
-            DungeonUiScene.ResetStatics();
             AssetLibrary.Clear();
             GameContextSystem.Load();
             Platform.Initialize(new Steam(), new SteamConfig());
@@ -48,7 +47,6 @@ namespace Game.Tests
         void System.IDisposable.Dispose()
         {
             log.Dispose();
-            DungeonUiScene.ResetStatics();
             LocalizationManager.LoadSource(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "I2Languages.csv")));
             Dispose();
         }

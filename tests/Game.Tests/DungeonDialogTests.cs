@@ -47,7 +47,6 @@ namespace Game.Tests
 
         public DungeonDialogTests()
         {
-            DungeonUiScene.ResetStatics();
             GameContextSystem.Load();
             SaveManager.New();
             LocalizationManager.LoadSource(
@@ -71,7 +70,6 @@ namespace Game.Tests
         void System.IDisposable.Dispose()
         {
             log.Dispose();
-            DungeonUiScene.ResetStatics();
             LocalizationManager.LoadSource(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "I2Languages.csv")));
             Dispose();
         }

@@ -35,7 +35,6 @@ namespace Game.Tests
 
         public DungeonPauseMenuTests()
         {
-            DungeonUiScene.ResetStatics();
             UIWindowMenuPauseDungeon.isDisplayed = false;
         }
 
@@ -43,7 +42,6 @@ namespace Game.Tests
         {
             scene?.Dispose();
             battle?.Dispose();
-            DungeonUiScene.ResetStatics();
             UIWindowMenuPauseDungeon.isDisplayed = false;
             base.Dispose();
         }

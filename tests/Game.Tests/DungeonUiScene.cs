@@ -242,29 +242,6 @@ namespace Game.Tests
             return go.AddComponent<NodeTechpriest>();
         }
 
-        /// <summary>
-        /// Forgets the static state the dungeon's interface, battle and cutscenes publish, which
-        /// outlives the objects of a test: the next test starts as a fresh run of the game.
-        /// </summary>
-        public static void ResetStatics()
-        {
-            foreach (string field in new[] { "uis", "cameraShake", "containerHudBattle", "containerHudExplo", "windowManager", "canvas", "controllerHelper" })
-                typeof(UIManager).GetField(field, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).SetValue(null, null);
-            UIExploEvent.isDisplayed = false;
-            StoryManager.isDisplayed = false;
-            BattleManager.engine3D = null;
-            BattleManager.GridManager = null;
-            BattleManager.TurnManager = null;
-            BattleManager.go = null;
-            Mechanicus.Dungeon.Input.InputInterpreterGamepadCamera.cameraContainer = null;
-            Mechanicus.Cutscenes.SequenceClipIntroSequence.musicCinematicTxt = null;
-            Mechanicus.Cutscenes.SequenceClipIntroSequence.musicCinematicTxtLoop = null;
-            typeof(Mechanicus.Config.GameStateConfig).GetField("current", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-            typeof(Mechanicus.Cutscenes.SequenceClip<Mechanicus.Cutscenes.IntroSequence>).GetField("canSkipIntroduction", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
-            typeof(Mechanicus.Cutscenes.SequenceClip<Mechanicus.Cutscenes.IntroSequence>).GetField("canSkip", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-            Input.Clear();
-            Mechanicus.Dungeon.Input.InputEvents.Clean();
-        }
 
         /// <summary>
         /// The point of the screen where the main camera sees the world position.

@@ -1,7 +1,17 @@
 using System;
 using System.IO;
+using System.Reflection;
+using Mechanicus.ArkMechanicus.UI;
+using Mechanicus.Config;
+using Mechanicus.Cutscenes;
+using Mechanicus.Dungeon.Config;
+using Mechanicus.Dungeon.Data.Level;
+using Mechanicus.Dungeon.Input;
+using Mechanicus.Dungeon.UI;
 using UnityEngine;
 using Xunit;
+using ZenveVik.AssetLibrary;
+using ZenveVik.GameSystems.Contexts;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -20,12 +30,46 @@ namespace Game.Tests
             Directory.CreateDirectory(DataPath);
             Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
             EngineLoop.Reset();
+            ResetGameState();
         }
 
         public void Dispose()
         {
+            ResetGameState();
             EngineLoop.Reset();
             Directory.Delete(DataPath, true);
+        }
+
+        /// <summary>
+        /// The state the game keeps in static members, forgotten as by a fresh start (the engine's objects
+        /// themselves go with EngineLoop.Reset): libraries, searches, the dungeon and battle, contexts, input,
+        /// and the interface panels published by their scenes.
+        /// </summary>
+        static void ResetGameState()
+        {
+            Input.Clear();
+            InputEvents.Clean();
+            AssetLibrary.Clear();
+            Search.Clear();
+            DungeonManager.Clean();
+            DungeonManager.isLoadingSave = false;
+            BattleManager.room = null;
+            BattleManager.battleData = null;
+            BattleManager.engine3D = null;
+            BattleManager.GridManager = null;
+            BattleManager.TurnManager = null;
+            BattleManager.go = null;
+            GameContextSystem.ResetContexts(true);
+            foreach (string field in new[] { "uis", "cameraShake", "containerHudBattle", "containerHudExplo", "windowManager", "canvas", "controllerHelper" })
+                typeof(UIManager).GetField(field, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).SetValue(null, null);
+            UIExploEvent.isDisplayed = false;
+            StoryManager.isDisplayed = false;
+            InputInterpreterGamepadCamera.cameraContainer = null;
+            SequenceClipIntroSequence.musicCinematicTxt = null;
+            SequenceClipIntroSequence.musicCinematicTxtLoop = null;
+            typeof(GameStateConfig).GetField("current", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            typeof(SequenceClip<IntroSequence>).GetField("canSkipIntroduction", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
+            typeof(SequenceClip<IntroSequence>).GetField("canSkip", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
         }
     }
 }

@@ -57,15 +57,6 @@ namespace Game.Tests
 
         public ExplorationScene()
         {
-            AssetLibrary.Clear();
-            Search.Clear();
-            InputEvents.Clean();
-            DungeonManager.Clean();
-            DungeonManager.isLoadingSave = false;
-            BattleManager.room = null;
-            BattleManager.battleData = null;
-            // The dungeon UI scene is not loaded: no panel of an earlier one is found.
-            typeof(UIManager).GetField("uis", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
             // As the start scene does: the store platform; the game is at the main menu.
             Platform = new Steam();
             ZenveVik.Platform.Platform.Initialize(Platform, new SteamConfig());

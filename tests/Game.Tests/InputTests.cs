@@ -31,7 +31,6 @@ namespace Game.Tests
         void System.IDisposable.Dispose()
         {
             log.Dispose();
-            DungeonUiScene.ResetStatics();
             Dispose();
         }
 
