@@ -4,6 +4,7 @@ using JetBrains.Annotations;
 using Mechanicus.Dungeon.Data.Skills;
 using Sirenix.OdinInspector;
 using Sirenix.Serialization;
+using ZenveVik.Utils;
 
 namespace Mechanicus.Data.Customizations
 {
@@ -170,12 +171,7 @@ namespace Mechanicus.Data.Customizations
                 }
             }
 
-            if (candidates.Count == 0)
-            {
-                return null;
-            }
-
-            return candidates[UnityEngine.Random.Range(0, candidates.Count)];
+            return candidates.GetRandom();
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using Sirenix.OdinInspector;
 using UnityEngine;
 using Random = UnityEngine.Random;
+using ZenveVik.Utils;
 
 namespace Mechanicus.Data.Entities
 {
@@ -137,7 +138,7 @@ namespace Mechanicus.Data.Entities
 		/// </summary>
 		public static TYPE GetRandomEnemy()
 		{
-			return randomEnemies[Random.Range(0, randomEnemies.Length)];
+			return randomEnemies.GetRandom();
 		}
 		#endregion
 	}

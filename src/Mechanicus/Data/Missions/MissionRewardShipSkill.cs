@@ -4,6 +4,7 @@ using Mechanicus.Saves;
 using UnityEngine;
 using ZenveVik.AssetLibrary;
 using MechanicusLibrary = Mechanicus.Data.Libraries.MechanicusLibrary;
+using ZenveVik.Utils;
 
 namespace Mechanicus.Data.Missions
 {
@@ -70,7 +71,7 @@ namespace Mechanicus.Data.Missions
 				candidates.Add(candidate);
 			}
 
-			return candidates.Count > 0 ? candidates[UnityEngine.Random.Range(0, candidates.Count)] : null;
+			return candidates.GetRandom();
 		}
 
 		private static bool IsOwned(ShipSkill candidate)

@@ -6,6 +6,7 @@ using UnityEngine;
 using ZenveVik.AssetLibrary;
 using ZenveVik.Utils.I2Localization;
 using MechanicusLibrary = Mechanicus.Data.Libraries.MechanicusLibrary;
+using ZenveVik.Utils;
 
 namespace Mechanicus.Data.Missions
 {
@@ -78,7 +79,7 @@ namespace Mechanicus.Data.Missions
 				candidates.Add(candidate);
 			}
 
-			return candidates.Count > 0 ? candidates[UnityEngine.Random.Range(0, candidates.Count)] : null;
+			return candidates.GetRandom();
 		}
 
 		private static bool IsOwned(TroopBlueprint candidate)

@@ -469,12 +469,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 				}
 			}
 
-			if (rooms == null || rooms.Count == 0)
-			{
-				return null;
-			}
-
-			return rooms[Random.Range(0, rooms.Count)];
+			return rooms.GetRandom();
 		}
 
 		private static RoomTemplateData.TEMPLATE GetTemplate(RoomData roomData, int awakening)
@@ -495,7 +490,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 				return RoomTemplateData.TEMPLATE.TEMPLATE_1;
 			}
 
-			return templates[Random.Range(0, templates.Count)].template;
+			return templates.GetRandom().template;
 		}
 
 		/// <summary>

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using JetBrains.Annotations;
 using Sirenix.OdinInspector;
 using UnityEngine;
+using ZenveVik.Utils;
 
 namespace Mechanicus.Dungeon.Data.Level
 {
@@ -38,12 +39,7 @@ namespace Mechanicus.Dungeon.Data.Level
                 }
             }
 
-            if (candidates.Count == 0)
-            {
-                return null;
-            }
-
-            return candidates[Random.Range(0, candidates.Count)];
+            return candidates.GetRandom();
         }
     }
 }
