@@ -14,7 +14,6 @@ public class CanticleUnlockObjectiveAttackDone : CanticleUnlockObjective
     private int attacksDone = 1;
     public override bool Unlocked(StatsContainer currentStats)
     {
-        // Strict comparison: with attacksDone 1, it needs at least 2 recorded attacks.
         return CalculteValue(currentStats) >= attacksDone;
     }
 

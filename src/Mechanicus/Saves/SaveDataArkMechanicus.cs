@@ -179,7 +179,7 @@ namespace Mechanicus.Saves
             if (troop.requireTroop == null)
                 return true;
 
-            //Else if not unlocked previous tier
+            //Else if previous tier unlocked
             return IsTroopUnlocked(troop.requireTroop);
         }
 
