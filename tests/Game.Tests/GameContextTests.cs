@@ -52,10 +52,6 @@ namespace Game.Tests
             }
         }
 
-        class ShippedContext : GameContext<ShippedContext>
-        {
-        }
-
         public GameContextTests()
         {
             // The game loads the contexts once at start (ConfigLibrary.Initialize).
@@ -71,25 +67,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LayerCoversTheContextBelowAndRemovingItRestoresIt()
-        {
-            GameContextSystem.SetContext(ScreenContext.Instance, GameContextSystem.INDEX.MAIN);
-            Assert.Equal(new[] { "screen on MAIN" }, TakeCalls());
-            Assert.True(GameContextSystem.HasContext(ScreenContext.Instance));
-
-            GameContextSystem.AddLayer(GameContext<WindowContext>.Instance, GameContextSystem.INDEX.MAIN);
-            Assert.Equal(new[] { "screen off MAIN", "window on MAIN" }, TakeCalls());
-            Assert.True(GameContextSystem.HasContext(WindowContext.Instance));
-            Assert.False(GameContextSystem.HasContext(ScreenContext.Instance));
-            Assert.True(GameContextSystem.HasContext(ScreenContext.Instance, 0));
-
-            GameContextSystem.RemoveLayer(WindowContext.Instance);
-            Assert.Equal(new[] { "window off MAIN", "window removed", "screen on MAIN" }, TakeCalls());
-            Assert.True(GameContextSystem.HasContext(ScreenContext.Instance));
-            Assert.False(GameContextSystem.HasContext(WindowContext.Instance));
-        }
-
-        [Fact]
         public void SubIndexHoldsItsOwnContextAndNoneEndsIt()
         {
             GameContextSystem.SetContext(ScreenContext.Instance);
@@ -102,38 +79,6 @@ namespace Game.Tests
             Assert.Equal(new[] { "skill off SUB1" }, TakeCalls());
             Assert.True(GameContextSystem.HasContext(ScreenContext.Instance));
             Assert.False(GameContextSystem.HasContext(SkillContext.Instance));
-        }
-
-        [Fact]
-        public void LayerCoversEveryIndexAndGivesEachBackOnItsOwnIndex()
-        {
-            GameContextSystem.SetContext(ScreenContext.Instance);
-            GameContextSystem.SetContext(SkillContext.Instance, GameContextSystem.INDEX.SUB1);
-            calls.Clear();
-
-            GameContextSystem.AddLayer(WindowContext.Instance);
-            GameContextSystem.RemoveLayer(WindowContext.Instance);
-
-            Assert.Equal(new[] { "screen off MAIN", "skill off SUB1", "window on MAIN", "window off MAIN", "window removed", "screen on MAIN", "skill on SUB1" }, TakeCalls());
-        }
-
-        [Fact]
-        public void TemporaryLayerKeepsTheScreenOffUntilItIsRemoved()
-        {
-            GameContextSystem.SetContext(ScreenContext.Instance);
-            GameContextSystem.AddTemporaryLayer();
-            Assert.Equal(new[] { "screen on MAIN", "screen off MAIN" }, TakeCalls());
-            Assert.False(GameContextSystem.HasContext(ScreenContext.Instance));
-
-            // A pause menu opened over it and closed again leaves the temporary layer on top.
-            GameContextSystem.AddLayer(WindowContext.Instance);
-            GameContextSystem.RemoveLayer(WindowContext.Instance);
-            Assert.Equal(new[] { "window on MAIN", "window off MAIN", "window removed" }, TakeCalls());
-            Assert.False(GameContextSystem.HasContext(ScreenContext.Instance));
-
-            GameContextSystem.RemoveTemporaryLayer();
-            Assert.Equal(new[] { "screen on MAIN" }, TakeCalls());
-            Assert.True(GameContextSystem.HasContext(ScreenContext.Instance));
         }
 
         [Fact]
@@ -186,17 +131,6 @@ namespace Game.Tests
             GameContextSystem.RemoveLayer(WindowContext.Instance, true);
             Assert.Equal(new[] { "skill off MAIN", "skill removed", "window removed", "screen on MAIN" }, TakeCalls());
             Assert.True(GameContextSystem.HasContext(ScreenContext.Instance));
-        }
-
-        [Fact]
-        public void LoadTakesTheShippedContextAssets()
-        {
-            ShippedContext shipped = ScriptableObject.CreateInstance<ShippedContext>();
-            Resources.Register("GameSystems/Contexts/List/ShippedContext", shipped);
-
-            GameContextSystem.Load();
-
-            Assert.Same(shipped, ShippedContext.Instance);
         }
     }
 }

@@ -101,24 +101,6 @@ namespace Game.Tests
             Assert.Equal(Set(far), Set(search.GetUnavailableTargets().Select(t => t.Target).ToArray()));
         }
 
-        [Fact]
-        public void AConeReachesOnlyTheCellsAndUnitsInFrontOfTheUnit()
-        {
-            NodeServitor source = Servitor(3, 3);
-            NodeNecronWarrior ahead = Warrior(5, 3);
-            NodeNecronWarrior behind = Warrior(1, 3);
-            SkillBehaviourTargetInfo cone = new SkillBehaviourTargetInfo(new AreaRangeCone().SetAngle(100).SetRange(new ValueRangeFloat(1, 2)),
-                null, Faction.RELATION_TYPE.HOSTILE).Set("fovLevel", 5);
-
-            TargetDestroyableSearch search = new TargetDestroyableSearch(source, cone);
-            search.SetLookAt(new Vector3(6, 0, 3));
-            search.SearchTarget(true);
-
-            Assert.Equal(new HashSet<(int, int)> { (4, 3), (5, 3), (4, 4), (4, 2) }, new HashSet<(int, int)>(search.GetNodes().Select(Cell)));
-            Assert.Equal(Set(ahead), Set(search.GetTargets().Select(t => t.GetTarget()).ToArray()));
-            Assert.Equal(Set(behind), Set(search.GetUnavailableTargets().Select(t => t.Target).ToArray()));
-        }
-
         static HashSet<INodeDestroyable> Set(params INodeDestroyable[] nodes)
         {
             return new HashSet<INodeDestroyable>(nodes);

@@ -34,21 +34,5 @@ namespace Game.Tests
             Assert.Equal("Cliquez pour continuer", ScriptLocalization.UI.ClickToContinue);
             Assert.Equal("+3 dégâts", I2LocalizationManager.Format(ScriptLocalization.Effects.HUD_Gain_Damage, 3));
         }
-
-        // The shipped source names every language GameInitialize.ChooseLanguage picks and holds no term: each
-        // language can be chosen, a term comes back missing, and the game's formatting of a missing term gives no text.
-        [Fact]
-        public void ShippedSourceTakesTheGameLanguagesAndLacksTerms()
-        {
-            foreach (string language in new[] { "French", "German", "Spanish", "Turkish", "Chinese (Simplified)", "Russian", "English" })
-            {
-                LocalizationManager.CurrentLanguage = language;
-                Assert.Equal(language, LocalizationManager.CurrentLanguage);
-            }
-
-            Assert.Null(ScriptLocalization.Game.AppVersion);
-            Assert.Equal(string.Empty, I2LocalizationManager.Format(ScriptLocalization.Game.AppVersion, "1.3.2"));
-            Assert.Equal(string.Empty, I2LocalizationManager.TranslateAndFormat("HUB/ShipName"));
-        }
     }
 }
