@@ -134,12 +134,13 @@ namespace Game.Tests
             UIArkMechShopTroopPopup popup = Make<UIArkMechShopTroopPopup>(shop.transform);
             EnterHub();
             OpenShop();
+            shop.OpenTroops();
             Assert.Equal(UIStateButton.STATE.DISABLE, entry2.Button.state);
 
-            // The entry's button shows the popup with its troop (scene event).
-            popup.Show(entry3);
+            Click(entry3);
+            Assert.True(popup.containerGameObject.activeSelf);
             Assert.False(popup.buttonBuy.Button.interactable);
-            popup.Show(entry2);
+            Click(entry2);
             Assert.True(popup.buttonBuy.Button.interactable);
             bool bought = false;
             popup.onTroopBought = () => bought = true;
@@ -148,7 +149,7 @@ namespace Game.Tests
 
             Assert.True(tier2.IsUnlocked());
             Assert.Same(tier2.troop, Assert.Single(SaveManager.Get().dataArk.team.GetBestAvailableTroops()).baseData);
-            popup.Show(entry3);
+            Click(entry3);
             Assert.True(popup.buttonBuy.Button.interactable);
             AssertNoErrors();
         }
@@ -165,10 +166,14 @@ namespace Game.Tests
             UIArkMechShopShipPopup popup = Make<UIArkMechShopShipPopup>(shop.transform);
             EnterHub();
             OpenShop();
+            // The ship tab (its scene button); its entries start as it shows.
+            shop.OpenShip();
+            Run(1);
             int points = SaveManager.Get().dataArk.tech.additionalDeploymentPoints;
             Assert.Equal(UIStateButton.STATE.DISABLE, entry.state);
 
-            popup.Show(entry);
+            Click(entry);
+            Assert.True(popup.containerGameObject.activeSelf);
             popup.OnClickBtnBuy();
             popup.OnClickBtnBuy();
 

@@ -183,10 +183,12 @@ namespace Mechanicus.ArkMechanicus.UI {
             
             foreach (UIArkMechTechTreeTroop troopButton in GetComponentsInChildren<UIArkMechTechTreeTroop>(true)) {
                 troopButton.Refresh();
+                troopButton.onClicked = GetComponentInChildren<UIArkMechShopTroopPopup>(true).Show;
             }
             
             foreach (UIArkMechShopShipSkillButton shipSkillButton in GetComponentsInChildren<UIArkMechShopShipSkillButton>(true)) {
                 shipSkillButton.Refresh();
+                shipSkillButton.onClicked = GetComponentInChildren<UIArkMechShopShipPopup>(true).Show;
             }
             // The context is set before selecting the first object, so that controller input is
             // routed to this window.
