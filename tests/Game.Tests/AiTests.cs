@@ -20,11 +20,6 @@ using ZenveVik.Utils;
 
 namespace Game.Tests
 {
-    /// <summary>The scene binding of a xenarite techpriest.</summary>
-    public class XenariteTechpriestDataMb : EntityDataMb<NodeXenariteTechpriest, XenariteTechpriest>
-    {
-    }
-
     /// <summary>
     /// The minds of the enemy units: behaviour trees made of the game's own tasks (gather the target actions, select
     /// one, act with a skill), as the unit's tree asset holds them, run on units of a small battle.
@@ -340,8 +335,8 @@ namespace Game.Tests
         {
             XenariteTechpriestDataBase hacker = BattleBuilder.UnitData<XenariteTechpriestDataBase>("Hacker", 8, 1, 3, 0, Gauss(3f));
             hacker.info = BattleBuilder.Asset<TechpriestInfo>("Look");
-            battle.AddEnemy<NodeXenariteTechpriest, XenariteTechpriest, XenariteTechpriestDataMb, XenariteTechpriestDataBase>(new XenariteTechpriest(), hacker, 4, 4);
             Start((techpriest, 0, 0));
+            battle.SpawnEnemy<NodeXenariteTechpriest>(new XenariteTechpriest(), hacker, 4, 4);
             NodeTacticalPointNecronArchive poor = Archive(4, 6, 1);
             NodeTacticalPointNecronArchive rich = Archive(6, 4, 3);
             Archive(4, 2, 0);

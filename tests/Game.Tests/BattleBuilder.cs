@@ -325,6 +325,24 @@ namespace Game.Tests
             return AddEnemy<NodeNecronWarrior, NecronWarrior, NecronWarriorDataMb, NecronDataBase>(new NecronWarrior(), data, x, z);
         }
 
+        /// <summary>
+        /// An enemy unit brought into the battle as the game spawns one (a reinforcement): from
+        /// the prefab its data carries, by TaskEntitySpawnFactory on the cell.
+        /// </summary>
+        public void SpawnEnemy<TNode>(IEntity entity, EntityControllableDataBase data, int x, int z) where TNode : Component
+        {
+            GameObject prefab = new GameObject(data.name);
+            prefab.transform.SetParent(prefabs.transform, false);
+            prefab.AddComponent<Node>();
+            prefab.AddComponent<UniqueId>();
+            AddModel(prefab);
+            SetSide(prefab.AddComponent<TNode>(), Necron);
+            prefab.AddComponent<BehaviorTree>().StartWhenEnabled = false;
+            data.prefabEntity = prefab;
+            entity.RefData = data;
+            Run(new TaskEntitySpawnFactory(entity, Cell(x, z)));
+        }
+
         /// <summary>A necron archive of the room holding cognition points, on the cell.</summary>
         public NodeTacticalPointNecronArchive AddArchive(int points, int x, int z)
         {

@@ -12,20 +12,10 @@ using ZenveVik.Engine3D;
 
 namespace Game.Tests
 {
-    /// <summary>The scene binding of a servitor, as a level or a spawned prefab holds it.</summary>
-    public class ServitorDataMb : EntityDataMb<NodeServitor, Servitor>
-    {
-    }
-
-    /// <summary>The scene binding of a necron warrior.</summary>
-    public class NecronWarriorDataMb : EntityDataMb<NodeNecronWarrior, NecronWarrior>
-    {
-    }
-
     /// <summary>
     /// Builds the objects of the dungeon's scenes for the model tests: sides, unit data assets and
     /// units put together as a prefab holds them (a model renderer, a Node, the unit's node
-    /// component, its data binding) and readied by the game's TaskObjectInitialize; runs tasks through the blackbox.
+    /// component, the game's data binding of its kind if any) and readied by the game's TaskObjectInitialize; runs tasks through the blackbox.
     /// </summary>
     public static class DungeonUnits
     {
@@ -65,9 +55,18 @@ namespace Game.Tests
             return data;
         }
 
+        /// <summary>
+        /// A servitor, which no scene binding holds: its entity is bound to the woken object, then the
+        /// object is readied, as a spawn does.
+        /// </summary>
         public static NodeServitor Servitor(ServitorDataBase data, Player player, Vector3 position)
         {
-            return Unit<NodeServitor, Servitor, ServitorDataMb>(data, player, position);
+            NodeServitor node = UnitObject<NodeServitor>(data, player, position, 1);
+            IEntity entity = new Servitor();
+            entity.RefData = data;
+            entity.Setup(node.gameObject);
+            Run(new TaskObjectInitialize(node.gameObject));
+            return node;
         }
 
         public static NodeNecronWarrior NecronWarrior(NecronDataBase data, Player player, Vector3 position, int size = 1)
@@ -91,12 +90,24 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// A unit object as its prefab holds it, readied the way a spawn or a level start does.
+        /// A unit object as its prefab holds it, with the game's scene binding of its kind, readied
+        /// the way a level start does.
         /// </summary>
         public static TNode Unit<TNode, TEntity, TDataMb>(EntityDataBase data, Player player, Vector3 position, int size = 1)
             where TNode : MonoBehaviour, INode
             where TEntity : class, IEntity, new()
             where TDataMb : EntityDataMb<TNode, TEntity>
+        {
+            TNode node = UnitObject<TNode>(data, player, position, size);
+            TEntity entity = new TEntity();
+            entity.RefData = data;
+            node.gameObject.AddComponent<TDataMb>().entity = entity;
+            Run(new TaskObjectInitialize(node.gameObject));
+            return node;
+        }
+
+        /// <summary>The woken object of a unit as its prefab holds it: a model renderer, a Node, the unit's node component.</summary>
+        static TNode UnitObject<TNode>(EntityDataBase data, Player player, Vector3 position, int size) where TNode : MonoBehaviour, INode
         {
             GameObject go = new GameObject(data.name);
             go.SetActive(false);
@@ -104,13 +115,9 @@ namespace Game.Tests
             go.AddComponent<NodeRenderer3D>();
             go.AddComponent<Node>().size = size;
             TNode node = go.AddComponent<TNode>();
-            TEntity entity = new TEntity();
-            entity.RefData = data;
-            go.AddComponent<TDataMb>().entity = entity;
             // The side is set on the unit's data in the prefab.
             node.Data.Set("player", player);
             go.SetActive(true);
-            Run(new TaskObjectInitialize(go));
             return node;
         }
 
