@@ -81,7 +81,8 @@ namespace Game.Tests
             Assert.Equal(12 - 3, Life(techpriest));
             Assert.Equal(1, ((INodeBuffable) Tp).GetBuffs().Gets<BuffSicarianRustalkerDamageUpAfterAttack>().Single().damageBonus);
 
-            // The stack adds to the next shot, which kills: one kill, one cognition point.
+            // The stack adds to the next turn's shot, which kills: one kill, one cognition point.
+            battle.EndTurn();
             Shoot(2, 1);
             Assert.Null(BattleBuilder.Unit(weak));
             Assert.Equal(12 - 6, Life(techpriest));

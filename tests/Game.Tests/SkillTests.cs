@@ -11,6 +11,7 @@ using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
+using Mechanicus.Dungeon.UI;
 using UnityEngine;
 using Xunit;
 using Xunit.Abstractions;
@@ -124,6 +125,42 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ButtonRefusesASkillWithoutItsCognitionOrOnceTheTurnsActionIsSpent()
+        {
+            I2.Loc.LocalizationManager.LoadSource("Key,Type,Desc,English\nUI/ErrorNotEnoughCognition,Text,,Not enough cognition\n");
+            Skill lance = BattleBuilder.AttackSkill("Lance", 3f, 3, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute),
+                new SkillBehaviourTacticalPointCost(2));
+            Skill shot = BattleBuilder.AttackSkill("Shot", 3f, 3, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute));
+            AddTechpriest(lance, shot);
+            NecronDataBase warrior = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 12, 5, 3), 2, 2);
+            battle.Launch(cognition: 1);
+            battle.Deploy(techpriest, 0, 0);
+            battle.StartBattle();
+            INodeControllable tp = BattleBuilder.Unit(techpriest);
+
+            // One point held for two: the message, no aim, nothing spent.
+            battle.ClickSkill(tp, lance);
+            Assert.Equal("Not enough cognition", UIManager.GetUI<UIErrorMessage>().GetComponentInChildren<TMPro.TextMeshProUGUI>(true).text);
+            Assert.Null(BlackboxManager.GetSubTask<TaskSkillAttackSingleTargetPrepare>());
+            battle.ClickCell(2, 2);
+            BattleBuilder.Settle();
+            Assert.Equal(12, Life(warrior));
+            Assert.Equal(1, DungeonManager.GetMechanicus().data.tacticalPoint);
+
+            // The turn's action spent, a second attack is refused.
+            battle.ClickSkill(tp, shot);
+            battle.ClickCell(2, 2);
+            BattleBuilder.PlayStrike(tp);
+            Assert.Equal(9, Life(warrior));
+            battle.ClickSkill(tp, shot);
+            Assert.Null(BlackboxManager.GetSubTask<TaskSkillAttackSingleTargetPrepare>());
+            battle.ClickCell(2, 2);
+            BattleBuilder.PlayStrike(tp);
+            Assert.Equal(9, Life(warrior));
+            Assert.IsType<TaskINodeControllableControlMe>(BlackboxManager.GetCurrentTask());
+        }
+
+        [Fact]
         public void KillRemovesTheUnitOrKnocksOutAReviverThatRisesAfterItsCountdown()
         {
             Skill blast = BattleBuilder.AttackSkill("Blast", 3f, 20, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute));
@@ -140,15 +177,10 @@ namespace Game.Tests
             INodeDestroyable victim = (INodeDestroyable) BattleBuilder.Unit(flayed);
 
             battle.ClickSkill(tp, blast);
-            battle.ClickCell(2, 1);
-            BattleBuilder.PlayStrike(tp);
-            battle.ClickSkill(tp, blast);
             battle.ClickCell(2, 2);
             BattleBuilder.PlayStrike(tp);
 
-            // The flayed one is gone; the warrior lies on its cell, its turn kept, counting down.
-            Assert.Null(BattleBuilder.Unit(flayed));
-            Assert.Empty(battle.Turns.GetTurnEntities(victim));
+            // The warrior lies on its cell, its turn kept, counting down.
             Assert.True(reviver.GetLife().IsDead());
             Assert.Same(battle.GridNode(2, 2), reviver.GridNode);
             Assert.Single(battle.Turns.GetTurnEntities(reviver));
@@ -156,6 +188,14 @@ namespace Game.Tests
 
             battle.EndTurn();
             Assert.Equal(2, reviver.ReviveCountdown);
+
+            // The next turn's action: the flayed one is gone.
+            battle.ClickSkill(tp, blast);
+            battle.ClickCell(2, 1);
+            BattleBuilder.PlayStrike(tp);
+            Assert.Null(BattleBuilder.Unit(flayed));
+            Assert.Empty(battle.Turns.GetTurnEntities(victim));
+
             battle.EndTurn();
             Assert.True(reviver.GetLife().IsDead());
             // Its third turn down, it rises.
@@ -167,13 +207,20 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ConeAndLineHitWhatTheirShapeReachesWithDodgeAsTheAttributesSay()
+        public void ConeLineAndBlastHitWhatTheirShapeReachesWithDodgeAsTheAttributesSay()
         {
             Skill flamer = BattleBuilder.AttackSkill("Flamer", new AreaRangeCone().SetAngle(60f).SetRange(new ValueRangeFloat(0f, 4f)), 2,
                 typeof(TaskSkillCognisFlamerPrepare), typeof(TaskSkillAttackConeAreaTargetMultiProjectilesExecute));
             Skill atomiser = BattleBuilder.AttackSkill("Atomiser", 6f, 3, typeof(TaskSkillSolarAtomiserPrepare), typeof(TaskSkillSolarAtomiserExecute));
             Skill shot = BattleBuilder.AttackSkill("Shot", 6f, 3, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute));
-            AddTechpriest(flamer, atomiser, shot);
+            Skill blast = BattleBuilder.SkillAsset("Blast", new SkillBehaviourType(SkillBehaviourType.TYPE.ACTION, SkillBehaviourType.TYPE.ATTACK_RANGE),
+                new SkillBehaviourTarget().Set("infos", new List<SkillBehaviourTargetInfo>
+                {
+                    Targets(new AreaRangeCircle().SetRange(new ValueRangeFloat(0f, 6f)), 3, Faction.RELATION_TYPE.HOSTILE),
+                    Targets(new AreaRangeCircle().SetRange(new ValueRangeFloat(0f, 1.5f)), 1, Faction.RELATION_TYPE.HOSTILE)
+                }),
+                new SkillBehaviourTask(new TaskSkillAttackSingleTargetCircleAreaPrepare(), new TaskSkillAttackSingleTargetExecute()));
+            AddTechpriest(flamer, atomiser, shot, blast);
             NecronDataBase ahead = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Ahead", 8, 5, 3), 2, 0);
             NecronDataBase aside = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Aside", 8, 5, 3), 3, 1);
             NecronDataBase dodger = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Dodger", 8, 5, 3), 0, 3);
@@ -191,16 +238,25 @@ namespace Game.Tests
             Assert.Equal(new[] { 6, 6, 8, 8 }, new[] { Life(ahead), Life(aside), Life(dodger), Life(behind) });
 
             // The beam up the column goes through both; the first one dodges.
+            battle.EndTurn();
             battle.ClickSkill(tp, atomiser);
             battle.ClickCell(0, 6);
             BattleBuilder.PlayStrike(tp);
             Assert.Equal(new[] { 6, 6, 8, 5 }, new[] { Life(ahead), Life(aside), Life(dodger), Life(behind) });
 
             // A single shot passes over the one in front.
+            battle.EndTurn();
             battle.ClickSkill(tp, shot);
             battle.ClickCell(0, 5);
             BattleBuilder.PlayStrike(tp);
             Assert.Equal(2, Life(behind));
+
+            // The blast also strikes the one beside its target.
+            battle.EndTurn();
+            battle.ClickSkill(tp, blast);
+            battle.ClickCell(2, 0);
+            BattleBuilder.PlayStrike(tp);
+            Assert.Equal(new[] { 3, 5, 8, 2 }, new[] { Life(ahead), Life(aside), Life(dodger), Life(behind) });
         }
 
         [Fact]
@@ -234,7 +290,10 @@ namespace Game.Tests
             BattleBuilder.PlayStrike(tp);
             Assert.Equal(new[] { 5, 7, 8 }, new[] { Life(main), Life(behind), Life(aside) });
 
-            // The vanguard fires on the order, at no cost of its own.
+            // On the next turn (the vanguard's passed), the vanguard fires on the order, at no cost
+            // of its own.
+            battle.EndTurn();
+            battle.EndTurn();
             battle.ClickSkill(tp, command);
             battle.ClickCell(2, 3);
             BattleBuilder.PlayStrike(BattleBuilder.Unit(vanguard));

@@ -9,7 +9,8 @@ namespace Mechanicus.Dungeon.Helpers
     public static class SearchISkillConstraints
     {
         /// <summary>
-        /// The skill is enabled on its owner and nothing stops its use now, costs aside.
+        /// The skill is enabled on its owner and nothing stops its use now, its action and costs
+        /// included.
         /// </summary>
         public static bool Usable(ISkill skill)
         {
@@ -24,15 +25,7 @@ namespace Mechanicus.Dungeon.Helpers
                 return false;
             }
 
-            return skill.GetInfo().CanUse() == ActionErrorConfig.ERROR.NONE;
-        }
-
-        /// <summary>
-        /// Usable, and its costs can be paid now.
-        /// </summary>
-        public static bool Executable(ISkill skill)
-        {
-            return Usable(skill) && skill.GetInfo().CanExecute() == ActionErrorConfig.ERROR.NONE;
+            return skill.GetInfo().CanExecute() == ActionErrorConfig.ERROR.NONE;
         }
     }
 }

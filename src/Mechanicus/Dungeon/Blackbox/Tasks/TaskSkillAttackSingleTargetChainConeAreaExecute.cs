@@ -43,10 +43,8 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
             this.search = search;
         }
 
-        protected override IEnumerator Attack(TargetDestroyableInfo target)
+        protected override IEnumerator AttackOthers(TargetDestroyableInfo target)
         {
-            yield return base.Attack(target);
-
             Vector3 start = target.GetTargetPoint();
             for (int i = 0; i < targets.Count; i++)
             {

@@ -19,13 +19,14 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
     /// <summary>
     /// Execute phase of an attack on one target: after the skill is spent, the attacker faces the
     /// target and plays its attack, the hit events are passed on to the target, the hit lands
-    /// (pushing the target back when the skill has a push back), then the attack is closed and
-    /// the attack triggers of the attacker's buffs run.
+    /// (pushing the target back when the skill has a push back), the other targets of the attack
+    /// are struck, then the attack is closed and the attack triggers of the attacker's buffs run.
     /// </summary>
     public class TaskSkillAttackSingleTargetExecute : TaskINodeSkillableSkillExecute, ITaskNodeSkillableSkillAttack
     {
         /// <summary>
-        /// The first target is the main one; subclasses may use the others.
+        /// The first target is the main one; the others (the units of a blast's circle) are struck
+        /// by the same attack.
         /// </summary>
         protected readonly List<TargetDestroyableInfo> targets = new List<TargetDestroyableInfo>();
 
@@ -95,6 +96,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 
             yield return BeginAttack(target);
             yield return Attack(target);
+            yield return AttackOthers(target);
             yield return EndAttack();
         }
 
@@ -139,6 +141,24 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
             if (IsRangeAttack())
             {
                 AppendStep(new StepINodeAnimateStateFactory(item, NodeConfig.TRIGGER.Attack_Range_End, true));
+            }
+        }
+
+        /// <summary>
+        /// Each other living target gets the hit events and its own hit.
+        /// </summary>
+        protected virtual IEnumerator AttackOthers(TargetDestroyableInfo target)
+        {
+            foreach (TargetDestroyableInfo other in targets)
+            {
+                if (other == target || other.GetTarget() == null || SearchAllConstraints.Dead(other.GetTarget()))
+                {
+                    continue;
+                }
+
+                AppendStep(new StepNodeTriggerEvent(other.GetTarget().Get(), NodeConfig.EVENT.Attack_Hit));
+                AppendStep(new StepNodeTriggerEvent(other.GetTarget().Get(), NodeConfig.EVENT.Attack_Hit_End));
+                yield return Hit(other, GetHitInfo(other));
             }
         }
 
