@@ -6,6 +6,7 @@ using Mechanicus.Config;
 using Mechanicus.Cutscenes;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Level;
+using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Input;
 using Mechanicus.Dungeon.UI;
 using UnityEngine;
@@ -65,6 +66,9 @@ namespace Game.Tests
             UIExploEvent.isDisplayed = false;
             StoryManager.isDisplayed = false;
             InputInterpreterGamepadCamera.cameraContainer = null;
+            ControllerManager.ClearControllerTypeChangeEvent();
+            typeof(ControllerManager).GetField("overridedType", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            typeof(ControllerManager).GetField("type", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, ControllerManager.CONTROLLER_TYPE.MOUSE);
             SequenceClipIntroSequence.musicCinematicTxt = null;
             SequenceClipIntroSequence.musicCinematicTxtLoop = null;
             typeof(GameStateConfig).GetField("current", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);

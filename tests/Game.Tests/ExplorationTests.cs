@@ -10,12 +10,14 @@ using Mechanicus.Data.Entities;
 using Mechanicus.Data.Missions;
 using Mechanicus.Dungeon.Blackbox;
 using Mechanicus.Dungeon.Blackbox.Tasks;
+using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Level.Battles;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Input;
 using Mechanicus.Saves;
+using Rewired.Integration.UnityUI;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -94,6 +96,30 @@ namespace Game.Tests
             InputEvents.OnEventTriggered.Dispatch(scene.DoorTo(start));
             Assert.True(scene.RunUntilIdle());
             Assert.Same(start, scene.CurrentRoom);
+            Assert.Equal(2, DungeonManager.dungeonAwakeGauge.GetAwakeValue());
+        }
+
+        [Fact]
+        public void TheGamepadsRoomMoveTakesTheDoorToTheHighlightedRoom()
+        {
+            // The main menu locks the controller the expedition is played with: a gamepad.
+            GameObject input = new GameObject("EventSystem");
+            input.SetActive(false);
+            ControllerManager controllers = input.AddComponent<ControllerManager>().Set("standaloneInputModule", input.AddComponent<RewiredStandaloneInputModule>());
+            input.SetActive(true);
+            controllers.SetOverrideControllerType(ControllerManager.CONTROLLER_TYPE.GAMEPAD);
+            scene.Deploy(scene.NewMission(scene.NewDialogEvent("Goal")), scene.NewRanger(10));
+            scene.Enter();
+            RoomTile start = scene.CurrentRoom;
+
+            InputManager.TriggerInputAction(InputEnum.RAW.RIGHT_SHOULDER_1, false);
+            RoomTile next = Assert.Single(DungeonManager.map.GetRoomTiles(), room => room.IsHovered());
+            Assert.True(next.IsConnectedTo(start));
+            InputManager.TriggerInputAction(InputEnum.RAW.ACTION_TOP_ROW_1, false);
+            Assert.True(scene.RunUntilIdle());
+
+            scene.AssertNoFaults();
+            Assert.Same(next, scene.CurrentRoom);
             Assert.Equal(2, DungeonManager.dungeonAwakeGauge.GetAwakeValue());
         }
 

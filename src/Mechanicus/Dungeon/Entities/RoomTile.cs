@@ -7,6 +7,7 @@ using Mechanicus.Data.Missions;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Data.Level;
+using Mechanicus.Dungeon.Input;
 using UnityEngine;
 
 namespace Mechanicus.Dungeon.Entities
@@ -43,7 +44,6 @@ namespace Mechanicus.Dungeon.Entities
 		private bool visited;
 		private bool current;
 		private bool hovered;
-		private bool selected;
 
 		#region Setup
 		/// <summary>
@@ -498,7 +498,6 @@ namespace Mechanicus.Dungeon.Entities
 		{
 			this.displayed = false;
 			this.hovered = false;
-			this.selected = false;
 		}
 
 		public bool IsDisplayed()
@@ -549,22 +548,30 @@ namespace Mechanicus.Dungeon.Entities
 		public void OnRoomExit()
 		{
 			this.hovered = false;
-			this.selected = false;
 		}
 
+		/// <summary>
+		/// The gamepad's room move: the squad takes the door of its room that leads here, as a click
+		/// on that door does. A room it cannot reach is left alone.
+		/// </summary>
 		public void OnRoomSelected()
 		{
-			this.selected = true;
+			if (!CanInteract())
+			{
+				return;
+			}
+
+			RoomTile current = this.map.GetRoom(DungeonManager.GetMechanicus().data.room);
+			INodeDungeonEventDoor door = current.GetNodeEventsDoor().FirstOrDefault(d => d.GetRoom1() == GetPosition() || d.GetRoom2() == GetPosition());
+			if (door != null)
+			{
+				InputEvents.OnEventTriggered.Dispatch(door);
+			}
 		}
 
 		public bool IsHovered()
 		{
 			return this.hovered;
-		}
-
-		public bool IsSelected()
-		{
-			return this.selected;
 		}
 		#endregion
 
