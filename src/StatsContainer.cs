@@ -3,14 +3,15 @@ using System.Collections.Generic;
 using Mechanicus.Data.Constants;
 using Mechanicus.Data.Entities;
 using Mechanicus.Dungeon.Blackbox.Tasks;
+using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
 using UnityEngine;
 
 /// <summary>
 /// Statistics of one player over a mission, then summed over the campaign with +. While
-/// listening it counts the kills and losses of its player's side; the time and clicks are counted
-/// by Update, the other values by the Add methods.
+/// listening it counts the turns, attacks, kills and losses of its player's side; the time and
+/// clicks are counted by Update, the other values by the Add methods.
 /// </summary>
 [Serializable]
 public class StatsContainer
@@ -70,6 +71,8 @@ public class StatsContainer
         }
 
         TaskINodeSkillableKill.OnExecute += OnKill;
+        TaskNodeBattleTurnBegin.OnExecute += OnTurnBegin;
+        TaskINodeSkillableAttackEnded.OnExecute += OnAttackEnded;
         listening = true;
     }
 
@@ -81,6 +84,8 @@ public class StatsContainer
         }
 
         TaskINodeSkillableKill.OnExecute -= OnKill;
+        TaskNodeBattleTurnBegin.OnExecute -= OnTurnBegin;
+        TaskINodeSkillableAttackEnded.OnExecute -= OnAttackEnded;
         listening = false;
     }
 
@@ -133,9 +138,31 @@ public class StatsContainer
         }
     }
 
-    private bool IsOwnUnit(INodeDestroyable target)
+    /// <summary>
+    /// Each turn this player's side begins in battle counts as played.
+    /// </summary>
+    private void OnTurnBegin(NodePlayer nodePlayer)
     {
-        INodePlayer owned = target as INodePlayer;
+        if (IsOwnUnit(nodePlayer))
+        {
+            AddPlayedTurn();
+        }
+    }
+
+    /// <summary>
+    /// An attack of a unit of this player's side counts with the damage kind of its skill.
+    /// </summary>
+    private void OnAttackEnded(INodeSkillable attacker, ISkill skill)
+    {
+        if (skill != null && IsOwnUnit(attacker))
+        {
+            AddAttack(skill.GetDamageType());
+        }
+    }
+
+    private bool IsOwnUnit(object node)
+    {
+        INodePlayer owned = node as INodePlayer;
         if (player == null || owned == null)
         {
             return false;
@@ -146,11 +173,6 @@ public class StatsContainer
 
     // -----------------------------------------------------------------------------------------------------------------
     // --- Recording
-
-    public void AddClick()
-    {
-        clicks++;
-    }
 
     public void AddSteps(float distance)
     {
@@ -200,12 +222,6 @@ public class StatsContainer
     public void AddDeath()
     {
         deaths++;
-    }
-
-    public void AddKill(EntityDataBase.TYPE type)
-    {
-        kills++;
-        necronsKilled.Add(type);
     }
 
     public int GetAttacksDone(DamageConstant.DAMAGE_TYPE damageType)

@@ -5,8 +5,8 @@ using Mechanicus.Dungeon.Helpers;
 
 /// <summary>
 /// Lifetime statistics of one techpriest, shown on its sheet. While listening to its node it
-/// counts the enemies that node kills and its own deaths; the other values are recorded by the
-/// Add methods.
+/// counts the enemies that node kills, its own deaths and the attacks it dodges; the other values
+/// are recorded by the Add methods.
 /// </summary>
 [Serializable]
 public class TechpriestStatsContainer
@@ -50,6 +50,8 @@ public class TechpriestStatsContainer
 
         this.node = node;
         TaskINodeSkillableKill.OnExecute += OnKill;
+        TaskINodeSkillableHit.OnExecute += OnHit;
+        TaskINodePushBack.OnExecute += OnHit;
     }
 
     public void Unlisten()
@@ -60,6 +62,8 @@ public class TechpriestStatsContainer
         }
 
         TaskINodeSkillableKill.OnExecute -= OnKill;
+        TaskINodeSkillableHit.OnExecute -= OnHit;
+        TaskINodePushBack.OnExecute -= OnHit;
         node = null;
     }
 
@@ -84,6 +88,17 @@ public class TechpriestStatsContainer
         else if (ReferenceEquals(source, node))
         {
             statEnemiesKilled++;
+        }
+    }
+
+    /// <summary>
+    /// A hit on this node that missed is a dodge.
+    /// </summary>
+    private void OnHit(IHitInfo hitInfo)
+    {
+        if (!hitInfo.HasHit() && ReferenceEquals(hitInfo.GetInfo().GetTarget(), node))
+        {
+            AddDodgeAttack();
         }
     }
 
@@ -113,11 +128,6 @@ public class TechpriestStatsContainer
         statCriticalAttacks++;
     }
 
-    public void AddEnemyKilled()
-    {
-        statEnemiesKilled++;
-    }
-
     /// <summary>
     /// Adds walked distance; statFoot grows by whole units, the rest is kept for the next call.
     /// </summary>
@@ -140,11 +150,6 @@ public class TechpriestStatsContainer
         {
             statDamageSuffered += value;
         }
-    }
-
-    public void AddDeath()
-    {
-        statDeath++;
     }
 
     public void AddCPExtracted(int value)

@@ -7,14 +7,19 @@ using Mechanicus.ArkMechanicus.UI;
 using Mechanicus.Config;
 using Mechanicus.Contexts;
 using Mechanicus.Data.Canticles;
+using Mechanicus.Data.Entities;
 using Mechanicus.Data.Missions;
+using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Data.Level;
+using Mechanicus.Dungeon.Data.Skills;
+using Mechanicus.Dungeon.Entities;
 using Mechanicus.Game;
 using Mechanicus.Saves;
 using Mechanicus.UI.Window;
 using TMPro;
 using UnityEngine;
 using Xunit;
+using ZenveVik.AssetLibrary;
 using ZenveVik.GameSystems.Contexts;
 
 namespace Game.Tests
@@ -205,11 +210,34 @@ namespace Game.Tests
         [Fact]
         public void ACanticleWhoseGoalTheMissionReachedIsGivenAndAnnounced()
         {
-            Canticle fury = AttackCanticle("LitanyOfFury", 4);
+            Canticle fury = AttackCanticle("LitanyOfFury", 3);
             Library.canticleConfig.GetAllCanticles().Add(fury);
+            using BattleBuilder battle = new BattleBuilder();
+            // What the game keeps loaded from scene to scene: the loading screen and the event system.
+            Object.DontDestroyOnLoad(Mechanicus.Dungeon.UI.UILoading.Instance.gameObject);
+            Object.DontDestroyOnLoad(UnityEngine.EventSystems.EventSystem.current.gameObject);
+            // The campaign runs on the hub's library; MissionOne was deployed.
+            AssetLibrary.Register(Library);
             SaveState save = NewGame();
-            Deployment deployment = ReturnFromMissionOne(save, MissionData.MISSION_STATE.SUCCESS, 0, false, false);
-            deployment.stats.attacksDone[Mechanicus.Data.Constants.DamageConstant.DAMAGE_TYPE.HEALTH_PHYSICAL] = 4;
+            save.dataArk.currentDeployment = new Deployment(new List<EntityData>(save.dataArk.team.techpriestsData), new List<Canticle>(), MissionOne);
+
+            // In the mission's battle the techpriest makes three physical attacks; then the mission ends and the squad
+            // goes back to the ark.
+            Skill shot = BattleBuilder.AttackSkill("Shot", 5f, 1, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute));
+            TechpriestDataBase techpriest = battle.AddSquad<NodeTechpriest, TechpriestDataBase>(BattleBuilder.Techpriest("Tp", skills: shot));
+            battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 20, 1, 3), 2, 2);
+            battle.Launch();
+            battle.Deploy(techpriest, 0, 0);
+            battle.StartBattle();
+            INodeControllable tp = BattleBuilder.Unit(techpriest);
+            for (int i = 0; i < 3; i++)
+            {
+                battle.ClickSkill(tp, shot);
+                battle.ClickCell(2, 2);
+                BattleBuilder.PlayStrike(tp);
+            }
+            BattleBuilder.Run(new TaskExploGoToArkMechanicus(MissionData.MISSION_STATE.SUCCESS));
+            Assert.True(RunUntil(() => GameStateConfig.Current == GameStateConfig.meta));
 
             EnterHubAfterIntro(save);
             UIArkMechRewardWindow rewardWindow = UIArkMechanicusWindow.GetWindow<UIArkMechRewardWindow>();

@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using BehaviorDesigner.Runtime;
+using BehaviorDesigner.Runtime.Mechanicus;
+using Mechanicus.Data.Constants;
 using Mechanicus.Data.Entities;
 using Mechanicus.Data.Missions;
 using Mechanicus.Dungeon.Blackbox;
@@ -20,7 +23,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// A battle from its launch in the room to its end: deployment, the turn order, ending and
-    /// delaying a turn, the end of a full turn and its cognition collection, victory and defeat.
+    /// delaying a turn, the end of a full turn and its cognition collection, victory and defeat, and
+    /// what the statistics of the mission count.
     /// </summary>
     public class BattleTurnTests : EngineTest, System.IDisposable
     {
@@ -199,6 +203,53 @@ namespace Game.Tests
             battle.EndTurn();
             Assert.Equal(4, DungeonManager.GetMechanicus().data.tacticalPoint);
             Assert.Equal(1, near.GetTacticalPoint());
+        }
+
+        [Fact]
+        public void TheMissionCountsTheTurnsAndAttacksOfThePlayersSideAndATechpriestItsDodges()
+        {
+            Skill shot = BattleBuilder.AttackSkill("Shot", 5f, 1, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute),
+                new SkillBehaviourTag(SkillBehaviourTag.TAG.BASE_ATTACK));
+            AddTechpriest(data => data.dodgeRate = 100f, shot);
+            NecronDataBase warrior = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 20, 1, 3, 0, shot), 2, 2);
+            battle.Launch();
+            battle.Deploy(techpriest, 0, 0);
+            battle.StartBattle();
+            INodeControllable tp = BattleBuilder.Unit(techpriest);
+            INodeControllable enemy = BattleBuilder.Unit(warrior);
+            // The warrior's mind shoots the closest enemy, then ends its turn.
+            SharedListTargetAction targets = new SharedListTargetAction { Name = "Targets" };
+            SharedTargetAction selected = new SharedTargetAction { Name = "Selected" };
+            BehaviorDesigner.Runtime.Tasks.Sequence mind = new BehaviorDesigner.Runtime.Tasks.Sequence();
+            mind.AddChild(new GetTargetsInRangeSkill { skillTag = SkillBehaviourTag.TAG.BASE_ATTACK, sharedTargetActions = targets });
+            mind.AddChild(new SelectClosestTarget { sharedTargetActions = targets, sharedTargetActionSelected = selected });
+            mind.AddChild(new ActionSkillAttack { skillTag = SkillBehaviourTag.TAG.BASE_ATTACK, sharedTargetAction = selected });
+            mind.AddChild(new ActionINodeControllableEndTurn());
+            ((Component) enemy.Get()).GetComponent<BehaviorTree>().RootTask = mind;
+
+            Shoot(tp, shot);
+            Shoot(tp, shot);
+            // The warrior shoots back on its turn; the techpriest dodges.
+            battle.EndTurn();
+            Assert.True(BattleBuilder.Until(() => battle.Current == enemy));
+            EngineLoop.Run(30);
+            BattleBuilder.PlayStrike(enemy);
+            Assert.True(BattleBuilder.Until(() => battle.Current == tp));
+            Shoot(tp, shot);
+
+            StatsContainer stats = DungeonManager.GetMechanicus().data.statistics;
+            Assert.Equal(2, stats.playedTurns);
+            Assert.Equal(3, stats.attacks);
+            Assert.Equal(3, stats.attacksDone[DamageConstant.DAMAGE_TYPE.HEALTH_PHYSICAL]);
+            Assert.Equal(12, ((INodeDestroyable) tp).GetLife().Get(EntityLife.TYPE.HEALTH));
+            Assert.Equal(1, ((NodeTechpriest) tp).data.statistics.statDodgeAttack);
+        }
+
+        void Shoot(INodeControllable unit, Skill skill)
+        {
+            battle.ClickSkill(unit, skill);
+            battle.ClickCell(2, 2);
+            BattleBuilder.PlayStrike(unit);
         }
 
         IEnumerable<INodeControllable> Order()

@@ -8,6 +8,7 @@ using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Input;
 using Mechanicus.Dungeon.UI;
+using Mechanicus.Saves;
 using UnityEngine;
 using Xunit;
 using ZenveVik.AssetLibrary;
@@ -43,7 +44,7 @@ namespace Game.Tests
         /// <summary>
         /// The state the game keeps in static members, forgotten as by a fresh start (the engine's objects
         /// themselves go with EngineLoop.Reset): libraries, searches, the dungeon and battle, contexts, input,
-        /// and the interface panels published by their scenes.
+        /// the save database and the interface panels published by their scenes.
         /// </summary>
         static void ResetGameState()
         {
@@ -68,6 +69,7 @@ namespace Game.Tests
             SequenceClipIntroSequence.musicCinematicTxt = null;
             SequenceClipIntroSequence.musicCinematicTxtLoop = null;
             typeof(GameStateConfig).GetField("current", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            typeof(SaveDataBaseObject).GetField("Instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             typeof(SequenceClip<IntroSequence>).GetField("canSkipIntroduction", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
             typeof(SequenceClip<IntroSequence>).GetField("canSkip", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
         }

@@ -59,10 +59,7 @@ namespace Game.Tests
             Library<MechanicusLibrary>(("necronsConfig", necrons));
             Deployment deployment = new Deployment(null, null, null);
 
-            deployment.stats.AddKill(EntityDataBase.TYPE.NECRON_WARRIOR);
-            deployment.stats.AddKill(EntityDataBase.TYPE.NECRON_LORD);
-            deployment.stats.AddKill(EntityDataBase.TYPE.NECRON_WARRIOR);
-            deployment.stats.AddKill(EntityDataBase.TYPE.NECRON_FLAYED_ONE);
+            deployment.stats.necronsKilled.AddRange(new[] { EntityDataBase.TYPE.NECRON_WARRIOR, EntityDataBase.TYPE.NECRON_LORD, EntityDataBase.TYPE.NECRON_WARRIOR, EntityDataBase.TYPE.NECRON_FLAYED_ONE });
 
             Assert.Equal(30, deployment.GetNecronsReward());
             Assert.Same(necrons.configs[EntityDataBase.TYPE.NECRON_LORD], AssetLibrary.Get<MechanicusLibrary>().necronsConfig.GetConfig(EntityDataBase.TYPE.NECRON_LORD));

@@ -43,6 +43,11 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
         /// </summary>
         protected List<GridNode> path = new List<GridNode>();
 
+        /// <summary>
+        /// Raised with the hit info of every push that reaches a standing node, landed or dodged.
+        /// </summary>
+        public static event Action<IHitInfo> OnExecute;
+
         protected TaskINodePushBack(
             INodeDestroyable node,
             INode nodePusher,
@@ -84,6 +89,8 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
             {
                 yield break;
             }
+
+            OnExecute?.Invoke(hitInfo);
 
             if (!hitInfo.HasHit())
             {

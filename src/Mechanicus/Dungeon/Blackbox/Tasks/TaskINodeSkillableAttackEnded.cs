@@ -15,6 +15,11 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks {
 	public class TaskINodeSkillableAttackEnded : TaskItem<INodeSkillable> {
 		private ISkill skill;
 
+		/// <summary>
+		/// Raised with the attacker and its skill once the attack is recorded as ended.
+		/// </summary>
+		public static event System.Action<INodeSkillable, ISkill> OnExecute;
+
 		public TaskINodeSkillableAttackEnded(INodeSkillable nodeSkillable, ISkill skill) : base(nodeSkillable) {
 			this.skill = skill;
 		}
@@ -32,6 +37,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks {
 			// Recorded before the refresh, so the AFTER_ACTION pass already sees the attack as
 			// finished.
 			AddAction(new ActionINodeAttackEnded(item));
+			OnExecute?.Invoke(item, skill);
 			yield return Execute(new TaskBattleGlobalRefresh(TaskBattleGlobalRefresh.STATE.AFTER_ACTION));
 		}
 	}

@@ -35,6 +35,11 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 
         protected bool disableDialog;
 
+        /// <summary>
+        /// Raised with the hit info of every hit that reaches a standing target, landed or dodged.
+        /// </summary>
+        public static event Action<IHitInfo> OnExecute;
+
         protected TaskINodeSkillableHit(INode node, INodePlayer killer, IHitInfo hitInfo, ISkill skill, NodeConfig.EVENT eventNameHitStart, Func<INodeDestroyable, TimelineConfig.LAYER, IEnumerator> hitCallback, NodeConfig.EVENT eventNameHitEnd)
             : base(node)
         {
@@ -63,6 +68,8 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
             {
                 yield break;
             }
+
+            OnExecute?.Invoke(hitInfo);
 
             if (!hitInfo.HasHit())
             {

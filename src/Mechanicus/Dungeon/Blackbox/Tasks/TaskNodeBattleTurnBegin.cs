@@ -14,6 +14,11 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
     /// </summary>
     public class TaskNodeBattleTurnBegin : TaskItem<Node>
     {
+        /// <summary>
+        /// Raised with the player node whose side begins its turn.
+        /// </summary>
+        public static event System.Action<NodePlayer> OnExecute;
+
         public TaskNodeBattleTurnBegin(Node node) : base(node)
         {
         }
@@ -30,6 +35,8 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
             {
                 yield break;
             }
+
+            OnExecute?.Invoke(nodePlayer);
 
             foreach (INodeHacker hacker in GetHackers(nodePlayer))
             {
