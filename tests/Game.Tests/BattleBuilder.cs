@@ -159,6 +159,7 @@ namespace Game.Tests
         {
             SceneManager.sceneLoaded -= OnSceneLoaded;
             Application.logMessageReceived -= OnLog;
+            assets.Clear();
             I2.Loc.LocalizationManager.LoadSource(System.IO.File.ReadAllText(System.IO.Path.Combine(Application.streamingAssetsPath, "I2Languages.csv")));
         }
 
@@ -167,10 +168,14 @@ namespace Game.Tests
         // Assets
         //------------------------------------------------------------------------------------------
 
+        /// <summary>The assets made for the battle, listed in the save database as the Config scene's lists the game's.</summary>
+        static readonly List<Object> assets = new List<Object>();
+
         public static T Asset<T>(string name) where T : ScriptableObject
         {
             T asset = ScriptableObject.CreateInstance<T>();
             asset.name = name;
+            assets.Add(asset);
             return asset;
         }
 
@@ -402,6 +407,11 @@ namespace Game.Tests
             RoomTile start = DungeonManager.map.SetupRoom(Vector2.zero, shape);
             DungeonManager.map.GenerateRoom(start, RoomData, RoomTemplateData.TEMPLATE.TEMPLATE_1, Room.TYPE.SMALL);
             DungeonManager.map.SetStartRoom(start);
+
+            GameObject database = new GameObject("SaveDataBase");
+            database.SetActive(false);
+            database.AddComponent<SaveDataBaseObject>().Set("refObjects", assets.Select((asset, i) => new SaveDataBaseObject.RefObject { guid = "asset-" + i, path = "Data/" + asset.name, type = asset.GetType().ToString(), refObj = asset }).ToList());
+            database.SetActive(true);
 
             Run(new TaskPlayerInit(Mechanicus));
             Run(new TaskPlayerInit(Necron));

@@ -47,26 +47,20 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Starts the expedition of a mission, with the windows of the dungeon's interface loaded
-        /// beside it (kept across the scene loads, as their own scene is).
+        /// Starts the expedition of a mission, with the windows of the dungeon's interface its
+        /// scene loads beside it.
         /// </summary>
         Deployment Enter(System.Func<ExplorationScene, Mission> newMission)
         {
             scene = new ExplorationScene();
             Mission mission = newMission(scene);
             Deployment deployment = scene.Deploy(mission, scene.NewRanger(10));
-            GameObject root = DungeonUiScene.UiRoot();
-            UnityEngine.Object.DontDestroyOnLoad(root);
-            DungeonUiScene.UiManager(root);
+            scene.Enter();
             windows = UIManager.windowManager;
             pause = windows.GetWindow<UIWindowMenuPauseDungeon>();
-            // Only the windows are built: no HUD panel of the exploration is found, as in the
-            // exploration's own tests.
-            typeof(UIManager).GetField("uis", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
             // The rows of the save lists scroll their list with the gamepad.
             foreach (UIWindow list in new UIWindow[] { windows.GetWindow<UIWindowSaveGame>(), windows.GetWindow<UIWindowLoadGame>() })
                 Field<MonoBehaviour>(list, "prefabSaveStateItem").gameObject.AddComponent<UiButtonGamepadScrollbar>();
-            scene.Enter();
             return deployment;
         }
 

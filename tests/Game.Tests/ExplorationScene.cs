@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Mechanicus;
 using Mechanicus.ArkMechanicus.Entities;
+using Mechanicus.ArkMechanicus.Libraries;
 using Mechanicus.Config;
 using Mechanicus.Data.Canticles;
 using Mechanicus.Data.DungeonEvents;
@@ -12,13 +13,17 @@ using Mechanicus.Data.Missions;
 using Mechanicus.Dungeon.Blackbox;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Config;
+using Mechanicus.Dungeon.Data.Grid;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Entities;
+using Mechanicus.Dungeon.HUD;
 using Mechanicus.Dungeon.Input;
 using Mechanicus.Dungeon.UI;
+using Mechanicus.Dungeon.Vfxs;
 using Mechanicus.Game;
 using Mechanicus.Saves;
+using Pathfinding;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using ZenveVik.Engine3D;
@@ -32,9 +37,8 @@ namespace Game.Tests
     /// What the exploration needs, made as the game's scenes and data assets would hold it: the
     /// store platform, the player assets and the libraries (kept across scene loads), a campaign
     /// save with a deployment, the save database and the loading screen; the objects of the
-    /// Exploration scene (camera rigs, dungeon and battle managers) and of the battle room scenes
-    /// appear when the loading screen loads those scenes. The dungeon UI scene is not built:
-    /// steps that draw on it are dropped by the timeline and logged, and Faults leaves those out.
+    /// Exploration scene (camera rigs, dungeon and battle managers), of the dungeon UI scene (the
+    /// interface panels and windows) and of the battle room scenes appear when those scenes load.
     /// </summary>
     public sealed class ExplorationScene : IDisposable
     {
@@ -92,13 +96,22 @@ namespace Game.Tests
 
             // The tutorials of the exploration, shipped without lines: none shows.
             story = Persistent("StoryLibrary").AddComponent<StoryLibrary>();
-            foreach (System.Reflection.FieldInfo field in typeof(StoryLibrary).GetFields())
+            foreach (System.Reflection.FieldInfo field in typeof(StoryLibrary).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
             {
                 if (field.FieldType == typeof(StoryDialog))
                 {
                     field.SetValue(story, ScriptableObject.CreateInstance<StoryDialog>());
                 }
             }
+
+            GameObject hudLife = new GameObject("HudEntityLife");
+            hudLife.AddComponent<RectTransform>();
+            hudLife.transform.SetParent(assets.transform);
+            Persistent("UILibrary").AddComponent<UILibrary>().prefabHudEntityLife = DungeonUiScene.Link(hudLife.AddComponent<HUDEntityLife>());
+
+            VFXLibrary vfx = Persistent("VFXLibrary").AddComponent<VFXLibrary>();
+            vfx.highlightGridNodeRed = Prefab<VFX>("HighlightRed");
+            vfx.highlightGridNodeBlue = Prefab<VFX>("HighlightBlue");
 
             GameObject pointer = new GameObject("PointerMechanicus");
             pointer.transform.SetParent(assets.transform);
@@ -109,6 +122,14 @@ namespace Game.Tests
         {
             Application.logMessageReceived -= OnLog;
             SceneManager.sceneLoaded -= OnSceneLoaded;
+        }
+
+        /// <summary>A prefab as an asset holds it, under the inactive root.</summary>
+        T Prefab<T>(string name) where T : Component
+        {
+            GameObject prefab = new GameObject(name);
+            prefab.transform.SetParent(assets.transform);
+            return prefab.AddComponent<T>();
         }
 
         static GameObject Persistent(string name)
@@ -325,14 +346,20 @@ namespace Game.Tests
 
         /// <summary>
         /// The objects of the scenes, as their files hold them: the Exploration scene has the
-        /// camera rigs, the dungeon manager and the battle manager; a battle room scene has its
-        /// room.
+        /// camera rigs, the dungeon manager and the battle manager with its path-finding grid; the
+        /// dungeon UI scene has the interface; a battle room scene has its room.
         /// </summary>
         void OnSceneLoaded(Scene loaded, LoadSceneMode mode)
         {
             if (roomScenes.TryGetValue(loaded.name, out System.Action<Scene> content))
             {
                 content(loaded);
+                return;
+            }
+
+            if (loaded.name == SceneConfig.DUNGEON_UI_SCENE_NAME)
+            {
+                BuildInterface(loaded);
                 return;
             }
 
@@ -347,7 +374,13 @@ namespace Game.Tests
             GameObject battle = new GameObject("BattleManager");
             battle.SetActive(false);
             SceneManager.MoveGameObjectToScene(battle, loaded);
-            battle.AddComponent<BattleManager>().Set("engine", new BattleManager.Engine3D { containerCamera = battleCamera });
+            AstarPath astar = battle.AddComponent<AstarPath>();
+            GridGraph graph = astar.data.AddGraph<GridGraph>();
+            graph.name = GridManager.GRID.Grid_1x1.ToString();
+            graph.SetDimensions(8, 8, 1f);
+            graph.Scan();
+            battle.AddComponent<BattleManager>().Set("engine", new BattleManager.Engine3D { containerCamera = battleCamera })
+                .Set("gridManager", battle.AddComponent<GridManager>().Set("astarPath", astar));
 
             GameObject dungeon = new GameObject("DungeonManager");
             dungeon.SetActive(false);
@@ -358,6 +391,35 @@ namespace Game.Tests
             battleCamera.gameObject.SetActive(true);
             battle.SetActive(true);
             dungeon.SetActive(true);
+        }
+
+        /// <summary>The panels of the dungeon interface that the expedition and a battle's deployment draw on.</summary>
+        static readonly System.Type[] Panels =
+        {
+            typeof(UIExploControl), typeof(UIExploCanticle), typeof(UIExploInitiative), typeof(UIExploTeamIndicator), typeof(UIExploEvent),
+            typeof(UIExploEventEnd), typeof(UIExploEventsPreview), typeof(UIObjectives), typeof(UIObjectiveStart), typeof(UIBtnCharacter),
+            typeof(UICognitionPoints), typeof(UIContainerCommon), typeof(UINecronAwakening), typeof(UIResourceBlackstone), typeof(UIBattleDeploy),
+            typeof(UIControl), typeof(UITurnEntities), typeof(UIBtnEndTurn), typeof(UIBtnDelay), typeof(UISkills), typeof(UISkillInfoContainer)
+        };
+
+        /// <summary>
+        /// The DungeonUI scene: the UIManager with its panels, its windows and its controller hint
+        /// bar, each reference of the panels set to an object of its own.
+        /// </summary>
+        static void BuildInterface(Scene loaded)
+        {
+            GameObject root = DungeonUiScene.UiRoot();
+            SceneManager.MoveGameObjectToScene(root, loaded);
+            foreach (System.Type panel in Panels)
+            {
+                GameObject go = new GameObject(panel.Name);
+                go.AddComponent<RectTransform>();
+                go.transform.SetParent(root.transform, false);
+                DungeonUiScene.Link(go.AddComponent(panel));
+            }
+            // The awakening popup opens as a panel.
+            DungeonUiScene.Link(root.GetComponentInChildren<UINecronAwakening>(true).gameObject.AddComponent<UIPanel>());
+            DungeonUiScene.UiManager(root);
         }
 
         /// <summary>
@@ -478,13 +540,10 @@ namespace Game.Tests
             return EngineLoop.RunUntil(() => GameStateConfig.Current == state && SceneManager.GetActiveScene().name == state.GetActiveScene(), maxFrames);
         }
 
-        /// <summary>
-        /// Exceptions and errors logged, but those of steps that show the dungeon UI, whose scene
-        /// is not loaded.
-        /// </summary>
+        /// <summary>Exceptions and errors logged.</summary>
         public List<string> Faults
         {
-            get { return logged.Where(text => !text.Contains("Mechanicus.Dungeon.UI.UIManager.GetUI")).ToList(); }
+            get { return logged.ToList(); }
         }
 
         /// <summary>Fails with the text of every fault logged so far.</summary>

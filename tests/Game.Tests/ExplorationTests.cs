@@ -52,6 +52,7 @@ namespace Game.Tests
             scene.Enter();
 
             scene.AssertNoFaults();
+            Assert.All(new[] { "Exploration", SceneConfig.DUNGEON_UI_SCENE_NAME, SceneConfig.BATTLE_CONFIG_SCENE_NAME }, name => Assert.True(SceneManager.GetSceneByName(name).isLoaded, name));
             Assert.Same(mission, DungeonManager.mission);
             Assert.Equal(1234, DungeonManager.missionSeed);
             Assert.Equal(2, DungeonManager.GetAllMechanicusPlayableNotDead().Count);
@@ -270,6 +271,8 @@ namespace Game.Tests
             Assert.Null(DungeonManager.mission);
             Assert.Null(DungeonManager.map);
             Assert.False(SceneManager.GetSceneByName("Exploration").isLoaded);
+            Assert.False(SceneManager.GetSceneByName(SceneConfig.DUNGEON_UI_SCENE_NAME).isLoaded);
+            Assert.False(SceneManager.GetSceneByName(SceneConfig.BATTLE_CONFIG_SCENE_NAME).isLoaded);
         }
 
         [Fact]
@@ -393,7 +396,7 @@ namespace Game.Tests
             Assert.Same(approach, second.GetDungeonEvent());
 
             scene.Choose(second, 0);
-            Assert.True(EngineLoop.RunUntil(() => BlackboxManager.GetCurrentTask() is TaskBattleLaunchDeploy, 600));
+            Assert.True(EngineLoop.RunUntil(() => BlackboxManager.GetCurrentTask() is TaskBattleDeployMechanicusEntities, 600));
             scene.AssertNoFaults();
             Assert.Equal("Arena", BattleManager.room.name);
             Assert.Equal(RoomTemplateData.TEMPLATE.TEMPLATE_3, BattleManager.room.template.GetTemplate());

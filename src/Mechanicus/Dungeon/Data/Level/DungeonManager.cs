@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Mechanicus.ArkMechanicus.Entities;
+using Mechanicus.Config;
 using Mechanicus.Data.Canticles;
 using Mechanicus.Data.DungeonEvents;
 using Mechanicus.Data.Entities;
@@ -148,10 +149,21 @@ namespace Mechanicus.Dungeon.Data.Level
         /// <summary>
         /// The expedition starts once the scenes of the dungeon are loaded and this one is the
         /// active scene, where the units, rooms and events of the expedition are made: a test, a
-        /// saved expedition or the mission of the deployment (TaskExploInitialize).
+        /// saved expedition or the mission of the deployment (TaskExploInitialize). The interface
+        /// and battle configuration scenes are loaded beside this one when they are not yet.
         /// </summary>
         private IEnumerator Start()
         {
+            if (!SceneManager.GetSceneByName(SceneConfig.DUNGEON_UI_SCENE_NAME).isLoaded)
+            {
+                SceneManager.LoadScene(SceneConfig.DUNGEON_UI_SCENE_NAME, LoadSceneMode.Additive);
+            }
+
+            if (!SceneManager.GetSceneByName(SceneConfig.BATTLE_CONFIG_SCENE_NAME).isLoaded)
+            {
+                SceneManager.LoadScene(SceneConfig.BATTLE_CONFIG_SCENE_NAME, LoadSceneMode.Additive);
+            }
+
             while (SceneManager.GetActiveScene() != gameObject.scene)
             {
                 yield return null;
