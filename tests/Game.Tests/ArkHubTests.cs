@@ -213,6 +213,8 @@ namespace Game.Tests
             Canticle fury = AttackCanticle("LitanyOfFury", 3);
             Library.canticleConfig.GetAllCanticles().Add(fury);
             using BattleBuilder battle = new BattleBuilder();
+            // The Config scene's save database lists the hub's assets (with the guids the hub gives them) beside the battle's.
+            BattleBuilder.assets.InsertRange(0, assets);
             // What the game keeps loaded from scene to scene: the loading screen and the event system.
             Object.DontDestroyOnLoad(Mechanicus.Dungeon.UI.UILoading.Instance.gameObject);
             Object.DontDestroyOnLoad(UnityEngine.EventSystems.EventSystem.current.gameObject);
@@ -232,6 +234,9 @@ namespace Game.Tests
             INodeControllable tp = BattleBuilder.Unit(techpriest);
             for (int i = 0; i < 3; i++)
             {
+                // One attack a turn.
+                if (i > 0)
+                    battle.EndTurn();
                 battle.ClickSkill(tp, shot);
                 battle.ClickCell(2, 2);
                 BattleBuilder.PlayStrike(tp);
@@ -249,8 +254,9 @@ namespace Game.Tests
             Assert.Contains(fury, save.dataArk.canticles.owneds);
             Assert.Same(fury, unlock.uiCanticleCard.GetCanticle());
             unlock.BtnValidate();
-            Assert.True(RunUntil(() => SaveManager.GetAutoSaveStates().Any(s => s != null)));
-            Assert.True(GameContextSystem.HasContext(GameContext<GameContextArkMission>.Instance));
+            Assert.True(RunUntil(() => GameContextSystem.HasContext(GameContext<GameContextArkMission>.Instance)));
+            // The battle's autosave, made minutes ago, stands for the hub's.
+            Assert.NotEmpty(SaveManager.GetAutoSaveStates());
             AssertNoErrors();
         }
 

@@ -169,7 +169,7 @@ namespace Game.Tests
         //------------------------------------------------------------------------------------------
 
         /// <summary>The assets made for the battle, listed in the save database as the Config scene's lists the game's.</summary>
-        static readonly List<Object> assets = new List<Object>();
+        internal static readonly List<Object> assets = new List<Object>();
 
         public static T Asset<T>(string name) where T : ScriptableObject
         {

@@ -211,11 +211,14 @@ namespace Game.Tests
             Skill shot = BattleBuilder.AttackSkill("Shot", 5f, 1, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute),
                 new SkillBehaviourTag(SkillBehaviourTag.TAG.BASE_ATTACK));
             AddTechpriest(data => data.dodgeRate = 100f, shot);
+            SkitariiVanguardDataBase vanguard = battle.AddSquad<NodeSkitariiVanguard, SkitariiVanguardDataBase>(BattleBuilder.UnitData<SkitariiVanguardDataBase>("Vanguard", 10, 6, 3, 2, shot));
             NecronDataBase warrior = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 20, 1, 3, 0, shot), 2, 2);
             battle.Launch();
-            battle.Deploy(techpriest, 0, 0);
+            battle.Deploy(techpriest, 1, 0);
+            battle.Deploy(vanguard, 0, 0);
             battle.StartBattle();
             INodeControllable tp = BattleBuilder.Unit(techpriest);
+            INodeControllable skitarii = BattleBuilder.Unit(vanguard);
             INodeControllable enemy = BattleBuilder.Unit(warrior);
             // The warrior's mind shoots the closest enemy, then ends its turn.
             SharedListTargetAction targets = new SharedListTargetAction { Name = "Targets" };
@@ -227,14 +230,17 @@ namespace Game.Tests
             mind.AddChild(new ActionINodeControllableEndTurn());
             ((Component) enemy.Get()).GetComponent<BehaviorTree>().RootTask = mind;
 
+            // One attack a unit each turn: the vanguard and the techpriest shoot, then the warrior shoots back at the
+            // closest, the techpriest, which dodges; in the second turn the techpriest shoots again.
+            Shoot(skitarii, shot);
+            battle.EndTurn();
             Shoot(tp, shot);
-            Shoot(tp, shot);
-            // The warrior shoots back on its turn; the techpriest dodges.
             battle.EndTurn();
             Assert.True(BattleBuilder.Until(() => battle.Current == enemy));
             EngineLoop.Run(30);
             BattleBuilder.PlayStrike(enemy);
-            Assert.True(BattleBuilder.Until(() => battle.Current == tp));
+            Assert.True(BattleBuilder.Until(() => battle.Current == skitarii));
+            battle.EndTurn();
             Shoot(tp, shot);
 
             StatsContainer stats = DungeonManager.GetMechanicus().data.statistics;

@@ -104,6 +104,18 @@ namespace Mechanicus.Dungeon.Entities
 				}
 			}
 
+			// Nor is the owner of a skill: each loaded skill is bound to the unit again.
+			if (newData.skills != null)
+			{
+				foreach (ISkill skill in newData.skills.GetAllSkills())
+				{
+					if (skill != null)
+					{
+						skill.Initialize(skill.GetEquipment(), newData.node);
+					}
+				}
+			}
+
 			Inject(oldData, newData);
 		}
 

@@ -42,7 +42,7 @@ namespace Mechanicus.Dungeon.Data.Skills
 		[SerializeField]
 		private IEquipment equipment;
 
-		[SerializeField]
+		[NonSerialized]
 		private ISkillable skillable;
 
 		[NonSerialized]
