@@ -30,30 +30,6 @@ namespace BehaviorDesigner.Runtime
         public event BehaviorHandler OnBehaviorStart;
         public event BehaviorHandler OnBehaviorEnd;
 
-        public bool StartWhenEnabled
-        {
-            get { return startWhenEnabled; }
-            set { startWhenEnabled = value; }
-        }
-
-        public bool PauseWhenDisabled
-        {
-            get { return pauseWhenDisabled; }
-            set { pauseWhenDisabled = value; }
-        }
-
-        public bool RestartWhenComplete
-        {
-            get { return restartWhenComplete; }
-            set { restartWhenComplete = value; }
-        }
-
-        public string BehaviorName
-        {
-            get { return behaviorName; }
-            set { behaviorName = value; }
-        }
-
         /// <summary>Running while the tree ticks; Success or Failure once it has finished; Inactive before it ran or after it was stopped.</summary>
         public TaskStatus ExecutionStatus
         {
@@ -63,19 +39,6 @@ namespace BehaviorDesigner.Runtime
         public bool IsRunning
         {
             get { return running; }
-        }
-
-        /// <summary>The tree asset to run; setting it stops the tree, which runs a fresh copy of the asset's tree next time.</summary>
-        public ExternalBehavior ExternalBehavior
-        {
-            get { return externalBehavior; }
-            set
-            {
-                DisableBehavior();
-                externalBehavior = value;
-                rootTask = null;
-                prepared = false;
-            }
         }
 
         /// <summary>The root of the tree this component runs; setting it (a tree built in code) stops the tree.</summary>
@@ -226,12 +189,7 @@ namespace BehaviorDesigner.Runtime
             if (prepared)
                 return rootTask != null;
             if (rootTask == null && externalBehavior != null && externalBehavior.RootTask != null)
-            {
                 rootTask = TaskCopier.Copy(externalBehavior.RootTask);
-                foreach (SharedVariable variable in externalBehavior.GetAllVariables())
-                    if (!variables.ContainsKey(variable.Name))
-                        variables[variable.Name] = variable.Copy();
-            }
             if (rootTask == null)
                 return false;
             tasks.Clear();
@@ -278,48 +236,6 @@ namespace BehaviorDesigner.Runtime
                 else
                     variables[value.Name] = value;
             }
-        }
-
-        public SharedVariable GetVariable(string name)
-        {
-            return name != null && variables.TryGetValue(name, out SharedVariable variable) ? variable : null;
-        }
-
-        /// <summary>Sets the tree's variable of this name: an existing one of a fitting type takes the value, otherwise this one replaces it.</summary>
-        public void SetVariable(string name, SharedVariable item)
-        {
-            if (name == null || item == null)
-                return;
-            if (variables.TryGetValue(name, out SharedVariable old) && old.GetType().IsInstanceOfType(item))
-            {
-                old.SetValue(item.GetValue());
-                return;
-            }
-            item.Name = name;
-            variables[name] = item;
-            if (prepared)
-                foreach (Task task in tasks)
-                    Bind(task);
-        }
-
-        public void SetVariableValue(string name, object value)
-        {
-            SharedVariable variable = GetVariable(name);
-            if (variable != null)
-                variable.SetValue(value);
-            else
-                Debug.LogWarning("No variable named " + name + " in " + behaviorName);
-        }
-
-        public List<SharedVariable> GetAllVariables()
-        {
-            return new List<SharedVariable>(variables.Values);
-        }
-
-        /// <summary>The tasks of the tree, depth first from the root (empty before the tree is made ready).</summary>
-        public List<Task> GetAllTasks()
-        {
-            return new List<Task>(tasks);
         }
     }
 

@@ -1,6 +1,6 @@
 // Stand-in for the behaviour-tree library's parent tasks (BehaviorDesigner.Runtime.Tasks): Sequence (children in order until
-// one fails), Selector (children in order until one succeeds) and Inverter (swaps its child's Success and Failure). A
-// parent runs as many children as it can in one tick and stops at the first that answers Running.
+// one fails) and Selector (children in order until one succeeds). A parent runs as many children as it can in one tick and
+// stops at the first that answers Running.
 using System;
 using System.Collections.Generic;
 
@@ -72,28 +72,6 @@ namespace BehaviorDesigner.Runtime.Tasks
             }
             currentChild = 0;
             return TaskStatus.Failure;
-        }
-    }
-
-    public abstract class Decorator : ParentTask
-    {
-        internal override void ResetChildIndex()
-        {
-        }
-    }
-
-    public class Inverter : Decorator
-    {
-        internal override TaskStatus Tick(Func<Task, TaskStatus> run)
-        {
-            if (children.Count == 0)
-                return TaskStatus.Failure;
-            TaskStatus status = run(children[0]);
-            if (status == TaskStatus.Success)
-                return TaskStatus.Failure;
-            if (status == TaskStatus.Failure)
-                return TaskStatus.Success;
-            return status;
         }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for the behaviour-tree library's tasks (BehaviorDesigner.Runtime.Tasks): Task, the base of every node of a tree,
 // with the calls the tree makes on it (OnAwake once, then OnStart, OnUpdate each tick until it stops answering Running,
 // OnEnd), and the two kinds of leaf, Action and Conditional.
-using System.Collections;
 using UnityEngine;
 
 namespace BehaviorDesigner.Runtime.Tasks
@@ -19,22 +18,6 @@ namespace BehaviorDesigner.Runtime.Tasks
         public GameObject gameObject
         {
             get { return owner != null ? owner.gameObject : null; }
-        }
-
-        public Transform transform
-        {
-            get { return owner != null ? owner.transform : null; }
-        }
-
-        public Behavior Owner
-        {
-            get { return owner; }
-        }
-
-        /// <summary>The task's place in its tree (depth first, the root is 0).</summary>
-        public int ID
-        {
-            get { return id; }
         }
 
         public string FriendlyName
@@ -73,23 +56,6 @@ namespace BehaviorDesigner.Runtime.Tasks
         /// <summary>Called on every task when the whole tree has finished.</summary>
         public virtual void OnBehaviorComplete()
         {
-        }
-
-        public T GetComponent<T>()
-        {
-            GameObject go = gameObject;
-            return go != null ? go.GetComponent<T>() : default(T);
-        }
-
-        public Coroutine StartCoroutine(IEnumerator routine)
-        {
-            return owner != null ? owner.StartCoroutine(routine) : null;
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (owner != null)
-                owner.StopCoroutine(routine);
         }
 
         public override string ToString()

@@ -91,7 +91,7 @@ namespace DG.Tweening
                 case Ease.InOutBounce:
                     return t < 0.5f ? (1f - OutBounce(1f - 2f * t)) / 2f : (1f + OutBounce(2f * t - 1f)) / 2f;
                 default:
-                    // Linear and the Flash family.
+                    // Linear.
                     return t;
             }
         }

@@ -34,11 +34,7 @@ namespace DG.Tweening
         InOutBack,
         InBounce,
         OutBounce,
-        InOutBounce,
-        Flash,
-        InFlash,
-        OutFlash,
-        InOutFlash
+        InOutBounce
     }
 
     public enum LoopType

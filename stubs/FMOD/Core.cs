@@ -3,9 +3,7 @@ namespace FMOD
 {
     public enum RESULT
     {
-        OK,
-        ERR_INVALID_HANDLE,
-        ERR_EVENT_NOTFOUND
+        OK
     }
 
     public struct VECTOR
@@ -18,7 +16,6 @@ namespace FMOD
     public struct ATTRIBUTES_3D
     {
         public VECTOR position;
-        public VECTOR velocity;
         public VECTOR forward;
         public VECTOR up;
     }

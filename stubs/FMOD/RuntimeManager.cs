@@ -21,7 +21,7 @@ namespace FMODUnity
 
         public static EventInstance CreateInstance(string path)
         {
-            return new EventInstance(new EventDescription(path));
+            return new EventInstance();
         }
 
         // The same path always gives the same bus, so a volume set on it reads back.
@@ -30,7 +30,7 @@ namespace FMODUnity
             string key = path ?? "";
             if (!buses.TryGetValue(key, out Bus bus))
             {
-                bus = new Bus(key);
+                bus = new Bus();
                 buses[key] = bus;
             }
             return bus;
@@ -38,7 +38,6 @@ namespace FMODUnity
 
         public static void AttachInstanceToGameObject(EventInstance instance, Transform transform, Rigidbody rigidBody)
         {
-            instance?.Attach(transform);
         }
     }
 

@@ -1,6 +1,5 @@
 // Stand-in for the path-finding library's AstarPath component: holds the graphs, calculates path requests (queued ones during
-// its Update, or at once through BlockUntilCalculated) and applies queued graph updates and work items.
-using System;
+// its Update, or at once through BlockUntilCalculated); no graph update is ever queued, so there are none to apply.
 using System.Collections.Generic;
 using Pathfinding;
 using UnityEngine;
@@ -12,18 +11,6 @@ public class AstarPath : MonoBehaviour
     public AstarData data = new AstarData();
 
     readonly List<Path> pathQueue = new List<Path>();
-    readonly List<GraphUpdateObject> graphUpdates = new List<GraphUpdateObject>();
-    readonly List<Action> workItems = new List<Action>();
-
-    public AstarData astarData
-    {
-        get { return data; }
-    }
-
-    public NavGraph[] graphs
-    {
-        get { return data.graphs; }
-    }
 
     void Awake()
     {
@@ -38,8 +25,6 @@ public class AstarPath : MonoBehaviour
 
     void Update()
     {
-        FlushWorkItems();
-        FlushGraphUpdates();
         CalculatePaths();
     }
 
@@ -48,11 +33,6 @@ public class AstarPath : MonoBehaviour
     {
         foreach (NavGraph graph in data.graphs)
             graph?.Scan();
-    }
-
-    public void Scan(NavGraph graph)
-    {
-        graph?.Scan();
     }
 
     /// <summary>Queues the path; it is calculated during the next Update, or at once by BlockUntilCalculated.</summary>
@@ -85,8 +65,6 @@ public class AstarPath : MonoBehaviour
         if (active != null)
         {
             active.pathQueue.Remove(path);
-            active.FlushWorkItems();
-            active.FlushGraphUpdates();
         }
         path.Run(active);
     }
@@ -101,47 +79,8 @@ public class AstarPath : MonoBehaviour
         }
     }
 
-    public void UpdateGraphs(GraphUpdateObject update)
-    {
-        if (update != null)
-            graphUpdates.Add(update);
-    }
-
-    /// <summary>Applies the queued graph updates now.</summary>
     public void FlushGraphUpdates()
     {
-        while (graphUpdates.Count > 0)
-        {
-            GraphUpdateObject update = graphUpdates[0];
-            graphUpdates.RemoveAt(0);
-            data.GetNodes(node =>
-            {
-                if (update.Affects(node))
-                    update.Apply(node);
-            });
-        }
-    }
-
-    /// <summary>Queues work on the graphs, done before the next paths are calculated.</summary>
-    public void AddWorkItem(Action action)
-    {
-        if (action != null)
-            workItems.Add(action);
-    }
-
-    public void FlushWorkItems()
-    {
-        while (workItems.Count > 0)
-        {
-            Action item = workItems[0];
-            workItems.RemoveAt(0);
-            item();
-        }
-    }
-
-    public NNInfo GetNearest(Vector3 position)
-    {
-        return GetNearest(position, NNConstraint.Default);
     }
 
     /// <summary>The nearest node, over the graphs the constraint allows, that the constraint accepts.</summary>

@@ -12,7 +12,6 @@ namespace Pathfinding
         public GraphNode startNode;
 
         protected Dictionary<GraphNode, GraphNode> parents;
-        Dictionary<GraphNode, ulong> costs;
 
         public static FloodPath Construct(Vector3 start, OnPathDelegate callback = null)
         {
@@ -41,12 +40,6 @@ namespace Pathfinding
             return parents != null && node != null && parents.TryGetValue(node, out GraphNode parent) ? parent : null;
         }
 
-        /// <summary>The cost (1000 a world unit) of the cheapest way from the start to node; ulong.MaxValue when not reached.</summary>
-        public ulong GetCost(GraphNode node)
-        {
-            return costs != null && node != null && costs.TryGetValue(node, out ulong cost) ? cost : ulong.MaxValue;
-        }
-
         protected override void Calculate(AstarPath astar)
         {
             if (startNode == null)
@@ -62,7 +55,7 @@ namespace Pathfinding
                 return;
             }
             startPoint = startNode.position;
-            parents = Search(startNode, null, out costs);
+            parents = Search(startNode, null, out _);
             path.Add(startNode);
             SetVectorPathFromNodes();
         }

@@ -1,7 +1,6 @@
 // Stand-in for the path-finding library's graph nodes (Pathfinding): GraphNode, the base of every node, and GridNode, a cell
 // of a GridGraph. A node keeps its world position, walkability, tag and penalty; its connections come from its graph.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Pathfinding
@@ -20,20 +19,9 @@ namespace Pathfinding
             Walkable = true;
         }
 
-        /// <summary>A number that no other node has.</summary>
-        public int NodeIndex
-        {
-            get { return nodeIndex; }
-        }
-
         public NavGraph Graph
         {
             get { return graph; }
-        }
-
-        public uint GraphIndex
-        {
-            get { return graph != null ? (uint) graph.graphIndex : 0u; }
         }
 
         /// <summary>The world position of the node's centre.</summary>
@@ -56,13 +44,6 @@ namespace Pathfinding
             return (uint) Math.Round(Vector3.Distance(position, other.position) * 1000f);
         }
 
-        public bool ContainsConnection(GraphNode node)
-        {
-            bool found = false;
-            GetConnections(other => found |= other == node);
-            return found;
-        }
-
         internal void Detach()
         {
             graph = null;
@@ -79,7 +60,6 @@ namespace Pathfinding
     {
         readonly int x;
         readonly int z;
-        readonly List<GraphNode> extraConnections = new List<GraphNode>();
 
         public GridNode(GridGraph graph, int x, int z) : base(graph)
         {
@@ -97,30 +77,11 @@ namespace Pathfinding
             get { return z; }
         }
 
-        public int NodeInGridIndex
-        {
-            get { return z * ((GridGraph) Graph).width + x; }
-        }
-
-        /// <summary>Links this node to one that is not next to it in the grid (a one-way connection).</summary>
-        public void AddConnection(GraphNode node)
-        {
-            if (node != null && node != this && !extraConnections.Contains(node))
-                extraConnections.Add(node);
-        }
-
-        public void RemoveConnection(GraphNode node)
-        {
-            extraConnections.Remove(node);
-        }
-
         public override void GetConnections(Action<GraphNode> action)
         {
             GridGraph grid = Graph as GridGraph;
             if (grid != null)
                 grid.ForEachNeighbour(this, action);
-            foreach (GraphNode node in extraConnections.ToArray())
-                action(node);
         }
     }
 }

@@ -28,39 +28,9 @@ namespace Pathfinding
             return graph != null ? FromGraphIndex((uint) graph.graphIndex) : new GraphMask(0);
         }
 
-        /// <summary>The mask of the first graph with this name among the active graphs (empty when there is none).</summary>
-        public static GraphMask FromGraphName(string graphName)
-        {
-            if (AstarPath.active != null)
-                foreach (NavGraph graph in AstarPath.active.data.graphs)
-                    if (graph != null && graph.name == graphName)
-                        return FromGraph(graph);
-            return new GraphMask(0);
-        }
-
         public bool Contains(int graphIndex)
         {
             return ((value >> graphIndex) & 1) != 0;
-        }
-
-        public static implicit operator int(GraphMask mask)
-        {
-            return mask.value;
-        }
-
-        public static implicit operator GraphMask(int mask)
-        {
-            return new GraphMask(mask);
-        }
-
-        public static GraphMask operator |(GraphMask lhs, GraphMask rhs)
-        {
-            return new GraphMask(lhs.value | rhs.value);
-        }
-
-        public static GraphMask operator &(GraphMask lhs, GraphMask rhs)
-        {
-            return new GraphMask(lhs.value & rhs.value);
         }
 
         public override string ToString()
@@ -80,11 +50,6 @@ namespace Pathfinding
         public static NNConstraint Default
         {
             get { return new NNConstraint(); }
-        }
-
-        public static NNConstraint None
-        {
-            get { return new NNConstraint { constrainWalkability = false, constrainTags = false }; }
         }
 
         public virtual bool SuitableGraph(int graphIndex, NavGraph graph)
@@ -113,16 +78,6 @@ namespace Pathfinding
         {
             this.node = node;
             position = node != null ? node.position : Vector3.zero;
-        }
-
-        public static explicit operator GraphNode(NNInfo info)
-        {
-            return info.node;
-        }
-
-        public static explicit operator Vector3(NNInfo info)
-        {
-            return info.position;
         }
     }
 }

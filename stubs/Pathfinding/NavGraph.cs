@@ -14,11 +14,6 @@ namespace Pathfinding
         /// <summary>The place of the graph in AstarData.graphs.</summary>
         public int graphIndex;
 
-        public AstarPath active
-        {
-            get { return AstarPath.active; }
-        }
-
         /// <summary>Calls action for each node of the graph.</summary>
         public abstract void GetNodes(Action<GraphNode> action);
 
@@ -73,13 +68,6 @@ namespace Pathfinding
         public bool cutCorners = true;
 
         public GridNode[] nodes = new GridNode[0];
-
-        public void SetDimensions(int width, int depth, float nodeSize)
-        {
-            this.width = width;
-            this.depth = depth;
-            this.nodeSize = nodeSize;
-        }
 
         public override void Scan()
         {

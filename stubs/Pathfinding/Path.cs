@@ -50,11 +50,6 @@ namespace Pathfinding
             get { return state == PathCompleteState.Error; }
         }
 
-        public string errorLog
-        {
-            get { return errors; }
-        }
-
         /// <summary>How many nodes the search looked at.</summary>
         public int searchedNodes { get; protected set; }
 
@@ -67,20 +62,6 @@ namespace Pathfinding
         {
             get { return queued; }
             set { queued = value; }
-        }
-
-        public void BlockUntilCalculated()
-        {
-            AstarPath.BlockUntilCalculated(this);
-        }
-
-        /// <summary>The length of vectorPath in world units.</summary>
-        public float GetTotalLength()
-        {
-            float length = 0f;
-            for (int i = 1; i < vectorPath.Count; i++)
-                length += Vector3.Distance(vectorPath[i - 1], vectorPath[i]);
-            return length;
         }
 
         public bool CanTraverse(GraphNode node)

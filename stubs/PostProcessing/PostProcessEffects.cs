@@ -7,8 +7,6 @@ namespace UnityEngine.Rendering.PostProcessing
     {
         public T value;
 
-        public bool overrideState;
-
         public static implicit operator T(ParameterOverride<T> parameter)
         {
             return parameter.value;

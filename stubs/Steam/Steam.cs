@@ -18,7 +18,6 @@ namespace ZenveVik.Platform
 		private bool running;
 
 		public bool IsRunning { get { return running; } }
-		public uint AppId { get { return appId; } }
 		public IEnumerable<string> UnlockedAchievements { get { return unlockedAchievements; } }
 		public IList<string> SentAnalyticsEvents { get { return sentAnalyticsEvents; } }
 

@@ -13,7 +13,6 @@ namespace UnityEngine
         public static event LogCallback logMessageReceivedThreaded;
         public static event Action quitting;
         public static event Func<bool> wantsToQuit;
-        public static event Action<bool> focusChanged;
 
         /// <summary>Set once Quit has been called; the Player ends its frame loop on it.</summary>
         public static bool QuitRequested { get; private set; }
@@ -46,11 +45,6 @@ namespace UnityEngine
         public static string streamingAssetsPath
         {
             get { return Path.Combine(dataPath, "StreamingAssets"); }
-        }
-
-        public static string temporaryCachePath
-        {
-            get { return Path.GetTempPath(); }
         }
 
         /// <summary>The system language: GAME_SYSTEM_LANGUAGE (a SystemLanguage name) where set, else the process's UI culture.</summary>
@@ -90,30 +84,7 @@ namespace UnityEngine
             get { return true; }
         }
 
-        public static bool isFocused
-        {
-            get { return true; }
-        }
-
-        public static bool isMobilePlatform
-        {
-            get { return false; }
-        }
-
-        public static bool isConsolePlatform
-        {
-            get { return false; }
-        }
-
-        public static string version { get; set; } = "1.0";
-        public static string productName { get; set; } = "Game";
-        public static string companyName { get; set; } = "";
-        public static string identifier { get; set; } = "";
-        public static string unityVersion { get { return "stand-in"; } }
-        public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
-        public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
-        public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
 
         public static void OpenURL(string url)
         {
@@ -147,35 +118,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16,
-        WebGLPlayer = 17,
-        PS4 = 25,
-        XboxOne = 27,
-        Switch = 32,
-        GameCoreXboxOne = 37,
-        PS5 = 38
-    }
-
-    public enum NetworkReachability
-    {
-        NotReachable,
-        ReachableViaCarrierDataNetwork,
-        ReachableViaLocalAreaNetwork
-    }
-
-    public enum ThreadPriority
-    {
-        Low = 0,
-        BelowNormal = 1,
-        Normal = 2,
-        High = 4
+        WindowsPlayer = 2
     }
 
     public enum SystemLanguage

@@ -117,10 +117,6 @@ namespace UnityEngine
     {
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -140,31 +136,6 @@ namespace UnityEngine
         }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        float until = -1f;
-
-        public WaitForSecondsRealtime(float time)
-        {
-            waitTime = time;
-        }
-
-        public float waitTime { get; set; }
-
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (until < 0f)
-                    until = Time.realtimeSinceStartup + waitTime;
-                if (Time.realtimeSinceStartup < until)
-                    return true;
-                until = -1f;
-                return false;
-            }
-        }
-    }
-
     public sealed class WaitUntil : CustomYieldInstruction
     {
         readonly Func<bool> predicate;
@@ -180,25 +151,9 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return predicate(); }
-        }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         internal Action Activate;
-        bool allowActivation = true;
         bool activated;
 
         public event Action<AsyncOperation> completed;
@@ -207,24 +162,10 @@ namespace UnityEngine
 
         public float progress { get; private set; }
 
-        public int priority { get; set; }
-
-        public bool allowSceneActivation
-        {
-            get { return allowActivation; }
-            set
-            {
-                allowActivation = value;
-                if (value && progress >= 0.9f)
-                    Complete();
-            }
-        }
-
         internal void Loaded()
         {
             progress = 0.9f;
-            if (allowActivation)
-                Complete();
+            Complete();
         }
 
         void Complete()

@@ -1,5 +1,5 @@
 // Stand-in for the engine's player loop: the life-cycle calls (Awake, OnEnable, Start, Update, LateUpdate, OnDisable,
-// OnDestroy), coroutines, Invoke and delayed Destroy. The Player and the tests drive it with Step/Run.
+// OnDestroy), coroutines and delayed Destroy. The Player and the tests drive it with Step/Run.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,20 +16,11 @@ namespace UnityEngine
             public float At;
         }
 
-        sealed class Invocation
-        {
-            public MonoBehaviour Owner;
-            public string Method;
-            public float At;
-            public float Repeat;
-        }
-
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly HashSet<Component> awoken = new HashSet<Component>();
         static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Pending> destroyQueue = new List<Pending>();
-        static readonly List<Invocation> invocations = new List<Invocation>();
         static readonly List<Action> updaters = new List<Action>();
         static readonly Dictionary<(Type, string), MethodInfo> messageCache = new Dictionary<(Type, string), MethodInfo>();
 
@@ -55,7 +46,6 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (started.Contains(mb) && mb.isActiveAndEnabled)
                     Send(mb, "Update");
-            RunInvocations();
             ResumeCoroutines(false);
             foreach (Action updater in updaters.ToArray())
                 Guard(updater);
@@ -97,7 +87,6 @@ namespace UnityEngine
             started.Clear();
             coroutines.Clear();
             destroyQueue.Clear();
-            invocations.Clear();
             Time.ResetClock();
             PlayerPrefs.Forget();
             Application.ResetQuit();
@@ -232,7 +221,6 @@ namespace UnityEngine
             if (c is MonoBehaviour mb)
             {
                 StopCoroutines(mb, r => true);
-                CancelInvoke(mb, null);
                 if (awoken.Contains(mb))
                     Send(mb, "OnDestroy");
                 behaviours.Remove(mb);
@@ -295,38 +283,6 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines.ToArray())
                 if (!c.Done && !c.StartedThisFrame(endOfFrame))
                     c.Advance(endOfFrame);
-        }
-
-        internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat)
-        {
-            invocations.Add(new Invocation { Owner = owner, Method = method, At = Time.time + time, Repeat = repeat });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            invocations.RemoveAll(i => i.Owner == owner && (method == null || i.Method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invocations.Any(i => i.Owner == owner && (method == null || i.Method == method));
-        }
-
-        static void RunInvocations()
-        {
-            foreach (Invocation i in invocations.ToArray())
-            {
-                if (i.At > Time.time || !invocations.Contains(i))
-                    continue;
-                if (i.Repeat > 0f)
-                    i.At += i.Repeat;
-                else
-                    invocations.Remove(i);
-                if (i.Owner.destroyed)
-                    invocations.Remove(i);
-                else if (i.Owner.isActiveAndEnabled || i.Repeat <= 0f)
-                    Call(i.Owner, i.Method, null);
-            }
         }
     }
 }

@@ -56,8 +56,6 @@ namespace UnityEngine
 
         public int layer { get; set; }
 
-        public bool isStatic { get; set; }
-
         public bool CompareTag(string value)
         {
             return tag == value;
@@ -92,13 +90,6 @@ namespace UnityEngine
                 Transform parent = transform.parent;
                 return parent == null || parent.gameObject.activeInHierarchy;
             }
-        }
-
-        [Obsolete]
-        public bool active
-        {
-            get { return activeInHierarchy; }
-            set { SetActive(value); }
         }
 
         public void SetActive(bool value)
@@ -142,7 +133,7 @@ namespace UnityEngine
         internal void AddCreated(Component component)
         {
             foreach (RequireComponent require in component.GetType().GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type needed in new[] { require.m_Type0, require.m_Type1, require.m_Type2 })
+                foreach (Type needed in new[] { require.m_Type0, require.m_Type1 })
                     if (needed != null && GetComponent(needed) == null)
                         AddComponent(needed);
             component.Attach(this);
@@ -179,17 +170,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            return ComponentList.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
-        }
-
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = GetComponent<T>();
-            return component != null;
-        }
-
         public T[] GetComponents<T>()
         {
             return ComponentList.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
@@ -198,12 +178,6 @@ namespace UnityEngine
         public Component[] GetComponents(Type type)
         {
             return ComponentList.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
-        }
-
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
-            results.AddRange(GetComponents<T>());
         }
 
         public T GetComponentInChildren<T>()
@@ -216,11 +190,6 @@ namespace UnityEngine
             return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         }
 
-        public Component GetComponentInChildren(Type type, bool includeInactive = false)
-        {
-            return GetComponentsInChildren(type, includeInactive).FirstOrDefault();
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
             return GetComponentsInChildren<T>(false);
@@ -229,17 +198,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
-        }
-
-        public void GetComponentsInChildren<T>(List<T> results)
-        {
-            GetComponentsInChildren(false, results);
-        }
-
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-        {
-            results.Clear();
-            results.AddRange(GetComponentsInChildren<T>(includeInactive));
         }
 
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
@@ -268,22 +226,6 @@ namespace UnityEngine
             return GetComponentsInParent<T>(includeInactive).FirstOrDefault();
         }
 
-        public Component GetComponentInParent(Type type)
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                Component c = t.gameObject.GetComponent(type);
-                if (c != null)
-                    return c;
-            }
-            return null;
-        }
-
-        public T[] GetComponentsInParent<T>()
-        {
-            return GetComponentsInParent<T>(false);
-        }
-
         public T[] GetComponentsInParent<T>(bool includeInactive)
         {
             List<T> found = new List<T>();
@@ -291,59 +233,6 @@ namespace UnityEngine
                 if (includeInactive || t.gameObject.activeInHierarchy)
                     found.AddRange(t.gameObject.GetComponents<T>());
             return found.ToArray();
-        }
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (Component c in ComponentList.ToArray())
-                if (c is MonoBehaviour mb)
-                    EngineLoop.Call(mb, methodName, value);
-        }
-
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            SendMessage(methodName, value, options);
-            foreach (Transform child in transform.Children)
-                child.gameObject.BroadcastMessage(methodName, value, options);
-        }
-
-        public static GameObject Find(string name)
-        {
-            if (name.Contains("/"))
-            {
-                string[] parts = name.Trim('/').Split(new[] { '/' }, 2);
-                foreach (GameObject root in all.Where(g => !g.destroyed && g.activeInHierarchy && g.transform.parent == null && g.name == parts[0]))
-                {
-                    Transform found = root.transform.Find(parts[1]);
-                    if (found != null && found.gameObject.activeInHierarchy)
-                        return found.gameObject;
-                }
-                return null;
-            }
-            return all.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.name == name);
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectWithTag(tag);
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return FindGameObjectsWithTag(tag).FirstOrDefault();
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return all.Where(g => !g.destroyed && g.activeInHierarchy && g.tag == tag).ToArray();
-        }
-
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            GameObject go = new GameObject(type.ToString());
-            go.AddComponent<MeshFilter>();
-            go.AddComponent<MeshRenderer>();
-            return go;
         }
 
         internal override void DestroyNow()
@@ -361,21 +250,5 @@ namespace UnityEngine
             destroyed = true;
             all.Remove(this);
         }
-    }
-
-    public enum SendMessageOptions
-    {
-        RequireReceiver,
-        DontRequireReceiver
-    }
-
-    public enum PrimitiveType
-    {
-        Sphere,
-        Capsule,
-        Cylinder,
-        Cube,
-        Plane,
-        Quad
     }
 }

@@ -46,17 +46,6 @@ namespace UnityEngine
             get { return held.Count > 0; }
         }
 
-        public static bool anyKeyDown
-        {
-            get
-            {
-                foreach (int frame in held.Values)
-                    if (frame == Time.frameCount)
-                        return true;
-                return false;
-            }
-        }
-
         public static bool GetKey(KeyCode key)
         {
             return held.ContainsKey(key);
@@ -70,21 +59,6 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key)
         {
             return released.TryGetValue(key, out int frame) && frame == Time.frameCount;
-        }
-
-        public static bool GetKey(string name)
-        {
-            return System.Enum.TryParse(name, true, out KeyCode key) && GetKey(key);
-        }
-
-        public static bool GetKeyDown(string name)
-        {
-            return System.Enum.TryParse(name, true, out KeyCode key) && GetKeyDown(key);
-        }
-
-        public static bool GetKeyUp(string name)
-        {
-            return System.Enum.TryParse(name, true, out KeyCode key) && GetKeyUp(key);
         }
 
         public static bool GetMouseButton(int button)

@@ -20,8 +20,6 @@ namespace UnityEngine
             set { objectName = value ?? ""; }
         }
 
-        public HideFlags hideFlags { get; set; }
-
         public int GetInstanceID()
         {
             return instanceId;
@@ -80,18 +78,6 @@ namespace UnityEngine
             if (IsNull(obj))
                 return;
             EngineLoop.ScheduleDestroy(obj, t);
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (IsNull(obj))
-                return;
-            obj.DestroyNow();
-        }
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-        {
-            DestroyImmediate(obj);
         }
 
         internal virtual void DestroyNow()
@@ -187,16 +173,6 @@ namespace UnityEngine
             return Copy(original, null, false, null, null);
         }
 
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Copy(original, parent, false, null, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Copy(original, null, false, position, rotation);
-        }
-
         static Object Copy(Object original, Transform parent, bool worldPositionStays, Vector3? position, Quaternion? rotation)
         {
             if (IsNull(original))
@@ -215,18 +191,5 @@ namespace UnityEngine
             int index = sourceGo.ComponentList.IndexOf((Component) original);
             return clone.ComponentList[index];
         }
-    }
-
-    public enum HideFlags
-    {
-        None = 0,
-        HideInHierarchy = 1,
-        HideInInspector = 2,
-        DontSaveInEditor = 4,
-        NotEditable = 8,
-        DontSaveInBuild = 16,
-        DontUnloadUnusedAsset = 32,
-        DontSave = 52,
-        HideAndDontSave = 61
     }
 }

@@ -55,11 +55,6 @@ namespace UnityEngine
             Prefs.Strings.Remove(key);
         }
 
-        public static void DeleteAll()
-        {
-            store = new Store();
-        }
-
         static void Set<T>(Dictionary<string, T> target, string key, T value)
         {
             DeleteKey(key);
@@ -68,7 +63,6 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { Set(Prefs.Ints, key, value); }
         public static void SetFloat(string key, float value) { Set(Prefs.Floats, key, value); }
-        public static void SetString(string key, string value) { Set(Prefs.Strings, key, value); }
 
         public static int GetInt(string key, int defaultValue = 0)
         {
@@ -78,11 +72,6 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0f)
         {
             return Prefs.Floats.TryGetValue(key, out float value) ? value : defaultValue;
-        }
-
-        public static string GetString(string key, string defaultValue = "")
-        {
-            return Prefs.Strings.TryGetValue(key, out string value) ? value : defaultValue;
         }
     }
 }

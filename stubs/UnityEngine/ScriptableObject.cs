@@ -20,24 +20,11 @@ namespace UnityEngine
             return so;
         }
 
-        public static ScriptableObject CreateInstance(string className)
-        {
-            foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-                foreach (Type type in assembly.GetTypes())
-                    if (type.Name == className && typeof(ScriptableObject).IsAssignableFrom(type))
-                        return CreateInstance(type);
-            return null;
-        }
-
         void Message(string name)
         {
             System.Reflection.MethodInfo method = EngineLoop.FindMessage(GetType(), name);
             if (method != null && method.GetParameters().Length == 0)
                 method.Invoke(this, null);
-        }
-
-        public void SetDirty()
-        {
         }
     }
 }

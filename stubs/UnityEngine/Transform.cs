@@ -118,12 +118,6 @@ namespace UnityEngine
             parentValue = null;
         }
 
-        public void DetachChildren()
-        {
-            foreach (Transform child in Children.ToArray())
-                child.SetParent(null, true);
-        }
-
         public bool IsChildOf(Transform other)
         {
             for (Transform t = this; t != null; t = t.parentValue)
@@ -144,11 +138,6 @@ namespace UnityEngine
             List<Transform> siblings = parentValue.Children;
             siblings.Remove(this);
             siblings.Insert(Mathf.Clamp(index, 0, siblings.Count), this);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
         }
 
         public void SetAsLastSibling()
@@ -176,11 +165,6 @@ namespace UnityEngine
                 current = next;
             }
             return current;
-        }
-
-        public Transform FindChild(string n)
-        {
-            return Find(n);
         }
 
         public Vector3 localPosition
@@ -262,21 +246,10 @@ namespace UnityEngine
             get { return localToWorldMatrix.inverse; }
         }
 
-        public void SetPositionAndRotation(Vector3 worldPosition, Quaternion worldRotation)
-        {
-            position = worldPosition;
-            rotation = worldRotation;
-        }
-
         public Vector3 TransformPoint(Vector3 point)
         {
             Vector3 p = localPositionValue + localRotationValue * Vector3.Scale(localScaleValue, point);
             return parentValue == null ? p : parentValue.TransformPoint(p);
-        }
-
-        public Vector3 TransformPoint(float x, float y, float z)
-        {
-            return TransformPoint(new Vector3(x, y, z));
         }
 
         public Vector3 InverseTransformPoint(Vector3 point)
@@ -285,91 +258,14 @@ namespace UnityEngine
             return InverseScale(Quaternion.Inverse(localRotationValue) * (p - localPositionValue));
         }
 
-        public Vector3 TransformDirection(Vector3 direction)
-        {
-            return rotation * direction;
-        }
-
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(rotation) * direction;
-        }
-
-        public Vector3 TransformVector(Vector3 vector)
-        {
-            Vector3 v = localRotationValue * Vector3.Scale(localScaleValue, vector);
-            return parentValue == null ? v : parentValue.TransformVector(v);
-        }
-
-        public Vector3 InverseTransformVector(Vector3 vector)
-        {
-            Vector3 v = parentValue == null ? vector : parentValue.InverseTransformVector(vector);
-            return InverseScale(Quaternion.Inverse(localRotationValue) * v);
-        }
-
         Vector3 InverseScale(Vector3 v)
         {
             return new Vector3(Divide(v.x, localScaleValue.x), Divide(v.y, localScaleValue.y), Divide(v.z, localScaleValue.z));
         }
 
-        public void Translate(Vector3 translation)
-        {
-            Translate(translation, Space.Self);
-        }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.World ? translation : TransformDirection(translation);
-        }
-
-        public void Translate(float x, float y, float z, Space relativeTo = Space.Self)
-        {
-            Translate(new Vector3(x, y, z), relativeTo);
-        }
-
-        public void Translate(Vector3 translation, Transform relativeTo)
-        {
-            position += relativeTo == null ? translation : relativeTo.TransformDirection(translation);
-        }
-
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self)
-                localRotation = localRotationValue * q;
-            else
-                rotation = q * rotation;
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo = Space.Self)
-        {
-            Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
-        }
-
-        public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            if (relativeTo == Space.Self)
-                localRotation = localRotationValue * q;
-            else
-                rotation = q * rotation;
-        }
-
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
-
         public void LookAt(Transform target)
         {
             LookAt(target.position, Vector3.up);
-        }
-
-        public void LookAt(Transform target, Vector3 worldUp)
-        {
-            LookAt(target.position, worldUp);
         }
 
         public void LookAt(Vector3 worldPosition)
@@ -383,12 +279,6 @@ namespace UnityEngine
             if (direction.sqrMagnitude > 0f)
                 rotation = Quaternion.LookRotation(direction, worldUp);
         }
-    }
-
-    public enum Space
-    {
-        World,
-        Self
     }
 
     public sealed class RectTransform : Transform
@@ -415,38 +305,6 @@ namespace UnityEngine
             get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); }
         }
 
-        public Vector2 offsetMin
-        {
-            get { return anchoredPosition - Vector2.Scale(sizeDelta, pivot); }
-            set
-            {
-                Vector2 change = value - offsetMin;
-                sizeDelta -= change;
-                anchoredPosition += Vector2.Scale(change, Vector2.one - pivot);
-            }
-        }
-
-        public Vector2 offsetMax
-        {
-            get { return anchoredPosition + Vector2.Scale(sizeDelta, Vector2.one - pivot); }
-            set
-            {
-                Vector2 change = value - offsetMax;
-                sizeDelta += change;
-                anchoredPosition += Vector2.Scale(change, pivot);
-            }
-        }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            sizeDelta = axis == Axis.Horizontal ? new Vector2(size, sizeDelta.y) : new Vector2(sizeDelta.x, size);
-        }
-
-        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-        {
-            SetSizeWithCurrentAnchors(edge == Edge.Left || edge == Edge.Right ? Axis.Horizontal : Axis.Vertical, size);
-        }
-
         public void GetLocalCorners(Vector3[] fourCornersArray)
         {
             Rect r = rect;
@@ -461,20 +319,6 @@ namespace UnityEngine
             GetLocalCorners(fourCornersArray);
             for (int i = 0; i < 4; i++)
                 fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
-        }
-
-        public enum Axis
-        {
-            Horizontal,
-            Vertical
-        }
-
-        public enum Edge
-        {
-            Left,
-            Right,
-            Top,
-            Bottom
         }
     }
 }

@@ -102,7 +102,7 @@ namespace Game.Tests
             Application.logMessageReceived += OnLog;
             // The battle takes place in the exploration scene, the room scene loaded beside it.
             GameStateConfig.Current = GameStateConfig.dungeon;
-            SceneManager.SetActiveScene(SceneManager.CreateScene(ExplorationScene));
+            SceneManager.LoadScene(ExplorationScene);
             GameContextSystem.Load();
             SaveManager.New();
 
@@ -127,9 +127,9 @@ namespace Game.Tests
             GameObject battle = new GameObject("Battle");
             battle.SetActive(false);
             Astar = battle.AddComponent<AstarPath>();
-            GridGraph graph = Astar.data.AddGraph<GridGraph>();
+            GridGraph graph = new GridGraph { width = Width, depth = Depth };
+            Astar.data.graphs = new NavGraph[] { graph };
             graph.name = GridManager.GRID.Grid_1x1.ToString();
-            graph.SetDimensions(Width, Depth, 1f);
             graph.center = new Vector3(Width * 0.5f, 0f, Depth * 0.5f);
             graph.Scan();
             Grids = battle.AddComponent<GridManager>().Set("astarPath", Astar);
@@ -312,7 +312,7 @@ namespace Game.Tests
                 go.AddComponent<TDataMb>().entity = entity;
                 // The enemy's mind: a tree that ends its turn.
                 BehaviorTree tree = go.AddComponent<BehaviorTree>();
-                tree.StartWhenEnabled = false;
+                tree.Set("startWhenEnabled", false);
                 tree.RootTask = new ActionINodeControllableEndTurn();
                 go.SetActive(true);
             });

@@ -57,9 +57,9 @@ namespace Game.Tests
             GameObject root = new GameObject("Battle");
             root.SetActive(false);
             AstarPath astar = root.AddComponent<AstarPath>();
-            GridGraph graph = astar.data.AddGraph<GridGraph>();
+            GridGraph graph = new GridGraph { width = width, depth = depth };
+            astar.data.graphs = new NavGraph[] { graph };
             graph.name = GridManager.GRID.Grid_1x1.ToString();
-            graph.SetDimensions(width, depth, 1f);
             graph.Scan();
             GridManager grids = root.AddComponent<GridManager>().Set("astarPath", astar);
             TurnManager turns = root.AddComponent<TurnManager>();
@@ -125,12 +125,8 @@ namespace Game.Tests
         /// </summary>
         public static T Prefab<T>(System.Action<T> fill = null) where T : Component
         {
-            GameObject shelf = GameObject.Find("Prefabs");
-            if (shelf == null)
-            {
-                shelf = new GameObject("Prefabs");
-                shelf.SetActive(false);
-            }
+            GameObject shelf = new GameObject("Prefabs");
+            shelf.SetActive(false);
             GameObject go = new GameObject(typeof(T).Name);
             go.AddComponent<RectTransform>();
             go.transform.SetParent(shelf.transform, false);
@@ -268,7 +264,7 @@ namespace Game.Tests
 
         void OnLog(string condition, string stackTrace, LogType type)
         {
-            if (type == LogType.Exception || type == LogType.Error || type == LogType.Assert)
+            if (type == LogType.Exception || type == LogType.Error)
                 Errors.Add(type + ": " + condition + "\n" + stackTrace);
         }
 

@@ -88,7 +88,7 @@ namespace Game.Tests
         static void SaveAndLoad(ISaveable unit)
         {
             byte[] bytes = SerializationUtility.SerializeValue(SavedNode.Get(unit), DataFormat.JSON, out List<UnityEngine.Object> references);
-            SavedNode loaded = SerializationUtility.DeserializeValue<SavedNode>(bytes, DataFormat.JSON, references);
+            SavedNode loaded = SerializationUtility.DeserializeValue<SavedNode>(new MemoryStream(bytes), DataFormat.JSON, references);
             for (int i = 0; i < loaded.data.Count; i++)
                 unit.Inject(i, loaded.data[i]);
         }

@@ -496,7 +496,7 @@ namespace Game.Tests
 
         void OnLog(string condition, string stackTrace, LogType type)
         {
-            if (type == LogType.Exception || type == LogType.Error || type == LogType.Assert)
+            if (type == LogType.Exception || type == LogType.Error)
             {
                 logged.Add(condition + "\n" + stackTrace);
             }

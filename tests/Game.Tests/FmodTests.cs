@@ -1,5 +1,5 @@
+using System.Reflection;
 using FMOD.Studio;
-using FMODUnity;
 using UnityEngine;
 using ZenveVik.Utils.Fmod;
 using Xunit;
@@ -61,8 +61,8 @@ namespace Game.Tests
             EngineLoop.Run(3);
             Assert.Equal(0, ended);
 
-            // Every event stops (the master bus), the track is over.
-            RuntimeManager.GetBus("bus:/").stopAllEvents(STOP_MODE.IMMEDIATE);
+            // The track comes to its end: its event stops.
+            ((FmodEventInstance) typeof(FmodConfig).GetField("music", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).eventInstance.stop(STOP_MODE.IMMEDIATE);
             EngineLoop.Run(2);
             Assert.Equal(1, ended);
 

@@ -40,9 +40,9 @@ namespace Game.Tests
             GameObject battle = new GameObject("Battle");
             battle.SetActive(false);
             AstarPath astar = battle.AddComponent<AstarPath>();
-            GridGraph graph = astar.data.AddGraph<GridGraph>();
+            GridGraph graph = new GridGraph { width = 7, depth = 7 };
+            astar.data.graphs = new NavGraph[] { graph };
             graph.name = GridManager.GRID.Grid_1x1.ToString();
-            graph.SetDimensions(7, 7, 1f);
             graph.center = new Vector3(3, 0, 3);
             GridManager gridManager = battle.AddComponent<GridManager>().Set("astarPath", astar);
             battle.AddComponent<BattleManager>().Set("gridManager", gridManager);

@@ -65,8 +65,10 @@ namespace Game.Tests
         public void LabelsLocalizedBeforeTheConfigStartsAreFilledWhenItStarts()
         {
             GameObject labelObject = new GameObject("Label");
+            labelObject.SetActive(false);
             TextMeshProUGUI label = labelObject.AddComponent<TextMeshProUGUI>();
-            labelObject.AddComponent<Localize>().SetTerm("Skill/Heal_Desc");
+            labelObject.AddComponent<Localize>().Set("mTerm", "Skill/Heal_Desc");
+            labelObject.SetActive(true);
             Assert.Equal("Heals {[HEAL]} <color=#{[G_COLOR_HEALTH]}>HP</color>", label.text);
 
             StartConfigScene();

@@ -50,7 +50,7 @@ namespace Game.Tests
         public void SavedSlotIsWrittenAndLoadsBackTheSameCampaign()
         {
             Save();
-            SaveState.Data header = SerializationUtility.DeserializeValue<SaveState.Data>(File.ReadAllBytes(Path.Combine(Slot(0), "SaveState.sav")), DataFormat.JSON);
+            SaveState.Data header = SerializationUtility.DeserializeValue<SaveState.Data>(new MemoryStream(File.ReadAllBytes(Path.Combine(Slot(0), "SaveState.sav"))), DataFormat.JSON);
             Assert.Equal(0, header.index);
             Assert.Equal(SaveState.Data.STATE.ARK_MECHANICUS, header.state);
             Assert.Equal(Crc32Utils.GetCrc32(Path.Combine(Slot(0), "Meta.sav")), header.crc32Meta);
@@ -150,7 +150,7 @@ namespace Game.Tests
             foreach (SaveState autosave in SaveManager.GetAutoSaveStates().ToList())
             {
                 string file = Path.Combine(Slot(autosave.data.index), SaveState.FILE_SAVE_STATE);
-                SaveState.Data header = SerializationUtility.DeserializeValue<SaveState.Data>(File.ReadAllBytes(file), DataFormat.JSON);
+                SaveState.Data header = SerializationUtility.DeserializeValue<SaveState.Data>(new MemoryStream(File.ReadAllBytes(file)), DataFormat.JSON);
                 header.dateUpdated -= age;
                 File.WriteAllBytes(file, SerializationUtility.SerializeValue(header, DataFormat.JSON));
             }

@@ -52,7 +52,7 @@ namespace Game.Tests
             holder.SetActive(true);
 
             byte[] bytes = SerializationUtility.SerializeValue(new SaveDataReference(new List<UnityEngine.Object> { shape }), DataFormat.JSON);
-            SaveDataReference loaded = SerializationUtility.DeserializeValue<SaveDataReference>(bytes, DataFormat.JSON);
+            SaveDataReference loaded = SerializationUtility.DeserializeValue<SaveDataReference>(new MemoryStream(bytes), DataFormat.JSON);
 
             Assert.Contains("g-1", Encoding.UTF8.GetString(bytes));
             Assert.Same(shape, Assert.Single(loaded.unityObjects));

@@ -75,9 +75,9 @@ namespace Game.Tests
         /// <summary>The flying grid of the room, over the same cells as the walking one.</summary>
         void AddFlyingGrid()
         {
-            GridGraph graph = battle.Astar.data.AddGraph<GridGraph>();
+            GridGraph graph = new GridGraph { graphIndex = 1, width = BattleBuilder.Width, depth = BattleBuilder.Depth };
+            battle.Astar.data.graphs = new NavGraph[] { battle.Astar.data.graphs[0], graph };
             graph.name = GridManager.GRID.Grid_Flying.ToString();
-            graph.SetDimensions(BattleBuilder.Width, BattleBuilder.Depth, 1f);
             graph.center = new Vector3(BattleBuilder.Width * 0.5f, 0f, BattleBuilder.Depth * 0.5f);
             graph.Scan();
         }

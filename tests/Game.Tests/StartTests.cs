@@ -71,7 +71,7 @@ namespace Game.Tests
         public void EscapeSkipsTheLogoToTheVideo()
         {
             MenuScenes.BuildInitialize();
-            Transform screens = GameObject.Find("InitializeScreens").transform;
+            Transform screens = UnityEngine.Object.FindObjectOfType<GameInitializeLogo>().transform;
             GameObject logo = screens.Find("Logo").gameObject;
             GameObject video = screens.Find("Video").gameObject;
             Assert.True(EngineLoop.RunUntil(() => logo.activeSelf, 20));

@@ -7,22 +7,9 @@ namespace I2.Loc
     public class Localize : MonoBehaviour
     {
         [SerializeField] string mTerm = string.Empty;
-        [SerializeField] string mTermSecondary = string.Empty;
 
         // The language of the last localization; null until the first one.
         string localizedLanguage;
-
-        public string Term
-        {
-            get { return mTerm; }
-            set { mTerm = value; }
-        }
-
-        public string SecondaryTerm
-        {
-            get { return mTermSecondary; }
-            set { mTermSecondary = value; }
-        }
 
         void OnEnable()
         {
@@ -38,19 +25,6 @@ namespace I2.Loc
         void OnDestroy()
         {
             LocalizationManager.Unregister(this);
-        }
-
-        public void SetTerm(string primary)
-        {
-            mTerm = primary;
-            OnLocalize(true);
-        }
-
-        public void SetTerm(string primary, string secondary)
-        {
-            mTerm = primary;
-            mTermSecondary = secondary;
-            OnLocalize(true);
         }
 
         /// <summary>

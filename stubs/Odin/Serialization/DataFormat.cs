@@ -5,7 +5,6 @@ namespace Sirenix.Serialization
     {
         Binary = 0,
         JSON = 1,
-        Nodes = 2
     }
 
     public sealed class SerializationContext

@@ -1,5 +1,5 @@
 // Stand-in for the serializer's entry points (Sirenix.Serialization.SerializationUtility): SerializeValue, DeserializeValue and
-// CreateCopy, handed on to Newtonsoft.Json. DataFormat.JSON is indented JSON text, DataFormat.Binary (and Nodes) the same JSON
+// CreateCopy, handed on to Newtonsoft.Json. DataFormat.JSON is indented JSON text, DataFormat.Binary the same JSON
 // unindented, both as UTF-8 bytes. Engine objects are written as indexes into the unityObjects list when one is given, else as null.
 using System;
 using System.Collections.Generic;
@@ -18,19 +18,6 @@ namespace Sirenix.Serialization
         {
             unityObjects = new List<UnityEngine.Object>();
             return JsonGraph.Write(value, typeof(T), format, unityObjects);
-        }
-
-        public static T DeserializeValue<T>(byte[] bytes, DataFormat format, DeserializationContext context = null)
-        {
-            return DeserializeValue<T>(bytes, format, null, context);
-        }
-
-        public static T DeserializeValue<T>(byte[] bytes, DataFormat format, List<UnityEngine.Object> referencedUnityObjects, DeserializationContext context = null)
-        {
-            using (MemoryStream stream = new MemoryStream(bytes, false))
-            {
-                return DeserializeValue<T>(stream, format, referencedUnityObjects, context);
-            }
         }
 
         public static T DeserializeValue<T>(Stream stream, DataFormat format, DeserializationContext context = null)

@@ -19,24 +19,6 @@ namespace Rewired.Integration.UnityUI
         [SerializeField] bool m_allowMouseInput = true;
         [SerializeField] bool m_allowMouseInputIfTouchSupported = true;
 
-        public int RewiredPlayerId
-        {
-            get { return rewiredPlayerId; }
-            set { rewiredPlayerId = value; }
-        }
-
-        public int HorizontalActionId
-        {
-            get { return horizontalActionId; }
-            set { horizontalActionId = value; }
-        }
-
-        public int VerticalActionId
-        {
-            get { return verticalActionId; }
-            set { verticalActionId = value; }
-        }
-
         public int SubmitActionId
         {
             get { return submitActionId; }

@@ -3,26 +3,11 @@ namespace UnityEngine
 {
     public struct AnimatorStateInfo
     {
-        public int fullPathHash { get; set; }
-        public int shortNameHash { get; set; }
-        public float normalizedTime { get; set; }
-        public float length { get; set; }
-        public float speed { get; set; }
-        public bool loop { get; set; }
-
-        public bool IsName(string name)
-        {
-            return name != null && (name.GetHashCode() == fullPathHash || name.GetHashCode() == shortNameHash);
-        }
     }
 
     public abstract class StateMachineBehaviour : ScriptableObject
     {
         public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
-        {
-        }
-
-        public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
         {
         }
 

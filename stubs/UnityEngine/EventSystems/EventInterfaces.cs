@@ -17,12 +17,10 @@ namespace UnityEngine.EventSystems
 
     public interface IPointerDownHandler : IEventSystemHandler
     {
-        void OnPointerDown(PointerEventData eventData);
     }
 
     public interface IPointerUpHandler : IEventSystemHandler
     {
-        void OnPointerUp(PointerEventData eventData);
     }
 
     public interface IPointerClickHandler : IEventSystemHandler
@@ -47,7 +45,6 @@ namespace UnityEngine.EventSystems
 
     public interface IDropHandler : IEventSystemHandler
     {
-        void OnDrop(PointerEventData eventData);
     }
 
     public interface ISelectHandler : IEventSystemHandler

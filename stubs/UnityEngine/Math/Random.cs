@@ -89,40 +89,5 @@ namespace UnityEngine
                 return new Vector2((float)Math.Cos(angle) * radius, (float)Math.Sin(angle) * radius);
             }
         }
-
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                float z = Range(-1f, 1f);
-                float angle = value * Mathf.PI * 2f;
-                float r = (float)Math.Sqrt(Math.Max(0f, 1f - z * z));
-                return new Vector3((float)Math.Cos(angle) * r, (float)Math.Sin(angle) * r, z);
-            }
-        }
-
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                Vector3 direction = onUnitSphere;
-                float radius = (float)Math.Pow(value, 1.0 / 3.0);
-                return direction * radius;
-            }
-        }
-
-        public static Quaternion rotation
-        {
-            get
-            {
-                double u1 = value;
-                double u2 = value * Math.PI * 2.0;
-                double u3 = value * Math.PI * 2.0;
-                double a = Math.Sqrt(1.0 - u1);
-                double b = Math.Sqrt(u1);
-                return new Quaternion((float)(a * Math.Sin(u2)), (float)(a * Math.Cos(u2)), (float)(b * Math.Sin(u3)), (float)(b * Math.Cos(u3)));
-            }
-        }
-
     }
 }

@@ -14,7 +14,6 @@ namespace UnityEngine.SceneManagement
     public enum UnloadSceneOptions
     {
         None,
-        UnloadAllEmbeddedSceneObjects
     }
 
     public struct Scene : IEquatable<Scene>
@@ -36,29 +35,9 @@ namespace UnityEngine.SceneManagement
             get { return SceneManager.NameOf(handleValue); }
         }
 
-        public string path
-        {
-            get { return name == null ? null : "Assets/Scenes/" + name + ".unity"; }
-        }
-
-        public int buildIndex
-        {
-            get { return -1; }
-        }
-
         public bool isLoaded
         {
             get { return SceneManager.IsLoaded(handleValue); }
-        }
-
-        public bool isDirty
-        {
-            get { return false; }
-        }
-
-        public int rootCount
-        {
-            get { return GetRootGameObjects().Length; }
         }
 
         public bool IsValid()
@@ -70,12 +49,6 @@ namespace UnityEngine.SceneManagement
         {
             int h = handleValue;
             return GameObject.AllObjects().Where(g => !g.destroyed && g.transform.parent == null && g.scene.handleValue == h).ToArray();
-        }
-
-        public void GetRootGameObjects(List<GameObject> rootGameObjects)
-        {
-            rootGameObjects.Clear();
-            rootGameObjects.AddRange(GetRootGameObjects());
         }
 
         public bool Equals(Scene other)
@@ -166,11 +139,6 @@ namespace UnityEngine.SceneManagement
             get { return loadOrder.Count; }
         }
 
-        public static int sceneCountInBuildSettings
-        {
-            get { return loadOrder.Count; }
-        }
-
         public static Scene GetActiveScene()
         {
             return active;
@@ -200,11 +168,6 @@ namespace UnityEngine.SceneManagement
             return default(Scene);
         }
 
-        public static Scene CreateScene(string sceneName)
-        {
-            return NewScene(sceneName);
-        }
-
         public static void MoveGameObjectToScene(GameObject go, Scene scene)
         {
             go.transform.root.gameObject.MoveToScene(scene);
@@ -226,11 +189,6 @@ namespace UnityEngine.SceneManagement
                 SetActiveScene(scene);
             Time.LevelLoaded();
             sceneLoaded?.Invoke(scene, mode);
-        }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            return LoadSceneAsync(sceneName, LoadSceneMode.Single);
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
@@ -259,16 +217,6 @@ namespace UnityEngine.SceneManagement
             operation.Activate = () => Unload(scene);
             pending.Add(operation);
             return operation;
-        }
-
-        [Obsolete]
-        public static bool UnloadScene(string sceneName)
-        {
-            Scene scene = GetSceneByName(sceneName);
-            if (!scene.IsValid())
-                return false;
-            Unload(scene);
-            return true;
         }
 
         static void Unload(Scene scene)

@@ -56,24 +56,6 @@ namespace UnityEngine.UI
             get { return m_OnValueChanged; }
         }
 
-        // Joining a group with the toggle on switches the group's other toggles off.
-        public ToggleGroup group
-        {
-            get { return m_Group; }
-            set
-            {
-                if (m_Group != null)
-                    m_Group.UnregisterToggle(this);
-                m_Group = value;
-                if (m_Group != null)
-                {
-                    m_Group.RegisterToggle(this);
-                    if (m_IsOn && IsActive())
-                        m_Group.NotifyToggleOn(this);
-                }
-            }
-        }
-
         // Setting a new value fires onValueChanged with it; setting the same value fires nothing. In an active group, a
         // toggle switched on first switches the others off (their events fire first), and the last one on of a group
         // that does not allow switching off stays on.

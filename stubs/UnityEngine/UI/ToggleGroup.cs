@@ -23,11 +23,6 @@ namespace UnityEngine.UI
                 toggles.Add(toggle);
         }
 
-        public void UnregisterToggle(Toggle toggle)
-        {
-            toggles.Remove(toggle);
-        }
-
         public void NotifyToggleOn(Toggle toggle)
         {
             foreach (Toggle other in toggles.ToArray())
@@ -38,20 +33,6 @@ namespace UnityEngine.UI
         public bool AnyTogglesOn()
         {
             return toggles.Any(t => t.isOn);
-        }
-
-        public IEnumerable<Toggle> ActiveToggles()
-        {
-            return toggles.Where(t => t.isOn);
-        }
-
-        public void SetAllTogglesOff()
-        {
-            bool allow = m_AllowSwitchOff;
-            m_AllowSwitchOff = true;
-            foreach (Toggle toggle in toggles.ToArray())
-                toggle.isOn = false;
-            m_AllowSwitchOff = allow;
         }
     }
 }
