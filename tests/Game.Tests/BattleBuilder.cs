@@ -102,7 +102,8 @@ namespace Game.Tests
             Application.logMessageReceived += OnLog;
             // The battle takes place in the exploration scene, the room scene loaded beside it.
             GameStateConfig.Current = GameStateConfig.dungeon;
-            SceneManager.LoadScene(ExplorationScene);
+            SceneManager.LoadScene(ExplorationScene, LoadSceneMode.Additive);
+            SceneManager.SetActiveScene(SceneManager.GetSceneByName(ExplorationScene));
             GameContextSystem.Load();
             SaveManager.New();
 
@@ -342,7 +343,7 @@ namespace Game.Tests
             prefab.AddComponent<UniqueId>();
             AddModel(prefab);
             SetSide(prefab.AddComponent<TNode>(), Necron);
-            prefab.AddComponent<BehaviorTree>().StartWhenEnabled = false;
+            prefab.AddComponent<BehaviorTree>().Set("startWhenEnabled", false);
             data.prefabEntity = prefab;
             entity.RefData = data;
             Run(new TaskEntitySpawnFactory(entity, Cell(x, z)));

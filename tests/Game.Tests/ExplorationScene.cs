@@ -375,9 +375,9 @@ namespace Game.Tests
             battle.SetActive(false);
             SceneManager.MoveGameObjectToScene(battle, loaded);
             AstarPath astar = battle.AddComponent<AstarPath>();
-            GridGraph graph = astar.data.AddGraph<GridGraph>();
+            GridGraph graph = new GridGraph { width = 8, depth = 8 };
+            astar.data.graphs = new NavGraph[] { graph };
             graph.name = GridManager.GRID.Grid_1x1.ToString();
-            graph.SetDimensions(8, 8, 1f);
             graph.Scan();
             battle.AddComponent<BattleManager>().Set("engine", new BattleManager.Engine3D { containerCamera = battleCamera })
                 .Set("gridManager", battle.AddComponent<GridManager>().Set("astarPath", astar));
