@@ -19,11 +19,6 @@ public class BoidBehaviour : MonoBehaviour
 
     private Vector3 velocity;
 
-    public Vector3 Velocity
-    {
-        get { return velocity; }
-    }
-
     void Start()
     {
         velocity = Flat(transform.forward);

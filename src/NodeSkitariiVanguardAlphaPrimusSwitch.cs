@@ -16,11 +16,6 @@ public class NodeSkitariiVanguardAlphaPrimusSwitch : MonoBehaviour
 
     private bool isAlphaPrimus;
 
-    public bool IsAlphaPrimus()
-    {
-        return isAlphaPrimus;
-    }
-
     public void SetAlphaPrimus()
     {
         Switch(true);

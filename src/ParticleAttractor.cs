@@ -25,25 +25,9 @@ public class ParticleAttractor : MonoBehaviour
     private float speed;
     private bool reached;
 
-    public bool HasReached
-    {
-        get { return reached; }
-    }
-
     private void OnEnable()
     {
         startPosition = transform.position;
-        elapsed = 0f;
-        speed = startSpeed;
-        reached = false;
-    }
-
-    /// <summary>
-    /// Puts the effect back where it was enabled and starts over.
-    /// </summary>
-    public void Restart()
-    {
-        transform.position = startPosition;
         elapsed = 0f;
         speed = startSpeed;
         reached = false;

@@ -16,11 +16,6 @@ public class ParticleReceiver : MonoBehaviour
 
     private Coroutine hideFx;
 
-    public bool IsFxShown
-    {
-        get { return fx != null && fx.activeSelf; }
-    }
-
     private void Awake()
     {
         if (fx != null)

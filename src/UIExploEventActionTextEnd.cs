@@ -21,10 +21,6 @@ public class UIExploEventActionTextEnd : UIStateButton {
 
     private bool didClick;
 
-    public bool DidClick {
-        get { return didClick; }
-    }
-
     /// <summary>
     /// Makes the button ready to be pressed; a text replaces its label, none keeps it.
     /// </summary>

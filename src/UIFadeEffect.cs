@@ -40,12 +40,6 @@ public class UIFadeEffect : MonoBehaviour
         }
     }
 
-    public float Duration
-    {
-        get { return duration; }
-        set { duration = value; }
-    }
-
     public void FadeIn(Action onComplete = null)
     {
         Fade(1f, onComplete);

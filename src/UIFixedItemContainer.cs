@@ -12,15 +12,4 @@ public class UIFixedItemContainer : MonoBehaviour
     public Image banner;
     public TextMeshProUGUI title;
     public List<UIPrefabContainer> items = new List<UIPrefabContainer>();
-
-    public void Clear()
-    {
-        foreach (UIPrefabContainer item in items)
-        {
-            if (item != null)
-            {
-                item.Clear();
-            }
-        }
-    }
 }

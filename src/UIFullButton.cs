@@ -12,11 +12,6 @@ public class UIFullButton : UIIconButton
     private UIFullButtonConfig config;
     private bool listening;
 
-    public UIFullButtonConfig Config
-    {
-        get { return config; }
-    }
-
     /// <summary>
     /// A null config keeps the current sprites.
     /// </summary>

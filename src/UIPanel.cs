@@ -136,16 +136,4 @@ public class UIPanel : MonoBehaviour
             OnClose(instant);
         }
     }
-
-    public void Toggle(bool instant = false)
-    {
-        if (IsOpen)
-        {
-            Close(instant);
-        }
-        else
-        {
-            Open(instant);
-        }
-    }
 }

@@ -26,11 +26,6 @@ public class UITab : MonoBehaviour
     private Tab current;
     private readonly Dictionary<UIStateButton, Action> pressHandlers = new Dictionary<UIStateButton, Action>();
 
-    public Tab Current
-    {
-        get { return current; }
-    }
-
     private void Awake()
     {
         foreach (Tab tab in tabs)
@@ -102,14 +97,6 @@ public class UITab : MonoBehaviour
         if (changed)
         {
             OnTabChanged?.Invoke(tab);
-        }
-    }
-
-    public void ShowTab(int index)
-    {
-        if (index >= 0 && index < tabs.Count)
-        {
-            ShowTab(tabs[index]);
         }
     }
 }

@@ -43,14 +43,5 @@ namespace Mechanicus
 			}
 			return this.templates.Where(template => template != null && template.IsAvailable(overallAwakening));
 		}
-
-		public RoomTemplateData GetTemplate(RoomTemplateData.TEMPLATE template)
-		{
-			if (this.templates == null)
-			{
-				return null;
-			}
-			return this.templates.Find(t => t != null && t.template == template);
-		}
 	}
 }

@@ -9,12 +9,5 @@ namespace BehaviorDesigner.Runtime {
     /// </summary>
     [Serializable]
     public class SharedListTargetAction : SharedVariable<List<TargetAction> > {
-        /// <summary>
-        /// Wraps the same list rather than copying it, so changes made through either side are
-        /// visible to both.
-        /// </summary>
-        public static implicit operator SharedListTargetAction(List<TargetAction> value) {
-            return new SharedListTargetAction { Value = value };
-        }
     }
 }

@@ -8,8 +8,5 @@ namespace BehaviorDesigner.Runtime {
     /// </summary>
     [Serializable]
     public class SharedTargetAction : SharedVariable<TargetAction> {
-        public static implicit operator SharedTargetAction(TargetAction value) {
-            return new SharedTargetAction { Value = value };
-        }
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections;
-using Mechanicus.ArkMechanicus.UI;
 using UnityEngine;
 
 namespace Mechanicus.ArkMechanicus
@@ -20,7 +19,5 @@ namespace Mechanicus.ArkMechanicus
         void Leave();
 
         GameObject GetGameObject();
-
-        IArkMechWindow GetWindow();
     }
 }

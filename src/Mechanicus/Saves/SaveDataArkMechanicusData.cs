@@ -104,16 +104,6 @@ namespace Mechanicus.Saves
             {
                 dialogDisabled = true;
             }
-
-            public void EnableDialog()
-            {
-                dialogDisabled = false;
-            }
-
-            public bool IsDialogEnabled()
-            {
-                return !dialogDisabled;
-            }
         }
 
         [SerializeField] private SaveDataArkMechanicusSettings settings;

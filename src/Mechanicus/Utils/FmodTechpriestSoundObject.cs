@@ -42,10 +42,5 @@ namespace Mechanicus.Utils
 			}
 			return fmodEvents[position] ?? string.Empty;
 		}
-
-		public void SetFmodEvents(IEnumerable<string> events)
-		{
-			fmodEvents = events != null ? new List<string>(events) : new List<string>();
-		}
 	}
 }

@@ -54,20 +54,6 @@ namespace Mechanicus.Utils
 			Collect(ray, distinct, objects, layerMask);
 		}
 
-		/// <summary>
-		/// The point of the screen where the world position is seen by the camera.
-		/// </summary>
-		public static Vector2 WorldToScreen(Camera camera, Vector3 worldPosition)
-		{
-			if (camera == null)
-			{
-				return Vector2.zero;
-			}
-
-			Vector3 screen = camera.WorldToScreenPoint(worldPosition);
-			return new Vector2(screen.x, screen.y);
-		}
-
 		private static void PrepareList<T>(ref List<T> objects)
 		{
 			if (objects == null)

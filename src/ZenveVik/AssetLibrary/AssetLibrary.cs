@@ -47,14 +47,6 @@ namespace ZenveVik.AssetLibrary
 		}
 
 		/// <summary>
-		/// Whether a live library of type T is registered.
-		/// </summary>
-		public static bool Has<T>() where T : AssetLibrary
-		{
-			return Find<T>() != null;
-		}
-
-		/// <summary>
 		/// Makes the library the one Get returns for its type, in place of any earlier one, and
 		/// initializes it the first time it is registered.
 		/// </summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ZenveVik.Utils.Fmod;
 using UnityEngine;
 
 namespace ZenveVik.Engine3D
@@ -39,11 +38,6 @@ namespace ZenveVik.Engine3D
 			}
 		}
 
-		public NodeRenderer3D GetNodeRenderer()
-		{
-			return this.nodeRenderer;
-		}
-
 		void INodeRenderer3D.Initialize(NodeRenderer3D nodeRenderer)
 		{
 			this.nodeRenderer = nodeRenderer;
@@ -73,25 +67,6 @@ namespace ZenveVik.Engine3D
 			}
 		}
 
-		/// <summary>
-		/// Animation event: plays the sound object handed by the animation at the model.
-		/// </summary>
-		public void TriggerSoundEvent(Object obj)
-		{
-			if (this.disableTriggerSoundEvent)
-			{
-				return;
-			}
-
-			IFmodSoundObject fmodSoundObject = obj as IFmodSoundObject;
-			if (fmodSoundObject == null)
-			{
-				return;
-			}
-
-			base.gameObject.SafePlayOneShotAttached(fmodSoundObject.GetFmodEventName());
-		}
-
 		// -------------------------------------------------------------------------------------------------------------
 		// --- Ragdoll
 
@@ -117,16 +92,6 @@ namespace ZenveVik.Engine3D
 				this.ragdollBodies.AddRange(base.GetComponentsInChildren<Rigidbody>(true));
 			}
 			return this.ragdollBodies.Count > 0;
-		}
-
-		public bool IsRagdollActive()
-		{
-			return this.ragdollActive;
-		}
-
-		public IEnumerable<Rigidbody> GetRagdollBodies()
-		{
-			return this.ragdollBodies;
 		}
 
 		/// <summary>

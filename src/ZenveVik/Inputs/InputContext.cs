@@ -18,11 +18,6 @@ namespace ZenveVik.Inputs
 		private bool isInitialized;
 		private bool isEnabled;
 
-		public bool IsEnabled
-		{
-			get { return isEnabled; }
-		}
-
 		/// <summary>
 		/// Adds the interpreters of this context, with Add.
 		/// </summary>
@@ -61,11 +56,6 @@ namespace ZenveVik.Inputs
 		public bool Has<T>() where T : InputInterpreter
 		{
 			return interpreters.ContainsKey(typeof(T));
-		}
-
-		public IEnumerable<InputInterpreter> GetInterpreters()
-		{
-			return ordered.ToArray();
 		}
 
 		protected T Add<T>() where T : InputInterpreter

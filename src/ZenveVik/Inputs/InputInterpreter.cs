@@ -22,16 +22,6 @@ namespace ZenveVik.Inputs
 		private bool isSetup;
 		private bool isEnabled;
 
-		public InputContext Context
-		{
-			get { return context; }
-		}
-
-		public bool IsEnabled
-		{
-			get { return isEnabled; }
-		}
-
 		/// <summary>
 		/// Removes every listener of the interpreter's own events.
 		/// </summary>
@@ -115,29 +105,6 @@ namespace ZenveVik.Inputs
 				rangeCallbacks[raw] = callbacks;
 			}
 			callbacks.Add(callback);
-		}
-
-		protected void RemoveActionCallback(InputEnum.RAW raw, Action callback)
-		{
-			List<Action> callbacks;
-			if (actionCallbacks.TryGetValue(raw, out callbacks))
-			{
-				callbacks.Remove(callback);
-			}
-		}
-
-		protected void RemoveRangeCallback(InputEnum.RAW raw, Action<float> callback)
-		{
-			List<Action<float>> callbacks;
-			if (rangeCallbacks.TryGetValue(raw, out callbacks))
-			{
-				callbacks.Remove(callback);
-			}
-		}
-
-		public bool HasBinding(InputEnum.RAW raw)
-		{
-			return actionCallbacks.ContainsKey(raw) || rangeCallbacks.ContainsKey(raw);
 		}
 
 		/// <summary>

@@ -248,20 +248,6 @@ namespace ZenveVik.Inputs
 			provider.OnInputRange -= TriggerInputRange;
 		}
 
-		public static T GetProvider<T>() where T : InputProvider
-		{
-			EnsureStarted();
-			foreach (InputProvider provider in providers)
-			{
-				T typed = provider as T;
-				if (typed != null)
-				{
-					return typed;
-				}
-			}
-			return null;
-		}
-
 		/// <summary>
 		/// Ticks every provider, which passes the inputs of this frame to the current contexts.
 		/// Called each frame by the manager's object.

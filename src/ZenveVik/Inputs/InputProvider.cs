@@ -14,11 +14,6 @@ namespace ZenveVik.Inputs
 
 		private bool isActive = true;
 
-		public bool IsActive
-		{
-			get { return isActive; }
-		}
-
 		/// <summary>
 		/// Prepares what the provider keeps between frames; called once before the first Tick.
 		/// </summary>

@@ -44,11 +44,6 @@ namespace ZenveVik.PathFinding
 			}
 		}
 
-		public int GetSize()
-		{
-			return this.size;
-		}
-
 		/// <summary>
 		/// The constraint does not apply to the cells the unit covers at its start.
 		/// </summary>

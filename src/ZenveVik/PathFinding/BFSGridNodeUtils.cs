@@ -17,14 +17,6 @@ namespace ZenveVik.PathFinding
 		}
 
 		/// <summary>
-		/// Rejects every cell, as a search that may not leave its start.
-		/// </summary>
-		public static bool ConstraintAll(GridNode node)
-		{
-			return true;
-		}
-
-		/// <summary>
 		/// The cells a unit of the size covers with the anchor as its bottom-left cell, towards the
 		/// top and the right. Cells beyond the edge of the grid are missing from the list, so a
 		/// full footprint has size x size cells.
@@ -50,15 +42,6 @@ namespace ZenveVik.PathFinding
 				rowStart = rowStart.GetRawNode(GridConfigSquare.top);
 			}
 			return footprint;
-		}
-
-		/// <summary>
-		/// Whether the unit of the size fits whole on the grid at the anchor.
-		/// </summary>
-		public static bool IsFootprintComplete(GridNode anchor, int size)
-		{
-			size = size < 1 ? 1 : size;
-			return GetFootprint(anchor, size).Count == size * size;
 		}
 	}
 }

@@ -88,18 +88,6 @@ namespace ZenveVik.PathFinding
 			}
 		}
 
-		/// <summary>
-		/// The direction of the config that leads from this cell to the other.
-		/// </summary>
-		public IGridNodeDirection GetDirection(GridNode other)
-		{
-			if (other == null || this.config == null)
-			{
-				return null;
-			}
-			return this.config.GetDirection(Position, other.Position);
-		}
-
 		public Vector3 GetPosition()
 		{
 			return Position;

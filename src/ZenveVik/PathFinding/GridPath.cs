@@ -107,24 +107,11 @@ namespace ZenveVik.PathFinding
 		}
 
 		/// <summary>
-		/// The first cell, or null for an empty path.
-		/// </summary>
-		public GridNode GetFirst()
-		{
-			return this.nodes.Count > 0 ? this.nodes[0] : null;
-		}
-
-		/// <summary>
 		/// The last cell, or null for an empty path.
 		/// </summary>
 		public GridNode GetLast()
 		{
 			return this.nodes.Count > 0 ? this.nodes[this.nodes.Count - 1] : null;
-		}
-
-		public bool Contains(GridNode node)
-		{
-			return this.nodes.Contains(node);
 		}
 
 		/// <summary>

@@ -35,12 +35,6 @@ namespace BehaviorDesigner.Runtime.Mechanicus
             TargetCollectableInfo = targetCollectableInfo;
         }
 
-        public TargetAction(ISkill skill, TargetNodeScarabsTrapInfo targetNodeScarabsTrapInfo)
-        {
-            this.skill = skill;
-            TargetNodeScarabsTrapInfo = targetNodeScarabsTrapInfo;
-        }
-
         /// <summary>
         /// A cone aimed at lookAt: TargetInfos holds every target the search found, and the first
         /// of them is the main target.

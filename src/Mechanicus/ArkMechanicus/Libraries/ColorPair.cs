@@ -16,11 +16,5 @@ namespace Mechanicus.ArkMechanicus.Libraries
         public ColorPair()
         {
         }
-
-        public ColorPair(Color mainColor, Color secondaryColor)
-        {
-            this.mainColor = mainColor;
-            this.secondaryColor = secondaryColor;
-        }
     }
 }

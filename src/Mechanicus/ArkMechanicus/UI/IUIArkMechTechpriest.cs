@@ -1,5 +1,3 @@
-using Mechanicus.ArkMechanicus.Entities;
-
 namespace Mechanicus.ArkMechanicus.UI
 {
     /// <summary>
@@ -7,6 +5,5 @@ namespace Mechanicus.ArkMechanicus.UI
     /// </summary>
     public interface IUIArkMechTechpriest
     {
-        void Populate(TechpriestData techpriestData);
     }
 }

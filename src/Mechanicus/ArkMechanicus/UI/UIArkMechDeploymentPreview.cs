@@ -30,11 +30,6 @@ namespace Mechanicus.ArkMechanicus.UI
 
         private Deployment deployment;
 
-        public Deployment Deployment
-        {
-            get { return deployment; }
-        }
-
         public void Populate(Deployment deployment, Vector2 mousePosition)
         {
             this.deployment = deployment;

@@ -27,16 +27,6 @@ namespace Mechanicus.ArkMechanicus.UI
         private Deployment.TechpriestDataResult result;
         private int reward;
 
-        public TechpriestData TechpriestData
-        {
-            get { return techpriestData; }
-        }
-
-        public int Reward
-        {
-            get { return reward; }
-        }
-
         public void Populate(TechpriestData techpriestData, Deployment.TechpriestDataResult result)
         {
             this.techpriestData = techpriestData;

@@ -26,21 +26,6 @@ namespace Mechanicus.ArkMechanicus.UI
         private int life;
         private int reward;
 
-        public EntityData EntityData
-        {
-            get { return entityData; }
-        }
-
-        public int Life
-        {
-            get { return life; }
-        }
-
-        public int Reward
-        {
-            get { return reward; }
-        }
-
         public void Populate(EntityData entityData, int life)
         {
             this.entityData = entityData;

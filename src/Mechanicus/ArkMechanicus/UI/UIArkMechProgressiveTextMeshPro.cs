@@ -39,11 +39,6 @@ namespace Mechanicus.ArkMechanicus.UI
             }
         }
 
-        public bool IsTyping
-        {
-            get { return typingRoutine != null; }
-        }
-
         public string FullText
         {
             get { return fullText; }

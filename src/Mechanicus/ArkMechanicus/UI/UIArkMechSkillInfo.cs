@@ -25,11 +25,6 @@ namespace Mechanicus.ArkMechanicus.UI
 
         private ISkill skill;
 
-        public ISkill Skill
-        {
-            get { return skill; }
-        }
-
         public void Populate(ISkill skill)
         {
             this.skill = skill;

@@ -13,16 +13,6 @@ namespace Mechanicus.ArkMechanicus.UI
         [SerializeField]
         private TextMeshProUGUI txtValue;
 
-        public string Label
-        {
-            get { return txtLabel != null ? txtLabel.text : string.Empty; }
-        }
-
-        public string Value
-        {
-            get { return txtValue != null ? txtValue.text : string.Empty; }
-        }
-
         public void Init(string label, string value)
         {
             if (txtLabel != null)

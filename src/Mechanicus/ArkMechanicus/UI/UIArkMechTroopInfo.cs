@@ -33,11 +33,6 @@ namespace Mechanicus.ArkMechanicus.UI
 
         private EntityData entityData;
 
-        public EntityData EntityData
-        {
-            get { return entityData; }
-        }
-
         public void Populate(EntityData data)
         {
             entityData = data;

@@ -26,16 +26,6 @@ namespace Mechanicus.ArkMechanicus.UI
         private Objective objective;
         private MissionData.MISSION_STATE state = MissionData.MISSION_STATE.PENDING;
 
-        public Objective Objective
-        {
-            get { return objective; }
-        }
-
-        public MissionData.MISSION_STATE State
-        {
-            get { return state; }
-        }
-
         public void Initialize(Objective objective)
         {
             this.objective = objective;

@@ -16,11 +16,6 @@ namespace Mechanicus.ArkMechanicus.UI
 
         private bool isPointerInside;
 
-        public bool IsPointerInside
-        {
-            get { return isPointerInside; }
-        }
-
         public void OnPointerEnter(PointerEventData eventData)
         {
             isPointerInside = true;

@@ -26,16 +26,6 @@ namespace Mechanicus.ArkMechanicus.UI
         private readonly List<IBtnEquipment> buttons = new List<IBtnEquipment>();
         private TechpriestData techpriestData;
 
-        public TechpriestData TechpriestData
-        {
-            get { return techpriestData; }
-        }
-
-        public IList<IBtnEquipment> Buttons
-        {
-            get { return buttons; }
-        }
-
         public void Populate(TechpriestData techpriestData)
         {
             this.techpriestData = techpriestData;

@@ -1,5 +1,4 @@
 using System;
-using Mechanicus.Dungeon.Data.Equipments;
 
 namespace Mechanicus.Data.Customizations
 {
@@ -14,26 +13,6 @@ namespace Mechanicus.Data.Customizations
 
         public BlueprintData()
         {
-        }
-
-        public BlueprintData(Blueprint blueprint)
-        {
-            this.blueprint = blueprint;
-        }
-
-        public Equipment GetEquipment()
-        {
-            return blueprint != null ? blueprint.GetEquipment() : null;
-        }
-
-        public int GetCost()
-        {
-            return blueprint != null ? blueprint.cost : 0;
-        }
-
-        public bool IsUnlocked()
-        {
-            return blueprint != null && blueprint.IsUnlocked();
         }
     }
 }

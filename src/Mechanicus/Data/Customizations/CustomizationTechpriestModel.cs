@@ -84,11 +84,6 @@ namespace Mechanicus.Data.Customizations
             ShowPart(slot, part);
         }
 
-        public void Hide(SLOT slot)
-        {
-            ShowPart(slot, null);
-        }
-
         /// <summary>
         /// Puts back the look saved by the last Refresh or Initialize.
         /// </summary>
@@ -146,27 +141,6 @@ namespace Mechanicus.Data.Customizations
             }
 
             Save();
-        }
-
-        public TechpriestInfo GetInfo()
-        {
-            return info;
-        }
-
-        public IEnumerable<ISkill> GetSkills()
-        {
-            return skills;
-        }
-
-        /// <summary>
-        /// The part shown in the slot, or null when the slot is empty.
-        /// </summary>
-        [CanBeNull]
-        public Part GetShownPart(SLOT slot)
-        {
-            Part part;
-            shownParts.TryGetValue(slot, out part);
-            return part;
         }
 
         private void ShowEquipment(IEquipment equipment)

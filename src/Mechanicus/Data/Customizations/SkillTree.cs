@@ -82,11 +82,6 @@ namespace Mechanicus.Data.Customizations
             onChanged += action;
         }
 
-        public void Unlisten(Action action)
-        {
-            onChanged -= action;
-        }
-
         public void ClearListener()
         {
             onChanged = null;
@@ -183,17 +178,6 @@ namespace Mechanicus.Data.Customizations
             foreach (SkillTreeBranch branch in GetAvailableBranches())
             {
                 result.AddRange(branch.GetUnlockedSkills());
-            }
-
-            return result;
-        }
-
-        public List<Blueprint> GetUnlockedEquipments()
-        {
-            List<Blueprint> result = new List<Blueprint>();
-            foreach (SkillTreeBranch branch in GetAvailableBranches())
-            {
-                result.AddRange(branch.GetUnlockedEquipments());
             }
 
             return result;

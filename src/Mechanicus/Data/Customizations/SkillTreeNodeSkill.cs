@@ -55,10 +55,5 @@ namespace Mechanicus.Data.Customizations
 
             AddPointSpent();
         }
-
-        public bool IsFull()
-        {
-            return GetData() != null && GetSpentPoint() >= maxPoint;
-        }
     }
 }

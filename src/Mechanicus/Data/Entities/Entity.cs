@@ -118,11 +118,6 @@ namespace Mechanicus.Data.Entities
 
 		public abstract string GetName();
 
-		public T GetRefData()
-		{
-			return refData;
-		}
-
 		public EntityDataBase GetBaseData()
 		{
 			if (baseData != null)

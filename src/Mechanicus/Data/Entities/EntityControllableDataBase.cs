@@ -124,18 +124,6 @@ namespace Mechanicus.Data.Entities
 				yield return equipment;
 			}
 		}
-
-		/// <summary>
-		/// Null when the unit has no behaviour at that index.
-		/// </summary>
-		public EntityControllableBehaviorInfo GetBehavior(int index)
-		{
-			if (behaviors == null || index < 0 || index >= behaviors.Count)
-			{
-				return null;
-			}
-			return behaviors[index];
-		}
 		#endregion
 	}
 }

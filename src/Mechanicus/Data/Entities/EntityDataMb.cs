@@ -17,11 +17,6 @@ namespace Mechanicus.Data.Entities
 		[HideLabel]
 		public U entity;
 
-		public U GetEntity()
-		{
-			return entity;
-		}
-
 		void ISetupable.Setup()
 		{
 			T node = gameObject.GetComponentInChildren<T>(true);

@@ -289,15 +289,6 @@ namespace Mechanicus.Data.Entities
 			return copy;
 		}
 
-		/// <summary>
-		/// A copy with the raw maxima of this one and every value full, as a unit starts a mission.
-		/// </summary>
-		public EntityLife CreateFull()
-		{
-			EntityLife copy = new EntityLife(health, armorPhysical, armorEnergetic);
-			return copy;
-		}
-
 		#endregion
 
 		private void EnsureValues()

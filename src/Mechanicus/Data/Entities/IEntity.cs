@@ -12,13 +12,9 @@ namespace Mechanicus.Data.Entities
 	{
 		EntityDataBase RefData { get; set; }
 
-		EntityDataBase GetBaseData();
-
 		EntityDataBase.TYPE GetEntityType();
 
 		bool IsTroop();
-
-		string GetName();
 
 		/// <summary>
 		/// Null until the entity is bound to a node.
@@ -35,8 +31,6 @@ namespace Mechanicus.Data.Entities
 		/// Binds the entity to the node found on the object or its children.
 		/// </summary>
 		void Setup(GameObject gameObject);
-
-		void RefreshData();
 
 		/// <summary>
 		/// Forgets the node and the working copy of the data, so the entity can be spawned again.

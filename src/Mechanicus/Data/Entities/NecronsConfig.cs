@@ -32,18 +32,5 @@ namespace Mechanicus.Data.Entities
 
 			return null;
 		}
-
-		public IEnumerable<EntityDataBase.TYPE> GetTypes()
-		{
-			if (configs == null)
-			{
-				yield break;
-			}
-
-			foreach (EntityDataBase.TYPE type in configs.Keys)
-			{
-				yield return type;
-			}
-		}
 	}
 }

@@ -58,11 +58,6 @@ namespace Mechanicus.Data.Entities
 			}
 		}
 
-		public NodeTechpriest GetNodeTechpriest()
-		{
-			return Node;
-		}
-
 		public override string GetName()
 		{
 			if (data != null)

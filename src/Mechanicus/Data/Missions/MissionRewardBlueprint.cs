@@ -38,11 +38,6 @@ namespace Mechanicus.Data.Missions
 			this.blueprint = blueprint;
 		}
 
-		public Blueprint GetBlueprint()
-		{
-			return blueprint;
-		}
-
 		/// <summary>
 		/// The set blueprint while it is still locked and not excluded; otherwise a random locked
 		/// blueprint not excluded nor promised by another mission. Null when none is left.

@@ -27,11 +27,6 @@ namespace Mechanicus.Data.Missions
 			this.shipSkill = shipSkill;
 		}
 
-		public ShipSkill GetShipSkill()
-		{
-			return shipSkill;
-		}
-
 		/// <summary>
 		/// The set ship skill while the ark lacks it and it is not excluded; otherwise a random one
 		/// the ark lacks, not excluded nor promised by another mission. Null when none is left.

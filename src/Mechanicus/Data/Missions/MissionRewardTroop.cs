@@ -29,11 +29,6 @@ namespace Mechanicus.Data.Missions
 			this.troopBlueprint = troopBlueprint;
 		}
 
-		public TroopBlueprint GetTroopBlueprint()
-		{
-			return troopBlueprint;
-		}
-
 		/// <summary>
 		/// The set troop while it is locked and not excluded; otherwise a random locked troop whose
 		/// previous tier is obtained, not excluded nor promised by another mission. Null when none

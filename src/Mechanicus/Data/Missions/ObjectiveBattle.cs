@@ -84,16 +84,6 @@ namespace Mechanicus.Data.Missions
 			Data.state = state;
 		}
 
-		public int GetProgress()
-		{
-			return Data.progress;
-		}
-
-		public void SetProgress(int progress)
-		{
-			Data.progress = progress;
-		}
-
 		/// <summary>
 		/// Starts the objective over.
 		/// </summary>

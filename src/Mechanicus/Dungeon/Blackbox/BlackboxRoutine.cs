@@ -16,11 +16,6 @@ namespace Mechanicus.Dungeon.Blackbox
         {
         }
 
-        public BlackboxRoutine(IEnumerator routine)
-        {
-            Start(routine);
-        }
-
         /// <summary>
         /// Replaces whatever was running; the new routine first moves on the next Update.
         /// </summary>
@@ -31,16 +26,6 @@ namespace Mechanicus.Dungeon.Blackbox
             {
                 stack.Push(routine);
             }
-        }
-
-        public void Stop()
-        {
-            stack.Clear();
-        }
-
-        public bool IsRunning()
-        {
-            return stack.Count > 0;
         }
 
         public void Update()

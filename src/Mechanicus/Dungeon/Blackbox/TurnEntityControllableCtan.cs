@@ -1,5 +1,4 @@
 using System;
-using Mechanicus.Dungeon.Entities;
 using UnityEngine;
 
 namespace Mechanicus.Dungeon.Blackbox
@@ -23,11 +22,6 @@ namespace Mechanicus.Dungeon.Blackbox
 
 		public TurnEntityControllableCtan()
 		{
-		}
-
-		public TurnEntityControllableCtan(INodeControllable nodeControllable, int initiative, TYPE type) : base(nodeControllable, initiative)
-		{
-			this.type = type;
 		}
 
 		public override string ToString()

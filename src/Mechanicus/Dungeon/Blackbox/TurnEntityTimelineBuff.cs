@@ -100,11 +100,6 @@ namespace Mechanicus.Dungeon.Blackbox
 			return initiative;
 		}
 
-		public int GetNbTurn()
-		{
-			return nbTurn;
-		}
-
 		/// <summary>
 		/// One turn less; true once none is left and the entry can leave the turn order.
 		/// </summary>

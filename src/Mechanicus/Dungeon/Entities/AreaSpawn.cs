@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Mechanicus.Data.Entities;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Grid;
 using Mechanicus.Dungeon.Data.Level;
@@ -54,11 +53,6 @@ namespace Mechanicus.Dungeon.Entities
 		}
 
 		#region IAreaSpawn Implementation
-		public IEnumerable<Vector3> GetGridNodeCoordinates()
-		{
-			return data.gridNodeCoordinates;
-		}
-
 		public void RefreshGridNode()
 		{
 			gridNodes.Clear();
@@ -81,16 +75,6 @@ namespace Mechanicus.Dungeon.Entities
 					gridNodes.Add(gridNode);
 				}
 			}
-		}
-
-		public AreaSpawnDataMb.START_POSITION GetStartPosition()
-		{
-			return data.startPosition;
-		}
-
-		public bool IsForReinforcement()
-		{
-			return data.forReinforcement;
 		}
 		#endregion
 

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Grid;
-using Mechanicus.Dungeon.Data.Level;
 using Sirenix.OdinInspector;
 using UnityEngine;
-using ZenveVik.PathFinding;
 
 namespace Mechanicus.Dungeon.Entities
 {
@@ -36,38 +34,6 @@ namespace Mechanicus.Dungeon.Entities
 		private void OnDisable()
 		{
 			Search.AreaSpawnEnemies.Remove(this);
-		}
-
-		public IEnumerable<Vector3> GetGridNodeCoordinates()
-		{
-			return this.gridNodeCoordinates;
-		}
-
-		/// <summary>
-		/// The grid nodes of the area on the battle's 1x1 grid; cells off the grid are left out,
-		/// and there are none outside a battle.
-		/// </summary>
-		public IEnumerable<GridNode> GetGridNodes()
-		{
-			if (BattleManager.GridManager == null)
-			{
-				yield break;
-			}
-
-			GridRoom grid = BattleManager.GridManager.GetGrid(GridManager.GRID.Grid_1x1);
-			if (grid == null)
-			{
-				yield break;
-			}
-
-			foreach (Vector3 coordinate in this.gridNodeCoordinates)
-			{
-				GridNode gridNode = grid.GetNode(coordinate);
-				if (gridNode != null)
-				{
-					yield return gridNode;
-				}
-			}
 		}
 	}
 }

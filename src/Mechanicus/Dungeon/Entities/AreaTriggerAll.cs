@@ -52,14 +52,6 @@ namespace Mechanicus.Dungeon.Entities
 
 		#region Trigger
 		/// <summary>
-		/// Arms the trigger.
-		/// </summary>
-		public void Activate()
-		{
-			data.isActive = true;
-		}
-
-		/// <summary>
 		/// Disarms the trigger, e.g. once it went off.
 		/// </summary>
 		public void Deactivate()
@@ -100,14 +92,6 @@ namespace Mechanicus.Dungeon.Entities
 					yield return nodeInteractive;
 				}
 			}
-		}
-
-		/// <summary>
-		/// Whether the necron activity display is hidden while the trigger runs.
-		/// </summary>
-		public bool DeactiveNecronActivityUi()
-		{
-			return data.deactiveNecronActivityUi;
 		}
 		#endregion
 

@@ -104,26 +104,9 @@ namespace Mechanicus.Dungeon.Entities
 			return data.gridNodeCoordinates;
 		}
 
-		/// <summary>
-		/// A trap without any listed player reacts to every player.
-		/// </summary>
-		public bool IsTriggerable(Player player)
-		{
-			if (data.playerTriggerables == null || data.playerTriggerables.Count == 0)
-			{
-				return true;
-			}
-			return data.playerTriggerables.Contains(player);
-		}
-
 		public bool IsShown()
 		{
 			return data.isShown;
-		}
-
-		public bool DoNotStopMove()
-		{
-			return data.doNotStopMove;
 		}
 
 		public bool IsActive()

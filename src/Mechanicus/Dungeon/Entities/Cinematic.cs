@@ -36,11 +36,6 @@ namespace Mechanicus.Dungeon.Entities
 			this.data = new CinematicData();
 		}
 
-		public IList<CinematicStep> GetSteps()
-		{
-			return this.steps;
-		}
-
 		/// <summary>
 		/// The first step not done yet, or null once every step has played.
 		/// </summary>
@@ -71,12 +66,6 @@ namespace Mechanicus.Dungeon.Entities
 			return step;
 		}
 
-		public bool IsDone(CinematicStep step)
-		{
-			int index = this.steps.IndexOf(step);
-			return index >= 0 && this.data.IsDone(index);
-		}
-
 		/// <summary>
 		/// Marks the step played, so the next one becomes current. A step of another cinematic is
 		/// ignored.
@@ -90,11 +79,6 @@ namespace Mechanicus.Dungeon.Entities
 			}
 
 			this.data.SetDone(index);
-		}
-
-		public bool IsEnded()
-		{
-			return this.GetCurrentStep() == null;
 		}
 	}
 }

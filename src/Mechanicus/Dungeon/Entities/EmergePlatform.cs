@@ -107,18 +107,6 @@ namespace Mechanicus.Dungeon.Entities
 		}
 		#endregion
 
-		#region IPlatform Implementation
-		public bool AutoExecuteWhenEnterRoom()
-		{
-			return data.autoExecuteWhenEnterRoom;
-		}
-
-		public bool AutoExecuteAtFullTurn(int fullTurn)
-		{
-			return data.IsExecutedAtFullTurn(fullTurn);
-		}
-		#endregion
-
 		#region INode Implementation
 		public Node Get()
 		{

@@ -60,48 +60,5 @@ namespace Mechanicus.Dungeon.Entities
 			autoExecuteWhenEnterRoom = dataMb.autoExecuteWhenEnterRoom;
 			autoExecuteAtFullTurns = dataMb.autoExecuteAtFullTurns != null ? new List<int>(dataMb.autoExecuteAtFullTurns) : new List<int>();
 		}
-
-		public int GetNextPathIndex()
-		{
-			if (path == null || path.Count == 0)
-			{
-				return 0;
-			}
-			return (pathIndex + 1) % path.Count;
-		}
-
-		/// <summary>
-		/// The point the platform flies to next; its current point when the path has a single point.
-		/// </summary>
-		public Vector3 GetNextPosition()
-		{
-			if (path == null || path.Count == 0)
-			{
-				return Vector3.zero;
-			}
-			return path[GetNextPathIndex()];
-		}
-
-		/// <summary>
-		/// Moves on to the next point and returns it.
-		/// </summary>
-		public Vector3 MoveToNext()
-		{
-			pathIndex = GetNextPathIndex();
-			return path != null && path.Count > 0 ? path[pathIndex] : Vector3.zero;
-		}
-
-		/// <summary>
-		/// Whether the platform flies on this full turn: every one when set so, else on the listed
-		/// ones.
-		/// </summary>
-		public bool IsExecutedAtFullTurn(int fullTurn)
-		{
-			if (activateEveryFullTurn)
-			{
-				return true;
-			}
-			return autoExecuteAtFullTurns != null && autoExecuteAtFullTurns.Contains(fullTurn);
-		}
 	}
 }

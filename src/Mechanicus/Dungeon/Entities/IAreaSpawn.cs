@@ -1,7 +1,3 @@
-using System.Collections.Generic;
-using Mechanicus.Data.Entities;
-using UnityEngine;
-
 namespace Mechanicus.Dungeon.Entities
 {
 	/// <summary>
@@ -11,18 +7,6 @@ namespace Mechanicus.Dungeon.Entities
 	/// </summary>
 	public interface IAreaSpawn : INode
 	{
-		IEnumerable<Vector3> GetGridNodeCoordinates();
-
 		void RefreshGridNode();
-
-		/// <summary>
-		/// Which start of the room the area belongs to, for rooms with several.
-		/// </summary>
-		AreaSpawnDataMb.START_POSITION GetStartPosition();
-
-		/// <summary>
-		/// Whether the area is where reinforcements arrive rather than a start of the battle.
-		/// </summary>
-		bool IsForReinforcement();
 	}
 }

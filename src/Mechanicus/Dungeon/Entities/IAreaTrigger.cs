@@ -19,19 +19,9 @@ namespace Mechanicus.Dungeon.Entities
 		IEnumerable<Vector3> GetGridNodeCoordinates();
 
 		/// <summary>
-		/// Whether units of this player set the trigger off.
-		/// </summary>
-		bool IsTriggerable(Player player);
-
-		/// <summary>
 		/// Whether the area is shown to the player.
 		/// </summary>
 		bool IsShown();
-
-		/// <summary>
-		/// Whether a unit moving through the area goes on moving once the trigger went off.
-		/// </summary>
-		bool DoNotStopMove();
 
 		/// <summary>
 		/// An inactive trigger does not react.

@@ -15,11 +15,6 @@ namespace Mechanicus.Dungeon.Entities
 			return IsFaction(node, Faction.TYPE.MECHANICUS);
 		}
 
-		public static bool IsNecron(this INode node)
-		{
-			return IsFaction(node, Faction.TYPE.NECRON);
-		}
-
 		public static bool IsXenarite(this INode node)
 		{
 			return IsFaction(node, Faction.TYPE.XENARITE);

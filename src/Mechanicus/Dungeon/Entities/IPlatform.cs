@@ -6,11 +6,5 @@ namespace Mechanicus.Dungeon.Entities
 	/// </summary>
 	public interface IPlatform : INode
 	{
-		bool AutoExecuteWhenEnterRoom();
-
-		/// <summary>
-		/// Whether the platform acts at this full turn of the battle.
-		/// </summary>
-		bool AutoExecuteAtFullTurn(int fullTurn);
 	}
 }

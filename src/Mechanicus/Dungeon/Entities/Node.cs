@@ -182,11 +182,6 @@ namespace Mechanicus.Dungeon.Entities
 			this.TriggerEvent(NodeConfig.GetEvent(eventName));
 		}
 
-		public bool HasTriggeredEvent(NodeConfig.EVENT evt)
-		{
-			return this.triggeredEvents.Contains(evt);
-		}
-
 		/// <summary>
 		/// Removes one recorded occurrence of the event; false when none was recorded.
 		/// </summary>
@@ -225,12 +220,6 @@ namespace Mechanicus.Dungeon.Entities
 			{
 				Transform root = this.Anchor != null ? this.Anchor : this.node.transform;
 				return root.GetComponentInChildren<T>(true);
-			}
-
-			public List<T> GetHuds<T>()
-			{
-				Transform root = this.Anchor != null ? this.Anchor : this.node.transform;
-				return new List<T>(root.GetComponentsInChildren<T>(true));
 			}
 		}
 	}

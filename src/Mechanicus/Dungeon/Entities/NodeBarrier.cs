@@ -60,19 +60,6 @@ namespace Mechanicus.Dungeon.Entities
 			data.Setup(boundsContainer);
 		}
 
-		public bool IsActive()
-		{
-			return data.isActive;
-		}
-
-		/// <summary>
-		/// Puts the barrier up or takes it down; only a standing barrier blocks its cells.
-		/// </summary>
-		public void SetActive(bool value)
-		{
-			data.isActive = value;
-		}
-
 		#region INode Implementation
 		public Node Get()
 		{

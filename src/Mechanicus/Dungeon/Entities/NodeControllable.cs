@@ -170,14 +170,6 @@ namespace Mechanicus.Dungeon.Entities
 
 		#region Unit
 		/// <summary>
-		/// Whether the unit may spend its side's tactical points, as for extra movement.
-		/// </summary>
-		public bool CanUseTacticalPoints()
-		{
-			return CanUseTacticalPoint();
-		}
-
-		/// <summary>
 		/// The unit's INodeDestroyable answer when it gives one; otherwise a unit revives once when
 		/// its data says it can.
 		/// </summary>

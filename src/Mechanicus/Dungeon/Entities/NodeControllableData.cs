@@ -301,11 +301,6 @@ namespace Mechanicus.Dungeon.Entities
 		#endregion
 
 		#region Methods
-		public TNode GetNode()
-		{
-			return node;
-		}
-
 		public EntityControllableDataBase.ARMOR_TYPE GetArmorType()
 		{
 			if (entity == null || entity.baseData == null)

@@ -6,11 +6,5 @@ namespace Mechanicus.Dungeon.Entities {
     /// C'tan lists its markers in movePositionTiles.
     /// </summary>
     public sealed class NodeNecronCtanMoveNodePosition : MonoBehaviour {
-        /// <summary>
-        /// The world position of the tile, where the C'tan stands once it moved there.
-        /// </summary>
-        public Vector3 GetPosition() {
-            return transform.position;
-        }
     }
 }

@@ -30,16 +30,6 @@ namespace Mechanicus.Dungeon.Entities
 			this.ApplyNoosphereColor();
 		}
 
-		public NodeRenderer3D GetNodeRenderer()
-		{
-			return this.nodeRenderer;
-		}
-
-		public Color GetNoosphereColor()
-		{
-			return this.noosphereColor;
-		}
-
 		public void SetNoosphereColor(Color color)
 		{
 			this.noosphereColor = color;

@@ -30,16 +30,6 @@ namespace Mechanicus.Dungeon.Entities
 			this.Apply();
 		}
 
-		public NodeRenderer3D GetNodeRenderer()
-		{
-			return this.nodeRenderer;
-		}
-
-		public bool IsDead()
-		{
-			return this.dead;
-		}
-
 		/// <summary>
 		/// Shows the model as a dead Necron waiting to reanimate.
 		/// </summary>

@@ -52,11 +52,6 @@ namespace Mechanicus.Dungeon.Entities
 			this.Apply();
 		}
 
-		public NodeRenderer3D GetNodeRenderer()
-		{
-			return this.nodeRenderer;
-		}
-
 		public STATE GetState()
 		{
 			return this.state;

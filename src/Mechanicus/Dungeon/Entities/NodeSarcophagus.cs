@@ -66,14 +66,6 @@ namespace Mechanicus.Dungeon.Entities
 			return data.isActive && !data.isUsed;
 		}
 
-		/// <summary>
-		/// Uses the sarcophagus up.
-		/// </summary>
-		public void Execute()
-		{
-			data.isUsed = true;
-		}
-
 		#region INode Implementation
 		public Node Get()
 		{

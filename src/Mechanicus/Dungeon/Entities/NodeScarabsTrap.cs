@@ -53,11 +53,6 @@ namespace Mechanicus.Dungeon.Entities
 			return data.isActive;
 		}
 
-		public void SetActive(bool value)
-		{
-			data.isActive = value;
-		}
-
 		/// <summary>
 		/// Counts the scarabs that came out of the trap.
 		/// </summary>

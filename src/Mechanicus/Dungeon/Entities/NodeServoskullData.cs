@@ -184,11 +184,6 @@ namespace Mechanicus.Dungeon.Entities
 			return equipments.Gets().FirstOrDefault();
 		}
 
-		public NodeServoskull GetNode()
-		{
-			return node;
-		}
-
 		private static Guid GetGuid(Node node)
 		{
 			if (node == null || node.UniqueId == null)

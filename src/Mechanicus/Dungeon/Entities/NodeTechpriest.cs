@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Mechanicus.Data.Customizations;
 using Mechanicus.Data.Entities;
-using Mechanicus.Data.Libraries;
 using Mechanicus.Dungeon.Blackbox.Actions;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Config;
@@ -12,7 +11,6 @@ using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Saves;
 using Sirenix.OdinInspector;
 using UnityEngine;
-using ZenveVik.AssetLibrary;
 using ZenveVik.Engine3D;
 
 namespace Mechanicus.Dungeon.Entities {
@@ -52,30 +50,6 @@ namespace Mechanicus.Dungeon.Entities {
             if (data != null && data.entity != null && model != null) {
                 RefreshModel();
             }
-        }
-
-        /// <summary>
-        /// Builds the model from the techpriest's look, equipment and skills and makes it the
-        /// node's pivot.
-        /// </summary>
-        public CustomizationTechpriestModel SpawnModel() {
-            if (model != null) {
-                Destroy(model.gameObject);
-            }
-
-            CustomizationTechpriestModel instance = AssetLibrary.Get<MechanicusLibrary>().customizationTechpriest.InstanciateModel(
-                data.info, data.equipments.Gets(), data.skills.GetAllSkills());
-            instance.transform.SetParent(transform);
-            instance.transform.localPosition = Vector3.zero;
-            instance.transform.localRotation = Quaternion.identity;
-            model = instance;
-            Node.pivot = instance.transform;
-            NodeRenderer3D nodeRenderer = GetComponent<NodeRenderer3D>();
-            if (nodeRenderer != null) {
-                nodeRenderer.RefreshData(true);
-            }
-            Node.RefreshNodeRenderer();
-            return instance;
         }
 
         /// <summary>
@@ -130,10 +104,6 @@ namespace Mechanicus.Dungeon.Entities {
                 return data.info.sfxSelection;
             }
             return base.GetSfxSelection();
-        }
-
-        public int GetLevel() {
-            return data.GetLevel();
         }
 
         #region INodeDestroyable Implementation

@@ -74,26 +74,6 @@ namespace Mechanicus.Dungeon.Entities
 			return false;
 		}
 
-		/// <summary>
-		/// The units bound to the throne that are still there.
-		/// </summary>
-		public IEnumerable<INodeControllable> GetLords()
-		{
-			foreach (GameObject lord in lords)
-			{
-				if (lord == null)
-				{
-					continue;
-				}
-
-				INodeControllable nodeControllable = lord.GetComponent<INodeControllable>();
-				if (nodeControllable != null)
-				{
-					yield return nodeControllable;
-				}
-			}
-		}
-
 		#region INode Implementation
 		public Node Get()
 		{

@@ -23,16 +23,6 @@ namespace Mechanicus.Dungeon.Entities
 			this.isCorner = isCorner;
 		}
 
-		public Vector2 GetPosition()
-		{
-			return this.position;
-		}
-
-		public bool IsCorner()
-		{
-			return this.isCorner;
-		}
-
 		/// <summary>
 		/// Shows the tile as walked.
 		/// </summary>
@@ -42,30 +32,9 @@ namespace Mechanicus.Dungeon.Entities
 			base.gameObject.SetActive(true);
 		}
 
-		public bool IsFocused()
-		{
-			return this.focused;
-		}
-
 		public void SetBlur(bool blur)
 		{
 			this.blurred = blur;
-		}
-
-		public bool IsBlurred()
-		{
-			return this.blurred;
-		}
-
-		public void Show()
-		{
-			base.gameObject.SetActive(true);
-		}
-
-		public void Hide()
-		{
-			this.focused = false;
-			base.gameObject.SetActive(false);
 		}
 	}
 }

@@ -44,14 +44,6 @@ namespace Mechanicus.Dungeon.Entities
 		{
 		}
 
-		public TargetSearchConstraint(KIND kind, bool mustBeAlive, bool mustBeDamaged, params Faction.TYPE[] factions)
-		{
-			this.kind = kind;
-			this.mustBeAlive = mustBeAlive;
-			this.mustBeDamaged = mustBeDamaged;
-			this.factions = new List<Faction.TYPE>(factions);
-		}
-
 		public bool IsValid(INode node)
 		{
 			if (node == null)

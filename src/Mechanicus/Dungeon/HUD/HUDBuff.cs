@@ -29,16 +29,6 @@ namespace Mechanicus.Dungeon.HUD
 
         private INodeBuffable nodeBuffable;
 
-        public IList<HUDBuffIcon> Icons
-        {
-            get { return icons.AsReadOnly(); }
-        }
-
-        public IList<WorldBuffObject> WorldObjects
-        {
-            get { return worldObjects.AsReadOnly(); }
-        }
-
         /// <summary>
         /// Shows the buff of the unit; a copy of the buff already shown is not shown twice.
         /// </summary>
@@ -168,16 +158,6 @@ namespace Mechanicus.Dungeon.HUD
                     worldObject.Remove();
                 }
             }
-        }
-
-        public void Show()
-        {
-            gameObject.SetActive(true);
-        }
-
-        public void Hide()
-        {
-            gameObject.SetActive(false);
         }
 
         private void OnDestroy()

@@ -62,11 +62,6 @@ namespace Mechanicus.Dungeon.HUD
             gameObject.SetActive(true);
         }
 
-        public void Hide()
-        {
-            gameObject.SetActive(false);
-        }
-
         public void Remove()
         {
             buff = null;

@@ -55,44 +55,6 @@ namespace Mechanicus.Dungeon.HUD
             return hud;
         }
 
-        public bool IsShown
-        {
-            get { return shown; }
-        }
-
-        /// <summary>
-        /// The renderer of the unit being previewed.
-        /// </summary>
-        public NodeRenderer3D Source
-        {
-            get { return source; }
-        }
-
-        public Vector3 Position
-        {
-            get { return position; }
-        }
-
-        public Vector3 LookAt
-        {
-            get { return lookAt; }
-        }
-
-        public Vector3 CenterOffset
-        {
-            get { return centerOffset; }
-        }
-
-        public float Size
-        {
-            get { return size; }
-        }
-
-        public Color Color
-        {
-            get { return color; }
-        }
-
         /// <summary>
         /// Places the preview on position, turned toward lookAt on the horizontal plane. Its
         /// centre lies centerOffset above the position, as for a unit covering several nodes.

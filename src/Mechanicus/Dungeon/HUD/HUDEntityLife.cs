@@ -35,31 +35,6 @@ namespace Mechanicus.Dungeon.HUD
         private int armorEnergetic;
         private bool revealed;
 
-        public int Health
-        {
-            get { return health; }
-        }
-
-        public int HealthMax
-        {
-            get { return healthMax; }
-        }
-
-        public int ArmorPhysical
-        {
-            get { return armorPhysical; }
-        }
-
-        public int ArmorEnergetic
-        {
-            get { return armorEnergetic; }
-        }
-
-        public bool IsRevealed
-        {
-            get { return revealed; }
-        }
-
         public void Reveal()
         {
             revealed = true;

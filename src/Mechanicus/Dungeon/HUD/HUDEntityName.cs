@@ -11,11 +11,6 @@ namespace Mechanicus.Dungeon.HUD
         [SerializeField]
         private TextMeshProUGUI txtName;
 
-        public string Name
-        {
-            get { return txtName != null ? txtName.text : string.Empty; }
-        }
-
         public void SetName(string name)
         {
             if (txtName == null)

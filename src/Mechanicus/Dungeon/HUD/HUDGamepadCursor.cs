@@ -26,21 +26,6 @@ namespace Mechanicus.Dungeon.HUD
         private Vector3 velocity;
         private bool hasTarget;
 
-        public STATE State
-        {
-            get { return state; }
-        }
-
-        public Vector3 TargetPosition
-        {
-            get { return targetPosition; }
-        }
-
-        public bool IsShown
-        {
-            get { return gameObject.activeSelf; }
-        }
-
         /// <summary>
         /// A null state keeps the current one.
         /// </summary>

@@ -48,29 +48,6 @@ namespace Mechanicus.Dungeon.HUD
             return hud;
         }
 
-        public int Count
-        {
-            get { return shown.Count; }
-        }
-
-        public bool IsShown(GridNode gridNode)
-        {
-            return gridNode != null && shown.ContainsKey(gridNode);
-        }
-
-        /// <summary>
-        /// The marker laid on the grid node, or null.
-        /// </summary>
-        public HUDRadiusNode GetRadiusNode(GridNode gridNode)
-        {
-            HUDRadiusNode radiusNode;
-            if (gridNode == null || !shown.TryGetValue(gridNode, out radiusNode))
-            {
-                return null;
-            }
-            return radiusNode;
-        }
-
         /// <summary>
         /// Lays a marker on each grid node, then hands it to setup, for example to colour it. A
         /// node already marked keeps its marker and is set up again.

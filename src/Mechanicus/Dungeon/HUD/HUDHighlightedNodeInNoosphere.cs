@@ -17,19 +17,6 @@ namespace Mechanicus.Dungeon.HUD
 
         private float time;
 
-        public void Show(Vector3 position)
-        {
-            transform.position = position + offset;
-            time = 0f;
-            transform.localScale = Vector3.one;
-            gameObject.SetActive(true);
-        }
-
-        public void Hide()
-        {
-            gameObject.SetActive(false);
-        }
-
         private void Update()
         {
             time += Time.deltaTime;

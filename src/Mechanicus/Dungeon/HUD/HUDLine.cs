@@ -62,29 +62,6 @@ namespace Mechanicus.Dungeon.HUD
             return hud;
         }
 
-        public int Count
-        {
-            get { return lines.Count; }
-        }
-
-        public bool IsShown(object id)
-        {
-            return id != null && lines.ContainsKey(id);
-        }
-
-        /// <summary>
-        /// The line drawn under the id, or null.
-        /// </summary>
-        public Line GetLine(object id)
-        {
-            Line line;
-            if (id == null || !lines.TryGetValue(id, out line))
-            {
-                return null;
-            }
-            return line;
-        }
-
         public void Draw(object id, IList<Vector3> points, Color color, float width, Vector3 offset, Material material, INode follow = null)
         {
             if (id == null)
@@ -133,14 +110,6 @@ namespace Mechanicus.Dungeon.HUD
             if (line.lineRenderer != null)
             {
                 Destroy(line.lineRenderer.gameObject);
-            }
-        }
-
-        public void HideAll()
-        {
-            foreach (object id in new List<object>(lines.Keys))
-            {
-                Hide(id);
             }
         }
 

@@ -42,61 +42,6 @@ namespace Mechanicus.Dungeon.HUD
         private float fovDistance;
         private bool fovInRange;
 
-        public bool IsSelected
-        {
-            get { return selected; }
-        }
-
-        public bool IsHovered
-        {
-            get { return hovered; }
-        }
-
-        public bool IsServoskullSelected
-        {
-            get { return servoskullSelected; }
-        }
-
-        public bool IsAiming
-        {
-            get { return aiming; }
-        }
-
-        public Vector3 AimStart
-        {
-            get { return aimStart; }
-        }
-
-        public Vector3 AimEnd
-        {
-            get { return aimEnd; }
-        }
-
-        public float AimWidth
-        {
-            get { return aimWidth; }
-        }
-
-        public Material AimMaterial
-        {
-            get { return aimMaterial; }
-        }
-
-        public bool IsFOVDistanceShown
-        {
-            get { return fovDistanceShown; }
-        }
-
-        public float FOVDistance
-        {
-            get { return fovDistance; }
-        }
-
-        public bool IsFOVInRange
-        {
-            get { return fovInRange; }
-        }
-
         /// <summary>
         /// The targeting marks of the node, added under its HUD anchor (or the node itself) when it
         /// has none yet; null for a node that no longer exists.

@@ -59,23 +59,6 @@ namespace Mechanicus.Dungeon.HUD
             }
         }
 
-        public void HideAll()
-        {
-            foreach (GameObject shown in objects.Values)
-            {
-                if (shown != null)
-                {
-                    Destroy(shown);
-                }
-            }
-            objects.Clear();
-        }
-
-        public bool Has(object id)
-        {
-            return Get(id) != null;
-        }
-
         public GameObject Get(object id)
         {
             GameObject shown;

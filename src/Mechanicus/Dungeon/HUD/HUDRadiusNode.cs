@@ -13,11 +13,6 @@ namespace Mechanicus.Dungeon.HUD
         [SerializeField]
         private Color color = Color.white;
 
-        public Color Color
-        {
-            get { return color; }
-        }
-
         public void SetColor(Color color)
         {
             this.color = color;

@@ -125,18 +125,6 @@ namespace Mechanicus.Dungeon.HUD
             }
         }
 
-        public bool IsLineShown(int index)
-        {
-            TextMeshProUGUI line = GetLine(index);
-            return line != null && line.gameObject.activeSelf;
-        }
-
-        public string GetLineText(int index)
-        {
-            TextMeshProUGUI line = GetLine(index);
-            return line != null ? line.text : string.Empty;
-        }
-
         /// <summary>
         /// Fades every shown line out; a line shown again meanwhile stays.
         /// </summary>

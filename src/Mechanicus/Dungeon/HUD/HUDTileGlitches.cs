@@ -33,19 +33,6 @@ namespace Mechanicus.Dungeon.HUD
         private readonly List<GridNode> gridNodes = new List<GridNode>();
         private int count;
 
-        public bool IsRunning
-        {
-            get { return count > 0; }
-        }
-
-        /// <summary>
-        /// The tiles the marks lie on, while they run.
-        /// </summary>
-        public IList<GridNode> GridNodes
-        {
-            get { return gridNodes.AsReadOnly(); }
-        }
-
         /// <summary>
         /// Lays a mark on each tile; the marks of an earlier start are moved to the new tiles.
         /// </summary>

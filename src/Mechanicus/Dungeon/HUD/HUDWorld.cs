@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Mechanicus.Dungeon.HUD
@@ -31,11 +30,6 @@ namespace Mechanicus.Dungeon.HUD
                 return null;
             }
             return huds[position];
-        }
-
-        public List<T> GetHuds<T>() where T : class
-        {
-            return new List<T>(GetComponentsInChildren<T>(true));
         }
     }
 }

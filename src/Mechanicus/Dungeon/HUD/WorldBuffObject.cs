@@ -16,11 +16,6 @@ namespace Mechanicus.Dungeon.HUD
         private INodeBuffable nodeBuffable;
         private Buff buff;
 
-        public INodeBuffable NodeBuffable
-        {
-            get { return nodeBuffable; }
-        }
-
         public Buff Buff
         {
             get { return buff; }
@@ -49,11 +44,6 @@ namespace Mechanicus.Dungeon.HUD
         public void Show()
         {
             gameObject.SetActive(true);
-        }
-
-        public void Hide()
-        {
-            gameObject.SetActive(false);
         }
 
         /// <summary>

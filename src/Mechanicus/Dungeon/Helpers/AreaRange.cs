@@ -74,13 +74,6 @@ namespace Mechanicus.Dungeon.Helpers
             return yConstraint;
         }
 
-        public AreaRange SetYConstraint(ValueRangeFloat yConstraint)
-        {
-            this.hasYConstraint = yConstraint != null;
-            this.yConstraint = yConstraint;
-            return this;
-        }
-
         /// <summary>
         /// True when position lies within the ground distances of the range from origin and, with
         /// a height limit, within it.

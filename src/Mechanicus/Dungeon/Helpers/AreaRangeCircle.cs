@@ -16,10 +16,5 @@ namespace Mechanicus.Dungeon.Helpers
         {
             return IsInRange(origin, position);
         }
-
-        public bool IsInArea(Vector3 origin, Vector3 position)
-        {
-            return IsInRange(origin, position);
-        }
     }
 }

@@ -20,16 +20,6 @@ namespace Mechanicus.Dungeon.Helpers
             this.damageType = damageType;
         }
 
-        public float GetMin()
-        {
-            return min;
-        }
-
-        public float GetMax()
-        {
-            return max;
-        }
-
         public DamageConstant.DAMAGE_TYPE GetDamageType()
         {
             return damageType;

@@ -117,11 +117,6 @@ namespace Mechanicus.Dungeon.Helpers
             return this;
         }
 
-        public bool IsIgnoreOtherBuff()
-        {
-            return ignoreOtherBuff;
-        }
-
         /// <summary>
         /// Sum of the points the hit takes from all life values.
         /// </summary>
@@ -131,20 +126,6 @@ namespace Mechanicus.Dungeon.Helpers
             foreach (int value in GetClampedValues().Values)
             {
                 total += value;
-            }
-
-            return total;
-        }
-
-        /// <summary>
-        /// Points rolled for the entries, before any armour absorbs them.
-        /// </summary>
-        public int GetRolledTotal()
-        {
-            int total = 0;
-            foreach (KeyValuePair<DamageConstant.DAMAGE_TYPE, int> damage in rolledDamages)
-            {
-                total += damage.Value;
             }
 
             return total;

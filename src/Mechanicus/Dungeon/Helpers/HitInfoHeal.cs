@@ -75,20 +75,6 @@ namespace Mechanicus.Dungeon.Helpers
             return clampedValues;
         }
 
-        /// <summary>
-        /// Sum of the points the repair gives back.
-        /// </summary>
-        public int GetTotal()
-        {
-            int total = 0;
-            foreach (int value in GetClampedValues().Values)
-            {
-                total += value;
-            }
-
-            return total;
-        }
-
         private Dictionary<EntityLife.TYPE, int> ComputeClampedValues()
         {
             Dictionary<EntityLife.TYPE, int> values = new Dictionary<EntityLife.TYPE, int>();

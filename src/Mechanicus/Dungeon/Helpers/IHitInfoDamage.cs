@@ -9,10 +9,6 @@ namespace Mechanicus.Dungeon.Helpers
     /// </summary>
     public interface IHitInfoDamage
     {
-        float GetMin();
-
-        float GetMax();
-
         DamageConstant.DAMAGE_TYPE GetDamageType();
 
         /// <summary>

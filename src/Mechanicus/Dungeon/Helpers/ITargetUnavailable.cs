@@ -5,8 +5,6 @@ namespace Mechanicus.Dungeon.Helpers
     /// </summary>
     public interface ITargetUnavailable<TSource, TTarget>
     {
-        TSource Source { get; }
-
         TTarget Target { get; }
     }
 }

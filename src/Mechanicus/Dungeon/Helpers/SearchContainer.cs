@@ -48,11 +48,6 @@ namespace Mechanicus.Dungeon.Helpers
             }
         }
 
-        public bool Contains(T item)
-        {
-            return !IsDestroyed(item) && this.items.Contains(item);
-        }
-
         /// <summary>
         /// A new list of the live objects, in the order they were added, so callers may add or
         /// remove objects while they go through it.
@@ -84,29 +79,6 @@ namespace Mechanicus.Dungeon.Helpers
         public T Find(Predicate<T> match)
         {
             return GetAll().Find(match);
-        }
-
-        /// <summary>
-        /// The object registered for a game object, or null.
-        /// </summary>
-        public T Get(GameObject go)
-        {
-            if (go == null)
-            {
-                return null;
-            }
-
-            T item;
-            if (this.itemsByGameObject.TryGetValue(go, out item) && !IsDestroyed(item))
-            {
-                return item;
-            }
-            return null;
-        }
-
-        public int Count
-        {
-            get { return GetAll().Count; }
         }
 
         /// <summary>

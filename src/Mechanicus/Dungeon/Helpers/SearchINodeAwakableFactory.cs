@@ -13,10 +13,5 @@ namespace Mechanicus.Dungeon.Helpers
         {
             return Search.INodeAwakables.GetAll();
         }
-
-        public static List<INodeAwakable> GetAllAwake()
-        {
-            return Search.INodeAwakables.FindAll(SearchINodeAwakableConstraints.Awake);
-        }
     }
 }

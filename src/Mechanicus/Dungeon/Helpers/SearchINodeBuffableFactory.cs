@@ -9,11 +9,6 @@ namespace Mechanicus.Dungeon.Helpers
     /// </summary>
     public static class SearchINodeBuffableFactory
     {
-        public static List<INodeBuffable> GetAll()
-        {
-            return Search.INodeBuffables.GetAll();
-        }
-
         /// <summary>
         /// Those in play; with a player node, only the units of that player, not the player node
         /// itself.

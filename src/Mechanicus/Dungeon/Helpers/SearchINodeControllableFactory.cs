@@ -10,11 +10,6 @@ namespace Mechanicus.Dungeon.Helpers
     /// </summary>
     public static class SearchINodeControllableFactory
     {
-        public static List<INodeControllable> GetAll()
-        {
-            return Search.INodeControllables.GetAll();
-        }
-
         /// <summary>
         /// The living units in play; with a player, only that player's.
         /// </summary>

@@ -10,11 +10,6 @@ namespace Mechanicus.Dungeon.Helpers
     /// </summary>
     public static class SearchINodeDestroyableFactory
     {
-        public static List<INodeDestroyable> GetAll()
-        {
-            return Search.INodeDestroyables.GetAll();
-        }
-
         public static List<INodeDestroyable> GetAllActive()
         {
             return Search.INodeDestroyables.FindAll(SearchINodeDestroyableConstraints.Active);

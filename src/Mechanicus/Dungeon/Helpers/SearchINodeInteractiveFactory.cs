@@ -9,16 +9,6 @@ namespace Mechanicus.Dungeon.Helpers
     /// </summary>
     public static class SearchINodeInteractiveFactory
     {
-        public static List<INodeInteractive> GetAll()
-        {
-            return Search.INodeInteractives.GetAll();
-        }
-
-        public static List<INodeInteractive> GetAllActive()
-        {
-            return Search.INodeInteractives.FindAll(SearchINodeInteractiveConstraints.IsActive);
-        }
-
         /// <summary>
         /// The active ones that can still be run.
         /// </summary>

@@ -9,16 +9,6 @@ namespace Mechanicus.Dungeon.Helpers
     /// </summary>
     public static class SearchINodeSkillableFactory
     {
-        public static List<INodeSkillable> GetAll()
-        {
-            return Search.INodeSkillables.GetAll();
-        }
-
-        public static List<INodeSkillable> GetAllActiveAlive()
-        {
-            return Search.INodeSkillables.FindAll(SearchAllConstraints.ActiveAlive);
-        }
-
         /// <summary>
         /// The servoskulls the unit owns, whether or not they follow it.
         /// </summary>

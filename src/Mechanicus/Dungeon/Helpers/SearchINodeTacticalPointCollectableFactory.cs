@@ -9,11 +9,6 @@ namespace Mechanicus.Dungeon.Helpers
     /// </summary>
     public static class SearchINodeTacticalPointCollectableFactory
     {
-        public static List<INodeTacticalPointCollectable> GetAll()
-        {
-            return Search.INodeTacticalPointCollectables.GetAll();
-        }
-
         /// <summary>
         /// Those in play that still hold points.
         /// </summary>

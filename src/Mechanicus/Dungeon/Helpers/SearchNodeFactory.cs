@@ -10,11 +10,6 @@ namespace Mechanicus.Dungeon.Helpers
     /// </summary>
     public static class SearchNodeFactory
     {
-        public static List<Node> GetAll()
-        {
-            return Search.Nodes.GetAll();
-        }
-
         /// <summary>
         /// The nodes whose object is active.
         /// </summary>

@@ -9,11 +9,6 @@ namespace Mechanicus.Dungeon.Helpers
     /// </summary>
     public static class SearchNodeNecronPropsFactory
     {
-        public static List<NodeNecronProps> GetAll()
-        {
-            return Search.NodeNecronProps.GetAll();
-        }
-
         /// <summary>
         /// The props nobody has scanned yet.
         /// </summary>

@@ -28,23 +28,6 @@ namespace Mechanicus.Dungeon.Helpers
             return index;
         }
 
-        /// <summary>
-        /// How many servoskulls follow the node.
-        /// </summary>
-        public static int GetFollowersCount(Node node)
-        {
-            int count = 0;
-            foreach (NodeServoskull nodeServoskull in Search.NodeServoskull.GetAll())
-            {
-                if (nodeServoskull.data != null && node != null && nodeServoskull.data.Follow == node)
-                {
-                    count++;
-                }
-            }
-
-            return count;
-        }
-
         private static bool IsIndexTaken(Node node, int index)
         {
             foreach (NodeServoskull nodeServoskull in Search.NodeServoskull.GetAll())

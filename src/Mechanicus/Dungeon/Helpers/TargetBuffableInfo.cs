@@ -21,22 +21,9 @@ namespace Mechanicus.Dungeon.Helpers
             this.target = target;
         }
 
-        /// <summary>
-        /// Null when the info was built without a searcher.
-        /// </summary>
-        public INodeSkillable GetSource()
-        {
-            return source;
-        }
-
         public INodeBuffable GetTarget()
         {
             return target;
-        }
-
-        public ITargetResearcher GetResearcher()
-        {
-            return researcher;
         }
 
         public TargetBuffableInfo SetResearcher(ITargetResearcher researcher)

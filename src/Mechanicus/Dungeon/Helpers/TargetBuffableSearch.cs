@@ -32,56 +32,11 @@ namespace Mechanicus.Dungeon.Helpers
             originNode = source != null ? source.GridNode : null;
         }
 
-        #region SETUP
-
-        /// <summary>
-        /// Searches as if the source stood on gridNode.
-        /// </summary>
-        public void SetOrigin(GridNode gridNode)
-        {
-            originNode = gridNode;
-            originPosition = null;
-        }
-
-        /// <summary>
-        /// Searches from a free position instead of a node.
-        /// </summary>
-        public void SetOrigin(Vector3 position)
-        {
-            originPosition = position;
-        }
-
-        /// <summary>
-        /// Point the area faces; only cones depend on it.
-        /// </summary>
-        public void SetLookAt(Vector3 position)
-        {
-            lookAt = position;
-        }
-
-        public void AddExcludedTarget(INodeBuffable target)
-        {
-            if (target != null)
-            {
-                excludedTargets.Add(target);
-            }
-        }
-
-        #endregion
-
         #region RESULTS
 
         public List<TargetBuffableInfo> GetTargets()
         {
             return targets;
-        }
-
-        /// <summary>
-        /// Grid nodes inside the area; filled only by SearchTarget(true).
-        /// </summary>
-        public List<GridNode> GetNodes()
-        {
-            return nodes;
         }
 
         /// <summary>

@@ -64,35 +64,12 @@ namespace Mechanicus.Dungeon.Helpers
         }
 
         /// <summary>
-        /// Grid node the source aims from, which differs from its current one when a move is
-        /// planned first.
-        /// </summary>
-        public GridNode GetOriginNode()
-        {
-            return originNode;
-        }
-
-        public IEnumerable<Vector3> GetTargetPoints()
-        {
-            Vector3 center = target != null ? target.GetCenterPosition() : Vector3.zero;
-            foreach (Vector3 offset in targetPoints)
-            {
-                yield return center + offset;
-            }
-        }
-
-        /// <summary>
         /// World position of the first point of the target, e.g. where an impact effect plays.
         /// </summary>
         public Vector3 GetTargetPoint()
         {
             Vector3 center = target != null ? target.GetCenterPosition() : Vector3.zero;
             return center + targetPoints[0];
-        }
-
-        public ITargetResearcher GetResearcher()
-        {
-            return researcher;
         }
 
         public TargetDestroyableInfo SetResearcher(ITargetResearcher researcher)

@@ -17,19 +17,9 @@ namespace Mechanicus.Dungeon.Helpers
             this.target = target;
         }
 
-        public INodeHacker GetSource()
-        {
-            return source;
-        }
-
         public INodeTacticalPointCollectable GetTarget()
         {
             return target;
-        }
-
-        public ITargetResearcher GetResearcher()
-        {
-            return researcher;
         }
 
         public TargetTacticalPointCollectableInfo SetResearcher(ITargetResearcher researcher)

@@ -32,8 +32,6 @@ namespace Mechanicus.Dungeon.Input
 			/// Removes every listener.
 			/// </summary>
 			public abstract void Clear();
-
-			public abstract int ListenerCount { get; }
 		}
 
 		/// <summary>
@@ -43,11 +41,6 @@ namespace Mechanicus.Dungeon.Input
 		public class Signal : SignalBase
 		{
 			private readonly List<Action> listeners = new List<Action>();
-
-			public override int ListenerCount
-			{
-				get { return listeners.Count; }
-			}
 
 			public void Listen(Action listener)
 			{
@@ -79,11 +72,6 @@ namespace Mechanicus.Dungeon.Input
 		public class Signal<T> : SignalBase
 		{
 			private readonly List<Action<T>> listeners = new List<Action<T>>();
-
-			public override int ListenerCount
-			{
-				get { return listeners.Count; }
-			}
 
 			public void Listen(Action<T> listener)
 			{
@@ -118,11 +106,6 @@ namespace Mechanicus.Dungeon.Input
 		public class Signal<T1, T2> : SignalBase
 		{
 			private readonly List<Action<T1, T2>> listeners = new List<Action<T1, T2>>();
-
-			public override int ListenerCount
-			{
-				get { return listeners.Count; }
-			}
 
 			public void Listen(Action<T1, T2> listener)
 			{

@@ -44,11 +44,6 @@ namespace Mechanicus.Dungeon.Timelines
             return this;
         }
 
-        public bool IsInstant()
-        {
-            return instant;
-        }
-
         void IStep.CreateBy(object creator)
         {
             // The creator is kept as a string. If ToString throws, its type name is stored instead.

@@ -41,14 +41,6 @@ namespace Mechanicus.Dungeon.Timelines
             return this;
         }
 
-        /// <summary>
-        /// The copy playing, once the step has started.
-        /// </summary>
-        public T GetInstance()
-        {
-            return instance;
-        }
-
         public override void Start()
         {
             if (prefab == null)

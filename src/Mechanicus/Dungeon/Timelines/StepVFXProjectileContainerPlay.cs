@@ -40,14 +40,6 @@ namespace Mechanicus.Dungeon.Timelines
             return this;
         }
 
-        /// <summary>
-        /// The copy playing, once the step has started.
-        /// </summary>
-        public T GetInstance()
-        {
-            return instance;
-        }
-
         public override void Start()
         {
             hitEnded = false;

@@ -16,8 +16,6 @@ namespace Mechanicus.Dungeon.UI
 
         bool HasSkill();
 
-        bool HasEquipement();
-
         void Empty();
 
         ISkill GetSkill();

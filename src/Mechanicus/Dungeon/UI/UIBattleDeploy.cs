@@ -42,26 +42,6 @@ namespace Mechanicus.Dungeon.UI
         private bool freeCognition;
         private bool listening;
 
-        public bool IsPreview
-        {
-            get { return forPreview; }
-        }
-
-        public bool IsReinforcement
-        {
-            get { return forReinforcement; }
-        }
-
-        public bool IsFreeCognition
-        {
-            get { return freeCognition; }
-        }
-
-        public IList<INodePlayable> Deployed
-        {
-            get { return deployed; }
-        }
-
         public void Initialize()
         {
             Listen();
@@ -203,14 +183,6 @@ namespace Mechanicus.Dungeon.UI
             foreach (KeyValuePair<INodePlayable, UIBattleDeployNodeButton> pair in buttons)
             {
                 pair.Value.SetSelected(pair.Key == playable);
-            }
-        }
-
-        public void RefreshLifes()
-        {
-            foreach (UIBattleDeployNodeButton button in buttons.Values)
-            {
-                button.RefreshLife();
             }
         }
 

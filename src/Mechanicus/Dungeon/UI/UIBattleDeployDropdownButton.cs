@@ -1,7 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Globalization;
-using Mechanicus.Dungeon.Entities;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -20,45 +17,9 @@ namespace Mechanicus.Dungeon.UI
         [SerializeField]
         private UIPrefabContainer listContainer;
 
-        public event Action<INodePlayable> OnSelected;
-
-        private readonly List<UIBattleDeployNodeButton> buttons = new List<UIBattleDeployNodeButton>();
-
         public bool IsOpen
         {
             get { return listContainer != null && listContainer.gameObject.activeSelf; }
-        }
-
-        public IList<UIBattleDeployNodeButton> Buttons
-        {
-            get { return buttons; }
-        }
-
-        public void Populate(IList<INodePlayable> playables, UIBattleDeployNodeButton buttonPrefab)
-        {
-            buttons.Clear();
-            listContainer.Clear();
-
-            foreach (INodePlayable playable in playables)
-            {
-                UIBattleDeployNodeButton button = Instantiate(buttonPrefab);
-                button.Populate(playable);
-                button.OnSelected += Selected;
-                listContainer.Push(button.transform);
-                buttons.Add(button);
-            }
-
-            if (playables.Count > 0)
-            {
-                portrait.sprite = playables[0].GetAvatarNormal();
-                portrait.material = playables[0].GetAvatarMaterial();
-            }
-            if (txtCount != null)
-            {
-                txtCount.text = "x" + playables.Count.ToString(CultureInfo.InvariantCulture);
-            }
-
-            Hide();
         }
 
         public void Show()
@@ -83,15 +44,6 @@ namespace Mechanicus.Dungeon.UI
             else
             {
                 Show();
-            }
-        }
-
-        private void Selected(INodePlayable playable)
-        {
-            Hide();
-            if (OnSelected != null)
-            {
-                OnSelected(playable);
             }
         }
     }

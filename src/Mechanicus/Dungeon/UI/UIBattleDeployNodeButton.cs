@@ -31,11 +31,6 @@ namespace Mechanicus.Dungeon.UI
 
         private INodePlayable nodePlayable;
 
-        public INodePlayable NodePlayable
-        {
-            get { return nodePlayable; }
-        }
-
         public bool IsDisabled
         {
             get; private set;
@@ -106,12 +101,6 @@ namespace Mechanicus.Dungeon.UI
             hudEntityLife.SetHealth(entityLife.Get(EntityLife.TYPE.HEALTH), entityLife.GetMax(EntityLife.TYPE.HEALTH), false);
             hudEntityLife.SetArmorEnergetic(entityLife.Get(EntityLife.TYPE.ARMOR_ENERGETIC));
             hudEntityLife.SetArmorPhysical(entityLife.Get(EntityLife.TYPE.ARMOR_PHYSICAL));
-        }
-
-        public void Enable()
-        {
-            IsDisabled = false;
-            RefreshLook();
         }
 
         public void Disable()

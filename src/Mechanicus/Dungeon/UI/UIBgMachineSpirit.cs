@@ -17,11 +17,6 @@ namespace Mechanicus.Dungeon.UI
 
 		private bool shown;
 
-		public bool IsShown
-		{
-			get { return shown; }
-		}
-
 		public void Initialize()
 		{
 			if (canvasGroup == null)

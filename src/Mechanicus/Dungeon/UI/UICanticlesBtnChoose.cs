@@ -44,11 +44,6 @@ namespace Mechanicus.Dungeon.UI
             get { return canticle; }
         }
 
-        public int Index
-        {
-            get { return index; }
-        }
-
         public void Initialize(Canticle canticle, int index)
         {
             this.canticle = canticle;

@@ -24,20 +24,10 @@ namespace Mechanicus.Dungeon.UI
 
         private bool contentVisible = true;
 
-        public bool IsContentVisible
-        {
-            get { return contentVisible; }
-        }
-
         public void Show()
         {
             gameObject.SetActive(true);
             SetContentVisible(true, true);
-        }
-
-        public void Hide()
-        {
-            gameObject.SetActive(false);
         }
 
         public void Toggle()

@@ -23,14 +23,6 @@ namespace Mechanicus.Dungeon.UI {
 		private int points;
 		private int previewCost;
 
-		public int Points {
-			get { return points; }
-		}
-
-		public int PreviewCost {
-			get { return previewCost; }
-		}
-
 		/// <summary>
 		/// Points left once the previewed cost is spent, never below 0.
 		/// </summary>

@@ -19,15 +19,6 @@ namespace Mechanicus.Dungeon.UI
 			}
 		}
 
-		public void Show()
-		{
-			gameObject.SetActive(true);
-			if (awakeLevel != null)
-			{
-				awakeLevel.Show();
-			}
-		}
-
 		public void Hide()
 		{
 			gameObject.SetActive(true);

@@ -13,11 +13,6 @@ namespace Mechanicus.Dungeon.UI
         private INodeDungeonEvent nodeEvent;
         private bool listening;
 
-        public INodeDungeonEvent NodeEvent
-        {
-            get { return nodeEvent; }
-        }
-
         public void Show(INodeDungeonEvent nodeEvent)
         {
             this.nodeEvent = nodeEvent;

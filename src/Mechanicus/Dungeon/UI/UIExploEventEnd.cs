@@ -38,26 +38,6 @@ namespace Mechanicus.Dungeon.UI
 		private Mission mission;
 		private bool success;
 
-		public Mission Mission
-		{
-			get { return mission; }
-		}
-
-		public bool Success
-		{
-			get { return success; }
-		}
-
-		public string Message
-		{
-			get { return txtMessage != null ? txtMessage.text : string.Empty; }
-		}
-
-		public UIExploEventActionTextEnd BtnEnd
-		{
-			get { return btnEnd; }
-		}
-
 		public void Initialize()
 		{
 			SetText(txtTitle, string.Empty);

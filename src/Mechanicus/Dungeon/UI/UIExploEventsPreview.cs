@@ -25,14 +25,6 @@ namespace Mechanicus.Dungeon.UI
 		private readonly Dictionary<INodeDungeonEvent, Button> buttons = new Dictionary<INodeDungeonEvent, Button>();
 		private readonly List<INodeDungeonEvent> order = new List<INodeDungeonEvent>();
 
-		/// <summary>
-		/// The events shown, in the order they were added.
-		/// </summary>
-		public IList<INodeDungeonEvent> Events
-		{
-			get { return order.AsReadOnly(); }
-		}
-
 		public void Initialize()
 		{
 			Clear();
@@ -110,17 +102,6 @@ namespace Mechanicus.Dungeon.UI
 			{
 				button.interactable = interactable;
 			}
-		}
-
-		public bool IsShown(INodeDungeonEvent nodeEvent)
-		{
-			return nodeEvent != null && buttons.ContainsKey(nodeEvent);
-		}
-
-		public Button GetButton(INodeDungeonEvent nodeEvent)
-		{
-			Button button;
-			return nodeEvent != null && buttons.TryGetValue(nodeEvent, out button) ? button : null;
 		}
 
 		private static void Populate(Button button, DungeonEvent dungeonEvent)

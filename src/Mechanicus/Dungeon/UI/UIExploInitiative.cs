@@ -20,11 +20,6 @@ namespace Mechanicus.Dungeon.UI
 
 		private int initiative;
 
-		public int Initiative
-		{
-			get { return initiative; }
-		}
-
 		public void Initialize()
 		{
 			initiative = 0;

@@ -26,14 +26,6 @@ namespace Mechanicus.Dungeon.UI
 		private bool injected;
 		private Vector2 room;
 
-		/// <summary>
-		/// The events shown, those of the squad's room not over yet.
-		/// </summary>
-		public IList<INodeDungeonEvent> Events
-		{
-			get { return events.AsReadOnly(); }
-		}
-
 		public void Initialize()
 		{
 			injected = false;

@@ -19,21 +19,6 @@ namespace Mechanicus.Dungeon.UI
         private object id;
         private bool hiddenBehindCamera;
 
-        public object Id
-        {
-            get { return id; }
-        }
-
-        public Camera HudCamera
-        {
-            get { return hudCamera; }
-        }
-
-        public Transform TargetTransform
-        {
-            get { return targetTransform; }
-        }
-
         public void Setup(object id, RectTransform area, Camera hudCamera)
         {
             this.id = id;

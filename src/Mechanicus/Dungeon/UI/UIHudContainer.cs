@@ -12,15 +12,6 @@ namespace Mechanicus.Dungeon.UI
     {
         private readonly Dictionary<object, UIHud> huds = new Dictionary<object, UIHud>();
 
-        public int Count
-        {
-            get
-            {
-                Prune();
-                return huds.Count;
-            }
-        }
-
         public UIHud Add(GameObject prefab, Transform targetToFollow, Camera hudCamera, object id = null)
         {
             UIHud hud = Create(prefab, hudCamera, ref id);
@@ -33,21 +24,6 @@ namespace Mechanicus.Dungeon.UI
             UIHud hud = Create(prefab, hudCamera, ref id);
             hud.SetTarget(targetToFollow);
             return hud;
-        }
-
-        /// <summary>
-        /// The HUD added under that id, or null.
-        /// </summary>
-        public UIHud Get(object id)
-        {
-            Prune();
-            if (id == null)
-            {
-                return null;
-            }
-
-            UIHud hud;
-            return huds.TryGetValue(id, out hud) ? hud : null;
         }
 
         /// <summary>
@@ -87,19 +63,6 @@ namespace Mechanicus.Dungeon.UI
             hud.transform.SetParent(null, false);
             Destroy(hud.gameObject);
             return true;
-        }
-
-        public void Clear()
-        {
-            foreach (UIHud hud in huds.Values)
-            {
-                if (hud != null)
-                {
-                    hud.transform.SetParent(null, false);
-                    Destroy(hud.gameObject);
-                }
-            }
-            huds.Clear();
         }
 
         /// <summary>

@@ -22,11 +22,6 @@ namespace Mechanicus.Dungeon.UI
 
 		private Coroutine display;
 
-		public string Title
-		{
-			get { return txtTitle != null ? txtTitle.text : string.Empty; }
-		}
-
 		public void Initialize()
 		{
 			if (canvasGroup == null)

@@ -33,21 +33,6 @@ namespace Mechanicus.Dungeon.UI
 		private readonly List<UIObjective> missionLines = new List<UIObjective>();
 		private readonly List<UIObjective> battleLines = new List<UIObjective>();
 
-		public IList<ObjectiveDungeon> MissionObjectives
-		{
-			get { return missionObjectives.AsReadOnly(); }
-		}
-
-		public IList<ObjectiveBattle> BattleObjectives
-		{
-			get { return battleObjectives.AsReadOnly(); }
-		}
-
-		public bool IsBattleShown
-		{
-			get { return battleGroup != null ? battleGroup.activeSelf : battleObjectives.Count > 0; }
-		}
-
 		public void Initialize()
 		{
 			Clear(missionLines);

@@ -57,21 +57,6 @@ namespace Mechanicus.Dungeon.UI
 
         private MissionReward missionReward;
 
-        public MissionReward MissionReward
-        {
-            get { return missionReward; }
-        }
-
-        public string Value
-        {
-            get { return txtValue != null ? txtValue.text : string.Empty; }
-        }
-
-        public string Label
-        {
-            get { return txtLabel != null ? txtLabel.text : string.Empty; }
-        }
-
         /// <summary>
         /// Lets the gamepad button of the entry work only while that context is on.
         /// </summary>

@@ -34,16 +34,6 @@ namespace Mechanicus.Dungeon.UI
 			get { return nodeControllable; }
 		}
 
-		public bool IsDisabled
-		{
-			get { return isDisabled; }
-		}
-
-		public int Count
-		{
-			get { return Buttons.Count; }
-		}
-
 		private List<IBtnEquipment> Buttons
 		{
 			get
@@ -87,11 +77,6 @@ namespace Mechanicus.Dungeon.UI
 				passiveContainer.Populate(nodeControllable);
 			}
 			RefreshNavigation();
-		}
-
-		public void Show(INodeControllable nodeControllable)
-		{
-			Display(nodeControllable);
 		}
 
 		public void Hide()
@@ -311,11 +296,6 @@ namespace Mechanicus.Dungeon.UI
 				}
 			}
 			shiningSkills.Clear();
-		}
-
-		public bool IsShining(ISkill skill)
-		{
-			return skill != null && shiningSkills.Contains(skill);
 		}
 
 		/// <summary>

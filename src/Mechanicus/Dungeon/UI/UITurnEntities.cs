@@ -87,18 +87,6 @@ namespace Mechanicus.Dungeon.UI
 			return null;
 		}
 
-		public UITurnEntityInfo GetTurnEntityInfo(ITurnEntity turnEntity)
-		{
-			foreach (UITurnEntityInfo info in infos)
-			{
-				if (info != null && info.TurnEntity == turnEntity)
-				{
-					return info;
-				}
-			}
-			return null;
-		}
-
 		private static List<ITurnEntity> GetDisplayedEntities()
 		{
 			List<ITurnEntity> entities = new List<ITurnEntity>();

@@ -14,10 +14,6 @@ namespace Mechanicus.Dungeon.UI {
 
 		private bool shown;
 
-		public bool IsShown {
-			get { return shown; }
-		}
-
 		public void Initialize() {
 			shown = false;
 			if ( canvasGroup != null ) {

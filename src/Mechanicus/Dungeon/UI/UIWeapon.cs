@@ -26,16 +26,6 @@ namespace Mechanicus.Dungeon.UI
         private IEquipment equipment;
         private ISkill skill;
 
-        public IEquipment Equipment
-        {
-            get { return equipment; }
-        }
-
-        public ISkill Skill
-        {
-            get { return skill; }
-        }
-
         public bool IsAngry
         {
             get
@@ -54,16 +44,6 @@ namespace Mechanicus.Dungeon.UI
         {
             this.equipment = machineSpirit != null ? equipment : null;
             this.skill = skill;
-            Refresh();
-        }
-
-        /// <summary>
-        /// Hides the spirit block, for a button that now holds gear without a machine spirit.
-        /// </summary>
-        public void ClearMachineSpirit()
-        {
-            equipment = null;
-            skill = null;
             Refresh();
         }
 

@@ -68,14 +68,6 @@ namespace Mechanicus.Dungeon.Vfxs
 			get { return playing; }
 		}
 
-		/// <summary>
-		/// Game time spent in the current (or last) play.
-		/// </summary>
-		public float Elapsed
-		{
-			get { return elapsed; }
-		}
-
 		public Vector3 StartPosition
 		{
 			get { return start; }
@@ -89,34 +81,6 @@ namespace Mechanicus.Dungeon.Vfxs
 		public Vector3 Direction
 		{
 			get { return direction; }
-		}
-
-		public bool HasHit
-		{
-			get { return hitRaised; }
-		}
-
-		public bool HasHitEnded
-		{
-			get { return hitEndRaised; }
-		}
-
-		public float Duration
-		{
-			get { return duration; }
-			set { duration = value; }
-		}
-
-		public float HitDelay
-		{
-			get { return hitDelay; }
-			set { hitDelay = value; }
-		}
-
-		public float HitEndDelay
-		{
-			get { return hitEndDelay; }
-			set { hitEndDelay = value; }
 		}
 
 		protected virtual void Awake()
@@ -160,18 +124,6 @@ namespace Mechanicus.Dungeon.Vfxs
 				return Mathf.Infinity;
 			}
 			return Mathf.Max(life, GetHitEndTime());
-		}
-
-		/// <summary>
-		/// Time left before the current play ends; zero when it is not playing.
-		/// </summary>
-		public float GetRemainingTime()
-		{
-			if (!playing)
-			{
-				return 0f;
-			}
-			return Mathf.Max(0f, GetEndTime() - elapsed);
 		}
 
 		public VFX SetOnHit(Action callback)
@@ -272,14 +224,6 @@ namespace Mechanicus.Dungeon.Vfxs
 			{
 				OnEnded(this);
 			}
-		}
-
-		/// <summary>
-		/// Moves the ends of the effect without restarting it.
-		/// </summary>
-		protected void SetPoints(Vector3 start, Vector3 end)
-		{
-			SetPoints(start, end, end - start);
 		}
 
 		protected void SetPoints(Vector3 start, Vector3 end, Vector3 direction)

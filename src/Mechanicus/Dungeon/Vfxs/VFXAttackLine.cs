@@ -21,24 +21,6 @@ namespace Mechanicus.Dungeon.Vfxs
 		[SerializeField]
 		private Transform directionMarker;
 
-		public bool ShowDirection
-		{
-			get { return showDirection; }
-			set
-			{
-				showDirection = value;
-				OnPathChanged();
-			}
-		}
-
-		/// <summary>
-		/// Shows the line from start to end, or moves it there when already shown.
-		/// </summary>
-		public void Show(Vector3 start, Vector3 end)
-		{
-			Show(new[] { start, end });
-		}
-
 		protected override void OnPathChanged()
 		{
 			float length = Vector3.Distance(StartPosition, EndPosition);

@@ -29,18 +29,6 @@ namespace Mechanicus.Dungeon.Vfxs
 
 		private float travelled;
 
-		public float Speed
-		{
-			get { return speed; }
-			set { speed = value; }
-		}
-
-		public float Width
-		{
-			get { return width; }
-			set { width = value; }
-		}
-
 		public float GetDistance()
 		{
 			return Vector3.Distance(StartPosition, EndPosition);
@@ -54,27 +42,6 @@ namespace Mechanicus.Dungeon.Vfxs
 		public Vector3 GetFrontPosition()
 		{
 			return StartPosition + Direction * travelled;
-		}
-
-		/// <summary>
-		/// True once the front has swept over the point: the point lies within the band of the
-		/// wave and no further along it than the front.
-		/// </summary>
-		public bool HasReached(Vector3 point)
-		{
-			Vector3 offset = point - StartPosition;
-			offset.y = 0f;
-			Vector3 direction = Direction;
-			direction.y = 0f;
-			if (direction.sqrMagnitude <= 1e-8f)
-			{
-				return offset.magnitude <= width * 0.5f && HasHit;
-			}
-			direction = direction.normalized;
-
-			float along = Vector3.Dot(offset, direction);
-			float across = (offset - direction * along).magnitude;
-			return along >= 0f && along <= travelled && across <= width * 0.5f;
 		}
 
 		public override float GetHitTime()

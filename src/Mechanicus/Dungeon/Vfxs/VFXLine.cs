@@ -28,39 +28,9 @@ namespace Mechanicus.Dungeon.Vfxs
 			}
 		}
 
-		public IList<Vector3> GetPoints()
-		{
-			return points.AsReadOnly();
-		}
-
 		public override float GetDuration()
 		{
 			return 0f;
-		}
-
-		/// <summary>
-		/// Shows the line along the points, starting it when it is not shown yet.
-		/// </summary>
-		public void Show(IEnumerable<Vector3> points)
-		{
-			SetPath(points);
-			if (this.points.Count == 0)
-			{
-				Stop();
-				return;
-			}
-
-			Vector3 first = this.points[0];
-			Vector3 second = this.points.Count > 1 ? this.points[1] : first;
-			if (IsPlaying)
-			{
-				SetPoints(first, this.points[this.points.Count - 1], second - first);
-				OnPathChanged();
-			}
-			else
-			{
-				Play(first, second - first);
-			}
 		}
 
 		/// <summary>
@@ -127,15 +97,6 @@ namespace Mechanicus.Dungeon.Vfxs
 		/// </summary>
 		protected virtual void OnPathChanged()
 		{
-		}
-
-		private void SetPath(IEnumerable<Vector3> points)
-		{
-			this.points.Clear();
-			if (points != null)
-			{
-				this.points.AddRange(points);
-			}
 		}
 	}
 }

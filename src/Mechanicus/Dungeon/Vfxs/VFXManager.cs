@@ -63,60 +63,6 @@ namespace Mechanicus.Dungeon.Vfxs
 			return vfx;
 		}
 
-		public static VFX Play(VFX vfx, Vector3 position)
-		{
-			if (vfx == null)
-			{
-				return null;
-			}
-
-			vfx.Play(position);
-			return vfx;
-		}
-
-		/// <summary>
-		/// Plays the effect from start towards end.
-		/// </summary>
-		public static VFX PlayFromTo(VFX vfx, Vector3 start, Vector3 end)
-		{
-			if (vfx == null)
-			{
-				return null;
-			}
-
-			vfx.PlayFromTo(start, end);
-			return vfx;
-		}
-
-		/// <summary>
-		/// Stops the copy and gives it back to the pool.
-		/// </summary>
-		public static void Release(VFX vfx)
-		{
-			if (vfx == null)
-			{
-				return;
-			}
-
-			vfx.Stop();
-			vfx.gameObject.SetActive(false);
-		}
-
-		/// <summary>
-		/// Number of copies of the prefab made so far, in use or not.
-		/// </summary>
-		public static int Count(VFX prefab)
-		{
-			List<VFX> pool;
-			if (prefab == null || !pools.TryGetValue(prefab, out pool))
-			{
-				return 0;
-			}
-
-			pool.RemoveAll(instance => instance == null);
-			return pool.Count;
-		}
-
 		private static Transform GetRoot()
 		{
 			if (root == null)

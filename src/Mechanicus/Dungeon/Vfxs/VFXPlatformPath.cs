@@ -19,11 +19,6 @@ namespace Mechanicus.Dungeon.Vfxs
 
 		private Vector3 markerPosition;
 
-		public Vector3 MarkerPosition
-		{
-			get { return markerPosition; }
-		}
-
 		protected override void OnPathChanged()
 		{
 			PlaceMarker(0f);

@@ -42,47 +42,6 @@ namespace Mechanicus.Dungeon.Vfxs
 
 		private Vector3 projectilePosition;
 
-		public VFX Muzzle
-		{
-			get { return muzzle; }
-		}
-
-		public VFX Projectile
-		{
-			get { return projectile; }
-		}
-
-		public VFX Impact
-		{
-			get { return impact; }
-		}
-
-		public float Speed
-		{
-			get { return speed; }
-			set { speed = value; }
-		}
-
-		public float LaunchDelay
-		{
-			get { return launchDelay; }
-			set { launchDelay = value; }
-		}
-
-		public float ImpactDuration
-		{
-			get { return impactDuration; }
-			set { impactDuration = value; }
-		}
-
-		/// <summary>
-		/// Where the projectile is in its flight: the start before launch, the end once arrived.
-		/// </summary>
-		public Vector3 ProjectilePosition
-		{
-			get { return projectilePosition; }
-		}
-
 		public bool IsBeam
 		{
 			get { return speed <= 0f; }

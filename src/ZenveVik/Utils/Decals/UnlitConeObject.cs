@@ -25,33 +25,6 @@ namespace ZenveVik.Utils.Decals
 
         private Mesh mesh;
 
-        public float Angle
-        {
-            get { return angle; }
-        }
-
-        public float Length
-        {
-            get { return length; }
-        }
-
-        public float Height
-        {
-            get { return height; }
-        }
-
-        public Mesh Mesh
-        {
-            get
-            {
-                if (mesh == null)
-                {
-                    Build();
-                }
-                return mesh;
-            }
-        }
-
         public void SetAngle(float angle)
         {
             this.angle = Mathf.Clamp(angle, 0f, 360f);
@@ -68,31 +41,6 @@ namespace ZenveVik.Utils.Decals
         {
             this.height = Mathf.Max(0f, height);
             Build();
-        }
-
-        /// <summary>
-        /// True when the point, in world space, lies inside the wedge.
-        /// </summary>
-        public bool Contains(Vector3 worldPoint)
-        {
-            Vector3 local = transform.InverseTransformPoint(worldPoint);
-            if (local.y < 0f || local.y > height)
-            {
-                return false;
-            }
-
-            Vector2 flat = new Vector2(local.x, local.z);
-            if (flat.magnitude > length)
-            {
-                return false;
-            }
-            if (flat.sqrMagnitude <= 0f)
-            {
-                return true;
-            }
-
-            float pointAngle = Mathf.Abs(Mathf.Atan2(flat.x, flat.y) * Mathf.Rad2Deg);
-            return pointAngle <= angle * 0.5f;
         }
 
         private void Build()

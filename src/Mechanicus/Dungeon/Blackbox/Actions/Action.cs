@@ -38,11 +38,6 @@ namespace Mechanicus.Dungeon.Blackbox.Actions
             return this;
         }
 
-        public bool IsInstant()
-        {
-            return instant;
-        }
-
         public Dictionary<BlackboxConfig.PARAMS, object> GetCustomParams()
         {
             return customParams;

@@ -24,18 +24,6 @@ namespace Mechanicus.Dungeon.Blackbox.Actions
 		{
 		}
 
-		/// <summary>
-		/// A destination, when given, replaces the target's point as the place that is hit.
-		/// </summary>
-		public ActionINodeAttack Setup(INodeSkillable attacker, TargetDestroyableInfo targetDestroyableInfo, Vector3? destination, IHitInfo hitInfo)
-		{
-			this.item = attacker;
-			this.targetDestroyableInfo = targetDestroyableInfo;
-			this.destination = destination;
-			this.hitInfo = hitInfo;
-			return this;
-		}
-
 		public abstract void BeginAttack();
 
 		public abstract void Attack(TargetDestroyableInfo targetDestroyableInfo, Vector3? destination, IHitInfo hitInfo);

@@ -7,7 +7,7 @@ namespace Mechanicus.Dungeon.Blackbox.Actions
 	/// <summary>
 	/// A unit spends the action of its turn (an attack or an ability of the ACTION type); it has
 	/// no other action until its turn ends (ActionINodeControllableTurnEnd) or the battle ends
-	/// (ActionBattleEnd). HasDoneAction tells whether a unit has spent it.
+	/// (ActionBattleEnd).
 	/// A battle is saved at the start of a unit's turn, before it can act, so the spent actions
 	/// are not part of the save.
 	/// </summary>
@@ -35,11 +35,6 @@ namespace Mechanicus.Dungeon.Blackbox.Actions
 		public override void ManageSteps()
 		{
 			AppendStep(new StepUISkillsRefreshSkills());
-		}
-
-		public static bool HasDoneAction(INodeControllable nodeControllable)
-		{
-			return nodeControllable != null && actionsDone.Contains(nodeControllable);
 		}
 
 		/// <summary>

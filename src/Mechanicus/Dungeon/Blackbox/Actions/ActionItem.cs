@@ -12,11 +12,6 @@ namespace Mechanicus.Dungeon.Blackbox.Actions
 			this.item = item;
 		}
 
-		public T GetItem()
-		{
-			return item;
-		}
-
 		public override string ToString()
 		{
 			return base.ToString() + " item: " + item;

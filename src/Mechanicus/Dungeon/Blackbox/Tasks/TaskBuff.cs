@@ -17,12 +17,6 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
         {
         }
 
-        protected TaskBuff(INodeBuffable nodeBuffable, T buff)
-        {
-            this.nodeBuffable = nodeBuffable;
-            this.buff = buff;
-        }
-
         public void SetNodeBuffable(INodeBuffable nodeBuffable)
         {
             this.nodeBuffable = nodeBuffable;

@@ -44,23 +44,6 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 			return this;
 		}
 
-		/// <summary>
-		/// The object made, null until the task ran or when the entity has no prefab.
-		/// </summary>
-		public GameObject GetGameObject()
-		{
-			return spawned;
-		}
-
-		/// <summary>
-		/// The deployment data the entity was made from, null for units that come from no
-		/// deployment.
-		/// </summary>
-		public EntityData GetEntityData()
-		{
-			return entityData;
-		}
-
 		public override IEnumerator Execute()
 		{
 			if (item == null)

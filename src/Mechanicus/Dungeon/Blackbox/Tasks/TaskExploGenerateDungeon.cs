@@ -70,14 +70,6 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 			this.seed = seed;
 		}
 
-		/// <summary>
-		/// True when no attempt gave a map on which the events could be placed.
-		/// </summary>
-		public bool Failed()
-		{
-			return fail;
-		}
-
 		public override IEnumerator Execute()
 		{
 			Mission mission = DungeonManager.mission;

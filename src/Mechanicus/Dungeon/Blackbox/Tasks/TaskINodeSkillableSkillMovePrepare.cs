@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Mechanicus.Data.Constants;
 using Mechanicus.Dungeon.Data.Attributes;
 using Mechanicus.Dungeon.Data.Libraries;
-using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
 using Mechanicus.Dungeon.Input;
@@ -45,10 +44,6 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
         private bool isRangeShown;
 
         public TaskINodeSkillableSkillMovePrepare()
-        {
-        }
-
-        public TaskINodeSkillableSkillMovePrepare(INodeSkillable nodeSkillable, ISkill skill) : base(nodeSkillable, skill)
         {
         }
 

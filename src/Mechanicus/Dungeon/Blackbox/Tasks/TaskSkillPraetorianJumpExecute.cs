@@ -36,10 +36,6 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
         {
         }
 
-        public TaskSkillPraetorianJumpExecute(INodeSkillable nodeSkillable, ISkill skill) : base(nodeSkillable, skill)
-        {
-        }
-
         public TaskSkillPraetorianJumpExecute(INodeSkillable nodeSkillable, ISkill skill, Vector3 destination) : base(nodeSkillable, skill)
         {
             SetDestination(destination);

@@ -87,11 +87,6 @@ namespace Mechanicus.Dungeon.Data.Attributes
 			return this;
 		}
 
-		public TYPE GetModifierType()
-		{
-			return this.type;
-		}
-
 		public void SetValue(float value)
 		{
 			this.value = value;

@@ -11,9 +11,5 @@ namespace Mechanicus.Dungeon.Data.Attributes
 		public AttributeConsumableUseItem()
 		{
 		}
-
-		public AttributeConsumableUseItem(float value) : base(value)
-		{
-		}
 	}
 }

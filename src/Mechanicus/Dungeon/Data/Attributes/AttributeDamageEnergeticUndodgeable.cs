@@ -11,9 +11,5 @@ namespace Mechanicus.Dungeon.Data.Attributes
 		public AttributeDamageEnergeticUndodgeable()
 		{
 		}
-
-		public AttributeDamageEnergeticUndodgeable(float value) : base(value)
-		{
-		}
 	}
 }

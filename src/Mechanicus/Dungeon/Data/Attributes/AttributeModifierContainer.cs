@@ -60,16 +60,6 @@ namespace Mechanicus.Dungeon.Data.Attributes
 		}
 
 		/// <summary>
-		/// Removes the base attribute of class T, if any.
-		/// </summary>
-		public void Remove<T>() where T : Attribute
-		{
-			EnsureLists();
-			this.attributes.RemoveAll(a => a is T);
-			this.cache = null;
-		}
-
-		/// <summary>
 		/// The base attribute of class T, or null when there is none.
 		/// </summary>
 		[CanBeNull]
@@ -262,15 +252,6 @@ namespace Mechanicus.Dungeon.Data.Attributes
 		}
 
 		/// <summary>
-		/// Removes every modifier carrying that guid.
-		/// </summary>
-		public void RemoveModifiers(Guid guid)
-		{
-			EnsureLists();
-			this.modifiers.RemoveAll(m => m != null && m.GetGuid() == guid);
-		}
-
-		/// <summary>
 		/// The first modifier carrying that guid, or null.
 		/// </summary>
 		[CanBeNull]
@@ -292,12 +273,6 @@ namespace Mechanicus.Dungeon.Data.Attributes
 		{
 			EnsureLists();
 			return this.modifiers;
-		}
-
-		public IEnumerable<T> GetModifiers<T>() where T : Attribute
-		{
-			EnsureLists();
-			return this.modifiers.OfType<T>();
 		}
 
 		public bool HasModifier(Attribute modifier)

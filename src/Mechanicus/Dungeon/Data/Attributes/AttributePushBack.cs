@@ -11,9 +11,5 @@ namespace Mechanicus.Dungeon.Data.Attributes
 		public AttributePushBack()
 		{
 		}
-
-		public AttributePushBack(float value) : base(value)
-		{
-		}
 	}
 }

@@ -11,9 +11,5 @@ namespace Mechanicus.Dungeon.Data.Attributes
 		public AttributeReceiveDamageEnergeticDecrease()
 		{
 		}
-
-		public AttributeReceiveDamageEnergeticDecrease(float value) : base(value)
-		{
-		}
 	}
 }

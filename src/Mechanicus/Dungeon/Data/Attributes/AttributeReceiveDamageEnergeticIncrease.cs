@@ -11,9 +11,5 @@ namespace Mechanicus.Dungeon.Data.Attributes
 		public AttributeReceiveDamageEnergeticIncrease()
 		{
 		}
-
-		public AttributeReceiveDamageEnergeticIncrease(float value) : base(value)
-		{
-		}
 	}
 }

@@ -11,9 +11,5 @@ namespace Mechanicus.Dungeon.Data.Attributes
 		public AttributeReceiveDamagePhysicalIncrease()
 		{
 		}
-
-		public AttributeReceiveDamagePhysicalIncrease(float value) : base(value)
-		{
-		}
 	}
 }

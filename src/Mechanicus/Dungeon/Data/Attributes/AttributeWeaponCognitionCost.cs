@@ -11,9 +11,5 @@ namespace Mechanicus.Dungeon.Data.Attributes
 		public AttributeWeaponCognitionCost()
 		{
 		}
-
-		public AttributeWeaponCognitionCost(float value) : base(value)
-		{
-		}
 	}
 }

@@ -276,11 +276,6 @@ namespace Mechanicus.Dungeon.Data.Buffs
             modifiers.Add(modifier);
         }
 
-        public bool RemoveModifier(Attribute modifier)
-        {
-            return modifiers != null && modifiers.Remove(modifier);
-        }
-
         // -------------------------------------------------------------------------------------------------------------
         // --- Clone
 

@@ -9,7 +9,5 @@ namespace Mechanicus.Dungeon.Data.Buffs
     public interface IBuffPlayerAttributeModifier
     {
         Attribute GetAttribute();
-
-        float GetAttributeValue();
     }
 }

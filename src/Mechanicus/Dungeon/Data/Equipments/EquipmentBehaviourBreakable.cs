@@ -26,29 +26,9 @@ namespace Mechanicus.Dungeon.Data.Equipments
         {
         }
 
-        public EquipmentBehaviourBreakable(int durabilityMax)
-        {
-            this.durabilityMax = durabilityMax;
-        }
-
         public int GetDurabilityMax()
         {
             return Mathf.Max(1, durabilityMax);
-        }
-
-        /// <summary>
-        /// Uses left before the equipment breaks, or 0 before the behaviour is bound.
-        /// </summary>
-        public int GetDurability()
-        {
-            EquipmentBehaviourBreakableData data = GetData();
-            return data != null ? data.durability : 0;
-        }
-
-        public bool IsBroken()
-        {
-            EquipmentBehaviourBreakableData data = GetData();
-            return data != null && data.isBroken;
         }
 
         /// <summary>

@@ -65,10 +65,5 @@ namespace Mechanicus.Dungeon.Data.Equipments
         {
             behaviours.RemoveAll(behaviour => behaviour is T);
         }
-
-        public int Count
-        {
-            get { return behaviours.Count; }
-        }
     }
 }

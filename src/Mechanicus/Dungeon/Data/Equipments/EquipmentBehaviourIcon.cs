@@ -17,11 +17,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
         {
         }
 
-        public EquipmentBehaviourIcon(Sprite icon)
-        {
-            this.icon = icon;
-        }
-
         void IEquipmentBehaviour.Initialize(IEquipment equipment)
         {
         }

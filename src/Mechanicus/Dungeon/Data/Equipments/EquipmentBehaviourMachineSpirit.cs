@@ -75,15 +75,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
             }
         }
 
-        public void Decrease(int nb)
-        {
-            EquipmentBehaviourMachineSpiritData data = GetData();
-            if (data != null)
-            {
-                data.Decrease(nb);
-            }
-        }
-
         private EquipmentBehaviourMachineSpiritData GetData()
         {
             return equipment != null ? equipment.GetData<EquipmentBehaviourMachineSpiritData>() : null;

@@ -21,14 +21,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
         {
         }
 
-        public EquipmentBehaviourOwnerAttributeModifier(params Attributes.Attribute[] attributesToAdd)
-        {
-            foreach (Attributes.Attribute attribute in attributesToAdd)
-            {
-                attributes.Add(attribute);
-            }
-        }
-
         /// <summary>
         /// The modifiers given to the owner, held as the base attributes of this container.
         /// </summary>

@@ -21,11 +21,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
         {
         }
 
-        public EquipmentBehaviourOwnerBuffable(params Buff[] buffs)
-        {
-            this.buffs = new List<Buff>(buffs);
-        }
-
         public IEnumerable<Buff> GetBuffs()
         {
             if (buffs == null)

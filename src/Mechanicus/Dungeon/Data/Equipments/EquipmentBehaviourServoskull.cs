@@ -18,11 +18,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
         {
         }
 
-        public EquipmentBehaviourServoskull(float noosphereRadius)
-        {
-            this.noosphereRadius = noosphereRadius;
-        }
-
         public float GetNoosphereRadius()
         {
             return noosphereRadius;

@@ -29,27 +29,9 @@ namespace Mechanicus.Dungeon.Data.Equipments
         {
         }
 
-        public EquipmentBehaviourTag(params TAG[] tags)
-        {
-            this.tags = new List<TAG>(tags);
-        }
-
         public bool Has(TAG tag)
         {
             return tags != null && tags.Contains(tag);
-        }
-
-        public IEnumerable<TAG> GetTags()
-        {
-            if (tags == null)
-            {
-                yield break;
-            }
-
-            foreach (TAG tag in tags)
-            {
-                yield return tag;
-            }
         }
 
         void IEquipmentBehaviour.Initialize(IEquipment equipment)

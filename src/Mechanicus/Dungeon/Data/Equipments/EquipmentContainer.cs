@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Mechanicus.Data.Customizations;
 using UnityEngine;
 
 namespace Mechanicus.Dungeon.Data.Equipments
@@ -13,14 +12,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
     {
         [SerializeField]
         private List<IEquipment> equipments = new List<IEquipment>();
-
-        public int Count
-        {
-            get
-            {
-                return equipments.Count;
-            }
-        }
 
         /// <summary>
         /// Null entries are dropped and an equipment already held is not added twice.
@@ -35,56 +26,12 @@ namespace Mechanicus.Dungeon.Data.Equipments
             equipments.Add(equipment);
         }
 
-        public void Add(IEnumerable<IEquipment> equipmentsToAdd)
-        {
-            if (equipmentsToAdd == null)
-            {
-                return;
-            }
-
-            foreach (IEquipment equipment in equipmentsToAdd)
-            {
-                Add(equipment);
-            }
-        }
-
-        public bool Remove(IEquipment equipment)
-        {
-            return equipments.Remove(equipment);
-        }
-
-        public void Clear()
-        {
-            equipments.Clear();
-        }
-
-        public bool Contains(IEquipment equipment)
-        {
-            return equipments.Contains(equipment);
-        }
-
         public IEnumerable<IEquipment> Gets()
         {
             foreach (IEquipment equipment in equipments)
             {
                 yield return equipment;
             }
-        }
-
-        /// <summary>
-        /// The first equipment worn in the slot, or null.
-        /// </summary>
-        public IEquipment Get(SLOT slot)
-        {
-            foreach (IEquipment equipment in equipments)
-            {
-                if (equipment.GetInfo() != null && equipment.GetInfo().Slot == slot)
-                {
-                    return equipment;
-                }
-            }
-
-            return null;
         }
     }
 }

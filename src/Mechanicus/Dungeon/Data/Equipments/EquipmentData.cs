@@ -93,10 +93,5 @@ namespace Mechanicus.Dungeon.Data.Equipments
                 datas = new List<object>();
             }
         }
-
-        public IEquipment GetEquipment()
-        {
-            return equipment;
-        }
     }
 }

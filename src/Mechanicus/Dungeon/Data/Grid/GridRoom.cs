@@ -39,22 +39,12 @@ namespace Mechanicus.Dungeon.Data.Grid
 			return this.graph;
 		}
 
-		public IGridConfig GetConfig()
-		{
-			return this.config;
-		}
-
 		/// <summary>
 		/// Every cell of the grid, in the order of its graph.
 		/// </summary>
 		public List<GridNode> GetNodes()
 		{
 			return new List<GridNode>(this.nodes);
-		}
-
-		public int Count
-		{
-			get { return this.nodes.Count; }
 		}
 
 		/// <summary>
@@ -119,20 +109,6 @@ namespace Mechanicus.Dungeon.Data.Grid
 				return this.graph.CountNodes() > 0;
 			}
 			return this.nodes[0].graphNode == null || this.nodes[0].graphNode.Graph != this.graph;
-		}
-
-		public bool Contains(GridNode node)
-		{
-			GridNode registered;
-			return node != null && node.graphNode != null && this.nodesByGraphNode.TryGetValue(node.graphNode, out registered) && registered == node;
-		}
-
-		/// <summary>
-		/// The walkable cells of the grid.
-		/// </summary>
-		public List<GridNode> GetWalkableNodes()
-		{
-			return this.nodes.FindAll(node => node.Walkable);
 		}
 	}
 }

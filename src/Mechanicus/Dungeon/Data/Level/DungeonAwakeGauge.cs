@@ -23,11 +23,6 @@ namespace Mechanicus.Dungeon.Data.Level
         {
         }
 
-        public DungeonAwakeGauge(int awakeValue)
-        {
-            SetAwakeValue(awakeValue);
-        }
-
         public int GetAwakeValue()
         {
             return awakeValue;
@@ -94,19 +89,6 @@ namespace Mechanicus.Dungeon.Data.Level
             }
 
             return (awakeValue % VALUE_PER_LEVEL) / (float) VALUE_PER_LEVEL;
-        }
-
-        /// <summary>
-        /// Points still needed to reach the next level; 0 at the last level.
-        /// </summary>
-        public int GetValueToNextLevel()
-        {
-            if (IsMaxLevel())
-            {
-                return 0;
-            }
-
-            return VALUE_PER_LEVEL - (awakeValue % VALUE_PER_LEVEL);
         }
 
         /// <summary>

@@ -8,13 +8,8 @@ namespace Mechanicus.Dungeon.Data.Level
 	{
 		public static class ALARM_LEVEL
 		{
-			public const AWAKE_LEVEL LEVEL0 = AWAKE_LEVEL.LEVEL_0;
 			public const AWAKE_LEVEL LEVEL1 = AWAKE_LEVEL.LEVEL_1;
 			public const AWAKE_LEVEL LEVEL2 = AWAKE_LEVEL.LEVEL_2;
-			public const AWAKE_LEVEL LEVEL3 = AWAKE_LEVEL.LEVEL_3;
-			public const AWAKE_LEVEL LEVEL4 = AWAKE_LEVEL.LEVEL_4;
-			public const AWAKE_LEVEL LEVEL5 = AWAKE_LEVEL.LEVEL_5;
-			public const AWAKE_LEVEL LEVEL6 = AWAKE_LEVEL.LEVEL_6;
 		}
 	}
 }

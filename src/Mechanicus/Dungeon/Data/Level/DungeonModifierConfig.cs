@@ -15,14 +15,6 @@ namespace Mechanicus.Dungeon.Data.Level
         private List<DungeonModifier> modifiers = new List<DungeonModifier>();
 
         /// <summary>
-        /// The stored list itself, so changes by the caller change the config.
-        /// </summary>
-        public List<DungeonModifier> GetAll()
-        {
-            return modifiers;
-        }
-
-        /// <summary>
         /// A random modifier that is not in exclude, or null when none is left. Used to draw a new
         /// modifier without repeating one already active.
         /// </summary>

@@ -44,11 +44,6 @@ namespace Mechanicus.Dungeon.Data.Level
 			this.bounds = bounds;
 		}
 
-		public Transform GetContainer()
-		{
-			return this.container;
-		}
-
 		Bounds IBoundable.Get()
 		{
 			return this.bounds;
@@ -263,14 +258,6 @@ namespace Mechanicus.Dungeon.Data.Level
 		public List<RoomConnection> GetRoomConnections()
 		{
 			return this.roomConnections;
-		}
-
-		/// <summary>
-		/// The connection joining the two rooms, whichever way round, or null.
-		/// </summary>
-		public RoomConnection GetRoomConnection(RoomTile room1, RoomTile room2)
-		{
-			return this.roomConnections.Find(c => c.Connects(room1) && c.Connects(room2) && room1 != room2);
 		}
 		#endregion
 
@@ -502,11 +489,6 @@ namespace Mechanicus.Dungeon.Data.Level
 			}
 			pointer.data.position = gridPosition;
 			pointer.transform.position = worldPosition;
-		}
-
-		public void RemoveMechanicusPointer(NodeDungeonPointer pointer)
-		{
-			this.mechanicusPointers.Remove(pointer);
 		}
 
 		public IEnumerable<NodeDungeonPointer> GetMechanicusPointers()

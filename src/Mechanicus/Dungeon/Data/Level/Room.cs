@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Mechanicus.Data.Entities;
 using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Entities;
@@ -102,14 +101,6 @@ namespace Mechanicus.Dungeon.Data.Level
 			{
 				area.gameObject.SetActive(area.forReinforcement || area.startPosition == startPosition);
 			}
-		}
-
-		/// <summary>
-		/// The layouts of the room, active or not.
-		/// </summary>
-		public IEnumerable<RoomTemplate> GetTemplates()
-		{
-			return GetComponentsInChildren<RoomTemplate>(true);
 		}
 	}
 }

@@ -15,13 +15,5 @@ namespace Mechanicus.Dungeon.Data.Level
 		{
 			return this.data != null ? this.data.template : RoomTemplateData.TEMPLATE.TEMPLATE_1;
 		}
-
-		/// <summary>
-		/// The room the layout belongs to, or null outside one.
-		/// </summary>
-		public Room GetRoom()
-		{
-			return GetComponentInParent<Room>();
-		}
 	}
 }

@@ -56,11 +56,6 @@ namespace Mechanicus.Dungeon.Data.Level
 			return this.state;
 		}
 
-		public void SetState(STATE value)
-		{
-			this.state = value;
-		}
-
 		private void Awake()
 		{
 			if (!enabled)

@@ -166,16 +166,6 @@ namespace Mechanicus.Dungeon.Data.Level
         }
 
         /// <summary>
-        /// The entry that Next would make current, or null when none is left.
-        /// </summary>
-        public ITurnEntity GetNextTurnEntity()
-        {
-            List<ITurnEntity> list = GetList();
-            int index = position + 1;
-            return index >= 0 && index < list.Count ? list[index] : null;
-        }
-
-        /// <summary>
         /// The entry closing the full turn; it is created when the list has none.
         /// </summary>
         public ITurnEntity GetTurnEntityEndTurn()
@@ -273,27 +263,6 @@ namespace Mechanicus.Dungeon.Data.Level
             }
 
             Insert(index, turnEntity);
-        }
-
-        /// <summary>
-        /// Places the entry just after another one (never after the end-of-turn entry); placed by
-        /// initiative when that one is not listed.
-        /// </summary>
-        public void AddAfter(ITurnEntity turnEntity, ITurnEntity after)
-        {
-            if (turnEntity == null || turnEntity is TurnEntityEnd || Contains(turnEntity))
-            {
-                return;
-            }
-
-            int index = IndexOf(after);
-            if (index < 0 || after is TurnEntityEnd)
-            {
-                Add(turnEntity);
-                return;
-            }
-
-            Insert(index + 1, turnEntity);
         }
 
         /// <summary>

@@ -8,7 +8,6 @@ namespace Mechanicus.Dungeon.Data.Libraries
 	/// </summary>
 	public static class SUB_INPUT_MODE
 	{
-		public const int WORLD = 0;
 		public const int UI = 1;
 	}
 }

@@ -39,12 +39,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		{
 		}
 
-		public SkillBehaviourInfoDisplay(List<ILocalizable> descriptions, List<SkillStat> stats)
-		{
-			this.descriptions = descriptions ?? new List<ILocalizable>();
-			this.stats = stats ?? new List<SkillStat>();
-		}
-
 		/// <summary>
 		/// The tooltip lines in order, each bound to the skill (when there is one) before it is
 		/// given, see SkillBehaviourDescription.Link.
@@ -70,28 +64,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 
 				yield return description;
 			}
-		}
-
-		/// <summary>
-		/// The first stat of type T, or null.
-		/// </summary>
-		public T GetStat<T>() where T : SkillStat
-		{
-			if (stats == null)
-			{
-				return null;
-			}
-
-			foreach (SkillStat stat in stats)
-			{
-				T typed = stat as T;
-				if (typed != null)
-				{
-					return typed;
-				}
-			}
-
-			return null;
 		}
 
 		/// <summary>

@@ -24,12 +24,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		{
 		}
 
-		public SkillBehaviourMachineSpirit(Skill baseSkill, Skill machineSpiritSkill)
-		{
-			this.baseSkill = baseSkill;
-			this.machineSpiritSkill = machineSpiritSkill;
-		}
-
 		/// <summary>
 		/// The calm skill; the skill's own asset when none is set.
 		/// </summary>

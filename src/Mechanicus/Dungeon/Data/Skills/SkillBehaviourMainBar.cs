@@ -17,11 +17,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		{
 		}
 
-		public SkillBehaviourMainBar(Color useColor)
-		{
-			this.useColor = useColor;
-		}
-
 		public Color GetUseColor()
 		{
 			return useColor;

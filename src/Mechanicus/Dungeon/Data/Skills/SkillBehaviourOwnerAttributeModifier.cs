@@ -16,14 +16,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		{
 		}
 
-		public SkillBehaviourOwnerAttributeModifier(params Attribute[] attributesToAdd)
-		{
-			foreach (Attribute attribute in attributesToAdd)
-			{
-				attributes.Add(attribute);
-			}
-		}
-
 		/// <summary>
 		/// The modifiers given to the owner, held as the base attributes of this container.
 		/// </summary>

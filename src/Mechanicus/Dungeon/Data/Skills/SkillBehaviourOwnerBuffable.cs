@@ -57,11 +57,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 			return null;
 		}
 
-		public bool HasBuffs()
-		{
-			return buffs != null && buffs.Count > 0;
-		}
-
 		protected override void Initialize()
 		{
 			if (buffs == null)

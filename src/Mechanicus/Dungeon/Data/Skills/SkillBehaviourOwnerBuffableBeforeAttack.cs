@@ -18,11 +18,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		{
 		}
 
-		public SkillBehaviourOwnerBuffableBeforeAttack(params Buff[] buffs)
-		{
-			this.buffs = new List<Buff>(buffs);
-		}
-
 		public IEnumerable<Buff> GetBuffs()
 		{
 			if (buffs == null)
@@ -55,11 +50,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 			}
 
 			return null;
-		}
-
-		public bool HasBuffs()
-		{
-			return buffs != null && buffs.Count > 0;
 		}
 
 		protected override void Initialize()

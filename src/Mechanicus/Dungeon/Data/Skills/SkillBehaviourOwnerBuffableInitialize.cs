@@ -19,11 +19,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		{
 		}
 
-		public SkillBehaviourOwnerBuffableInitialize(params Buff[] buffs)
-		{
-			this.buffs = new List<Buff>(buffs);
-		}
-
 		public IEnumerable<Buff> GetBuffs()
 		{
 			if (buffs == null)
@@ -56,11 +51,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 			}
 
 			return null;
-		}
-
-		public bool HasBuffs()
-		{
-			return buffs != null && buffs.Count > 0;
 		}
 
 		protected override void Initialize()

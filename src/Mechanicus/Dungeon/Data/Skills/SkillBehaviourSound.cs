@@ -28,14 +28,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		{
 		}
 
-		public SkillBehaviourSound(string selectionEvent, string useEvent, string hoverEvent, string cancelEvent)
-		{
-			this.selectionEvent = selectionEvent;
-			this.useEvent = useEvent;
-			this.hoverEvent = hoverEvent;
-			this.cancelEvent = cancelEvent;
-		}
-
 		public string GetSelectionEvent()
 		{
 			return selectionEvent ?? string.Empty;

@@ -22,14 +22,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		}
 
 		/// <summary>
-		/// The cost set on the asset.
-		/// </summary>
-		public int GetBaseCost()
-		{
-			return cost;
-		}
-
-		/// <summary>
 		/// The cost to pay now: for a skill of a weapon, the owner's AttributeWeaponCognitionCost is
 		/// added to it (a cost of 2 with a modifier of -2 is free). Never below 0.
 		/// </summary>

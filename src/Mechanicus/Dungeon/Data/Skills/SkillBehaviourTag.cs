@@ -34,19 +34,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 			return tags != null && tags.Contains(tag);
 		}
 
-		public IEnumerable<TAG> GetTags()
-		{
-			if (tags == null)
-			{
-				yield break;
-			}
-
-			foreach (TAG tag in tags)
-			{
-				yield return tag;
-			}
-		}
-
 		/// <summary>
 		/// Tags are plain data, so nothing depends on the skill.
 		/// </summary>

@@ -33,19 +33,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 			return infos[index];
 		}
 
-		public IEnumerable<SkillBehaviourTargetInfo> GetInfos()
-		{
-			if (infos == null)
-			{
-				yield break;
-			}
-
-			foreach (SkillBehaviourTargetInfo info in infos)
-			{
-				yield return info;
-			}
-		}
-
 		/// <summary>
 		/// Binds every info to the skill, so their reach follows the skill's range bonuses.
 		/// </summary>

@@ -67,11 +67,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 			areaRange.Initialize(GetRange);
 		}
 
-		public ISkill GetSkill()
-		{
-			return skill;
-		}
-
 		public AreaRange GetAreaRange()
 		{
 			return areaRange;

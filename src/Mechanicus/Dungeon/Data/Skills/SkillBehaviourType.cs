@@ -55,19 +55,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 			return types != null && types.Contains(type);
 		}
 
-		public IEnumerable<TYPE> GetTypes()
-		{
-			if (types == null)
-			{
-				yield break;
-			}
-
-			foreach (TYPE type in types)
-			{
-				yield return type;
-			}
-		}
-
 		public bool IgnoreAggroMeleeRule()
 		{
 			return ignoreAggroMeleeRule;

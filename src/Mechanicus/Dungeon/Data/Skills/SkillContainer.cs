@@ -18,11 +18,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		[SerializeField]
 		private HashSet<ISkill> disabledSkills = new HashSet<ISkill>();
 
-		public int Count
-		{
-			get { return skills.Count; }
-		}
-
 		/// <summary>
 		/// Null and already held skills are ignored, so a skill is listed once.
 		/// </summary>
@@ -49,34 +44,9 @@ namespace Mechanicus.Dungeon.Data.Skills
 			}
 		}
 
-		public bool Remove(ISkill skill)
-		{
-			disabledSkills.Remove(skill);
-			return skills.Remove(skill);
-		}
-
-		public void Clear()
-		{
-			skills.Clear();
-			disabledSkills.Clear();
-		}
-
 		public bool Contains(ISkill skill)
 		{
 			return skills.Contains(skill);
-		}
-
-		public void Enable(ISkill skill)
-		{
-			disabledSkills.Remove(skill);
-		}
-
-		public void Disable(ISkill skill)
-		{
-			if (skills.Contains(skill))
-			{
-				disabledSkills.Add(skill);
-			}
 		}
 
 		public bool IsEnabled(ISkill skill)

@@ -16,17 +16,5 @@ namespace Mechanicus.Dungeon.Data.Skills
 			SkillBehaviourSound sound = skill != null ? skill.Get<SkillBehaviourSound>() : null;
 			return sound != null ? sound.GetUseEvent() : string.Empty;
 		}
-
-		public static string GetHoverSound(this Skill skill)
-		{
-			SkillBehaviourSound sound = skill != null ? skill.Get<SkillBehaviourSound>() : null;
-			return sound != null ? sound.GetHoverEvent() : string.Empty;
-		}
-
-		public static string GetCancelSound(this Skill skill)
-		{
-			SkillBehaviourSound sound = skill != null ? skill.Get<SkillBehaviourSound>() : null;
-			return sound != null ? sound.GetCancelEvent() : string.Empty;
-		}
 	}
 }

@@ -56,11 +56,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 			}
 		}
 
-		public ISkill GetSkill()
-		{
-			return skill;
-		}
-
 		public virtual ILocalizable GetName()
 		{
 			return name;
