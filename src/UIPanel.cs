@@ -53,11 +53,6 @@ public class UIPanel : MonoBehaviour
         }
     }
 
-    public bool IsOpen
-    {
-        get { return state == STATE.OPEN || state == STATE.OPENING; }
-    }
-
     public RectTransform RectTransform
     {
         get { return GetComponent<RectTransform>(); }

@@ -22,11 +22,6 @@ public class UIPrefabContainer : MonoBehaviour
         get { return container != null ? container : transform; }
     }
 
-    public int Count
-    {
-        get { return Container.childCount; }
-    }
-
     /// <summary>
     /// Keeps the item's local layout values: the scale is reset to one, as instantiated prefabs
     /// expect.

@@ -60,11 +60,6 @@ public class UIStateButton : MonoBehaviour, IPointerEnterHandler, IPointerExitHa
         get { return isHighlightForced; }
     }
 
-    public bool IsDisabled
-    {
-        get { return currentState == STATE.DISABLE; }
-    }
-
     /// <summary>
     /// Sends the current state once, so effects added in the scene start in step with it.
     /// </summary>

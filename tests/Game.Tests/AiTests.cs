@@ -58,7 +58,7 @@ namespace Game.Tests
         static Skill Gauss(float max, int damage = 3)
         {
             return BattleBuilder.AttackSkill("Gauss", max, damage, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute),
-                new SkillBehaviourTag(SkillBehaviourTag.TAG.BASE_ATTACK));
+                BattleBuilder.Tags(SkillBehaviourTag.TAG.BASE_ATTACK));
         }
 
         /// <summary>A cone attack of the unit, a flamer: every unit within the angle, up to max squares away, friend or foe.</summary>
@@ -66,7 +66,7 @@ namespace Game.Tests
         {
             Skill skill = Gauss(max);
             skill.Get<SkillBehaviourTarget>().GetDefaultInfo()
-                .Set("areaRange", new AreaRangeCone().SetAngle(angle).SetRange(new ValueRangeFloat(1f, max)))
+                .Set("areaRange", new AreaRangeCone().Set("angle", angle).SetRange(new ValueRangeFloat(1f, max)))
                 .Set("relations", new List<Faction.RELATION_TYPE> { Faction.RELATION_TYPE.HOSTILE, Faction.RELATION_TYPE.SAME });
             return skill;
         }
@@ -152,7 +152,7 @@ namespace Game.Tests
             // The player ends the techpriest's turn: the warrior's turn is played by its tree.
             BattleBuilder.Click(UIManager.GetUI<UIBtnEndTurn>());
             Assert.True(BattleBuilder.Until(() => tree.IsRunning && battle.Current == self));
-            Assert.IsType<TaskBattleTurnPlayAi>(BlackboxManager.GetCurrentTask());
+            Assert.IsType<TaskBattleTurnPlayAi>(CurrentTask());
             EngineLoop.Run(30);
             BattleBuilder.PlayStrike(self);
 

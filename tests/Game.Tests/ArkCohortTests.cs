@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Mechanicus.ArkMechanicus;
 using Mechanicus.ArkMechanicus.Config;
 using Mechanicus.ArkMechanicus.Entities;
@@ -26,7 +27,7 @@ namespace Game.Tests
     {
         Skill SkillAsset(string name)
         {
-            return Asset<Skill>(name).Set("behaviours", new List<ISkillBehaviour> { new SkillBehaviourIcons(null) });
+            return Asset<Skill>(name).Set("behaviours", new List<ISkillBehaviour> { new SkillBehaviourIcons() });
         }
 
         static SkillTreeNodeSkill Node(Skill skill)
@@ -87,7 +88,7 @@ namespace Game.Tests
 
             Click(SkillButton(screen, 0, 0));
             UIArkMechSkillTreePopup popup = screen.Wired<UIArkMechSkillTreePopup>("skillTreePopup");
-            Assert.Equal(150, popup.costHandlerLevelup.Value);
+            Assert.Equal(150, popup.costHandlerLevelup.Wired<int>("value"));
             popup.OnClickBtnBuy();
             Run(90);
 
@@ -107,7 +108,7 @@ namespace Game.Tests
             window.OpenSkillTree();
             Click(SkillButton(screen, branch, node));
             Run(3);
-            if (!screen.Wired<UIPanel>("skillTreePopupPanel").IsOpen)
+            if (screen.Wired<UIPanel>("skillTreePopupPanel").state is not (UIPanel.STATE.OPEN or UIPanel.STATE.OPENING))
                 return false;
             screen.Wired<UIArkMechSkillTreePopup>("skillTreePopup").OnClickBtnBuy();
             Run(3);
@@ -154,7 +155,7 @@ namespace Game.Tests
 
             Assert.Equal(0, ArkMechanicusConfig.ResourceDataOwned);
             Assert.Equal(2, alpha.level);
-            Assert.Equal(1, alpha.GetSkillTree().GetUnlockedSkills().Count);
+            Assert.Equal(1, alpha.GetSkillTree().GetAvailableBranches().Sum(branch => branch.GetUnlockedSkills().Count));
             AssertNoErrors();
         }
     
@@ -208,7 +209,7 @@ namespace Game.Tests
         {
             Equipment equipment = Asset<Equipment>(name).Set("behaviours", new List<IEquipmentBehaviour>
             {
-                new EquipmentBehaviourModelCustomizeTechpriest(EQUIPMENT.NONE, plugCost, slots)
+                new EquipmentBehaviourModelCustomizeTechpriest().Set("plugCost", plugCost).Set("availableSlots", new List<SLOT>(slots))
             });
             Blueprint blueprint = Asset<Blueprint>(name + "Blueprint").Set("equipment", equipment);
             return blueprint;

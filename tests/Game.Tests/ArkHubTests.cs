@@ -60,13 +60,13 @@ namespace Game.Tests
             UIArkMechMissionDetail detail = window.missionWindow;
 
             // Scaevola's mission needs the first one done: his portrait is off.
-            Assert.True(ScaevolaButton.IsDisabled);
+            Assert.Equal(UIStateButton.STATE.DISABLE, ScaevolaButton.state);
             Click(FaustiniusButton);
 
             Assert.Same(MissionOne, detail.currentMissionData.mission);
             Assert.True(GameContextSystem.HasContext(GameContext<GameContextArkMissionSelect>.Instance));
             UIPrefabContainer list = detail.Wired<UIPrefabContainer>("missionListContainer");
-            Assert.Equal(2, list.Count);
+            Assert.Equal(2, list.Container.childCount);
 
             Click(list.Container.GetChild(1).GetComponent<UIStateButton>());
 
@@ -104,7 +104,7 @@ namespace Game.Tests
 
             Click(Card<UIArkMechDeployTechpriest>(deployment, "techpriestContainer", 0));
             Click(Card<UIArkMechDeployTroopSlot>(deployment, "troopContainer", 0));
-            Assert.Equal(ServitorCost, deployment.Wired<UIArkMechCostHandler>("missionCostHandler").Value);
+            Assert.Equal(ServitorCost.ToString(), deployment.Wired<UIArkMechCostHandler>("missionCostHandler").Wired<TextMeshProUGUI>("txtValue").text);
             deployment.Deploy();
 
             Assert.True(RunUntil(() => GameStateConfig.Current == GameStateConfig.dungeon));

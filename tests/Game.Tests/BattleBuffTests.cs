@@ -21,7 +21,7 @@ namespace Game.Tests
         readonly ITestOutputHelper output;
         readonly BattleBuilder battle;
         readonly Skill shot = BattleBuilder.AttackSkill("Shot", 4f, 3, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute),
-            new SkillBehaviourTag(SkillBehaviourTag.TAG.BASE_ATTACK));
+            BattleBuilder.Tags(SkillBehaviourTag.TAG.BASE_ATTACK));
         readonly TechpriestDataBase techpriest;
 
         public BattleBuffTests(ITestOutputHelper output)

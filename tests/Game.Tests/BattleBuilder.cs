@@ -189,8 +189,7 @@ namespace Game.Tests
         {
             T data = Asset<T>(name);
             data.unitName = name;
-            data.life = new EntityLife();
-            data.life.SetRawMax(EntityLife.TYPE.HEALTH, health);
+            data.life = new EntityLife().Set("health", health);
             data.initiative = initiative;
             data.movementRangeMax = movement;
             data.movementSpeed = 4;
@@ -204,7 +203,7 @@ namespace Game.Tests
         public static Skill SkillAsset(string name, params ISkillBehaviour[] behaviours)
         {
             Skill skill = Asset<Skill>(name);
-            List<ISkillBehaviour> all = new List<ISkillBehaviour>(behaviours) { new SkillBehaviourIcons(null), new SkillBehaviourDescription("Skill/" + name, null) };
+            List<ISkillBehaviour> all = new List<ISkillBehaviour>(behaviours) { new SkillBehaviourIcons(), new SkillBehaviourDescription { skillName = "Skill/" + name } };
             skill.Set("behaviours", all);
             return skill;
         }
@@ -223,15 +222,15 @@ namespace Game.Tests
         {
             SkillBehaviourTarget target = new SkillBehaviourTarget().Set("infos", new List<SkillBehaviourTargetInfo>
             {
-                new SkillBehaviourTargetInfo(area,
-                    new List<SkillBehaviourTargetInfoValue> { new SkillBehaviourTargetInfoValue(damage, damage, DamageConstant.DAMAGE_TYPE.HEALTH_PHYSICAL) },
+                TargetInfo(area,
+                    new List<SkillBehaviourTargetInfoValue> { TargetValue(damage, damage, DamageConstant.DAMAGE_TYPE.HEALTH_PHYSICAL) },
                     Faction.RELATION_TYPE.HOSTILE)
             });
             List<ISkillBehaviour> all = new List<ISkillBehaviour>
             {
-                new SkillBehaviourType(SkillBehaviourType.TYPE.ACTION, SkillBehaviourType.TYPE.ATTACK_RANGE),
+                Types(SkillBehaviourType.TYPE.ACTION, SkillBehaviourType.TYPE.ATTACK_RANGE),
                 target,
-                new SkillBehaviourTask((ITaskNodeSkillable) System.Activator.CreateInstance(prepare, true), (ITaskNodeSkillable) System.Activator.CreateInstance(execute, true))
+                Tasks((ITaskNodeSkillable) System.Activator.CreateInstance(prepare, true), (ITaskNodeSkillable) System.Activator.CreateInstance(execute, true))
             };
             all.AddRange(behaviours);
             return SkillAsset(name, all.ToArray());
@@ -242,8 +241,44 @@ namespace Game.Tests
         {
             return SkillAsset("Move",
                 new SkillBehaviourType(),
-                new SkillBehaviourTag(SkillBehaviourTag.TAG.MOVE),
-                new SkillBehaviourTask(new TaskINodeSkillableSkillMovePrepare(), new TaskINodeSkillableSkillMoveExecute()));
+                Tags(SkillBehaviourTag.TAG.MOVE),
+                Tasks(new TaskINodeSkillableSkillMovePrepare(), new TaskINodeSkillableSkillMoveExecute()));
+        }
+
+        // Skill behaviours and attributes with their serialized fields set, as their assets hold them.
+
+        public static SkillBehaviourType Types(params SkillBehaviourType.TYPE[] types)
+        {
+            return new SkillBehaviourType().Set("types", new List<SkillBehaviourType.TYPE>(types));
+        }
+
+        public static SkillBehaviourTag Tags(params SkillBehaviourTag.TAG[] tags)
+        {
+            return new SkillBehaviourTag().Set("tags", new List<SkillBehaviourTag.TAG>(tags));
+        }
+
+        public static SkillBehaviourTask Tasks(ITaskNodeSkillable prepare, ITaskNodeSkillable execute)
+        {
+            return new SkillBehaviourTask().Set("taskPrepare", prepare).Set("taskExecute", execute);
+        }
+
+        public static SkillBehaviourTargetInfo TargetInfo(AreaRange area, List<SkillBehaviourTargetInfoValue> values, params Faction.RELATION_TYPE[] relations)
+        {
+            return new SkillBehaviourTargetInfo().Set("areaRange", area).Set("values", values ?? new List<SkillBehaviourTargetInfoValue>())
+                .Set("relations", new List<Faction.RELATION_TYPE>(relations));
+        }
+
+        public static SkillBehaviourTargetInfoValue TargetValue(int min, int max, DamageConstant.DAMAGE_TYPE type)
+        {
+            return new SkillBehaviourTargetInfoValue().Set("value", new ValueRangeInt(min, max)).Set("damageType", type);
+        }
+
+        public static AttributeModifierContainer Modifiers(params Attribute[] attributes)
+        {
+            AttributeModifierContainer container = new AttributeModifierContainer();
+            foreach (Attribute attribute in attributes)
+                container.Add(attribute);
+            return container;
         }
 
         /// <summary>A techpriest of the ark, as the squad's leader.</summary>
@@ -425,7 +460,7 @@ namespace Game.Tests
         /// <summary>Picks the unit in the deployment panel, then clicks the cell.</summary>
         public void Deploy(EntityControllableDataBase data, int x, int z)
         {
-            Click(UIManager.GetUI<UIBattleDeploy>().GetButton((INodePlayable) Unit(data)));
+            Click(UIManager.GetUI<UIBattleDeploy>().Wired<Dictionary<INodePlayable, UIBattleDeployNodeButton>>("buttons")[(INodePlayable) Unit(data)]);
             Settle();
             ClickCell(x, z);
             Settle();
@@ -484,7 +519,7 @@ namespace Game.Tests
         public void ClickSkill(INodeControllable unit, Skill skill)
         {
             ISkill instance = unit.GetSkills().GetAllSkills().First(s => s.GetRefSkill() == skill);
-            Click((Component) UIManager.GetUI<UISkills>().GetBtnEquipment(instance));
+            Click((Component) UIManager.GetUI<UISkills>().GetComponentsInChildren<IBtnEquipment>(true).First(button => button.GetSkill() == instance));
             Settle();
         }
 

@@ -53,17 +53,19 @@ namespace Game.Tests
 
             // Deployment: the whole order, no one playing yet, the end of the turn last.
             Play(new StepUITurnEntitiesShow());
-            Assert.Equal(new INodeControllable[] { fast, middle, slow, null }, bar.Infos.Select(i => i.NodeControllable));
-            Assert.True(bar.Infos.Last().TurnEntity != null && turns.IsEndTurn(bar.Infos.Last().TurnEntity));
-            Assert.DoesNotContain(bar.Infos, i => i.IsCurrent);
+            List<UITurnEntityInfo> infos = bar.Wired<List<UITurnEntityInfo>>("infos");
+            Assert.Equal(new INodeControllable[] { fast, middle, slow, null }, infos.Select(i => i.NodeControllable));
+            ITurnEntity last = infos.Last().Wired<ITurnEntity>("turnEntity");
+            Assert.True(last != null && turns.IsEndTurn(last));
+            Assert.DoesNotContain(infos, i => i.Wired<bool>("isCurrent"));
 
             // Each turn played leaves the bar; the one playing is marked.
             turns.Next();
             Play(new StepUITurnEntitiesRefresh());
             turns.Next();
             Play(new StepUITurnEntitiesRefresh());
-            Assert.Equal(new INodeControllable[] { middle, slow, null }, bar.Infos.Select(i => i.NodeControllable));
-            Assert.Equal(new[] { true, false, false }, bar.Infos.Select(i => i.IsCurrent));
+            Assert.Equal(new INodeControllable[] { middle, slow, null }, infos.Select(i => i.NodeControllable));
+            Assert.Equal(new[] { true, false, false }, infos.Select(i => i.Wired<bool>("isCurrent")));
             Assert.Empty(log.Errors);
         }
 
@@ -111,9 +113,9 @@ namespace Game.Tests
         {
             battle = new BattleBuilder();
             Skill blast = BattleBuilder.AttackSkill("Blast", 3f, 1, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute),
-                new SkillBehaviourTacticalPointCost(2));
+                new SkillBehaviourTacticalPointCost().Set("cost", 2));
             Skill zap = BattleBuilder.AttackSkill("Zap", 3f, 1, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute),
-                new SkillBehaviourCooldown(2));
+                new SkillBehaviourCooldown().Set("cooldown", 2));
             TechpriestDataBase techpriest = battle.AddSquad<NodeTechpriest, TechpriestDataBase>(BattleBuilder.Techpriest("Tp", initiative: 6, skills: new[] { blast, zap }));
             battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 30, 2, 3), 2, 2);
             battle.Launch(cognition: 5);
@@ -123,7 +125,7 @@ namespace Game.Tests
             INodeControllable tp = BattleBuilder.Unit(techpriest);
 
             UISkills bar = UIManager.GetUI<UISkills>();
-            Assert.Same(tp, bar.NodeControllable);
+            Assert.Same(tp, bar.Wired<INodeControllable>("nodeControllable"));
             IBtnEquipment blastButton = slots.Single(b => b.HasSkill() && b.GetSkill().GetRefSkill() == blast);
             IBtnEquipment zapButton = slots.Single(b => b.HasSkill() && b.GetSkill().GetRefSkill() == zap);
             Assert.Equal(2, Pips(blastButton));

@@ -68,7 +68,7 @@ namespace Game.Tests
             Assert.True(SceneManager.GetSceneByName(BattleBuilder.RoomScene).isLoaded);
             Assert.Same(battle.Room, BattleManager.room);
             Assert.Equal(BattleManager.STATE.IN_PROGRESS, BattleManager.battleData.state);
-            Assert.IsType<TaskBattleDeployMechanicusEntities>(BlackboxManager.GetCurrentTask());
+            Assert.IsType<TaskBattleDeployMechanicusEntities>(CurrentTask());
 
             battle.Deploy(techpriest, 0, 0);
             battle.Deploy(vanguard, 5, 5);
@@ -81,7 +81,7 @@ namespace Game.Tests
             Assert.Same(battle.GridNode(1, 0), BattleBuilder.Unit(vanguard).GridNode);
             Assert.Equal(1, DungeonManager.GetMechanicus().data.tacticalPoint);
             Assert.Equal(new[] { BattleBuilder.Unit(vanguard), BattleBuilder.Unit(warrior), BattleBuilder.Unit(techpriest) },
-                battle.Turns.GetTurnEntities<TurnEntityControllable>().Select(turn => turn.NodeControllable));
+                battle.Turns.GetTurnEntities().OfType<TurnEntityControllable>().Select(turn => turn.NodeControllable));
         }
     
         [Fact]
@@ -109,7 +109,7 @@ namespace Game.Tests
             Assert.Equal(new[] { BattleBuilder.Unit(vanguard), BattleBuilder.Unit(immortal), BattleBuilder.Unit(warrior), tp }, Order());
             Assert.Equal(1, battle.Turns.GetTurnNumber());
             Assert.Same(BattleBuilder.Unit(vanguard), battle.Current);
-            Assert.IsType<TaskINodeControllableControlMe>(BlackboxManager.GetCurrentTask());
+            Assert.IsType<TaskINodeControllableControlMe>(CurrentTask());
 
             // The vanguard waits for the end of the turn; the enemies play and end their turns.
             battle.DelayTurn();
@@ -145,7 +145,7 @@ namespace Game.Tests
             battle.ClickSkill(tp, blast);
             battle.ClickCell(2, 2);
             BattleBuilder.PlayStrike(tp);
-            Assert.True(BattleBuilder.Until(() => BlackboxManager.GetCurrentTask() is TaskExploStartFromBattle));
+            Assert.True(BattleBuilder.Until(() => CurrentTask() is TaskExploStartFromBattle));
 
             Assert.Equal(Objective.STATE.SUCCESS, battle.Objective.GetState());
             Assert.Equal(BattleManager.STATE.VICTORY, BattleManager.battleData.state);
@@ -169,7 +169,7 @@ namespace Game.Tests
 
             // The burn of the end of its turn knocks the techpriest out: nobody is left to lead.
             battle.EndTurn();
-            Assert.True(BattleBuilder.Until(() => BlackboxManager.GetCurrentTask() is TaskExploStartFromBattle || BlackboxManager.GetCurrentTask() is TaskExploDefeat));
+            Assert.True(BattleBuilder.Until(() => CurrentTask() is TaskExploStartFromBattle || CurrentTask() is TaskExploDefeat));
 
             Assert.True(((INodeDestroyable) tp).GetLife().IsDead());
             Assert.Equal(BattleManager.STATE.DEFEAT, BattleManager.battleData.state);
@@ -203,7 +203,7 @@ namespace Game.Tests
 
         IEnumerable<INodeControllable> Order()
         {
-            return battle.Turns.GetTurnEntities<TurnEntityControllable>().Select(turn => turn.NodeControllable);
+            return battle.Turns.GetTurnEntities().OfType<TurnEntityControllable>().Select(turn => turn.NodeControllable);
         }
     }
 }

@@ -202,16 +202,14 @@ namespace Game.Tests
             pillar.Set("attachedObjects", new System.Collections.Generic.List<FadeObjectContainer> { roof });
 
             EngineLoop.Run(40);
-            Assert.True(pillar.IsHidden);
-            Assert.Equal(0.15f, pillar.Value, 2);
-            Assert.True(roof.IsHidden);
-            Assert.False(wall.IsHidden);
+            Assert.Equal(0.15f, pillar.Wired<float>("value"), 2);
+            Assert.Equal(0.15f, roof.Wired<float>("value"), 2);
+            Assert.Equal(1f, wall.Wired<float>("value"), 2);
 
             unit.transform.position = new Vector3(8f, 0f, 8f);
             EngineLoop.Run(40);
-            Assert.False(pillar.IsHidden);
-            Assert.Equal(1f, pillar.Value, 2);
-            Assert.False(roof.IsHidden);
+            Assert.Equal(1f, pillar.Wired<float>("value"), 2);
+            Assert.Equal(1f, roof.Wired<float>("value"), 2);
         }
 
         FadeObjectContainer Scenery(string name, Vector3 position, bool solid)
@@ -250,11 +248,11 @@ namespace Game.Tests
             CameraShake shake = camera.mainCamera.GetComponent<CameraShake>();
             camera.ShakeBlock(1f);
             camera.Shake(3f);
-            Assert.Equal(1f, shake.Trauma);
+            Assert.Equal(1f, shake.Wired<float>("trauma"));
             EngineLoop.Run(60);
-            Assert.False(shake.IsShaking);
+            Assert.Equal(0f, shake.Wired<float>("trauma"));
             camera.Shake(3f);
-            Assert.Equal(3f, shake.Trauma);
+            Assert.Equal(3f, shake.Wired<float>("trauma"));
         }
 
         // Centring on a unit glides to it, stopping at the floor's edge; while the step holds the control, the pan keys

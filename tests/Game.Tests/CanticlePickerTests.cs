@@ -49,7 +49,7 @@ namespace Game.Tests
         static List<UICanticlesBtnChoose> Choices()
         {
             return UIManager.GetUI<UICanticles>().GetComponentsInChildren<UICanticlesBtnChoose>()
-                .Where(b => b.Canticle != null).ToList();
+                .Where(b => b.Wired<Canticle>("canticle") != null).ToList();
         }
 
         [Fact]
@@ -65,14 +65,14 @@ namespace Game.Tests
 
             // The picker waits for the player with the canticles not sung yet in the expedition.
             Assert.True(UIManager.GetUI<UICanticles>().gameObject.activeSelf);
-            Assert.Equal(new[] { vigour, other }, Choices().Select(b => b.Canticle));
-            Assert.IsNotType<TaskBattleDeployMechanicusEntities>(BlackboxManager.GetCurrentTask());
+            Assert.Equal(new[] { vigour, other }, Choices().Select(b => b.Wired<Canticle>("canticle")));
+            Assert.IsNotType<TaskBattleDeployMechanicusEntities>(CurrentTask());
 
-            BattleBuilder.Click(Choices().First(b => b.Canticle == vigour));
+            BattleBuilder.Click(Choices().First(b => b.Wired<Canticle>("canticle") == vigour));
             BattleBuilder.Settle();
 
             Assert.False(UIManager.GetUI<UICanticles>().gameObject.activeSelf);
-            Assert.IsType<TaskBattleDeployMechanicusEntities>(BlackboxManager.GetCurrentTask());
+            Assert.IsType<TaskBattleDeployMechanicusEntities>(CurrentTask());
             Assert.Equal(3, Assert.Single(DungeonManager.GetMechanicus().data.buffs.Gets<BuffPlayerUpdateHpMax>()).hp);
             Assert.Equal(1, Assert.Single(DungeonManager.GetNecron().data.buffs.Gets<BuffPlayerUpdateHpMax>()).hp);
             Assert.Contains(vigour, DungeonManager.canticlesUsed);

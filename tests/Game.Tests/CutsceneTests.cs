@@ -28,7 +28,6 @@ namespace Game.Tests
 
         public CutsceneTests()
         {
-            AssetLibrary.Clear();
             GameContextSystem.Load();
             Platform.Initialize(new Steam(), new SteamConfig());
             GameStateConfig.Current = GameStateConfig.intro;
@@ -140,7 +139,7 @@ namespace Game.Tests
             Assert.True(Paused(director));
             EngineLoop.Run(90);
             UIStoryMessage box = story.GetComponentInChildren<UIStoryMessage>(true);
-            Assert.Equal("The tomb falls silent.", box.text.FullText);
+            Assert.Equal("The tomb falls silent.", box.text.Wired<string>("fullText"));
             for (int i = 0; i < 4 && story.InProgress(); i++)
             {
                 story.Validate();
@@ -233,7 +232,7 @@ namespace Game.Tests
                         UIStoryMessage box = story.GetComponentInChildren<UIStoryMessage>(true);
                         string shown = box.text.GetComponent<TextMeshProUGUI>().text;
                         story.Validate();
-                        string full = box.text.FullText;
+                        string full = box.text.Wired<string>("fullText");
                         if (!string.IsNullOrEmpty(full) && !Said.Contains(full))
                             Said.Add(full);
                     }

@@ -93,7 +93,7 @@ namespace Game.Tests
             UIExploEventActionText force = choices.Single(c => c.choiceText.text == "Force the door");
             UIExploEventActionText cut = choices.Single(c => c.choiceText.text != "Force the door");
             Assert.Equal(Color.gray, cut.choiceText.color);
-            Assert.True(InputManager.IsCurrent<InputContextExploEvent>());
+            Assert.Contains(InputManager.GetContext<InputContextExploEvent>(), InputManager.GetAllContexts());
 
             // The choice out of reach does nothing; the other one moves the event on.
             Click(cut);

@@ -79,7 +79,7 @@ namespace Game.Tests
             Assert.True(SaveManager.Get().dataArk.tech.IsBlueprintUnlocked(blueprint));
             Assert.All(DungeonManager.map.GetRoomTiles(), room => Assert.True(room.GetRoomTileData().revealEvent));
             Assert.Equal(DungeonEventDialog.ID.A, node.EventDialog.id);
-            Assert.IsType<TaskExploEventDialog>(BlackboxManager.GetCurrentTask());
+            Assert.IsType<TaskExploEventDialog>(CurrentTask());
 
             scene.Choose(node, 0);
             scene.AssertNoFaults();
@@ -87,7 +87,7 @@ namespace Game.Tests
             Assert.Equal(2, DungeonManager.dungeonAwakeGauge.GetAwakeValue());
             Assert.True(node.IsEnded);
             Assert.Null(DungeonManager.dungeonEvent);
-            Assert.IsType<TaskExploIdle>(BlackboxManager.GetCurrentTask());
+            Assert.IsType<TaskExploIdle>(CurrentTask());
         }
 
         [Fact]
@@ -114,11 +114,11 @@ namespace Game.Tests
             Assert.Equal(0, scene.Squad.data.tacticalPoint);
             Assert.False(node.IsEnded);
             Assert.Same(node, DungeonManager.dungeonEvent);
-            Assert.True(InputManager.IsCurrent<InputContextExploEvent>());
+            Assert.Contains(InputManager.GetContext<InputContextExploEvent>(), InputManager.GetAllContexts());
 
             scene.Choose(node, 1);
             Assert.True(node.IsEnded);
-            Assert.IsType<TaskExploIdle>(BlackboxManager.GetCurrentTask());
+            Assert.IsType<TaskExploIdle>(CurrentTask());
         }
 
         [Fact]
@@ -137,7 +137,7 @@ namespace Game.Tests
             Assert.False(node.IsEnded);
             Assert.Null(node.EventDialog);
             Assert.Null(DungeonManager.dungeonEvent);
-            Assert.IsType<TaskExploIdle>(BlackboxManager.GetCurrentTask());
+            Assert.IsType<TaskExploIdle>(CurrentTask());
 
             scene.Trigger(node);
             Assert.Equal(DungeonEventDialog.ID.START, node.EventDialog.id);

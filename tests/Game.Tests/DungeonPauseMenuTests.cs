@@ -99,6 +99,11 @@ namespace Game.Tests
             return (T) target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target);
         }
 
+        static bool ProvidersActive()
+        {
+            return (bool) typeof(InputManager).GetField("providersActive", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+        }
+
         [Fact]
         public void SaveWritesTheExpeditionAndLoadingItFromTheMenuResumesIt()
         {
@@ -167,7 +172,7 @@ namespace Game.Tests
             scene.AssertNoFaults();
             Assert.Equal(MissionData.MISSION_STATE.FAILED, deployment.missionState);
             Assert.Null(DungeonManager.mission);
-            Assert.True(InputManager.IsProviderActive);
+            Assert.True(ProvidersActive());
         }
 
         [Fact]
@@ -190,7 +195,7 @@ namespace Game.Tests
             Assert.True(scene.RunUntilLoaded(GameStateConfig.meta));
             scene.AssertNoFaults();
             Assert.True(SaveManager.Get().dataArk.story.IsIntroTutorialEnded());
-            Assert.True(InputManager.IsProviderActive);
+            Assert.True(ProvidersActive());
         }
 
         [Fact]
@@ -228,11 +233,11 @@ namespace Game.Tests
             Assert.True(Shown(Field<UIButton>(pause, "btnSkipBattle")));
             pause.BtnSkipBattle();
 
-            Assert.True(BattleBuilder.Until(() => BlackboxManager.GetCurrentTask() is TaskExploStartFromBattle));
+            Assert.True(BattleBuilder.Until(() => CurrentTask() is TaskExploStartFromBattle));
             Assert.Equal(BattleManager.STATE.VICTORY, BattleManager.battleData.state);
             Assert.False(BattleManager.InBattle());
             Assert.False(UIWindowMenuPauseDungeon.isDisplayed);
-            Assert.True(InputManager.IsProviderActive);
+            Assert.True(ProvidersActive());
         }
     }
 }

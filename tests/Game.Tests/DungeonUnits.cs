@@ -61,7 +61,7 @@ namespace Game.Tests
             T data = ScriptableObject.CreateInstance<T>();
             data.name = unitName;
             data.unitName = unitName;
-            data.life = new EntityLife(health, armorPhysical, armorEnergetic);
+            data.life = new EntityLife().Set("health", health).Set("armorPhysical", armorPhysical).Set("armorEnergetic", armorEnergetic);
             return data;
         }
 

@@ -4,6 +4,8 @@ using System.Reflection;
 using Mechanicus.ArkMechanicus.UI;
 using Mechanicus.Config;
 using Mechanicus.Cutscenes;
+using Mechanicus.Dungeon.Blackbox;
+using Mechanicus.Dungeon.Blackbox.Tasks;
 using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Input;
@@ -41,6 +43,15 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The task the blackbox made the current one last; none once the world it ran in was torn down.
+        /// </summary>
+        public static ITask CurrentTask()
+        {
+            UnityEngine.Object runner = (UnityEngine.Object) typeof(BlackboxManager).GetField("runner", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            return runner == null ? null : (ITask) typeof(BlackboxManager).GetField("currentTask", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        }
+
+        /// <summary>
         /// The state the game keeps in static members, forgotten as by a fresh start (the engine's objects
         /// themselves go with EngineLoop.Reset): libraries, searches, the dungeon and battle, contexts, input,
         /// and the interface panels published by their scenes.
@@ -49,7 +60,7 @@ namespace Game.Tests
         {
             Input.Clear();
             InputEvents.Clean();
-            AssetLibrary.Clear();
+            ((System.Collections.IDictionary) typeof(AssetLibrary).GetField("libraries", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
             Search.Clear();
             DungeonManager.Clean();
             DungeonManager.isLoadingSave = false;

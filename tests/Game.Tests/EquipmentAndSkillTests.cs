@@ -19,7 +19,6 @@ using Sirenix.Serialization;
 using TMPro;
 using UnityEngine;
 using Xunit;
-using ZenveVik.AssetLibrary;
 using ZenveVik.I2Localization;
 using ZenveVik.Utils;
 
@@ -36,7 +35,6 @@ namespace Game.Tests
         public EquipmentAndSkillTests()
         {
             Search.Clear();
-            AssetLibrary.Clear();
         }
 
         // The language manager is static: each test leaves it with the source the game ships, in English.
@@ -96,11 +94,11 @@ namespace Game.Tests
         [Fact]
         public void AUnitsEquipmentHasItsOwnBehavioursCountsItsUsesAndComesBackFromASave()
         {
-            Skill throwSkill = SkillAsset("Throw", new SkillBehaviourDescription("Skills/Throw", null));
+            Skill throwSkill = SkillAsset("Throw", new SkillBehaviourDescription { skillName = "Skills/Throw" });
             EquipmentBehaviourConsumable assetStock = Consumable(3);
             Equipment grenades = EquipmentAsset("Grenades", assetStock,
-                new EquipmentBehaviourAttributable(new AttributeSkillLimitUseInTurn(2)),
-                new EquipmentBehaviourSkillable(throwSkill));
+                new EquipmentBehaviourAttributable().Set("attributes", BattleBuilder.Modifiers(new AttributeSkillLimitUseInTurn().Set("value", 2f))),
+                new EquipmentBehaviourSkillable().Set("mainSkill", throwSkill));
             NodeNecronWarrior first = Warrior(grenades);
             NodeNecronWarrior second = Warrior(grenades);
 
@@ -116,8 +114,8 @@ namespace Game.Tests
 
             Use(equipment, skill);
             Use(equipment, skill);
-            Assert.Equal(1, stock.GetItemsInStock());
-            Assert.Equal(3, other.Get<EquipmentBehaviourConsumable>().GetItemsInStock());
+            Assert.Equal(1, equipment.GetData<EquipmentBehaviourConsumableData>().itemsInStock);
+            Assert.Equal(3, other.GetData<EquipmentBehaviourConsumableData>().itemsInStock);
             Assert.Equal(0, equipment.GetRemainingUseInTurn());
             Assert.Equal(2, equipment.GetDefaultData().nbUseTotal);
 
@@ -125,13 +123,13 @@ namespace Game.Tests
 
             IEquipment reloaded = first.GetEquipedEquipments().Single();
             Assert.NotSame(equipment, reloaded);
-            Assert.Equal(1, reloaded.Get<EquipmentBehaviourConsumable>().GetItemsInStock());
+            Assert.Equal(1, reloaded.GetData<EquipmentBehaviourConsumableData>().itemsInStock);
             Assert.Equal(0, reloaded.GetRemainingUseInTurn());
             ISkill reloadedSkill = reloaded.GetAdditionalSkills().Single();
             Assert.Contains(reloadedSkill, first.GetSkills().GetAllSkills());
             Assert.Same(reloaded, reloadedSkill.GetEquipment());
             Use(reloaded, reloadedSkill);
-            Assert.Equal(0, reloaded.Get<EquipmentBehaviourConsumable>().GetItemsInStock());
+            Assert.Equal(0, reloaded.GetData<EquipmentBehaviourConsumableData>().itemsInStock);
             Assert.Equal(3, reloaded.GetDefaultData().nbUseTotal);
         }
 
@@ -147,7 +145,7 @@ namespace Game.Tests
             SaveAndLoad(servoskull);
 
             IEquipment reloaded = servoskull.data.equipments.Gets().Single();
-            Assert.Equal(1, reloaded.Get<EquipmentBehaviourConsumable>().GetItemsInStock());
+            Assert.Equal(1, reloaded.GetData<EquipmentBehaviourConsumableData>().itemsInStock);
             Assert.Equal(1, reloaded.GetDefaultData().nbUseTotal);
         }
 
@@ -162,12 +160,12 @@ namespace Game.Tests
                 "Equipments/Grenades_Stock_Plural,Text,,{[CONSUMABLE_QTMAX]} grenades per battle\n" +
                 "Buffs/Targeting_Desc,Text,,+{[CRITICAL]}% critical chance\n");
             LocalizationManager.CurrentLanguage = "English";
-            SkillBehaviourTargetInfo reach = new SkillBehaviourTargetInfo(new AreaRangeCircle().SetRange(new ValueRangeFloat(1, 4)),
-                new List<SkillBehaviourTargetInfoValue> { new SkillBehaviourTargetInfoValue(2, 3, DamageConstant.DAMAGE_TYPE.HEALTH_PHYSICAL) },
+            SkillBehaviourTargetInfo reach = BattleBuilder.TargetInfo(new AreaRangeCircle().SetRange(new ValueRangeFloat(1, 4)),
+                new List<SkillBehaviourTargetInfoValue> { BattleBuilder.TargetValue(2, 3, DamageConstant.DAMAGE_TYPE.HEALTH_PHYSICAL) },
                 Faction.RELATION_TYPE.HOSTILE);
             Skill throwSkill = SkillAsset("Throw",
                 new SkillBehaviourTarget().Set("infos", new List<SkillBehaviourTargetInfo> { reach }),
-                new SkillBehaviourDescription("Skills/Grenade", new List<ILocalizable>
+                new SkillBehaviourDescription { skillName = "Skills/Grenade" }.Set("descriptions", new List<ILocalizable>
                 {
                     new SkillI2LocItem("Skills/Grenade_Desc", null, new List<SkillI2LocDynamicValue>
                     {
@@ -180,9 +178,9 @@ namespace Game.Tests
                     })
                 }));
             NodeNecronWarrior warrior = Warrior(EquipmentAsset("Grenades", Consumable(3),
-                new EquipmentBehaviourAttributable(), new EquipmentBehaviourSkillable(throwSkill)));
+                new EquipmentBehaviourAttributable(), new EquipmentBehaviourSkillable().Set("mainSkill", throwSkill)));
             BuffGeneric targeting = new BuffGeneric { nbTurn = -1 };
-            targeting.AddModifier(new AttributeRange(2));
+            targeting.AddModifier(new AttributeRange().Set("value", 2f));
             targeting.AddModifier(new AttributeCritical(15));
             targeting.Set("descriptions", new List<ILocalizable>
             {

@@ -219,7 +219,7 @@ namespace Game.Tests
             SkitariiRangerDataBase rangerBase = ScriptableObject.CreateInstance<SkitariiRangerDataBase>();
             rangerBase.name = "Ranger";
             rangerBase.prefabEntity = prefab;
-            rangerBase.life = new EntityLife(health, 0, 0);
+            rangerBase.life = new EntityLife().Set("health", health);
             Asset(rangerBase);
             return EntityData.Create(rangerBase);
         }
@@ -411,13 +411,13 @@ namespace Game.Tests
             // The frame after the player's click is played first: what the click started may
             // still be waiting for it.
             EngineLoop.Step();
-            return EngineLoop.RunUntil(() => BlackboxManager.timeline.IsEmpty() && !(InputManager.GetCurrentContext() is InputContextNone), maxFrames);
+            return EngineLoop.RunUntil(() => BlackboxManager.timeline.IsEmpty() && !(InputManager.GetAllContexts().FirstOrDefault() is InputContextNone), maxFrames);
         }
 
         /// <summary>Runs frames until the player has the hand in exploration with nothing left to play.</summary>
         public bool RunUntilIdle(int maxFrames = 600)
         {
-            return EngineLoop.RunUntil(() => BlackboxManager.GetCurrentTask() is TaskExploIdle && BlackboxManager.timeline.IsEmpty(), maxFrames);
+            return EngineLoop.RunUntil(() => EngineTest.CurrentTask() is TaskExploIdle && BlackboxManager.timeline.IsEmpty(), maxFrames);
         }
 
         //------------------------------------------------------------------------------------------

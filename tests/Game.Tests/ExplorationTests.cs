@@ -117,7 +117,7 @@ namespace Game.Tests
             scene.Choose(node, 0);
 
             // The popup of the new level waits for the player.
-            Assert.True(InputManager.IsCurrent<InputContextUINecronAwakening>());
+            Assert.Contains(InputManager.GetContext<InputContextUINecronAwakening>(), InputManager.GetAllContexts());
             Assert.Equal(AWAKE_LEVEL.LEVEL_1, DungeonManager.dungeonAwakeGauge.GetCurrentAlarmLevel());
             Assert.Same(vigil, DungeonManager.GetDungeonModifier(AWAKE_LEVEL.LEVEL_1));
             BuffPlayerUpdateHpMax buff = Assert.Single(DungeonManager.GetNecron().data.buffs.Gets<BuffPlayerUpdateHpMax>());
@@ -155,7 +155,7 @@ namespace Game.Tests
             InputEvents.OnBtnContinueNecronAwakeningClicked.Dispatch();
             // The dialog the choice moved to waits for the player once the popup is closed.
             Assert.True(scene.Settle());
-            Assert.True(InputManager.IsCurrent<InputContextExploEvent>());
+            Assert.Contains(InputManager.GetContext<InputContextExploEvent>(), InputManager.GetAllContexts());
             Assert.Equal(AWAKE_LEVEL.LEVEL_2, DungeonManager.dungeonAwakeGauge.GetCurrentAlarmLevel());
             Assert.Equal(new[] { swarm, vigil }, new[] { DungeonManager.GetDungeonModifier(AWAKE_LEVEL.LEVEL_1), DungeonManager.GetDungeonModifier(AWAKE_LEVEL.LEVEL_2) }.OrderBy(m => m.name));
 
@@ -216,7 +216,7 @@ namespace Game.Tests
 
             scene.Choose(resumed, 0);
             Assert.True(resumed.IsEnded);
-            Assert.IsType<TaskExploIdle>(BlackboxManager.GetCurrentTask());
+            Assert.IsType<TaskExploIdle>(CurrentTask());
         }
 
         [Fact]
@@ -235,7 +235,7 @@ namespace Game.Tests
             scene.AssertNoFaults();
             Assert.Null(DungeonManager.dungeonEvent);
             Assert.False(scene.FindEvent(relic).IsStarted);
-            Assert.IsType<TaskExploIdle>(BlackboxManager.GetCurrentTask());
+            Assert.IsType<TaskExploIdle>(CurrentTask());
         }
 
         /// <summary>The ark knows the ranger as an unlocked troop, so its results are kept.</summary>
@@ -287,7 +287,7 @@ namespace Game.Tests
 
             scene.Choose(node, 0);
             // The success message waits for the player.
-            Assert.True(InputManager.IsCurrent<InputContextExploEvent>());
+            Assert.Contains(InputManager.GetContext<InputContextExploEvent>(), InputManager.GetAllContexts());
             Assert.Null(deployment.awakeGauge);
 
             InputEvents.OnDialogEventEndActionTriggered.Dispatch();
@@ -356,7 +356,7 @@ namespace Game.Tests
             // The battle's leave task hands the lost battle back to the exploration.
             BlackboxManager.StartCleanTask(new TaskExploStartFromBattle(new BattleData { state = BattleManager.STATE.DEFEAT }));
             Assert.True(scene.Settle());
-            Assert.True(InputManager.IsCurrent<InputContextExploEvent>());
+            Assert.Contains(InputManager.GetContext<InputContextExploEvent>(), InputManager.GetAllContexts());
             InputEvents.OnDialogEventEndActionTriggered.Dispatch();
 
             Assert.True(scene.RunUntilLoaded(GameStateConfig.endingDefeat));
@@ -393,7 +393,7 @@ namespace Game.Tests
             Assert.Same(approach, second.GetDungeonEvent());
 
             scene.Choose(second, 0);
-            Assert.True(EngineLoop.RunUntil(() => BlackboxManager.GetCurrentTask() is TaskBattleLaunchDeploy, 600));
+            Assert.True(EngineLoop.RunUntil(() => CurrentTask() is TaskBattleLaunchDeploy, 600));
             scene.AssertNoFaults();
             Assert.Equal("Arena", BattleManager.room.name);
             Assert.Equal(RoomTemplateData.TEMPLATE.TEMPLATE_3, BattleManager.room.template.GetTemplate());

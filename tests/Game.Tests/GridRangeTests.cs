@@ -13,7 +13,6 @@ using Mechanicus.Dungeon.Helpers;
 using Pathfinding;
 using UnityEngine;
 using Xunit;
-using ZenveVik.AssetLibrary;
 using ZenveVik.Utils;
 using GridNode = ZenveVik.PathFinding.GridNode;
 
@@ -34,7 +33,6 @@ namespace Game.Tests
         public GridRangeTests()
         {
             Search.Clear();
-            AssetLibrary.Clear();
             DungeonUnits.Hostile(mechanicus, necrons);
 
             GameObject battle = new GameObject("Battle");
@@ -70,7 +68,7 @@ namespace Game.Tests
         /// <summary>A skill's target info reaching from min to max squares, hostile units only.</summary>
         static SkillBehaviourTargetInfo Reach(float min, float max, params Faction.RELATION_TYPE[] relations)
         {
-            return new SkillBehaviourTargetInfo(new AreaRangeCircle().SetRange(new ValueRangeFloat(min, max)), null, relations).Set("fovLevel", 5);
+            return BattleBuilder.TargetInfo(new AreaRangeCircle().SetRange(new ValueRangeFloat(min, max)), null, relations).Set("fovLevel", 5);
         }
 
         static (int x, int z) Cell(GridNode node)
@@ -107,7 +105,7 @@ namespace Game.Tests
             NodeServitor source = Servitor(3, 3);
             NodeNecronWarrior ahead = Warrior(5, 3);
             NodeNecronWarrior behind = Warrior(1, 3);
-            SkillBehaviourTargetInfo cone = new SkillBehaviourTargetInfo(new AreaRangeCone().SetAngle(100).SetRange(new ValueRangeFloat(1, 2)),
+            SkillBehaviourTargetInfo cone = BattleBuilder.TargetInfo(new AreaRangeCone().Set("angle", 100f).SetRange(new ValueRangeFloat(1, 2)),
                 null, Faction.RELATION_TYPE.HOSTILE).Set("fovLevel", 5);
 
             TargetDestroyableSearch search = new TargetDestroyableSearch(source, cone);
@@ -138,7 +136,7 @@ namespace Game.Tests
             Assert.Empty(search.GetTargets());
 
             BuffGeneric scope = new BuffGeneric { nbTurn = -1 };
-            scope.AddModifier(new AttributeRange(1));
+            scope.AddModifier(new AttributeRange().Set("value", 1f));
             DungeonUnits.Run(new TaskINodeBuffableAdd(source, scope));
             search.SearchTarget();
             Assert.Equal(Set(far), Set(search.GetTargets().Select(t => t.GetTarget()).ToArray()));

@@ -25,7 +25,6 @@ namespace Game.Tests
         public LibraryTests()
         {
             Search.Clear();
-            AssetLibrary.Clear();
         }
 
         /// <summary>A library object of the scene, its fields set as the scene file sets them.</summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Mechanicus.Data.Constants;
 using Mechanicus.Data.Entities;
 using Mechanicus.Dungeon.Blackbox.Tasks;
@@ -10,7 +11,6 @@ using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Helpers;
 using UnityEngine;
 using Xunit;
-using ZenveVik.AssetLibrary;
 
 namespace Game.Tests
 {
@@ -26,7 +26,6 @@ namespace Game.Tests
         public LifeAndBuffTests()
         {
             Search.Clear();
-            AssetLibrary.Clear();
         }
 
         NodeServitor Servitor(int health, int armorPhysical, int armorEnergetic)
@@ -55,8 +54,8 @@ namespace Game.Tests
         /// <summary>A hit of a skill of the source that deals min to max points of one kind.</summary>
         static HitInfoFlatDamage SkillHit(INodeSkillable source, INodeDestroyable target, int min, int max, DamageConstant.DAMAGE_TYPE type)
         {
-            SkillBehaviourTargetInfo values = new SkillBehaviourTargetInfo(new AreaRangeCircle(),
-                new List<SkillBehaviourTargetInfoValue> { new SkillBehaviourTargetInfoValue(min, max, type) }, Faction.RELATION_TYPE.HOSTILE);
+            SkillBehaviourTargetInfo values = BattleBuilder.TargetInfo(new AreaRangeCircle(),
+                new List<SkillBehaviourTargetInfoValue> { BattleBuilder.TargetValue(min, max, type) }, Faction.RELATION_TYPE.HOSTILE);
             return new HitInfoFlatDamage(new TargetDestroyableInfo(source, target).SetResearcher(values));
         }
 
@@ -102,7 +101,7 @@ namespace Game.Tests
 
             HitInfoFlatDamage fatal = Hit(servitor, (15, DamageConstant.DAMAGE_TYPE.HEALTH));
             DungeonUnits.Run(new TaskINodeDestroyableDamage(servitor, fatal, null));
-            Assert.Equal(10, fatal.GetTotal());
+            Assert.Equal(10, fatal.GetClampedValues().Values.Sum());
             Assert.Equal((0, 0, 0), Life(servitor));
             Assert.True(SearchAllConstraints.Dead(servitor));
         }
@@ -127,7 +126,7 @@ namespace Game.Tests
             Assert.Empty(dodged.GetClampedValues());
             Assert.Equal((10, 3, 0), Life(dodger));
 
-            target.GetAttributes().AddModifier(new AttributeDamagePhysicalUndodgeable(1));
+            target.GetAttributes().AddModifier(new AttributeDamagePhysicalUndodgeable().Set("value", 1f));
             HitInfoFlatDamage undodgeable = SkillHit(target, dodger, 5, 5, DamageConstant.DAMAGE_TYPE.HEALTH_PHYSICAL);
             DungeonUnits.Run(new TaskINodeDestroyableDamage(dodger, undodgeable, null));
             Assert.Equal(DamageConstant.HIT_TYPE.HIT, undodgeable.GetHitType());
@@ -188,10 +187,8 @@ namespace Game.Tests
         public void ABuffRefusesAUnitItsConstraintDoesNotFitOrThatIsOutOfPlay()
         {
             NodeServitor servitor = Servitor(10, 0, 0);
-            BuffGeneric forTechpriests = new BuffGeneric();
-            forTechpriests.AddConstraint(new BuffConstraintTechpriest());
-            BuffGeneric forServitors = new BuffGeneric();
-            forServitors.AddConstraint(new BuffConstraintServitor());
+            BuffGeneric forTechpriests = new BuffGeneric().Set("constraints", new List<IBuffConstraint> { new BuffConstraintTechpriest() });
+            BuffGeneric forServitors = new BuffGeneric().Set("constraints", new List<IBuffConstraint> { new BuffConstraintServitor() });
 
             Assert.Null(Add(servitor, forTechpriests));
             Assert.NotNull(Add(servitor, forServitors));

@@ -10,7 +10,6 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using ZenveVik.AssetLibrary;
 using ZenveVik.GameSystems.Contexts;
 
 namespace Game.Tests
@@ -33,7 +32,6 @@ namespace Game.Tests
 
         public MenuWindowTests()
         {
-            AssetLibrary.Clear();
             SaveManager.RefreshSaveStates();
             SaveManager.New();
             scene = new MenuWindowsScene();

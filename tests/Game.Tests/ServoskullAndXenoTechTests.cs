@@ -85,8 +85,8 @@ namespace Game.Tests
         [Fact]
         public void ServoskullSentToAnArchiveCollectsACognitionPointThenFliesBackToItsOwner()
         {
-            Skill attach = BattleBuilder.SkillAsset("ServoskullAttach", new SkillBehaviourType(SkillBehaviourType.TYPE.SUPPORT),
-                new SkillBehaviourTask(new TaskSkillServoskullAttachPrepare(), new TaskSkillServoskullAttachExecute()));
+            Skill attach = BattleBuilder.SkillAsset("ServoskullAttach", BattleBuilder.Types(SkillBehaviourType.TYPE.SUPPORT),
+                BattleBuilder.Tasks(new TaskSkillServoskullAttachPrepare(), new TaskSkillServoskullAttachExecute()));
             TechpriestDataBase techpriest = battle.AddSquad<NodeTechpriest, TechpriestDataBase>(BattleBuilder.Techpriest("Tp", initiative: 9, skills: attach));
             battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 8, 5, 3), 6, 6);
             NodeTacticalPointNecronArchive archive = battle.AddArchive(3, 4, 1);
@@ -114,8 +114,8 @@ namespace Game.Tests
         [Fact]
         public void OwnerUnderARepairBuffSendsItsServoskullToAnAllyTechpriestWhereItStays()
         {
-            Skill attach = BattleBuilder.SkillAsset("ServoskullAttach", new SkillBehaviourType(SkillBehaviourType.TYPE.SUPPORT),
-                new SkillBehaviourTask(new TaskSkillServoskullAttachPrepare(), new TaskSkillServoskullAttachExecute()));
+            Skill attach = BattleBuilder.SkillAsset("ServoskullAttach", BattleBuilder.Types(SkillBehaviourType.TYPE.SUPPORT),
+                BattleBuilder.Tasks(new TaskSkillServoskullAttachPrepare(), new TaskSkillServoskullAttachExecute()));
             TechpriestDataBase techpriest = battle.AddSquad<NodeTechpriest, TechpriestDataBase>(BattleBuilder.Techpriest("Tp", initiative: 9, skills: attach));
             TechpriestDataBase ally = battle.AddSquad<NodeTechpriest, TechpriestDataBase>(BattleBuilder.Techpriest("Ally", initiative: 2));
             battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 8, 5, 3), 6, 6);
@@ -145,8 +145,8 @@ namespace Game.Tests
         [Fact]
         public void XenoTechUsedOnASarcophagusStopsItGuardingItsLord()
         {
-            Skill xenoTech = BattleBuilder.SkillAsset("XenoTech", new SkillBehaviourType(SkillBehaviourType.TYPE.SUPPORT),
-                new SkillBehaviourTask(null, new TaskSkillXenoTechExecute()));
+            Skill xenoTech = BattleBuilder.SkillAsset("XenoTech", BattleBuilder.Types(SkillBehaviourType.TYPE.SUPPORT),
+                BattleBuilder.Tasks(null, new TaskSkillXenoTechExecute()));
             TechpriestDataBase techpriest = battle.AddSquad<NodeTechpriest, TechpriestDataBase>(BattleBuilder.Techpriest("Tp", initiative: 9, skills: xenoTech));
             battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 8, 5, 3), 6, 6);
             NodeSarcophagus sarcophagus = AddSarcophagus(3, 3);

@@ -86,9 +86,9 @@ namespace Game.Tests
         public void SkillPaysItsCostsAndHitsTheTargetAndRefusesAnotherUseOrATargetOutOfRange()
         {
             Skill shot = BattleBuilder.AttackSkill("Shot", 3f, 3, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute),
-                new SkillBehaviourTacticalPointCost(1),
-                new SkillBehaviourCooldown(2),
-                new SkillBehaviourAttributable(new AttributeSkillLimitUseInTurn(1)));
+                new SkillBehaviourTacticalPointCost().Set("cost", 1),
+                new SkillBehaviourCooldown().Set("cooldown", 2),
+                new SkillBehaviourAttributable().Set("attributes", BattleBuilder.Modifiers(new AttributeSkillLimitUseInTurn().Set("value", 1f))));
             AddTechpriest(shot);
             NecronDataBase near = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Near", 8, 5, 3), 2, 2);
             NecronDataBase far = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Far", 8, 5, 3), 6, 6);
@@ -120,7 +120,7 @@ namespace Game.Tests
             // Used up this turn: the button refuses it.
             battle.ClickSkill(tp, shot);
             Assert.Null(BlackboxManager.GetSubTask<TaskSkillAttackSingleTargetPrepare>());
-            Assert.IsType<TaskINodeControllableControlMe>(BlackboxManager.GetCurrentTask());
+            Assert.IsType<TaskINodeControllableControlMe>(CurrentTask());
         }
 
         [Fact]
@@ -169,7 +169,7 @@ namespace Game.Tests
         [Fact]
         public void ConeAndLineHitWhatTheirShapeReachesWithDodgeAsTheAttributesSay()
         {
-            Skill flamer = BattleBuilder.AttackSkill("Flamer", new AreaRangeCone().SetAngle(60f).SetRange(new ValueRangeFloat(0f, 4f)), 2,
+            Skill flamer = BattleBuilder.AttackSkill("Flamer", new AreaRangeCone().Set("angle", 60f).SetRange(new ValueRangeFloat(0f, 4f)), 2,
                 typeof(TaskSkillCognisFlamerPrepare), typeof(TaskSkillAttackConeAreaTargetMultiProjectilesExecute));
             Skill atomiser = BattleBuilder.AttackSkill("Atomiser", 6f, 3, typeof(TaskSkillSolarAtomiserPrepare), typeof(TaskSkillSolarAtomiserExecute));
             Skill shot = BattleBuilder.AttackSkill("Shot", 6f, 3, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute));
@@ -209,15 +209,15 @@ namespace Game.Tests
             SkillBehaviourTarget chainTargets = new SkillBehaviourTarget().Set("infos", new List<SkillBehaviourTargetInfo>
             {
                 Targets(new AreaRangeCircle().SetRange(new ValueRangeFloat(0f, 3f)), 3, Faction.RELATION_TYPE.HOSTILE),
-                Targets(new AreaRangeCone().SetAngle(90f).SetRange(new ValueRangeFloat(0f, 3f)), 1, Faction.RELATION_TYPE.HOSTILE)
+                Targets(new AreaRangeCone().Set("angle", 90f).SetRange(new ValueRangeFloat(0f, 3f)), 1, Faction.RELATION_TYPE.HOSTILE)
             });
-            Skill tesla = BattleBuilder.SkillAsset("Tesla", new SkillBehaviourType(SkillBehaviourType.TYPE.ACTION, SkillBehaviourType.TYPE.ATTACK_RANGE), chainTargets,
-                new SkillBehaviourTask(new TaskSkillTeslaCarbinePrepare(), new TaskSkillAttackSingleTargetChainConeAreaExecute()));
-            Skill command = BattleBuilder.SkillAsset("Command", new SkillBehaviourType(SkillBehaviourType.TYPE.ACTION),
+            Skill tesla = BattleBuilder.SkillAsset("Tesla", BattleBuilder.Types(SkillBehaviourType.TYPE.ACTION, SkillBehaviourType.TYPE.ATTACK_RANGE), chainTargets,
+                BattleBuilder.Tasks(new TaskSkillTeslaCarbinePrepare(), new TaskSkillAttackSingleTargetChainConeAreaExecute()));
+            Skill command = BattleBuilder.SkillAsset("Command", BattleBuilder.Types(SkillBehaviourType.TYPE.ACTION),
                 new SkillBehaviourTarget().Set("infos", new List<SkillBehaviourTargetInfo> { Targets(new AreaRangeCircle().SetRange(new ValueRangeFloat(0f, 3f)), 0, Faction.RELATION_TYPE.SAME) }),
-                new SkillBehaviourTask(new TaskSkillCommandFirePrepare(), new TaskSkillCommandFireExecute()));
+                BattleBuilder.Tasks(new TaskSkillCommandFirePrepare(), new TaskSkillCommandFireExecute()));
             Skill rifle = BattleBuilder.AttackSkill("Rifle", 5f, 2, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute),
-                new SkillBehaviourTag(SkillBehaviourTag.TAG.BASE_ATTACK));
+                BattleBuilder.Tags(SkillBehaviourTag.TAG.BASE_ATTACK));
             AddTechpriest(tesla, command);
             SkitariiVanguardDataBase vanguard = battle.AddSquad<NodeSkitariiVanguard, SkitariiVanguardDataBase>(BattleBuilder.UnitData<SkitariiVanguardDataBase>("Vanguard", 10, 1, 3, 0, rifle));
             NecronDataBase main = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Main", 8, 5, 3), 2, 0);
@@ -246,13 +246,13 @@ namespace Game.Tests
         [Fact]
         public void HealCleanseAndProtocolMendCleanAndArmourTheirTargets()
         {
-            Skill heal = BattleBuilder.SkillAsset("Heal", new SkillBehaviourType(SkillBehaviourType.TYPE.SUPPORT),
-                new SkillBehaviourTask(new TaskSkillEnginseerHealPrepare(), new TaskSkillEnginseerHealExecute()));
-            Skill cleanse = BattleBuilder.SkillAsset("Cleanse", new SkillBehaviourType(SkillBehaviourType.TYPE.SUPPORT),
-                new SkillBehaviourTask(new TaskSkillCleansePrepare(), new TaskSkillCleanseExecute()));
-            Skill protocol = BattleBuilder.SkillAsset("Protocol", new SkillBehaviourType(SkillBehaviourType.TYPE.SUPPORT),
-                new SkillBehaviourOwnerBuffable(new BuffUpdateArmorPhysicalMax { armorMelee = 2, nbTurn = 2 }, new BuffUpdateArmorEnergicalMax { armorEnergical = 1, nbTurn = 2 }),
-                new SkillBehaviourTask(null, new TaskSkillDefensiveProtocolExecute()));
+            Skill heal = BattleBuilder.SkillAsset("Heal", BattleBuilder.Types(SkillBehaviourType.TYPE.SUPPORT),
+                BattleBuilder.Tasks(new TaskSkillEnginseerHealPrepare(), new TaskSkillEnginseerHealExecute()));
+            Skill cleanse = BattleBuilder.SkillAsset("Cleanse", BattleBuilder.Types(SkillBehaviourType.TYPE.SUPPORT),
+                BattleBuilder.Tasks(new TaskSkillCleansePrepare(), new TaskSkillCleanseExecute()));
+            Skill protocol = BattleBuilder.SkillAsset("Protocol", BattleBuilder.Types(SkillBehaviourType.TYPE.SUPPORT),
+                new SkillBehaviourOwnerBuffable { buffs = { new BuffUpdateArmorPhysicalMax { armorMelee = 2, nbTurn = 2 }, new BuffUpdateArmorEnergicalMax { armorEnergical = 1, nbTurn = 2 } } },
+                BattleBuilder.Tasks(null, new TaskSkillDefensiveProtocolExecute()));
             AddTechpriest(heal, cleanse, protocol);
             SkitariiVanguardDataBase vanguard = battle.AddSquad<NodeSkitariiVanguard, SkitariiVanguardDataBase>(BattleBuilder.UnitData<SkitariiVanguardDataBase>("Vanguard", 10, 1, 3));
             battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 8, 5, 3), 6, 6);
@@ -283,8 +283,8 @@ namespace Game.Tests
         [Fact]
         public void ReinforcementCallsATroopLeftOutAnywhereFreeWithTheCallersTurn()
         {
-            Skill reinforce = BattleBuilder.SkillAsset("Reinforce", new SkillBehaviourType(SkillBehaviourType.TYPE.SUPPORT),
-                new SkillBehaviourTask(null, new TaskSkillReinforcementExecute()));
+            Skill reinforce = BattleBuilder.SkillAsset("Reinforce", BattleBuilder.Types(SkillBehaviourType.TYPE.SUPPORT),
+                BattleBuilder.Tasks(null, new TaskSkillReinforcementExecute()));
             AddTechpriest(reinforce);
             SkitariiVanguardDataBase vanguard = battle.AddSquad<NodeSkitariiVanguard, SkitariiVanguardDataBase>(BattleBuilder.UnitData<SkitariiVanguardDataBase>("Vanguard", 10, 1, 3));
             vanguard.cognitionPointCostDeployment = 2;
@@ -305,16 +305,16 @@ namespace Game.Tests
             Assert.Equal(BattleBuilder.Cell(5, 5), troop.Position);
             Assert.Equal(3, DungeonManager.GetMechanicus().data.tacticalPoint);
             Assert.Equal(9, Assert.Single(battle.Turns.GetTurnEntities(troop)).GetInitiative());
-            Assert.IsType<TaskINodeControllableControlMe>(BlackboxManager.GetCurrentTask());
+            Assert.IsType<TaskINodeControllableControlMe>(CurrentTask());
             Assert.Same(tp, battle.Current);
         }
 
         [Fact]
         public void StudyOfPainCollectsFromASourceOutOfTheNoosphereUpToWhatIsLeftThisTurn()
         {
-            Skill study = BattleBuilder.SkillAsset("Study", new SkillBehaviourType(SkillBehaviourType.TYPE.SUPPORT),
+            Skill study = BattleBuilder.SkillAsset("Study", BattleBuilder.Types(SkillBehaviourType.TYPE.SUPPORT),
                 new SkillBehaviourTarget().Set("infos", new List<SkillBehaviourTargetInfo> { Targets(new AreaRangeCircle().SetRange(new ValueRangeFloat(0f, 5f)), 3, Faction.RELATION_TYPE.NONE) }),
-                new SkillBehaviourTask(new TaskSkillStudyOfPainPrepare(), new TaskSkillStudyOfPainExecute()));
+                BattleBuilder.Tasks(new TaskSkillStudyOfPainPrepare(), new TaskSkillStudyOfPainExecute()));
             techpriest = BattleBuilder.Techpriest("Tp", initiative: 9, skills: study);
             techpriest.noosphereRadius = 1f;
             techpriest.cognitionPointCollect = 2f;
@@ -336,7 +336,7 @@ namespace Game.Tests
 
         static SkillBehaviourTargetInfo Targets(AreaRange area, int damage, Faction.RELATION_TYPE relation)
         {
-            return new SkillBehaviourTargetInfo(area, new List<SkillBehaviourTargetInfoValue> { new SkillBehaviourTargetInfoValue(damage, damage, DamageConstant.DAMAGE_TYPE.HEALTH_PHYSICAL) }, relation);
+            return BattleBuilder.TargetInfo(area, new List<SkillBehaviourTargetInfoValue> { BattleBuilder.TargetValue(damage, damage, DamageConstant.DAMAGE_TYPE.HEALTH_PHYSICAL) }, relation);
         }
 
         static int Life(EntityControllableDataBase data)

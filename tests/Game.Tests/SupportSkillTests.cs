@@ -59,9 +59,9 @@ namespace Game.Tests
             stimulus.AddModifier(new AttributeDamage(2));
             stimulus.AddModifier(new AttributeCritical(10));
             stimulus.AddModifier(new AttributeMovementRangeMax(1));
-            Skill stimulate = BattleBuilder.SkillAsset("Stimulate", new SkillBehaviourType(SkillBehaviourType.TYPE.SUPPORT),
-                new SkillBehaviourTargetBuffable(stimulus),
-                new SkillBehaviourTask(new TaskSkillStimulateSelectPrepare(), new TaskSkillStimulateSelectExecute()));
+            Skill stimulate = BattleBuilder.SkillAsset("Stimulate", BattleBuilder.Types(SkillBehaviourType.TYPE.SUPPORT),
+                new SkillBehaviourTargetBuffable { buffs = { stimulus } },
+                BattleBuilder.Tasks(new TaskSkillStimulateSelectPrepare(), new TaskSkillStimulateSelectExecute()));
             TechpriestDataBase giver = battle.AddSquad<NodeTechpriest, TechpriestDataBase>(BattleBuilder.Techpriest("Giver", initiative: 9, skills: stimulate));
             TechpriestDataBase taker = battle.AddSquad<NodeTechpriest, TechpriestDataBase>(BattleBuilder.Techpriest("Taker", initiative: 2));
             battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 8, 5, 3), 6, 6);
@@ -88,9 +88,9 @@ namespace Game.Tests
         [Fact]
         public void GeneratorIsPreparedThenUsedFromItsInfoAndCharges()
         {
-            Skill generator = BattleBuilder.SkillAsset("Generator", new SkillBehaviourType(SkillBehaviourType.TYPE.SUPPORT),
-                new SkillBehaviourOwnerBuffable(new BuffEnhancedElectricGenerator { cognitionReduction = 1, nbTurn = 2 }),
-                new SkillBehaviourTask(new TaskSkillElectricGeneratorPrepare(), new TaskSkillElectricGeneratorExecute()));
+            Skill generator = BattleBuilder.SkillAsset("Generator", BattleBuilder.Types(SkillBehaviourType.TYPE.SUPPORT),
+                new SkillBehaviourOwnerBuffable { buffs = { new BuffEnhancedElectricGenerator { cognitionReduction = 1, nbTurn = 2 } } },
+                BattleBuilder.Tasks(new TaskSkillElectricGeneratorPrepare(), new TaskSkillElectricGeneratorExecute()));
             TechpriestDataBase techpriest = battle.AddSquad<NodeTechpriest, TechpriestDataBase>(BattleBuilder.Techpriest("Tp", initiative: 9, skills: generator));
             battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 8, 5, 3), 6, 6);
             battle.Launch();
@@ -109,18 +109,18 @@ namespace Game.Tests
 
             Assert.True(((INodeBuffable) tp).GetBuffs().Has<BuffEnhancedElectricGenerator>());
             Assert.Equal(1, tp.GetSkills().GetAllSkills().First(s => s.GetRefSkill() == generator).GetData().nbUseInTurn);
-            Assert.IsType<TaskINodeControllableControlMe>(BlackboxManager.GetCurrentTask());
+            Assert.IsType<TaskINodeControllableControlMe>(CurrentTask());
         }
 
         [Fact]
         public void NoiseReductorRevealsTheLifeOfTheUnitsInItsArea()
         {
-            Skill reductor = BattleBuilder.SkillAsset("NoiseReductor", new SkillBehaviourType(SkillBehaviourType.TYPE.SUPPORT),
+            Skill reductor = BattleBuilder.SkillAsset("NoiseReductor", BattleBuilder.Types(SkillBehaviourType.TYPE.SUPPORT),
                 new SkillBehaviourTarget().Set("infos", new List<SkillBehaviourTargetInfo>
                 {
-                    new SkillBehaviourTargetInfo(new AreaRangeCircle().SetRange(new ValueRangeFloat(0f, 2f)), new List<SkillBehaviourTargetInfoValue>(), Faction.RELATION_TYPE.HOSTILE)
+                    BattleBuilder.TargetInfo(new AreaRangeCircle().SetRange(new ValueRangeFloat(0f, 2f)), new List<SkillBehaviourTargetInfoValue>(), Faction.RELATION_TYPE.HOSTILE)
                 }),
-                new SkillBehaviourTask(null, new TaskSkillNoiseReductorExecute()));
+                BattleBuilder.Tasks(null, new TaskSkillNoiseReductorExecute()));
             TechpriestDataBase techpriest = battle.AddSquad<NodeTechpriest, TechpriestDataBase>(BattleBuilder.Techpriest("Tp", initiative: 9, skills: reductor));
             NecronDataBase near = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Near", 8, 5, 3), 5, 5);
             NecronDataBase far = battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Far", 8, 4, 3), 0, 7);
@@ -148,11 +148,11 @@ namespace Game.Tests
             SkillBehaviourMachineSpirit calmLink = new SkillBehaviourMachineSpirit();
             SkillBehaviourMachineSpirit angryLink = new SkillBehaviourMachineSpirit();
             Skill shot = BattleBuilder.AttackSkill("Shot", 3f, 1, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute),
-                new SkillBehaviourAttributable(new AttributeMachineSpiritIncrease(1)), calmLink);
+                new SkillBehaviourAttributable().Set("attributes", BattleBuilder.Modifiers(new AttributeMachineSpiritIncrease().Set("value", 1f))), calmLink);
             Skill angryShot = BattleBuilder.AttackSkill("AngryShot", 3f, 4, typeof(TaskSkillAttackSingleTargetPrepare), typeof(TaskSkillAttackSingleTargetExecute), angryLink);
             foreach (SkillBehaviourMachineSpirit link in new[] { calmLink, angryLink })
                 link.Set("baseSkill", shot).Set("machineSpiritSkill", angryShot);
-            Equipment gun = EquipmentAsset("Gun", new EquipmentBehaviourAttributable(), new EquipmentBehaviourSkillable(shot), new EquipmentBehaviourMachineSpirit(2));
+            Equipment gun = EquipmentAsset("Gun", new EquipmentBehaviourAttributable(), new EquipmentBehaviourSkillable().Set("mainSkill", shot), new EquipmentBehaviourMachineSpirit().Set("valueMax", 2));
             TechpriestDataBase techpriest = BattleBuilder.Techpriest("Tp", initiative: 9);
             techpriest.damage = 0;
             techpriest.Set("equipments", new List<Equipment> { gun });
@@ -163,14 +163,14 @@ namespace Game.Tests
             battle.StartBattle();
             INodeControllable tp = BattleBuilder.Unit(techpriest);
             IEquipment weapon = tp.GetEquipedEquipments().Single();
-            EquipmentBehaviourMachineSpirit spirit = weapon.Get<EquipmentBehaviourMachineSpirit>();
-            Assert.Equal(0, spirit.GetValue());
+            EquipmentBehaviourMachineSpiritData spirit = weapon.GetData<EquipmentBehaviourMachineSpiritData>();
+            Assert.Equal(0, spirit.value);
 
             battle.ClickSkill(tp, shot);
             battle.ClickCell(2, 2);
             BattleBuilder.PlayStrike(tp);
             Assert.Equal(19, Life(warrior));
-            Assert.Equal(1, spirit.GetValue());
+            Assert.Equal(1, spirit.value);
             Assert.False(spirit.IsAngry());
 
             // A second shot fills the gauge (the shot's limit of uses is its own).
@@ -180,7 +180,7 @@ namespace Game.Tests
             battle.ClickSkill(tp, shot);
             battle.ClickCell(2, 2);
             BattleBuilder.PlayStrike(tp);
-            Assert.Equal(2, spirit.GetValue());
+            Assert.Equal(2, spirit.value);
             Assert.True(spirit.IsAngry());
 
             // Its next turn the weapon's skill is the angry one, and preparing it shows the spirit.

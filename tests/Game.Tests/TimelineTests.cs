@@ -176,8 +176,8 @@ namespace Game.Tests
             EngineLoop.Run(10);
 
             Assert.Equal(new[] { "c1 sub @0", "c2 @0", "c1 @2", "after c1 @3" }, played);
-            Assert.False(timeline.IsEmpty(TimelineConfig.LAYER.CHARACTER_1, TimelineConfig.SUB_LAYER.DEFAULT));
-            Assert.True(timeline.IsEmpty(TimelineConfig.LAYER.DEFAULT, TimelineConfig.SUB_LAYER.DEFAULT));
+            Assert.False(timeline.IsPlayed(TimelineConfig.LAYER.CHARACTER_1, TimelineConfig.SUB_LAYER.DEFAULT, timeline.GetStepCount(TimelineConfig.LAYER.CHARACTER_1, TimelineConfig.SUB_LAYER.DEFAULT)));
+            Assert.True(timeline.IsPlayed(TimelineConfig.LAYER.DEFAULT, TimelineConfig.SUB_LAYER.DEFAULT, timeline.GetStepCount(TimelineConfig.LAYER.DEFAULT, TimelineConfig.SUB_LAYER.DEFAULT)));
         }
 
         [Fact]
@@ -216,16 +216,18 @@ namespace Game.Tests
         public void ATaskHandsItsLayersToTheActionsItAdds()
         {
             ShowAction action = new ShowAction();
-            ITask task = new ShowTask(t =>
+            ShowTask task = new ShowTask(t =>
             {
                 t.Add(action);
                 return Record("task done");
-            }).SetStepLayer(TimelineConfig.LAYER.CHARACTER_3).SetStepSubLayer(TimelineConfig.SUB_LAYER.SUB_2);
+            });
+            task.SetStepLayer(TimelineConfig.LAYER.CHARACTER_3);
+            task.SetStepSubLayer(TimelineConfig.SUB_LAYER.SUB_2);
 
             BlackboxManager.StartCleanTask(task);
 
             Assert.Equal(new[] { "action effect", "task done" }, played);
-            Assert.False(BlackboxManager.timeline.IsEmpty(TimelineConfig.LAYER.CHARACTER_3, TimelineConfig.SUB_LAYER.SUB_2));
+            Assert.False(BlackboxManager.timeline.IsPlayed(TimelineConfig.LAYER.CHARACTER_3, TimelineConfig.SUB_LAYER.SUB_2, BlackboxManager.timeline.GetStepCount(TimelineConfig.LAYER.CHARACTER_3, TimelineConfig.SUB_LAYER.SUB_2)));
             EngineLoop.Step();
             Assert.Equal("action step", played[2]);
         }
@@ -235,17 +237,17 @@ namespace Game.Tests
         {
             ActiveTask idle = new ActiveTask("idle");
             BlackboxManager.StartBlackboxRoutine(BlackboxManager.Execute(idle, null));
-            Assert.Same(idle, BlackboxManager.GetCurrentTask());
+            Assert.Same(idle, CurrentTask());
 
             BlackboxManager.StartBlackboxRoutine(BlackboxManager.Execute(new LockedTask(), null));
             BlackboxManager.StartBlackboxRoutine(BlackboxManager.Execute(new TaskObjectInitialize((GameObject) null), null));
-            Assert.Same(idle, BlackboxManager.GetCurrentTask());
+            Assert.Same(idle, CurrentTask());
 
             ActiveTask other = new ActiveTask("other");
             BlackboxManager.StartBlackboxRoutine(BlackboxManager.Execute(other, null));
 
             Assert.Equal(new[] { "idle on", "idle off", "other on" }, played);
-            Assert.Same(other, BlackboxManager.GetCurrentTask());
+            Assert.Same(other, CurrentTask());
         }
     }
 }

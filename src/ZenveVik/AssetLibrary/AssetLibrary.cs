@@ -82,14 +82,6 @@ namespace ZenveVik.AssetLibrary
 			}
 		}
 
-		/// <summary>
-		/// Forgets every registered library.
-		/// </summary>
-		public static void Clear()
-		{
-			libraries.Clear();
-		}
-
 		private static T Find<T>() where T : AssetLibrary
 		{
 			AssetLibrary library;

@@ -33,16 +33,6 @@ namespace ZenveVik.Engine3D
         private Vector3 appliedPosition;
         private Quaternion appliedRotation = Quaternion.identity;
 
-        public float Trauma
-        {
-            get { return trauma; }
-        }
-
-        public bool IsShaking
-        {
-            get { return trauma > 0f; }
-        }
-
         private void Awake()
         {
             // Taken from the instance rather than Random, so shaking never moves the game's random

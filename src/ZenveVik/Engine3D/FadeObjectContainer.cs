@@ -25,16 +25,6 @@ namespace ZenveVik.Engine3D
         private float target = 1f;
         private Tween tween;
 
-        public float Value
-        {
-            get { return value; }
-        }
-
-        public bool IsHidden
-        {
-            get { return target < 1f; }
-        }
-
         public IEnumerable<FadeObjectContainer> GetAttachedObjects()
         {
             foreach (FadeObjectContainer attached in attachedObjects)

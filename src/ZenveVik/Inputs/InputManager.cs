@@ -55,15 +55,6 @@ namespace ZenveVik.Inputs
 			get { return runner != null; }
 		}
 
-		/// <summary>
-		/// False while the providers are switched off (a menu over the game): no raw input reaches
-		/// the contexts then.
-		/// </summary>
-		public static bool IsProviderActive
-		{
-			get { return providersActive; }
-		}
-
 		//------------------------------------------------------------------------------------------
 		// Contexts
 		//------------------------------------------------------------------------------------------
@@ -171,25 +162,6 @@ namespace ZenveVik.Inputs
 			{
 				SetContext(i < list.Count ? list[i] : null, i);
 			}
-		}
-
-		/// <summary>
-		/// The current context of the slot, InputContextNone when it is empty.
-		/// </summary>
-		public static InputContext GetCurrentContext(int index = InputType.Keyboard)
-		{
-			EnsureStarted();
-			EnsureSlot(index);
-			return slots[index];
-		}
-
-		/// <summary>
-		/// Whether the context of type T is current in one of the slots.
-		/// </summary>
-		public static bool IsCurrent<T>() where T : InputContext
-		{
-			InputContext context;
-			return contexts.TryGetValue(typeof(T), out context) && IsCurrent(context);
 		}
 
 		/// <summary>

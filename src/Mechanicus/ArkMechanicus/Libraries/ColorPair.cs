@@ -12,9 +12,5 @@ namespace Mechanicus.ArkMechanicus.Libraries
     {
         public Color mainColor = Color.white;
         public Color secondaryColor = Color.white;
-
-        public ColorPair()
-        {
-        }
     }
 }

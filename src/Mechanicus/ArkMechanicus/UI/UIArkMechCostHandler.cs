@@ -33,11 +33,6 @@ namespace Mechanicus.ArkMechanicus.UI
         private bool listening;
         private Coroutine countRoutine;
 
-        public int Value
-        {
-            get { return value; }
-        }
-
         private void OnEnable()
         {
             if (compareWithOwned)

@@ -39,11 +39,6 @@ namespace Mechanicus.ArkMechanicus.UI
             }
         }
 
-        public string FullText
-        {
-            get { return fullText; }
-        }
-
         /// <summary>
         /// Puts the whole message in place without typing it, so the layout can size itself before
         /// Launch types it again.

@@ -10,9 +10,5 @@ namespace Mechanicus.Data.Customizations
     public class BlueprintData
     {
         public Blueprint blueprint;
-
-        public BlueprintData()
-        {
-        }
     }
 }

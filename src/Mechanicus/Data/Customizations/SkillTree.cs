@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
-using Mechanicus.Dungeon.Data.Skills;
 using Sirenix.OdinInspector;
 using Sirenix.Serialization;
 using ZenveVik.Utils;
@@ -167,20 +166,6 @@ namespace Mechanicus.Data.Customizations
             }
 
             return candidates.GetRandom();
-        }
-
-        /// <summary>
-        /// Skills learnt in every available branch, branch by branch.
-        /// </summary>
-        public List<Skill> GetUnlockedSkills()
-        {
-            List<Skill> result = new List<Skill>();
-            foreach (SkillTreeBranch branch in GetAvailableBranches())
-            {
-                result.AddRange(branch.GetUnlockedSkills());
-            }
-
-            return result;
         }
     }
 }

@@ -52,14 +52,6 @@ namespace Mechanicus.Data.Entities
 		{
 		}
 
-		public EntityLife(int health, int armorPhysical, int armorEnergetic)
-		{
-			this.health = health;
-			this.armorPhysical = armorPhysical;
-			this.armorEnergetic = armorEnergetic;
-			Reset();
-		}
-
 		#endregion
 
 		#region Raw maxima
@@ -80,23 +72,6 @@ namespace Mechanicus.Data.Entities
 			}
 
 			return 0;
-		}
-
-		public void SetRawMax(TYPE type, int value)
-		{
-			value = Mathf.Max(0, value);
-			switch (type)
-			{
-				case TYPE.HEALTH:
-					health = value;
-					break;
-				case TYPE.ARMOR_PHYSICAL:
-					armorPhysical = value;
-					break;
-				case TYPE.ARMOR_ENERGETIC:
-					armorEnergetic = value;
-					break;
-			}
 		}
 
 		#endregion

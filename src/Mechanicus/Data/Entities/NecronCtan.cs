@@ -9,10 +9,6 @@ namespace Mechanicus.Data.Entities
 	public class NecronCtan : EntityControllable<NecronDataBase, NodeNecronCtan>
 	{
 		#region Setup
-		public NecronCtan()
-		{
-		}
-
 		protected override void SetupData()
 		{
 			// Hands this entity to the node's data so the node can refer back to it.

@@ -9,10 +9,6 @@ namespace Mechanicus.Data.Entities
 	public class NecronDeathMark : EntityControllable<NecronDataBase, NodeNecronDeathMark>
 	{
 		#region Setup
-		public NecronDeathMark()
-		{
-		}
-
 		protected override void SetupData()
 		{
 			// Hands this entity to the node's data so the node can refer back to it.

@@ -9,10 +9,6 @@ namespace Mechanicus.Data.Entities
 	public class NecronScarabs : EntityControllable<NecronDataBase, NodeScarabs>
 	{
 		#region Setup
-		public NecronScarabs()
-		{
-		}
-
 		protected override void SetupData()
 		{
 			// Hands this entity to the node's data so the node can refer back to it.

@@ -9,10 +9,6 @@ namespace Mechanicus.Data.Entities
 	public class NecronTurret : EntityControllable<NecronDataBase, NodeNecronTurret>
 	{
 		#region Setup
-		public NecronTurret()
-		{
-		}
-
 		protected override void SetupData()
 		{
 			// Hands this entity to the node's data so the node can refer back to it.

@@ -9,10 +9,6 @@ namespace Mechanicus.Data.Entities
 	public class NecronVargard : EntityControllable<NecronDataBase, NodeNecronVargard>
 	{
 		#region Setup
-		public NecronVargard()
-		{
-		}
-
 		protected override void SetupData()
 		{
 			// Hands this entity to the node's data so the node can refer back to it.

@@ -9,10 +9,6 @@ namespace Mechanicus.Data.Entities
 	public class NecronWarrior : EntityControllable<NecronDataBase, NodeNecronWarrior>
 	{
 		#region Setup
-		public NecronWarrior()
-		{
-		}
-
 		protected override void SetupData()
 		{
 			// Hands this entity to the node's data so the node can refer back to it.

@@ -16,10 +16,6 @@ namespace Mechanicus.Data.Entities
 		#endregion
 
 		#region Setup
-		public XenariteBoss()
-		{
-		}
-
 		protected override void SetupData()
 		{
 			// Hands this entity to the node's data so the node can refer back to it.

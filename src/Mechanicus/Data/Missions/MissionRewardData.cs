@@ -25,16 +25,6 @@ namespace Mechanicus.Data.Missions
 		[SerializeField]
 		private int quantity;
 
-		public MissionRewardData()
-		{
-		}
-
-		public MissionRewardData(int quantity)
-		{
-			this.overrideQuantity = true;
-			this.quantity = quantity;
-		}
-
 		/// <summary>
 		/// The announced amount, or with final the amount granted: the announced one plus the
 		/// save's BlackstoneModifier percent, truncated (100 with a modifier of 25 gives 125).

@@ -198,16 +198,6 @@ namespace Mechanicus.Dungeon.Blackbox
             StartBlackboxRoutine(Execute(task, null));
         }
 
-        /// <summary>
-        /// The last task that became the current one; null before the first, and once the world
-        /// it ran in was torn down.
-        /// </summary>
-        public static ITask GetCurrentTask()
-        {
-            EnsureRunner();
-            return currentTask;
-        }
-
         //------------------------------------------------------------------------------------------
         // Sub tasks
         //------------------------------------------------------------------------------------------

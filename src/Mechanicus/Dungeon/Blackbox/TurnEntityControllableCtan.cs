@@ -20,10 +20,6 @@ namespace Mechanicus.Dungeon.Blackbox
 		[SerializeField]
 		public TYPE type;
 
-		public TurnEntityControllableCtan()
-		{
-		}
-
 		public override string ToString()
 		{
 			return base.ToString() + " " + type;

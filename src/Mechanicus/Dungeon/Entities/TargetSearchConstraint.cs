@@ -40,10 +40,6 @@ namespace Mechanicus.Dungeon.Entities
 		[SerializeField]
 		private bool mustBeDamaged;
 
-		public TargetSearchConstraint()
-		{
-		}
-
 		public bool IsValid(INode node)
 		{
 			if (node == null)

@@ -21,12 +21,6 @@ namespace Mechanicus.Dungeon.Helpers
             return angle;
         }
 
-        public AreaRangeCone SetAngle(float angle)
-        {
-            this.angle = angle;
-            return this;
-        }
-
         public override bool IsInArea(Vector3 origin, Vector3 direction, Vector3 position)
         {
             if (!IsInRange(origin, position))

@@ -117,20 +117,6 @@ namespace Mechanicus.Dungeon.Helpers
             return this;
         }
 
-        /// <summary>
-        /// Sum of the points the hit takes from all life values.
-        /// </summary>
-        public int GetTotal()
-        {
-            int total = 0;
-            foreach (int value in GetClampedValues().Values)
-            {
-                total += value;
-            }
-
-            return total;
-        }
-
         private bool IsFlat()
         {
             if (info.HasOverrideDamages())

@@ -59,12 +59,6 @@ namespace Mechanicus.Dungeon.Timelines
             return true;
         }
 
-        public bool IsEmpty(TimelineConfig.LAYER layer, TimelineConfig.SUB_LAYER subLayer)
-        {
-            Lane lane = GetLane(layer, subLayer, false);
-            return lane == null || lane.steps.Count == 0;
-        }
-
         /// <summary>
         /// Number of steps queued or playing on every lane.
         /// </summary>

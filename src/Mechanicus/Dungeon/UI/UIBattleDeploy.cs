@@ -186,12 +186,6 @@ namespace Mechanicus.Dungeon.UI
             }
         }
 
-        public UIBattleDeployNodeButton GetButton(INodePlayable playable)
-        {
-            UIBattleDeployNodeButton button;
-            return playable != null && buttons.TryGetValue(playable, out button) ? button : null;
-        }
-
         /// <summary>
         /// The fight can start once a unit is on the field, or at once for reinforcements, which
         /// may arrive with nobody.

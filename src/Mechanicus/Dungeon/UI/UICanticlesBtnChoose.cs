@@ -39,11 +39,6 @@ namespace Mechanicus.Dungeon.UI
         private int index;
         private bool chosen;
 
-        public Canticle Canticle
-        {
-            get { return canticle; }
-        }
-
         public void Initialize(Canticle canticle, int index)
         {
             this.canticle = canticle;

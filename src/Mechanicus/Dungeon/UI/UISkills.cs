@@ -29,11 +29,6 @@ namespace Mechanicus.Dungeon.UI
 		private bool isDisabled;
 		private Coroutine hiding;
 
-		public INodeControllable NodeControllable
-		{
-			get { return nodeControllable; }
-		}
-
 		private List<IBtnEquipment> Buttons
 		{
 			get
@@ -111,26 +106,6 @@ namespace Mechanicus.Dungeon.UI
 				return null;
 			}
 			return list[index];
-		}
-
-		/// <summary>
-		/// The button of the skill, or null when the bar does not show it.
-		/// </summary>
-		public IBtnEquipment GetBtnEquipment(ISkill skill)
-		{
-			if (skill == null)
-			{
-				return null;
-			}
-
-			foreach (IBtnEquipment button in Buttons)
-			{
-				if (button.GetSkill() == skill)
-				{
-					return button;
-				}
-			}
-			return null;
 		}
 
 		/// <summary>

@@ -20,11 +20,6 @@ namespace Mechanicus.Dungeon.UI
 
 		private readonly List<UITurnEntityInfo> infos = new List<UITurnEntityInfo>();
 
-		public IList<UITurnEntityInfo> Infos
-		{
-			get { return infos.AsReadOnly(); }
-		}
-
 		public void Initialize()
 		{
 			Clear();

@@ -34,16 +34,6 @@ namespace Mechanicus.Dungeon.UI
 		private ITurnEntity turnEntity;
 		private bool isCurrent;
 
-		public ITurnEntity TurnEntity
-		{
-			get { return turnEntity; }
-		}
-
-		public bool IsCurrent
-		{
-			get { return isCurrent; }
-		}
-
 		/// <summary>
 		/// The unit of the entry; null for the end of the turn and the timed buffs.
 		/// </summary>

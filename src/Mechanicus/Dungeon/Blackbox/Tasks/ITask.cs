@@ -15,8 +15,6 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 
         ITask AddParam(BlackboxConfig.PARAMS name, object param);
 
-        ITask SetStepSubLayer(object param);
-
         /// <summary>
         /// Records who started the task, for debugging.
         /// </summary>

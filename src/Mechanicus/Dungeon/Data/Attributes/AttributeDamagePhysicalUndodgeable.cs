@@ -8,12 +8,5 @@ namespace Mechanicus.Dungeon.Data.Attributes
 	[Serializable]
 	public class AttributeDamagePhysicalUndodgeable : Attribute
 	{
-		public AttributeDamagePhysicalUndodgeable()
-		{
-		}
-
-		public AttributeDamagePhysicalUndodgeable(float value) : base(value)
-		{
-		}
 	}
 }

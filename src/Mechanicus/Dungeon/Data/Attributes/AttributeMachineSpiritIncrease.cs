@@ -8,12 +8,5 @@ namespace Mechanicus.Dungeon.Data.Attributes
 	[Serializable]
 	public class AttributeMachineSpiritIncrease : Attribute
 	{
-		public AttributeMachineSpiritIncrease()
-		{
-		}
-
-		public AttributeMachineSpiritIncrease(float value) : base(value)
-		{
-		}
 	}
 }

@@ -8,8 +8,5 @@ namespace Mechanicus.Dungeon.Data.Attributes
 	[Serializable]
 	public class AttributePushBack : Attribute
 	{
-		public AttributePushBack()
-		{
-		}
 	}
 }

@@ -8,12 +8,5 @@ namespace Mechanicus.Dungeon.Data.Attributes
 	[Serializable]
 	public class AttributeRange : Attribute
 	{
-		public AttributeRange()
-		{
-		}
-
-		public AttributeRange(float value) : base(value)
-		{
-		}
 	}
 }

@@ -8,12 +8,5 @@ namespace Mechanicus.Dungeon.Data.Attributes
 	[Serializable]
 	public class AttributeSkillLimitUseInTurn : Attribute
 	{
-		public AttributeSkillLimitUseInTurn()
-		{
-		}
-
-		public AttributeSkillLimitUseInTurn(float value) : base(value)
-		{
-		}
 	}
 }

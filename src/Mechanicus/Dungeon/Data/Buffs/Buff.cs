@@ -230,21 +230,6 @@ namespace Mechanicus.Dungeon.Data.Buffs
             return true;
         }
 
-        public void AddConstraint(IBuffConstraint constraint)
-        {
-            if (constraint == null)
-            {
-                return;
-            }
-
-            if (constraints == null)
-            {
-                constraints = new List<IBuffConstraint>();
-            }
-
-            constraints.Add(constraint);
-        }
-
         // -------------------------------------------------------------------------------------------------------------
         // --- Modifiers
 

@@ -15,18 +15,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
         [SerializeField]
         private AttributeModifierContainer attributes = new AttributeModifierContainer();
 
-        public EquipmentBehaviourAttributable()
-        {
-        }
-
-        public EquipmentBehaviourAttributable(params Attributes.Attribute[] attributesToAdd)
-        {
-            foreach (Attributes.Attribute attribute in attributesToAdd)
-            {
-                attributes.Add(attribute);
-            }
-        }
-
         public AttributeModifierContainer GetAttributes()
         {
             if (attributes == null)

@@ -22,10 +22,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
         [NonSerialized]
         private IEquipment equipment;
 
-        public EquipmentBehaviourBreakable()
-        {
-        }
-
         public int GetDurabilityMax()
         {
             return Mathf.Max(1, durabilityMax);

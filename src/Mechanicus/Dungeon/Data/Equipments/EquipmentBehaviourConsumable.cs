@@ -24,15 +24,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
         }
 
         /// <summary>
-        /// Items left, or 0 before the behaviour is bound to an equipment.
-        /// </summary>
-        public int GetItemsInStock()
-        {
-            EquipmentBehaviourConsumableData data = GetData();
-            return data != null ? data.itemsInStock : 0;
-        }
-
-        /// <summary>
         /// Takes up to nb items from the stock and returns how many were taken; the stock never
         /// goes below 0.
         /// </summary>

@@ -13,10 +13,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
     {
         public Sprite icon;
 
-        public EquipmentBehaviourIcon()
-        {
-        }
-
         void IEquipmentBehaviour.Initialize(IEquipment equipment)
         {
         }

@@ -24,33 +24,9 @@ namespace Mechanicus.Dungeon.Data.Equipments
         [NonSerialized]
         private IEquipment equipment;
 
-        public EquipmentBehaviourMachineSpirit()
-        {
-        }
-
-        public EquipmentBehaviourMachineSpirit(int valueMax)
-        {
-            this.valueMax = valueMax;
-        }
-
         public int GetValueMax()
         {
             return Mathf.Max(1, valueMax);
-        }
-
-        /// <summary>
-        /// The gauge, or 0 before the behaviour is bound.
-        /// </summary>
-        public int GetValue()
-        {
-            EquipmentBehaviourMachineSpiritData data = GetData();
-            return data != null ? data.value : 0;
-        }
-
-        public bool IsAngry()
-        {
-            EquipmentBehaviourMachineSpiritData data = GetData();
-            return data != null && data.IsAngry();
         }
 
         /// <summary>

@@ -31,17 +31,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
         [SerializeField]
         private int plugCost;
 
-        public EquipmentBehaviourModelCustomizeTechpriest()
-        {
-        }
-
-        public EquipmentBehaviourModelCustomizeTechpriest(EQUIPMENT equipmentType, int plugCost, params SLOT[] availableSlots)
-        {
-            this.equipmentType = equipmentType;
-            this.plugCost = plugCost;
-            this.availableSlots = new List<SLOT>(availableSlots);
-        }
-
         /// <summary>
         /// A copy of the slots the equipment fits, in the asset's order.
         /// </summary>

@@ -17,10 +17,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
         [SerializeField]
         private AttributeModifierContainer attributes = new AttributeModifierContainer();
 
-        public EquipmentBehaviourOwnerAttributeModifier()
-        {
-        }
-
         /// <summary>
         /// The modifiers given to the owner, held as the base attributes of this container.
         /// </summary>

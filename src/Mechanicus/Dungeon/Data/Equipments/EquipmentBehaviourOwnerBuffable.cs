@@ -17,10 +17,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
         /// </summary>
         public List<Buff> buffs = new List<Buff>();
 
-        public EquipmentBehaviourOwnerBuffable()
-        {
-        }
-
         public IEnumerable<Buff> GetBuffs()
         {
             if (buffs == null)

@@ -14,10 +14,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
         [SerializeField]
         private float noosphereRadius;
 
-        public EquipmentBehaviourServoskull()
-        {
-        }
-
         public float GetNoosphereRadius()
         {
             return noosphereRadius;

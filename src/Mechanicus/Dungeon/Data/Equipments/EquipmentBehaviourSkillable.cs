@@ -34,16 +34,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
         [NonSerialized]
         private IEquipment equipment;
 
-        public EquipmentBehaviourSkillable()
-        {
-        }
-
-        public EquipmentBehaviourSkillable(Skill mainSkill, params Skill[] skills)
-        {
-            this.mainSkill = mainSkill;
-            this.skills = new List<Skill>(skills);
-        }
-
         public Skill GetMainSkillRef()
         {
             return mainSkill;

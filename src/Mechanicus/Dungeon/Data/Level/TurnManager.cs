@@ -121,24 +121,6 @@ namespace Mechanicus.Dungeon.Data.Level
         }
 
         /// <summary>
-        /// The entries of type T in play order.
-        /// </summary>
-        public List<T> GetTurnEntities<T>() where T : class, ITurnEntity
-        {
-            List<T> result = new List<T>();
-            foreach (ITurnEntity turnEntity in GetList())
-            {
-                T typed = turnEntity as T;
-                if (typed != null)
-                {
-                    result.Add(typed);
-                }
-            }
-
-            return result;
-        }
-
-        /// <summary>
         /// The entries still to be played in this full turn after the current one, end-of-turn
         /// entry excluded.
         /// </summary>

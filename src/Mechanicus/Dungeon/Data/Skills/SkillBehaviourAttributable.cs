@@ -12,18 +12,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		[SerializeField]
 		private AttributeModifierContainer attributes = new AttributeModifierContainer();
 
-		public SkillBehaviourAttributable()
-		{
-		}
-
-		public SkillBehaviourAttributable(params Attribute[] attributesToAdd)
-		{
-			foreach (Attribute attribute in attributesToAdd)
-			{
-				attributes.Add(attribute);
-			}
-		}
-
 		public AttributeModifierContainer GetAttributes()
 		{
 			return attributes;

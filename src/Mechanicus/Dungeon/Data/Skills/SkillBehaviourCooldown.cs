@@ -18,16 +18,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		[SerializeField]
 		private bool canBeConstrainOncePerFight;
 
-		public SkillBehaviourCooldown()
-		{
-		}
-
-		public SkillBehaviourCooldown(int cooldown, bool canBeConstrainOncePerFight = false)
-		{
-			this.cooldown = cooldown;
-			this.canBeConstrainOncePerFight = canBeConstrainOncePerFight;
-		}
-
 		/// <summary>
 		/// Turns of rest after a use.
 		/// </summary>

@@ -17,16 +17,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		[SerializeField]
 		private List<ILocalizable> descriptions = new List<ILocalizable>();
 
-		public SkillBehaviourDescription()
-		{
-		}
-
-		public SkillBehaviourDescription(string skillName, List<ILocalizable> descriptions)
-		{
-			this.skillName = skillName;
-			this.descriptions = descriptions ?? new List<ILocalizable>();
-		}
-
 		/// <summary>
 		/// The description lines in order, each bound to the skill (when there is one) before it
 		/// is given, see Link.

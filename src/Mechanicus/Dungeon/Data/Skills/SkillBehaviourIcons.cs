@@ -10,15 +10,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		[SerializeField]
 		private Sprite icon;
 
-		public SkillBehaviourIcons()
-		{
-		}
-
-		public SkillBehaviourIcons(Sprite icon)
-		{
-			this.icon = icon;
-		}
-
 		public Sprite GetIcon()
 		{
 			return icon;

@@ -35,10 +35,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		[SerializeField]
 		private List<ILocalizable> descriptions = new List<ILocalizable>();
 
-		public SkillBehaviourInfoDisplay()
-		{
-		}
-
 		/// <summary>
 		/// The tooltip lines in order, each bound to the skill (when there is one) before it is
 		/// given, see SkillBehaviourDescription.Link.

@@ -20,10 +20,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		[SerializeField]
 		private List<ILocalizable> descriptions = new List<ILocalizable>();
 
-		public SkillBehaviourMachineSpirit()
-		{
-		}
-
 		/// <summary>
 		/// The calm skill; the skill's own asset when none is set.
 		/// </summary>

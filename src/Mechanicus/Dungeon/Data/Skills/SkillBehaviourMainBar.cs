@@ -13,10 +13,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		[SerializeField]
 		private Color useColor = Color.white;
 
-		public SkillBehaviourMainBar()
-		{
-		}
-
 		public Color GetUseColor()
 		{
 			return useColor;

@@ -12,10 +12,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		[SerializeField]
 		private AttributeModifierContainer attributes = new AttributeModifierContainer();
 
-		public SkillBehaviourOwnerAttributeModifier()
-		{
-		}
-
 		/// <summary>
 		/// The modifiers given to the owner, held as the base attributes of this container.
 		/// </summary>

@@ -14,15 +14,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		/// </summary>
 		public List<Buff> buffs = new List<Buff>();
 
-		public SkillBehaviourOwnerBuffable()
-		{
-		}
-
-		public SkillBehaviourOwnerBuffable(params Buff[] buffs)
-		{
-			this.buffs = new List<Buff>(buffs);
-		}
-
 		public IEnumerable<Buff> GetBuffs()
 		{
 			if (buffs == null)

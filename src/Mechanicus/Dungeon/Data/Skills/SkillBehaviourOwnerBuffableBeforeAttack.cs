@@ -14,10 +14,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		/// </summary>
 		public List<Buff> buffs = new List<Buff>();
 
-		public SkillBehaviourOwnerBuffableBeforeAttack()
-		{
-		}
-
 		public IEnumerable<Buff> GetBuffs()
 		{
 			if (buffs == null)

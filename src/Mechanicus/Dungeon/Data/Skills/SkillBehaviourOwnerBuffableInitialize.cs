@@ -15,10 +15,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		/// </summary>
 		public List<Buff> buffs = new List<Buff>();
 
-		public SkillBehaviourOwnerBuffableInitialize()
-		{
-		}
-
 		public IEnumerable<Buff> GetBuffs()
 		{
 			if (buffs == null)

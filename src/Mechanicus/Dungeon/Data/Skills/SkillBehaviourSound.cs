@@ -24,10 +24,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		[FMODUnity.EventRef]
 		private string cancelEvent;
 
-		public SkillBehaviourSound()
-		{
-		}
-
 		public string GetSelectionEvent()
 		{
 			return selectionEvent ?? string.Empty;

@@ -12,15 +12,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		[SerializeField]
 		private int cost;
 
-		public SkillBehaviourTacticalPointCost()
-		{
-		}
-
-		public SkillBehaviourTacticalPointCost(int cost)
-		{
-			this.cost = cost;
-		}
-
 		/// <summary>
 		/// The cost to pay now: for a skill of a weapon, the owner's AttributeWeaponCognitionCost is
 		/// added to it (a cost of 2 with a modifier of -2 is free). Never below 0.

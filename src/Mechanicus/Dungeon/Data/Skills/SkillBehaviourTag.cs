@@ -24,11 +24,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		{
 		}
 
-		public SkillBehaviourTag(params TAG[] tags)
-		{
-			this.tags = new List<TAG>(tags);
-		}
-
 		public bool Has(TAG tag)
 		{
 			return tags != null && tags.Contains(tag);

@@ -47,13 +47,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		{
 		}
 
-		public SkillBehaviourTargetInfo(AreaRange areaRange, List<SkillBehaviourTargetInfoValue> values, params Faction.RELATION_TYPE[] relations)
-		{
-			this.areaRange = areaRange;
-			this.values = values ?? new List<SkillBehaviourTargetInfoValue>();
-			this.relations = new List<Faction.RELATION_TYPE>(relations);
-		}
-
 		/// <summary>
 		/// Binds the info to its skill; from then on the area reads the range through GetRange.
 		/// </summary>

@@ -22,16 +22,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		[SerializeField]
 		private DamageConstant.DAMAGE_TYPE damageType;
 
-		public SkillBehaviourTargetInfoValue()
-		{
-		}
-
-		public SkillBehaviourTargetInfoValue(int min, int max, DamageConstant.DAMAGE_TYPE damageType)
-		{
-			value = new ValueRangeInt(min, max);
-			this.damageType = damageType;
-		}
-
 		public ValueRangeInt GetValue()
 		{
 			return value;

@@ -31,12 +31,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		{
 		}
 
-		public SkillBehaviourTask(ITaskNodeSkillable taskPrepare, ITaskNodeSkillable taskExecute)
-		{
-			this.taskPrepare = taskPrepare;
-			this.taskExecute = taskExecute;
-		}
-
 		/// <summary>
 		/// The skill is used through a prepare task first.
 		/// </summary>

@@ -45,11 +45,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		{
 		}
 
-		public SkillBehaviourType(params TYPE[] types)
-		{
-			this.types = new List<TYPE>(types);
-		}
-
 		public bool Is(TYPE type)
 		{
 			return types != null && types.Contains(type);
