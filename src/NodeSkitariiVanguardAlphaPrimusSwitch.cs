@@ -14,8 +14,6 @@ public class NodeSkitariiVanguardAlphaPrimusSwitch : MonoBehaviour
     [SerializeField]
     private List<GameObject> alphaPrimusObjects = new List<GameObject>();
 
-    private bool isAlphaPrimus;
-
     public void SetAlphaPrimus()
     {
         Switch(true);
@@ -28,7 +26,6 @@ public class NodeSkitariiVanguardAlphaPrimusSwitch : MonoBehaviour
 
     private void Switch(bool alphaPrimus)
     {
-        isAlphaPrimus = alphaPrimus;
         foreach (GameObject go in normalObjects)
         {
             if (go != null)

@@ -20,14 +20,12 @@ public class ParticleAttractor : MonoBehaviour
 
     public event System.Action OnReached;
 
-    private Vector3 startPosition;
     private float elapsed;
     private float speed;
     private bool reached;
 
     private void OnEnable()
     {
-        startPosition = transform.position;
         elapsed = 0f;
         speed = startSpeed;
         reached = false;

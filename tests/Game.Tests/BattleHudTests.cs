@@ -57,7 +57,7 @@ namespace Game.Tests
             Assert.Equal(new INodeControllable[] { fast, middle, slow, null }, infos.Select(i => i.NodeControllable));
             ITurnEntity last = infos.Last().Wired<ITurnEntity>("turnEntity");
             Assert.True(last != null && turns.IsEndTurn(last));
-            Assert.DoesNotContain(infos, i => i.Wired<bool>("isCurrent"));
+            Assert.DoesNotContain(infos, i => i.Wired<GameObject>("currentMark").activeSelf);
 
             // Each turn played leaves the bar; the one playing is marked.
             turns.Next();
@@ -65,7 +65,7 @@ namespace Game.Tests
             turns.Next();
             Play(new StepUITurnEntitiesRefresh());
             Assert.Equal(new INodeControllable[] { middle, slow, null }, infos.Select(i => i.NodeControllable));
-            Assert.Equal(new[] { true, false, false }, infos.Select(i => i.Wired<bool>("isCurrent")));
+            Assert.Equal(new[] { true, false, false }, infos.Select(i => i.Wired<GameObject>("currentMark").activeSelf));
             Assert.Empty(log.Errors);
         }
 

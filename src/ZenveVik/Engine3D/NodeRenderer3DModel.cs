@@ -17,8 +17,6 @@ namespace ZenveVik.Engine3D
 		[SerializeField]
 		private Animator animator;
 
-		private NodeRenderer3D nodeRenderer;
-
 		private readonly List<Rigidbody> ragdollBodies = new List<Rigidbody>();
 
 		private bool ragdollActive;
@@ -40,7 +38,6 @@ namespace ZenveVik.Engine3D
 
 		void INodeRenderer3D.Initialize(NodeRenderer3D nodeRenderer)
 		{
-			this.nodeRenderer = nodeRenderer;
 			this.RefreshRagdoll();
 		}
 

@@ -28,11 +28,8 @@ namespace Mechanicus.ArkMechanicus.UI
         [SerializeField]
         private Vector2 offset = new Vector2(0f, 40f);
 
-        private Deployment deployment;
-
         public void Populate(Deployment deployment, Vector2 mousePosition)
         {
-            this.deployment = deployment;
             if (deployment == null)
             {
                 return;

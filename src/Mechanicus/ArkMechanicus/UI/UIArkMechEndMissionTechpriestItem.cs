@@ -23,15 +23,10 @@ namespace Mechanicus.ArkMechanicus.UI
         public RectTransform container;
         public UIArkMechCostHandler costHandler;
 
-        private TechpriestData techpriestData;
-        private Deployment.TechpriestDataResult result;
         private int reward;
 
         public void Populate(TechpriestData techpriestData, Deployment.TechpriestDataResult result)
         {
-            this.techpriestData = techpriestData;
-            this.result = result;
-
             int lifeMax = (int)techpriestData.attributes.GetValue<AttributeHPMax>();
             // Same value the deployment adds to the resources for this techpriest.
             reward = GameplayConfig.GetTechpriestLifeBlackstoneMalus(lifeMax, techpriestData.GetLife());

@@ -22,15 +22,10 @@ namespace Mechanicus.ArkMechanicus.UI
         public RectTransform container;
         public UIArkMechCostHandler costHandler;
 
-        private EntityData entityData;
-        private int life;
         private int reward;
 
         public void Populate(EntityData entityData, int life)
         {
-            this.entityData = entityData;
-            this.life = life;
-
             int lifeMax = entityData.baseData.life.GetRawMax(EntityLife.TYPE.HEALTH);
             // Same value the deployment adds to the resources for this unit.
             reward = GameplayConfig.GetTroopLifeBlackstoneBonus(life, lifeMax, entityData.baseData.GetMissionDeploymentCost());

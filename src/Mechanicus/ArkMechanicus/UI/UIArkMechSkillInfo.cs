@@ -23,11 +23,8 @@ namespace Mechanicus.ArkMechanicus.UI
         [SerializeField]
         private UISkillInfoContainer skillInfoContainer;
 
-        private ISkill skill;
-
         public void Populate(ISkill skill)
         {
-            this.skill = skill;
             gameObject.SetActive(true);
             if (skill == null)
             {

@@ -31,11 +31,8 @@ namespace Mechanicus.ArkMechanicus.UI
         [SerializeField]
         private UIPrefabContainer skillContainer;
 
-        private EntityData entityData;
-
         public void Populate(EntityData data)
         {
-            entityData = data;
             if (data == null)
             {
                 return;

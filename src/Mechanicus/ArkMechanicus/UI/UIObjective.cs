@@ -23,12 +23,8 @@ namespace Mechanicus.ArkMechanicus.UI
         [SerializeField]
         private Color colorFailure = Color.red;
 
-        private Objective objective;
-        private MissionData.MISSION_STATE state = MissionData.MISSION_STATE.PENDING;
-
         public void Initialize(Objective objective)
         {
-            this.objective = objective;
             if (txtName != null)
             {
                 txtName.text = objective != null ? objective.GetName().ToUpper() : string.Empty;
@@ -38,7 +34,6 @@ namespace Mechanicus.ArkMechanicus.UI
 
         public void Refresh(MissionData.MISSION_STATE state)
         {
-            this.state = state;
             bool success = state == MissionData.MISSION_STATE.SUCCESS;
             bool failure = state == MissionData.MISSION_STATE.FAILED;
 

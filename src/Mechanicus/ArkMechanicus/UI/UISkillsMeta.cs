@@ -24,11 +24,9 @@ namespace Mechanicus.ArkMechanicus.UI
         private UISkillInfoContainer skillInfoContainer;
 
         private readonly List<IBtnEquipment> buttons = new List<IBtnEquipment>();
-        private TechpriestData techpriestData;
 
         public void Populate(TechpriestData techpriestData)
         {
-            this.techpriestData = techpriestData;
             buttons.Clear();
             skillContainer.Clear();
             HideSkillInfo();

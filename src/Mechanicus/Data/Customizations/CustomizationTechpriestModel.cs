@@ -49,7 +49,6 @@ namespace Mechanicus.Data.Customizations
         private readonly Dictionary<SLOT, Part> shownParts = new Dictionary<SLOT, Part>();
         private readonly Dictionary<SLOT, Part> savedParts = new Dictionary<SLOT, Part>();
 
-        private TechpriestInfo info;
         private readonly List<ISkill> skills = new List<ISkill>();
 
         public Animator Animator
@@ -104,7 +103,6 @@ namespace Mechanicus.Data.Customizations
         /// </summary>
         public void Refresh(TechpriestInfo info, IEnumerable<IEquipment> equipments, IEnumerable<ISkill> skills)
         {
-            this.info = info;
             this.skills.Clear();
             if (skills != null)
             {

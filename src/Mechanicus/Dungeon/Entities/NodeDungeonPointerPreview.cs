@@ -27,15 +27,12 @@ namespace Mechanicus.Dungeon.Entities
 
 		private readonly List<GameObject> copies = new List<GameObject>();
 
-		public Color CurrentColor { get; private set; }
-
 		/// <summary>
 		/// Replaces any earlier copy with one of the renderer's model, tinted with color.
 		/// </summary>
 		public void Show(NodeRenderer3D nodeRenderer, Color color)
 		{
 			this.Hide();
-			this.CurrentColor = color;
 			if (nodeRenderer == null)
 			{
 				return;

@@ -15,13 +15,10 @@ namespace Mechanicus.Dungeon.Entities
 		[SerializeField]
 		private Color noosphereColor = Color.white;
 
-		private NodeRenderer3D nodeRenderer;
-
 		private readonly List<Renderer> renderers = new List<Renderer>();
 
 		void INodeRenderer3D.Initialize(NodeRenderer3D nodeRenderer)
 		{
-			this.nodeRenderer = nodeRenderer;
 			this.renderers.Clear();
 		}
 

@@ -12,15 +12,12 @@ namespace Mechanicus.Dungeon.Entities
 	{
 		public const string DEAD_PROPERTY = "_Dead";
 
-		private NodeRenderer3D nodeRenderer;
-
 		private readonly List<Renderer> renderers = new List<Renderer>();
 
 		private bool dead;
 
 		void INodeRenderer3D.Initialize(NodeRenderer3D nodeRenderer)
 		{
-			this.nodeRenderer = nodeRenderer;
 			this.renderers.Clear();
 			this.renderers.AddRange(base.GetComponentsInChildren<Renderer>(true));
 		}

@@ -34,15 +34,12 @@ namespace Mechanicus.Dungeon.Entities
 		[SerializeField]
 		private List<GameObject> revivedObjects = new List<GameObject>();
 
-		private NodeRenderer3D nodeRenderer;
-
 		private readonly List<Renderer> renderers = new List<Renderer>();
 
 		private STATE state = STATE.NORMAL;
 
 		void INodeRenderer3D.Initialize(NodeRenderer3D nodeRenderer)
 		{
-			this.nodeRenderer = nodeRenderer;
 			this.renderers.Clear();
 			this.renderers.AddRange(base.GetComponentsInChildren<Renderer>(true));
 		}

@@ -16,14 +16,6 @@ namespace Mechanicus.Dungeon.HUD
         [SerializeField]
         private Transform preview;
 
-        private NodeRenderer3D source;
-        private Vector3 position;
-        private Vector3 lookAt;
-        private Vector3 centerOffset;
-        private float size = 1f;
-        private Color color = Color.white;
-        private bool shown;
-
         /// <summary>
         /// The cursor HUD of the world HUD, added beside its object HUD when the scene has none;
         /// null outside a battle HUD.
@@ -61,14 +53,6 @@ namespace Mechanicus.Dungeon.HUD
         /// </summary>
         public void Show(Vector3 position, NodeRenderer3D source, Vector3 lookAt, Vector3 centerOffset, float size, Color color)
         {
-            this.source = source;
-            this.position = position;
-            this.lookAt = lookAt;
-            this.centerOffset = centerOffset;
-            this.size = size;
-            this.color = color;
-            shown = true;
-
             if (preview == null)
             {
                 GameObject previewObject = new GameObject("HUDCursorPreview");
@@ -104,7 +88,6 @@ namespace Mechanicus.Dungeon.HUD
 
         public void Hide()
         {
-            shown = false;
             if (preview != null)
             {
                 preview.gameObject.SetActive(false);

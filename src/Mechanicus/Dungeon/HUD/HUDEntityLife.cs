@@ -33,11 +33,9 @@ namespace Mechanicus.Dungeon.HUD
         private int healthMax;
         private int armorPhysical;
         private int armorEnergetic;
-        private bool revealed;
 
         public void Reveal()
         {
-            revealed = true;
             gameObject.SetActive(true);
             if (canvasGroup != null)
             {
@@ -48,7 +46,6 @@ namespace Mechanicus.Dungeon.HUD
 
         public void Hide()
         {
-            revealed = false;
             if (canvasGroup != null)
             {
                 canvasGroup.DOKill();

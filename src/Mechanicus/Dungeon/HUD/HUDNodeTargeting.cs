@@ -30,18 +30,6 @@ namespace Mechanicus.Dungeon.HUD
         [SerializeField]
         private Color colorOutOfRange = new Color(0.95f, 0.25f, 0.20f, 1f);
 
-        private bool selected;
-        private bool hovered;
-        private bool servoskullSelected;
-        private bool aiming;
-        private Vector3 aimStart;
-        private Vector3 aimEnd;
-        private float aimWidth;
-        private Material aimMaterial;
-        private bool fovDistanceShown;
-        private float fovDistance;
-        private bool fovInRange;
-
         /// <summary>
         /// The targeting marks of the node, added under its HUD anchor (or the node itself) when it
         /// has none yet; null for a node that no longer exists.
@@ -66,37 +54,31 @@ namespace Mechanicus.Dungeon.HUD
 
         public void Select()
         {
-            selected = true;
             SetActive(selectVisual, true);
         }
 
         public void UnSelect()
         {
-            selected = false;
             SetActive(selectVisual, false);
         }
 
         public void Hover()
         {
-            hovered = true;
             SetActive(hoverVisual, true);
         }
 
         public void UnHover()
         {
-            hovered = false;
             SetActive(hoverVisual, false);
         }
 
         public void SelectServoskull()
         {
-            servoskullSelected = true;
             SetActive(servoskullVisual, true);
         }
 
         public void UnSelectServoskull()
         {
-            servoskullSelected = false;
             SetActive(servoskullVisual, false);
         }
 
@@ -106,12 +88,6 @@ namespace Mechanicus.Dungeon.HUD
         /// </summary>
         public void AimTarget(Vector3 start, Vector3 end, float width, Material material)
         {
-            aiming = true;
-            aimStart = start;
-            aimEnd = end;
-            aimWidth = width;
-            aimMaterial = material;
-
             if (aimLine == null)
             {
                 GameObject line = new GameObject("AimLine");
@@ -129,7 +105,6 @@ namespace Mechanicus.Dungeon.HUD
 
         public void UnAimTarget()
         {
-            aiming = false;
             if (aimLine != null)
             {
                 aimLine.gameObject.SetActive(false);
@@ -142,10 +117,6 @@ namespace Mechanicus.Dungeon.HUD
         /// </summary>
         public void ShowFOVDistance(float distance, bool inRange)
         {
-            fovDistanceShown = true;
-            fovDistance = distance;
-            fovInRange = inRange;
-
             SetActive(fovDistanceContainer, true);
             if (txtFOVDistance != null)
             {
@@ -156,7 +127,6 @@ namespace Mechanicus.Dungeon.HUD
 
         public void HideFOVDistance()
         {
-            fovDistanceShown = false;
             SetActive(fovDistanceContainer, false);
         }
 

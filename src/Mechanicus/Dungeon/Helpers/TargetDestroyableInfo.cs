@@ -14,7 +14,6 @@ namespace Mechanicus.Dungeon.Helpers
     public class TargetDestroyableInfo
     {
         private readonly INodeSkillable source;
-        private readonly GridNode originNode;
         private readonly INodeDestroyable target;
 
         /// <summary>
@@ -36,7 +35,6 @@ namespace Mechanicus.Dungeon.Helpers
         public TargetDestroyableInfo(INodeSkillable source, GridNode originNode, INodeDestroyable target, List<Vector3> targetPoints)
         {
             this.source = source;
-            this.originNode = originNode;
             this.target = target;
             this.targetPoints = targetPoints ?? new List<Vector3>();
             if (this.targetPoints.Count == 0)

@@ -16,14 +16,11 @@ namespace Mechanicus.Dungeon.Helpers
 
         public TargetUnavailableNoLineOfSight(TSource source, TTarget target, Vector3 startPosition, Vector3 endPosition, RaycastHit hit)
         {
-            Source = source;
             Target = target;
             this.startPosition = startPosition;
             this.endPosition = endPosition;
             this.hit = hit;
         }
-
-        public TSource Source { get; private set; }
 
         public TTarget Target { get; private set; }
     }

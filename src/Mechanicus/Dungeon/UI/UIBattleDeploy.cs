@@ -39,7 +39,6 @@ namespace Mechanicus.Dungeon.UI
         private Action onStart;
         private bool forPreview;
         private bool forReinforcement;
-        private bool freeCognition;
         private bool listening;
 
         public void Initialize()
@@ -73,7 +72,6 @@ namespace Mechanicus.Dungeon.UI
             this.onRemove = onRemove;
             this.onStart = onStart;
             this.forReinforcement = forReinforcement;
-            this.freeCognition = freeCognition;
 
             if (reinforcementTitle != null)
             {

@@ -35,9 +35,6 @@ namespace Mechanicus.Dungeon.UI
 		[SerializeField]
 		private float fadeDuration = 0.5f;
 
-		private Mission mission;
-		private bool success;
-
 		public void Initialize()
 		{
 			SetText(txtTitle, string.Empty);
@@ -57,9 +54,6 @@ namespace Mechanicus.Dungeon.UI
 
 		public void ShowDialog(Mission mission, string message, bool success)
 		{
-			this.mission = mission;
-			this.success = success;
-
 			if (!gameObject.activeSelf)
 			{
 				Show();

@@ -16,12 +16,10 @@ namespace Mechanicus.Dungeon.UI
         private Vector3 targetPosition;
         private Camera hudCamera;
         private RectTransform area;
-        private object id;
         private bool hiddenBehindCamera;
 
         public void Setup(object id, RectTransform area, Camera hudCamera)
         {
-            this.id = id;
             this.area = area;
             this.hudCamera = hudCamera;
         }

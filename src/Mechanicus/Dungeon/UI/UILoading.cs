@@ -19,8 +19,6 @@ namespace Mechanicus.Dungeon.UI {
 		private CanvasGroup canvasGroup;
 		private Tweener fade;
 
-		public bool IsShown { get; private set; }
-
 		private void Awake() {
 			Instance = this;
 			canvasGroup = GetComponent<CanvasGroup>();
@@ -36,7 +34,6 @@ namespace Mechanicus.Dungeon.UI {
 		/// Fades the screen in; once it covers the game, the given routine runs.
 		/// </summary>
 		public void Show(float duration = DEFAULT_DURATION, Func<IEnumerator> _onCovered = null) {
-			IsShown = true;
 			StartCoroutine(CrtShow(duration, _onCovered));
 		}
 
@@ -48,7 +45,6 @@ namespace Mechanicus.Dungeon.UI {
 		}
 
 		public void Hide(float duration = DEFAULT_DURATION) {
-			IsShown = false;
 			StartCoroutine(CrtHide(duration));
 		}
 

@@ -55,8 +55,6 @@ namespace Mechanicus.Dungeon.UI
         [SerializeField]
         private Sprite iconTargetKill;
 
-        private MissionReward missionReward;
-
         /// <summary>
         /// Lets the gamepad button of the entry work only while that context is on.
         /// </summary>
@@ -80,7 +78,6 @@ namespace Mechanicus.Dungeon.UI
         /// </summary>
         public void Setup(MissionReward reward, bool final)
         {
-            missionReward = reward;
             if (reward == null)
             {
                 Set(null, string.Empty, string.Empty, colorNeutral);

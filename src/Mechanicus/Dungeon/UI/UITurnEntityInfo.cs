@@ -32,7 +32,6 @@ namespace Mechanicus.Dungeon.UI
 		public GameObject btnGamepad;
 
 		private ITurnEntity turnEntity;
-		private bool isCurrent;
 
 		/// <summary>
 		/// The unit of the entry; null for the end of the turn and the timed buffs.
@@ -49,7 +48,6 @@ namespace Mechanicus.Dungeon.UI
 		public void Populate(ITurnEntity turnEntity, bool isCurrent)
 		{
 			this.turnEntity = turnEntity;
-			this.isCurrent = isCurrent;
 
 			INodeControllable nodeControllable = NodeControllable;
 			if (portrait != null)

@@ -24,7 +24,6 @@ namespace Mechanicus.Dungeon.UI
         private Color colorFrameAngry = new Color(0.68235296f, 0f, 0f);
 
         private IEquipment equipment;
-        private ISkill skill;
 
         public bool IsAngry
         {
@@ -43,7 +42,6 @@ namespace Mechanicus.Dungeon.UI
         public void SetMachineSpiritWeapon(IEquipment equipment, EquipmentBehaviourMachineSpirit machineSpirit, ISkill skill)
         {
             this.equipment = machineSpirit != null ? equipment : null;
-            this.skill = skill;
             Refresh();
         }
 

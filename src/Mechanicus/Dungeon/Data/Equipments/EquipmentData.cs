@@ -10,9 +10,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
     /// </summary>
     public class EquipmentData
     {
-        [NonSerialized]
-        private IEquipment equipment;
-
         public int nbUseInTurn;
         public int nbUseInFight;
         public int nbUseTotal;
@@ -72,7 +69,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
         /// </summary>
         public void Initialize(IEquipment equipment)
         {
-            this.equipment = equipment;
             nbUseInTurn = 0;
             nbUseInFight = 0;
             nbUseTotal = 0;
@@ -87,7 +83,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
         /// </summary>
         public void Load(IEquipment equipment)
         {
-            this.equipment = equipment;
             if (datas == null)
             {
                 datas = new List<object>();

@@ -37,15 +37,11 @@ namespace Mechanicus.Dungeon.Data.Skills
 		[SerializeField]
 		protected DamageConstant.DAMAGE_TYPE damageType = DamageConstant.DAMAGE_TYPE.NONE;
 
-		[NonSerialized]
-		protected ISkill skill;
-
 		/// <summary>
 		/// Links the texts to the skill, so their dynamic parameters read its values.
 		/// </summary>
 		public virtual void Initialize(ISkill skill)
 		{
-			this.skill = skill;
 			if (name != null)
 			{
 				name.Initialize(skill);
