@@ -31,10 +31,5 @@ namespace Mechanicus.Data.Entities
 		/// Binds the entity to the node found on the object or its children.
 		/// </summary>
 		void Setup(GameObject gameObject);
-
-		/// <summary>
-		/// Forgets the node and the working copy of the data, so the entity can be spawned again.
-		/// </summary>
-		void Reset();
 	}
 }

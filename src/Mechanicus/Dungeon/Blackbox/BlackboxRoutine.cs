@@ -16,18 +16,6 @@ namespace Mechanicus.Dungeon.Blackbox
         {
         }
 
-        /// <summary>
-        /// Replaces whatever was running; the new routine first moves on the next Update.
-        /// </summary>
-        public void Start(IEnumerator routine)
-        {
-            stack.Clear();
-            if (routine != null)
-            {
-                stack.Push(routine);
-            }
-        }
-
         public void Update()
         {
             while (stack.Count > 0)

@@ -54,11 +54,6 @@ namespace Mechanicus.Dungeon.Data.Level
             SetAwakeValue(awakeValue - value);
         }
 
-        public void Reset()
-        {
-            awakeValue = 0;
-        }
-
         /// <summary>
         /// Position of the current alarm level among all levels, from 0.
         /// </summary>
