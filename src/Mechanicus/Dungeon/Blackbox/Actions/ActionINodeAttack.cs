@@ -10,9 +10,8 @@ namespace Mechanicus.Dungeon.Blackbox.Actions
 {
 	/// <summary>
 	/// Presentation of one attack of a unit's weapon. The weapon data holds an instance made with
-	/// no attacker; Setup gives it the attacker, the target and the hit outcome before it is added,
-	/// and its steps then play BeginAttack, Attack and EndAttack in that order. The attack changes
-	/// no game state: damage is applied by the hit tasks.
+	/// no attacker; its steps play BeginAttack, Attack and EndAttack in that order. The attack
+	/// changes no game state: damage is applied by the hit tasks.
 	/// </summary>
 	public abstract class ActionINodeAttack : ActionItem<INodeSkillable>
 	{
