@@ -53,11 +53,6 @@ public class UIPanel : MonoBehaviour
         }
     }
 
-    public bool IsOpen
-    {
-        get { return state == STATE.OPEN || state == STATE.OPENING; }
-    }
-
     public RectTransform RectTransform
     {
         get { return GetComponent<RectTransform>(); }
@@ -134,18 +129,6 @@ public class UIPanel : MonoBehaviour
         if (OnClose != null)
         {
             OnClose(instant);
-        }
-    }
-
-    public void Toggle(bool instant = false)
-    {
-        if (IsOpen)
-        {
-            Close(instant);
-        }
-        else
-        {
-            Open(instant);
         }
     }
 }

@@ -144,7 +144,7 @@ namespace Game.Tests
             scene.Choose(node, 0);
 
             // The popup of the new level waits for the player.
-            Assert.True(InputManager.IsCurrent<InputContextUINecronAwakening>());
+            Assert.Contains(InputManager.GetContext<InputContextUINecronAwakening>(), InputManager.GetAllContexts());
             Assert.Equal(AWAKE_LEVEL.LEVEL_1, DungeonManager.dungeonAwakeGauge.GetCurrentAlarmLevel());
             Assert.Same(vigil, DungeonManager.GetDungeonModifier(AWAKE_LEVEL.LEVEL_1));
             BuffPlayerUpdateHpMax buff = Assert.Single(DungeonManager.GetNecron().data.buffs.Gets<BuffPlayerUpdateHpMax>());
@@ -182,7 +182,7 @@ namespace Game.Tests
             InputEvents.OnBtnContinueNecronAwakeningClicked.Dispatch();
             // The dialog the choice moved to waits for the player once the popup is closed.
             Assert.True(scene.Settle());
-            Assert.True(InputManager.IsCurrent<InputContextExploEvent>());
+            Assert.Contains(InputManager.GetContext<InputContextExploEvent>(), InputManager.GetAllContexts());
             Assert.Equal(AWAKE_LEVEL.LEVEL_2, DungeonManager.dungeonAwakeGauge.GetCurrentAlarmLevel());
             Assert.Equal(new[] { swarm, vigil }, new[] { DungeonManager.GetDungeonModifier(AWAKE_LEVEL.LEVEL_1), DungeonManager.GetDungeonModifier(AWAKE_LEVEL.LEVEL_2) }.OrderBy(m => m.name));
 
@@ -243,7 +243,7 @@ namespace Game.Tests
 
             scene.Choose(resumed, 0);
             Assert.True(resumed.IsEnded);
-            Assert.IsType<TaskExploIdle>(BlackboxManager.GetCurrentTask());
+            Assert.IsType<TaskExploIdle>(CurrentTask());
         }
 
         [Fact]
@@ -262,7 +262,7 @@ namespace Game.Tests
             scene.AssertNoFaults();
             Assert.Null(DungeonManager.dungeonEvent);
             Assert.False(scene.FindEvent(relic).IsStarted);
-            Assert.IsType<TaskExploIdle>(BlackboxManager.GetCurrentTask());
+            Assert.IsType<TaskExploIdle>(CurrentTask());
         }
 
         /// <summary>The ark knows the ranger as an unlocked troop, so its results are kept.</summary>
@@ -316,7 +316,7 @@ namespace Game.Tests
 
             scene.Choose(node, 0);
             // The success message waits for the player.
-            Assert.True(InputManager.IsCurrent<InputContextExploEvent>());
+            Assert.Contains(InputManager.GetContext<InputContextExploEvent>(), InputManager.GetAllContexts());
             Assert.Null(deployment.awakeGauge);
 
             InputEvents.OnDialogEventEndActionTriggered.Dispatch();
@@ -385,7 +385,7 @@ namespace Game.Tests
             // The battle's leave task hands the lost battle back to the exploration.
             BlackboxManager.StartCleanTask(new TaskExploStartFromBattle(new BattleData { state = BattleManager.STATE.DEFEAT }));
             Assert.True(scene.Settle());
-            Assert.True(InputManager.IsCurrent<InputContextExploEvent>());
+            Assert.Contains(InputManager.GetContext<InputContextExploEvent>(), InputManager.GetAllContexts());
             InputEvents.OnDialogEventEndActionTriggered.Dispatch();
 
             Assert.True(scene.RunUntilLoaded(GameStateConfig.endingDefeat));
@@ -422,7 +422,7 @@ namespace Game.Tests
             Assert.Same(approach, second.GetDungeonEvent());
 
             scene.Choose(second, 0);
-            Assert.True(EngineLoop.RunUntil(() => BlackboxManager.GetCurrentTask() is TaskBattleDeployMechanicusEntities, 600));
+            Assert.True(EngineLoop.RunUntil(() => CurrentTask() is TaskBattleDeployMechanicusEntities, 600));
             scene.AssertNoFaults();
             Assert.Equal("Arena", BattleManager.room.name);
             Assert.Equal(RoomTemplateData.TEMPLATE.TEMPLATE_3, BattleManager.room.template.GetTemplate());

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ZenveVik.Utils.Fmod;
 using UnityEngine;
 
 namespace ZenveVik.Engine3D
@@ -17,8 +16,6 @@ namespace ZenveVik.Engine3D
 
 		[SerializeField]
 		private Animator animator;
-
-		private NodeRenderer3D nodeRenderer;
 
 		private readonly List<Rigidbody> ragdollBodies = new List<Rigidbody>();
 
@@ -39,14 +36,8 @@ namespace ZenveVik.Engine3D
 			}
 		}
 
-		public NodeRenderer3D GetNodeRenderer()
-		{
-			return this.nodeRenderer;
-		}
-
 		void INodeRenderer3D.Initialize(NodeRenderer3D nodeRenderer)
 		{
-			this.nodeRenderer = nodeRenderer;
 			this.RefreshRagdoll();
 		}
 
@@ -71,25 +62,6 @@ namespace ZenveVik.Engine3D
 			{
 				this.Animator.enabled = false;
 			}
-		}
-
-		/// <summary>
-		/// Animation event: plays the sound object handed by the animation at the model.
-		/// </summary>
-		public void TriggerSoundEvent(Object obj)
-		{
-			if (this.disableTriggerSoundEvent)
-			{
-				return;
-			}
-
-			IFmodSoundObject fmodSoundObject = obj as IFmodSoundObject;
-			if (fmodSoundObject == null)
-			{
-				return;
-			}
-
-			base.gameObject.SafePlayOneShotAttached(fmodSoundObject.GetFmodEventName());
 		}
 
 		// -------------------------------------------------------------------------------------------------------------
@@ -117,16 +89,6 @@ namespace ZenveVik.Engine3D
 				this.ragdollBodies.AddRange(base.GetComponentsInChildren<Rigidbody>(true));
 			}
 			return this.ragdollBodies.Count > 0;
-		}
-
-		public bool IsRagdollActive()
-		{
-			return this.ragdollActive;
-		}
-
-		public IEnumerable<Rigidbody> GetRagdollBodies()
-		{
-			return this.ragdollBodies;
 		}
 
 		/// <summary>

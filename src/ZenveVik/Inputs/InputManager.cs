@@ -55,15 +55,6 @@ namespace ZenveVik.Inputs
 			get { return runner != null; }
 		}
 
-		/// <summary>
-		/// False while the providers are switched off (a menu over the game): no raw input reaches
-		/// the contexts then.
-		/// </summary>
-		public static bool IsProviderActive
-		{
-			get { return providersActive; }
-		}
-
 		//------------------------------------------------------------------------------------------
 		// Contexts
 		//------------------------------------------------------------------------------------------
@@ -174,25 +165,6 @@ namespace ZenveVik.Inputs
 		}
 
 		/// <summary>
-		/// The current context of the slot, InputContextNone when it is empty.
-		/// </summary>
-		public static InputContext GetCurrentContext(int index = InputType.Keyboard)
-		{
-			EnsureStarted();
-			EnsureSlot(index);
-			return slots[index];
-		}
-
-		/// <summary>
-		/// Whether the context of type T is current in one of the slots.
-		/// </summary>
-		public static bool IsCurrent<T>() where T : InputContext
-		{
-			InputContext context;
-			return contexts.TryGetValue(typeof(T), out context) && IsCurrent(context);
-		}
-
-		/// <summary>
 		/// Removes the listeners of every interpreter of the context T.
 		/// </summary>
 		public static void CleanEvents<T>() where T : InputContext
@@ -246,20 +218,6 @@ namespace ZenveVik.Inputs
 
 			provider.OnInputAction -= TriggerInputAction;
 			provider.OnInputRange -= TriggerInputRange;
-		}
-
-		public static T GetProvider<T>() where T : InputProvider
-		{
-			EnsureStarted();
-			foreach (InputProvider provider in providers)
-			{
-				T typed = provider as T;
-				if (typed != null)
-				{
-					return typed;
-				}
-			}
-			return null;
 		}
 
 		/// <summary>

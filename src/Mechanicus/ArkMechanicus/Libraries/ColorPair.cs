@@ -12,15 +12,5 @@ namespace Mechanicus.ArkMechanicus.Libraries
     {
         public Color mainColor = Color.white;
         public Color secondaryColor = Color.white;
-
-        public ColorPair()
-        {
-        }
-
-        public ColorPair(Color mainColor, Color secondaryColor)
-        {
-            this.mainColor = mainColor;
-            this.secondaryColor = secondaryColor;
-        }
     }
 }

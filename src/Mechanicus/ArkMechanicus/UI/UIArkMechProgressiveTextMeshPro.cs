@@ -39,16 +39,6 @@ namespace Mechanicus.ArkMechanicus.UI
             }
         }
 
-        public bool IsTyping
-        {
-            get { return typingRoutine != null; }
-        }
-
-        public string FullText
-        {
-            get { return fullText; }
-        }
-
         /// <summary>
         /// Puts the whole message in place without typing it, so the layout can size itself before
         /// Launch types it again.

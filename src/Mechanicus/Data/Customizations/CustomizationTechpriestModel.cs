@@ -49,7 +49,6 @@ namespace Mechanicus.Data.Customizations
         private readonly Dictionary<SLOT, Part> shownParts = new Dictionary<SLOT, Part>();
         private readonly Dictionary<SLOT, Part> savedParts = new Dictionary<SLOT, Part>();
 
-        private TechpriestInfo info;
         private readonly List<ISkill> skills = new List<ISkill>();
 
         public Animator Animator
@@ -84,11 +83,6 @@ namespace Mechanicus.Data.Customizations
             ShowPart(slot, part);
         }
 
-        public void Hide(SLOT slot)
-        {
-            ShowPart(slot, null);
-        }
-
         /// <summary>
         /// Puts back the look saved by the last Refresh or Initialize.
         /// </summary>
@@ -109,7 +103,6 @@ namespace Mechanicus.Data.Customizations
         /// </summary>
         public void Refresh(TechpriestInfo info, IEnumerable<IEquipment> equipments, IEnumerable<ISkill> skills)
         {
-            this.info = info;
             this.skills.Clear();
             if (skills != null)
             {
@@ -146,27 +139,6 @@ namespace Mechanicus.Data.Customizations
             }
 
             Save();
-        }
-
-        public TechpriestInfo GetInfo()
-        {
-            return info;
-        }
-
-        public IEnumerable<ISkill> GetSkills()
-        {
-            return skills;
-        }
-
-        /// <summary>
-        /// The part shown in the slot, or null when the slot is empty.
-        /// </summary>
-        [CanBeNull]
-        public Part GetShownPart(SLOT slot)
-        {
-            Part part;
-            shownParts.TryGetValue(slot, out part);
-            return part;
         }
 
         private void ShowEquipment(IEquipment equipment)

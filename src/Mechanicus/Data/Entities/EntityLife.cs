@@ -52,14 +52,6 @@ namespace Mechanicus.Data.Entities
 		{
 		}
 
-		public EntityLife(int health, int armorPhysical, int armorEnergetic)
-		{
-			this.health = health;
-			this.armorPhysical = armorPhysical;
-			this.armorEnergetic = armorEnergetic;
-			Reset();
-		}
-
 		#endregion
 
 		#region Raw maxima
@@ -80,23 +72,6 @@ namespace Mechanicus.Data.Entities
 			}
 
 			return 0;
-		}
-
-		public void SetRawMax(TYPE type, int value)
-		{
-			value = Mathf.Max(0, value);
-			switch (type)
-			{
-				case TYPE.HEALTH:
-					health = value;
-					break;
-				case TYPE.ARMOR_PHYSICAL:
-					armorPhysical = value;
-					break;
-				case TYPE.ARMOR_ENERGETIC:
-					armorEnergetic = value;
-					break;
-			}
 		}
 
 		#endregion
@@ -286,15 +261,6 @@ namespace Mechanicus.Data.Entities
 			copy.armorEnergetic = armorEnergetic;
 			copy.maxima = (int[])maxima.Clone();
 			copy.currents = (int[])currents.Clone();
-			return copy;
-		}
-
-		/// <summary>
-		/// A copy with the raw maxima of this one and every value full, as a unit starts a mission.
-		/// </summary>
-		public EntityLife CreateFull()
-		{
-			EntityLife copy = new EntityLife(health, armorPhysical, armorEnergetic);
 			return copy;
 		}
 

@@ -16,33 +16,6 @@ namespace Mechanicus.Dungeon.Blackbox
         {
         }
 
-        public BlackboxRoutine(IEnumerator routine)
-        {
-            Start(routine);
-        }
-
-        /// <summary>
-        /// Replaces whatever was running; the new routine first moves on the next Update.
-        /// </summary>
-        public void Start(IEnumerator routine)
-        {
-            stack.Clear();
-            if (routine != null)
-            {
-                stack.Push(routine);
-            }
-        }
-
-        public void Stop()
-        {
-            stack.Clear();
-        }
-
-        public bool IsRunning()
-        {
-            return stack.Count > 0;
-        }
-
         public void Update()
         {
             while (stack.Count > 0)

@@ -15,29 +15,16 @@ namespace Mechanicus.Dungeon.Entities
 		[SerializeField]
 		private Color noosphereColor = Color.white;
 
-		private NodeRenderer3D nodeRenderer;
-
 		private readonly List<Renderer> renderers = new List<Renderer>();
 
 		void INodeRenderer3D.Initialize(NodeRenderer3D nodeRenderer)
 		{
-			this.nodeRenderer = nodeRenderer;
 			this.renderers.Clear();
 		}
 
 		void INodeRenderer3D.UpdateRenderer()
 		{
 			this.ApplyNoosphereColor();
-		}
-
-		public NodeRenderer3D GetNodeRenderer()
-		{
-			return this.nodeRenderer;
-		}
-
-		public Color GetNoosphereColor()
-		{
-			return this.noosphereColor;
 		}
 
 		public void SetNoosphereColor(Color color)

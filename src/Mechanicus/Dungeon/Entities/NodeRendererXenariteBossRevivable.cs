@@ -34,15 +34,12 @@ namespace Mechanicus.Dungeon.Entities
 		[SerializeField]
 		private List<GameObject> revivedObjects = new List<GameObject>();
 
-		private NodeRenderer3D nodeRenderer;
-
 		private readonly List<Renderer> renderers = new List<Renderer>();
 
 		private STATE state = STATE.NORMAL;
 
 		void INodeRenderer3D.Initialize(NodeRenderer3D nodeRenderer)
 		{
-			this.nodeRenderer = nodeRenderer;
 			this.renderers.Clear();
 			this.renderers.AddRange(base.GetComponentsInChildren<Renderer>(true));
 		}
@@ -50,11 +47,6 @@ namespace Mechanicus.Dungeon.Entities
 		void INodeRenderer3D.UpdateRenderer()
 		{
 			this.Apply();
-		}
-
-		public NodeRenderer3D GetNodeRenderer()
-		{
-			return this.nodeRenderer;
 		}
 
 		public STATE GetState()

@@ -40,18 +40,6 @@ namespace Mechanicus.Dungeon.Entities
 		[SerializeField]
 		private bool mustBeDamaged;
 
-		public TargetSearchConstraint()
-		{
-		}
-
-		public TargetSearchConstraint(KIND kind, bool mustBeAlive, bool mustBeDamaged, params Faction.TYPE[] factions)
-		{
-			this.kind = kind;
-			this.mustBeAlive = mustBeAlive;
-			this.mustBeDamaged = mustBeDamaged;
-			this.factions = new List<Faction.TYPE>(factions);
-		}
-
 		public bool IsValid(INode node)
 		{
 			if (node == null)

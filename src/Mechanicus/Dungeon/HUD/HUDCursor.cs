@@ -16,14 +16,6 @@ namespace Mechanicus.Dungeon.HUD
         [SerializeField]
         private Transform preview;
 
-        private NodeRenderer3D source;
-        private Vector3 position;
-        private Vector3 lookAt;
-        private Vector3 centerOffset;
-        private float size = 1f;
-        private Color color = Color.white;
-        private bool shown;
-
         /// <summary>
         /// The cursor HUD of the world HUD, added beside its object HUD when the scene has none;
         /// null outside a battle HUD.
@@ -55,58 +47,12 @@ namespace Mechanicus.Dungeon.HUD
             return hud;
         }
 
-        public bool IsShown
-        {
-            get { return shown; }
-        }
-
-        /// <summary>
-        /// The renderer of the unit being previewed.
-        /// </summary>
-        public NodeRenderer3D Source
-        {
-            get { return source; }
-        }
-
-        public Vector3 Position
-        {
-            get { return position; }
-        }
-
-        public Vector3 LookAt
-        {
-            get { return lookAt; }
-        }
-
-        public Vector3 CenterOffset
-        {
-            get { return centerOffset; }
-        }
-
-        public float Size
-        {
-            get { return size; }
-        }
-
-        public Color Color
-        {
-            get { return color; }
-        }
-
         /// <summary>
         /// Places the preview on position, turned toward lookAt on the horizontal plane. Its
         /// centre lies centerOffset above the position, as for a unit covering several nodes.
         /// </summary>
         public void Show(Vector3 position, NodeRenderer3D source, Vector3 lookAt, Vector3 centerOffset, float size, Color color)
         {
-            this.source = source;
-            this.position = position;
-            this.lookAt = lookAt;
-            this.centerOffset = centerOffset;
-            this.size = size;
-            this.color = color;
-            shown = true;
-
             if (preview == null)
             {
                 GameObject previewObject = new GameObject("HUDCursorPreview");
@@ -142,7 +88,6 @@ namespace Mechanicus.Dungeon.HUD
 
         public void Hide()
         {
-            shown = false;
             if (preview != null)
             {
                 preview.gameObject.SetActive(false);

@@ -33,36 +33,9 @@ namespace Mechanicus.Dungeon.HUD
         private int healthMax;
         private int armorPhysical;
         private int armorEnergetic;
-        private bool revealed;
-
-        public int Health
-        {
-            get { return health; }
-        }
-
-        public int HealthMax
-        {
-            get { return healthMax; }
-        }
-
-        public int ArmorPhysical
-        {
-            get { return armorPhysical; }
-        }
-
-        public int ArmorEnergetic
-        {
-            get { return armorEnergetic; }
-        }
-
-        public bool IsRevealed
-        {
-            get { return revealed; }
-        }
 
         public void Reveal()
         {
-            revealed = true;
             gameObject.SetActive(true);
             if (canvasGroup != null)
             {
@@ -73,7 +46,6 @@ namespace Mechanicus.Dungeon.HUD
 
         public void Hide()
         {
-            revealed = false;
             if (canvasGroup != null)
             {
                 canvasGroup.DOKill();

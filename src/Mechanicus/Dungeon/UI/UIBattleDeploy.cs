@@ -39,28 +39,7 @@ namespace Mechanicus.Dungeon.UI
         private Action onStart;
         private bool forPreview;
         private bool forReinforcement;
-        private bool freeCognition;
         private bool listening;
-
-        public bool IsPreview
-        {
-            get { return forPreview; }
-        }
-
-        public bool IsReinforcement
-        {
-            get { return forReinforcement; }
-        }
-
-        public bool IsFreeCognition
-        {
-            get { return freeCognition; }
-        }
-
-        public IList<INodePlayable> Deployed
-        {
-            get { return deployed; }
-        }
 
         public void Initialize()
         {
@@ -93,7 +72,6 @@ namespace Mechanicus.Dungeon.UI
             this.onRemove = onRemove;
             this.onStart = onStart;
             this.forReinforcement = forReinforcement;
-            this.freeCognition = freeCognition;
 
             if (reinforcementTitle != null)
             {
@@ -204,20 +182,6 @@ namespace Mechanicus.Dungeon.UI
             {
                 pair.Value.SetSelected(pair.Key == playable);
             }
-        }
-
-        public void RefreshLifes()
-        {
-            foreach (UIBattleDeployNodeButton button in buttons.Values)
-            {
-                button.RefreshLife();
-            }
-        }
-
-        public UIBattleDeployNodeButton GetButton(INodePlayable playable)
-        {
-            UIBattleDeployNodeButton button;
-            return playable != null && buttons.TryGetValue(playable, out button) ? button : null;
         }
 
         /// <summary>

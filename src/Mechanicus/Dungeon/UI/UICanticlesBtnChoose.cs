@@ -39,16 +39,6 @@ namespace Mechanicus.Dungeon.UI
         private int index;
         private bool chosen;
 
-        public Canticle Canticle
-        {
-            get { return canticle; }
-        }
-
-        public int Index
-        {
-            get { return index; }
-        }
-
         public void Initialize(Canticle canticle, int index)
         {
             this.canticle = canticle;

@@ -35,29 +35,6 @@ namespace Mechanicus.Dungeon.UI
 		[SerializeField]
 		private float fadeDuration = 0.5f;
 
-		private Mission mission;
-		private bool success;
-
-		public Mission Mission
-		{
-			get { return mission; }
-		}
-
-		public bool Success
-		{
-			get { return success; }
-		}
-
-		public string Message
-		{
-			get { return txtMessage != null ? txtMessage.text : string.Empty; }
-		}
-
-		public UIExploEventActionTextEnd BtnEnd
-		{
-			get { return btnEnd; }
-		}
-
 		public void Initialize()
 		{
 			SetText(txtTitle, string.Empty);
@@ -77,9 +54,6 @@ namespace Mechanicus.Dungeon.UI
 
 		public void ShowDialog(Mission mission, string message, bool success)
 		{
-			this.mission = mission;
-			this.success = success;
-
 			if (!gameObject.activeSelf)
 			{
 				Show();

@@ -16,27 +16,10 @@ namespace Mechanicus.Dungeon.UI
         private Vector3 targetPosition;
         private Camera hudCamera;
         private RectTransform area;
-        private object id;
         private bool hiddenBehindCamera;
-
-        public object Id
-        {
-            get { return id; }
-        }
-
-        public Camera HudCamera
-        {
-            get { return hudCamera; }
-        }
-
-        public Transform TargetTransform
-        {
-            get { return targetTransform; }
-        }
 
         public void Setup(object id, RectTransform area, Camera hudCamera)
         {
-            this.id = id;
             this.area = area;
             this.hudCamera = hudCamera;
         }

@@ -55,23 +55,6 @@ namespace Mechanicus.Dungeon.UI
         [SerializeField]
         private Sprite iconTargetKill;
 
-        private MissionReward missionReward;
-
-        public MissionReward MissionReward
-        {
-            get { return missionReward; }
-        }
-
-        public string Value
-        {
-            get { return txtValue != null ? txtValue.text : string.Empty; }
-        }
-
-        public string Label
-        {
-            get { return txtLabel != null ? txtLabel.text : string.Empty; }
-        }
-
         /// <summary>
         /// Lets the gamepad button of the entry work only while that context is on.
         /// </summary>
@@ -95,7 +78,6 @@ namespace Mechanicus.Dungeon.UI
         /// </summary>
         public void Setup(MissionReward reward, bool final)
         {
-            missionReward = reward;
             if (reward == null)
             {
                 Set(null, string.Empty, string.Empty, colorNeutral);

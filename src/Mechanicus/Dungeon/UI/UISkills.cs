@@ -29,21 +29,6 @@ namespace Mechanicus.Dungeon.UI
 		private bool isDisabled;
 		private Coroutine hiding;
 
-		public INodeControllable NodeControllable
-		{
-			get { return nodeControllable; }
-		}
-
-		public bool IsDisabled
-		{
-			get { return isDisabled; }
-		}
-
-		public int Count
-		{
-			get { return Buttons.Count; }
-		}
-
 		private List<IBtnEquipment> Buttons
 		{
 			get
@@ -89,11 +74,6 @@ namespace Mechanicus.Dungeon.UI
 			RefreshNavigation();
 		}
 
-		public void Show(INodeControllable nodeControllable)
-		{
-			Display(nodeControllable);
-		}
-
 		public void Hide()
 		{
 			Hide(0f);
@@ -126,26 +106,6 @@ namespace Mechanicus.Dungeon.UI
 				return null;
 			}
 			return list[index];
-		}
-
-		/// <summary>
-		/// The button of the skill, or null when the bar does not show it.
-		/// </summary>
-		public IBtnEquipment GetBtnEquipment(ISkill skill)
-		{
-			if (skill == null)
-			{
-				return null;
-			}
-
-			foreach (IBtnEquipment button in Buttons)
-			{
-				if (button.GetSkill() == skill)
-				{
-					return button;
-				}
-			}
-			return null;
 		}
 
 		/// <summary>
@@ -311,11 +271,6 @@ namespace Mechanicus.Dungeon.UI
 				}
 			}
 			shiningSkills.Clear();
-		}
-
-		public bool IsShining(ISkill skill)
-		{
-			return skill != null && shiningSkills.Contains(skill);
 		}
 
 		/// <summary>

@@ -20,11 +20,6 @@ namespace Mechanicus.Dungeon.UI
 
 		private readonly List<UITurnEntityInfo> infos = new List<UITurnEntityInfo>();
 
-		public IList<UITurnEntityInfo> Infos
-		{
-			get { return infos.AsReadOnly(); }
-		}
-
 		public void Initialize()
 		{
 			Clear();
@@ -80,18 +75,6 @@ namespace Mechanicus.Dungeon.UI
 			foreach (UITurnEntityInfo info in infos)
 			{
 				if (info != null && info.gameObject.activeSelf && info.NodeControllable != null)
-				{
-					return info;
-				}
-			}
-			return null;
-		}
-
-		public UITurnEntityInfo GetTurnEntityInfo(ITurnEntity turnEntity)
-		{
-			foreach (UITurnEntityInfo info in infos)
-			{
-				if (info != null && info.TurnEntity == turnEntity)
 				{
 					return info;
 				}

@@ -32,17 +32,6 @@ namespace Mechanicus.Dungeon.UI
 		public GameObject btnGamepad;
 
 		private ITurnEntity turnEntity;
-		private bool isCurrent;
-
-		public ITurnEntity TurnEntity
-		{
-			get { return turnEntity; }
-		}
-
-		public bool IsCurrent
-		{
-			get { return isCurrent; }
-		}
 
 		/// <summary>
 		/// The unit of the entry; null for the end of the turn and the timed buffs.
@@ -59,7 +48,6 @@ namespace Mechanicus.Dungeon.UI
 		public void Populate(ITurnEntity turnEntity, bool isCurrent)
 		{
 			this.turnEntity = turnEntity;
-			this.isCurrent = isCurrent;
 
 			INodeControllable nodeControllable = NodeControllable;
 			if (portrait != null)

@@ -24,17 +24,6 @@ namespace Mechanicus.Dungeon.UI
         private Color colorFrameAngry = new Color(0.68235296f, 0f, 0f);
 
         private IEquipment equipment;
-        private ISkill skill;
-
-        public IEquipment Equipment
-        {
-            get { return equipment; }
-        }
-
-        public ISkill Skill
-        {
-            get { return skill; }
-        }
 
         public bool IsAngry
         {
@@ -53,17 +42,6 @@ namespace Mechanicus.Dungeon.UI
         public void SetMachineSpiritWeapon(IEquipment equipment, EquipmentBehaviourMachineSpirit machineSpirit, ISkill skill)
         {
             this.equipment = machineSpirit != null ? equipment : null;
-            this.skill = skill;
-            Refresh();
-        }
-
-        /// <summary>
-        /// Hides the spirit block, for a button that now holds gear without a machine spirit.
-        /// </summary>
-        public void ClearMachineSpirit()
-        {
-            equipment = null;
-            skill = null;
             Refresh();
         }
 

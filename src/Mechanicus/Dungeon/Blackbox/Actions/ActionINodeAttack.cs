@@ -10,9 +10,8 @@ namespace Mechanicus.Dungeon.Blackbox.Actions
 {
 	/// <summary>
 	/// Presentation of one attack of a unit's weapon. The weapon data holds an instance made with
-	/// no attacker; Setup gives it the attacker, the target and the hit outcome before it is added,
-	/// and its steps then play BeginAttack, Attack and EndAttack in that order. The attack changes
-	/// no game state: damage is applied by the hit tasks.
+	/// no attacker; its steps play BeginAttack, Attack and EndAttack in that order. The attack
+	/// changes no game state: damage is applied by the hit tasks.
 	/// </summary>
 	public abstract class ActionINodeAttack : ActionItem<INodeSkillable>
 	{
@@ -22,18 +21,6 @@ namespace Mechanicus.Dungeon.Blackbox.Actions
 
 		protected ActionINodeAttack() : base(default(INodeSkillable))
 		{
-		}
-
-		/// <summary>
-		/// A destination, when given, replaces the target's point as the place that is hit.
-		/// </summary>
-		public ActionINodeAttack Setup(INodeSkillable attacker, TargetDestroyableInfo targetDestroyableInfo, Vector3? destination, IHitInfo hitInfo)
-		{
-			this.item = attacker;
-			this.targetDestroyableInfo = targetDestroyableInfo;
-			this.destination = destination;
-			this.hitInfo = hitInfo;
-			return this;
 		}
 
 		public abstract void BeginAttack();

@@ -8,12 +8,5 @@ namespace Mechanicus.Dungeon.Data.Attributes
 	[Serializable]
 	public class AttributeConsumableUseItem : Attribute
 	{
-		public AttributeConsumableUseItem()
-		{
-		}
-
-		public AttributeConsumableUseItem(float value) : base(value)
-		{
-		}
 	}
 }

@@ -8,12 +8,5 @@ namespace Mechanicus.Dungeon.Data.Attributes
 	[Serializable]
 	public class AttributePushBack : Attribute
 	{
-		public AttributePushBack()
-		{
-		}
-
-		public AttributePushBack(float value) : base(value)
-		{
-		}
 	}
 }

@@ -8,12 +8,5 @@ namespace Mechanicus.Dungeon.Data.Attributes
 	[Serializable]
 	public class AttributeReceiveDamageEnergeticIncrease : Attribute
 	{
-		public AttributeReceiveDamageEnergeticIncrease()
-		{
-		}
-
-		public AttributeReceiveDamageEnergeticIncrease(float value) : base(value)
-		{
-		}
 	}
 }

@@ -8,12 +8,5 @@ namespace Mechanicus.Dungeon.Data.Attributes
 	[Serializable]
 	public class AttributeWeaponCognitionCost : Attribute
 	{
-		public AttributeWeaponCognitionCost()
-		{
-		}
-
-		public AttributeWeaponCognitionCost(float value) : base(value)
-		{
-		}
 	}
 }

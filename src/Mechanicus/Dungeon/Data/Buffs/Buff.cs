@@ -230,21 +230,6 @@ namespace Mechanicus.Dungeon.Data.Buffs
             return true;
         }
 
-        public void AddConstraint(IBuffConstraint constraint)
-        {
-            if (constraint == null)
-            {
-                return;
-            }
-
-            if (constraints == null)
-            {
-                constraints = new List<IBuffConstraint>();
-            }
-
-            constraints.Add(constraint);
-        }
-
         // -------------------------------------------------------------------------------------------------------------
         // --- Modifiers
 
@@ -274,11 +259,6 @@ namespace Mechanicus.Dungeon.Data.Buffs
             }
 
             modifiers.Add(modifier);
-        }
-
-        public bool RemoveModifier(Attribute modifier)
-        {
-            return modifiers != null && modifiers.Remove(modifier);
         }
 
         // -------------------------------------------------------------------------------------------------------------

@@ -13,15 +13,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
     {
         public Sprite icon;
 
-        public EquipmentBehaviourIcon()
-        {
-        }
-
-        public EquipmentBehaviourIcon(Sprite icon)
-        {
-            this.icon = icon;
-        }
-
         void IEquipmentBehaviour.Initialize(IEquipment equipment)
         {
         }

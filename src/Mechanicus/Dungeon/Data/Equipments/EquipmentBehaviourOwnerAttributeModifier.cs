@@ -17,18 +17,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
         [SerializeField]
         private AttributeModifierContainer attributes = new AttributeModifierContainer();
 
-        public EquipmentBehaviourOwnerAttributeModifier()
-        {
-        }
-
-        public EquipmentBehaviourOwnerAttributeModifier(params Attributes.Attribute[] attributesToAdd)
-        {
-            foreach (Attributes.Attribute attribute in attributesToAdd)
-            {
-                attributes.Add(attribute);
-            }
-        }
-
         /// <summary>
         /// The modifiers given to the owner, held as the base attributes of this container.
         /// </summary>

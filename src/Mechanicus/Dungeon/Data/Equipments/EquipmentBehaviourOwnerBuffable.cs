@@ -17,15 +17,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
         /// </summary>
         public List<Buff> buffs = new List<Buff>();
 
-        public EquipmentBehaviourOwnerBuffable()
-        {
-        }
-
-        public EquipmentBehaviourOwnerBuffable(params Buff[] buffs)
-        {
-            this.buffs = new List<Buff>(buffs);
-        }
-
         public IEnumerable<Buff> GetBuffs()
         {
             if (buffs == null)

@@ -14,15 +14,6 @@ namespace Mechanicus.Dungeon.Data.Equipments
         [SerializeField]
         private float noosphereRadius;
 
-        public EquipmentBehaviourServoskull()
-        {
-        }
-
-        public EquipmentBehaviourServoskull(float noosphereRadius)
-        {
-            this.noosphereRadius = noosphereRadius;
-        }
-
         public float GetNoosphereRadius()
         {
             return noosphereRadius;

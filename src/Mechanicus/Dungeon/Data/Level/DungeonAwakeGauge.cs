@@ -23,11 +23,6 @@ namespace Mechanicus.Dungeon.Data.Level
         {
         }
 
-        public DungeonAwakeGauge(int awakeValue)
-        {
-            SetAwakeValue(awakeValue);
-        }
-
         public int GetAwakeValue()
         {
             return awakeValue;
@@ -57,11 +52,6 @@ namespace Mechanicus.Dungeon.Data.Level
         public void DecreaseAwakeValue(int value)
         {
             SetAwakeValue(awakeValue - value);
-        }
-
-        public void Reset()
-        {
-            awakeValue = 0;
         }
 
         /// <summary>
@@ -94,19 +84,6 @@ namespace Mechanicus.Dungeon.Data.Level
             }
 
             return (awakeValue % VALUE_PER_LEVEL) / (float) VALUE_PER_LEVEL;
-        }
-
-        /// <summary>
-        /// Points still needed to reach the next level; 0 at the last level.
-        /// </summary>
-        public int GetValueToNextLevel()
-        {
-            if (IsMaxLevel())
-            {
-                return 0;
-            }
-
-            return VALUE_PER_LEVEL - (awakeValue % VALUE_PER_LEVEL);
         }
 
         /// <summary>

@@ -121,24 +121,6 @@ namespace Mechanicus.Dungeon.Data.Level
         }
 
         /// <summary>
-        /// The entries of type T in play order.
-        /// </summary>
-        public List<T> GetTurnEntities<T>() where T : class, ITurnEntity
-        {
-            List<T> result = new List<T>();
-            foreach (ITurnEntity turnEntity in GetList())
-            {
-                T typed = turnEntity as T;
-                if (typed != null)
-                {
-                    result.Add(typed);
-                }
-            }
-
-            return result;
-        }
-
-        /// <summary>
         /// The entries still to be played in this full turn after the current one, end-of-turn
         /// entry excluded.
         /// </summary>
@@ -163,16 +145,6 @@ namespace Mechanicus.Dungeon.Data.Level
         public ITurnEntity GetCurrentTurnEntity()
         {
             return currentTurnEntity;
-        }
-
-        /// <summary>
-        /// The entry that Next would make current, or null when none is left.
-        /// </summary>
-        public ITurnEntity GetNextTurnEntity()
-        {
-            List<ITurnEntity> list = GetList();
-            int index = position + 1;
-            return index >= 0 && index < list.Count ? list[index] : null;
         }
 
         /// <summary>
@@ -273,27 +245,6 @@ namespace Mechanicus.Dungeon.Data.Level
             }
 
             Insert(index, turnEntity);
-        }
-
-        /// <summary>
-        /// Places the entry just after another one (never after the end-of-turn entry); placed by
-        /// initiative when that one is not listed.
-        /// </summary>
-        public void AddAfter(ITurnEntity turnEntity, ITurnEntity after)
-        {
-            if (turnEntity == null || turnEntity is TurnEntityEnd || Contains(turnEntity))
-            {
-                return;
-            }
-
-            int index = IndexOf(after);
-            if (index < 0 || after is TurnEntityEnd)
-            {
-                Add(turnEntity);
-                return;
-            }
-
-            Insert(index + 1, turnEntity);
         }
 
         /// <summary>

@@ -35,16 +35,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		[SerializeField]
 		private List<ILocalizable> descriptions = new List<ILocalizable>();
 
-		public SkillBehaviourInfoDisplay()
-		{
-		}
-
-		public SkillBehaviourInfoDisplay(List<ILocalizable> descriptions, List<SkillStat> stats)
-		{
-			this.descriptions = descriptions ?? new List<ILocalizable>();
-			this.stats = stats ?? new List<SkillStat>();
-		}
-
 		/// <summary>
 		/// The tooltip lines in order, each bound to the skill (when there is one) before it is
 		/// given, see SkillBehaviourDescription.Link.
@@ -70,28 +60,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 
 				yield return description;
 			}
-		}
-
-		/// <summary>
-		/// The first stat of type T, or null.
-		/// </summary>
-		public T GetStat<T>() where T : SkillStat
-		{
-			if (stats == null)
-			{
-				return null;
-			}
-
-			foreach (SkillStat stat in stats)
-			{
-				T typed = stat as T;
-				if (typed != null)
-				{
-					return typed;
-				}
-			}
-
-			return null;
 		}
 
 		/// <summary>

@@ -20,16 +20,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		[SerializeField]
 		private List<ILocalizable> descriptions = new List<ILocalizable>();
 
-		public SkillBehaviourMachineSpirit()
-		{
-		}
-
-		public SkillBehaviourMachineSpirit(Skill baseSkill, Skill machineSpiritSkill)
-		{
-			this.baseSkill = baseSkill;
-			this.machineSpiritSkill = machineSpiritSkill;
-		}
-
 		/// <summary>
 		/// The calm skill; the skill's own asset when none is set.
 		/// </summary>

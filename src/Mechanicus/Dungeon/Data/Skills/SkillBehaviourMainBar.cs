@@ -13,15 +13,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		[SerializeField]
 		private Color useColor = Color.white;
 
-		public SkillBehaviourMainBar()
-		{
-		}
-
-		public SkillBehaviourMainBar(Color useColor)
-		{
-			this.useColor = useColor;
-		}
-
 		public Color GetUseColor()
 		{
 			return useColor;

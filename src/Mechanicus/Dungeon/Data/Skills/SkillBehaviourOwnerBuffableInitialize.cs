@@ -15,15 +15,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		/// </summary>
 		public List<Buff> buffs = new List<Buff>();
 
-		public SkillBehaviourOwnerBuffableInitialize()
-		{
-		}
-
-		public SkillBehaviourOwnerBuffableInitialize(params Buff[] buffs)
-		{
-			this.buffs = new List<Buff>(buffs);
-		}
-
 		public IEnumerable<Buff> GetBuffs()
 		{
 			if (buffs == null)
@@ -56,11 +47,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 			}
 
 			return null;
-		}
-
-		public bool HasBuffs()
-		{
-			return buffs != null && buffs.Count > 0;
 		}
 
 		protected override void Initialize()

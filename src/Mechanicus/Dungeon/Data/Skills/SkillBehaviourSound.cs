@@ -24,18 +24,6 @@ namespace Mechanicus.Dungeon.Data.Skills
 		[FMODUnity.EventRef]
 		private string cancelEvent;
 
-		public SkillBehaviourSound()
-		{
-		}
-
-		public SkillBehaviourSound(string selectionEvent, string useEvent, string hoverEvent, string cancelEvent)
-		{
-			this.selectionEvent = selectionEvent;
-			this.useEvent = useEvent;
-			this.hoverEvent = hoverEvent;
-			this.cancelEvent = cancelEvent;
-		}
-
 		public string GetSelectionEvent()
 		{
 			return selectionEvent ?? string.Empty;

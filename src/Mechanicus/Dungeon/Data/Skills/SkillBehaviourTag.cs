@@ -24,27 +24,9 @@ namespace Mechanicus.Dungeon.Data.Skills
 		{
 		}
 
-		public SkillBehaviourTag(params TAG[] tags)
-		{
-			this.tags = new List<TAG>(tags);
-		}
-
 		public bool Has(TAG tag)
 		{
 			return tags != null && tags.Contains(tag);
-		}
-
-		public IEnumerable<TAG> GetTags()
-		{
-			if (tags == null)
-			{
-				yield break;
-			}
-
-			foreach (TAG tag in tags)
-			{
-				yield return tag;
-			}
 		}
 
 		/// <summary>

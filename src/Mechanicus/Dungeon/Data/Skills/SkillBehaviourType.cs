@@ -45,27 +45,9 @@ namespace Mechanicus.Dungeon.Data.Skills
 		{
 		}
 
-		public SkillBehaviourType(params TYPE[] types)
-		{
-			this.types = new List<TYPE>(types);
-		}
-
 		public bool Is(TYPE type)
 		{
 			return types != null && types.Contains(type);
-		}
-
-		public IEnumerable<TYPE> GetTypes()
-		{
-			if (types == null)
-			{
-				yield break;
-			}
-
-			foreach (TYPE type in types)
-			{
-				yield return type;
-			}
 		}
 
 		public bool IgnoreAggroMeleeRule()
