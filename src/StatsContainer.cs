@@ -89,11 +89,6 @@ public class StatsContainer
         listening = false;
     }
 
-    public bool IsListening()
-    {
-        return listening;
-    }
-
     /// <summary>
     /// Called every frame while the mission runs: adds the frame's time and counts a click when
     /// the left mouse button goes down.
@@ -222,13 +217,6 @@ public class StatsContainer
     public void AddDeath()
     {
         deaths++;
-    }
-
-    public int GetAttacksDone(DamageConstant.DAMAGE_TYPE damageType)
-    {
-        int count;
-        attacksDone.TryGetValue(damageType, out count);
-        return count;
     }
 
     /// <summary>

@@ -67,11 +67,6 @@ public class TechpriestStatsContainer
         node = null;
     }
 
-    public INode GetListenedNode()
-    {
-        return node;
-    }
-
     private void OnKill(IHitInfo hitInfo)
     {
         if (node == null || hitInfo == null || hitInfo.GetInfo() == null)

@@ -114,8 +114,8 @@ namespace Game.Tests
             RoomTile start = scene.CurrentRoom;
 
             InputManager.TriggerInputAction(InputEnum.RAW.RIGHT_SHOULDER_1, false);
-            RoomTile next = Assert.Single(DungeonManager.map.GetRoomTiles(), room => room.IsHovered());
-            Assert.True(next.IsConnectedTo(start));
+            RoomTile next = Assert.Single(DungeonManager.map.GetRoomTiles(), room => room.Wired<bool>("hovered"));
+            Assert.Contains(next, start.GetNeighbors());
             InputManager.TriggerInputAction(InputEnum.RAW.ACTION_TOP_ROW_1, false);
             Assert.True(scene.RunUntilIdle());
 
@@ -196,7 +196,7 @@ namespace Game.Tests
         static List<string> Snapshot()
         {
             List<string> lines = DungeonManager.map.GetRoomTiles()
-                .Select(room => "room " + room.GetPosition() + (room.IsVisited() ? " visited" : "") + (room.IsCurrent() ? " current" : ""))
+                .Select(room => "room " + room.GetPosition() + (room.IsVisited() ? " visited" : "") + (room.Wired<bool>("current") ? " current" : ""))
                 .ToList();
             lines.AddRange(DungeonManager.map.GetAllEvents()
                 .Select(e => "event " + e.GetDungeonEvent().name + " " + e.GetRoom() + (e.IsStarted ? " started" : "") + (e.IsEnded ? " ended" : "")));

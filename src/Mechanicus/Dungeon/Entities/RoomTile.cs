@@ -40,7 +40,6 @@ namespace Mechanicus.Dungeon.Entities
 		private readonly List<DungeonConfig.POSITION> doors = new List<DungeonConfig.POSITION>();
 		private GameObject icon;
 
-		private bool displayed = true;
 		private bool visited;
 		private bool current;
 		private bool hovered;
@@ -120,11 +119,6 @@ namespace Mechanicus.Dungeon.Entities
 			return this.data.position;
 		}
 
-		public Vector2 GetBasePosition()
-		{
-			return this.data.basePosition;
-		}
-
 		public RoomData GetRoomData()
 		{
 			return this.data.roomData;
@@ -133,16 +127,6 @@ namespace Mechanicus.Dungeon.Entities
 		public RoomTemplateData.TEMPLATE GetTemplate()
 		{
 			return this.data.template;
-		}
-
-		public Room.TYPE GetRoomType()
-		{
-			return this.data.roomType;
-		}
-
-		public Map GetMap()
-		{
-			return this.map;
 		}
 
 		/// <summary>
@@ -160,11 +144,6 @@ namespace Mechanicus.Dungeon.Entities
 			{
 				yield return this.data.basePosition + cell;
 			}
-		}
-
-		public bool Contains(Vector2 cell)
-		{
-			return GetCells().Contains(cell);
 		}
 		#endregion
 
@@ -197,11 +176,6 @@ namespace Mechanicus.Dungeon.Entities
 			}
 		}
 
-		public bool IsConnectedTo(RoomTile room)
-		{
-			return room != null && GetNeighbors().Contains(room);
-		}
-
 		/// <summary>
 		/// Opens the walls of the room where its roads leave it.
 		/// </summary>
@@ -216,11 +190,6 @@ namespace Mechanicus.Dungeon.Entities
 					this.doors.Add(direction);
 				}
 			}
-		}
-
-		public IEnumerable<DungeonConfig.POSITION> GetDoors()
-		{
-			return this.doors;
 		}
 		#endregion
 
@@ -316,11 +285,6 @@ namespace Mechanicus.Dungeon.Entities
 			}
 		}
 
-		public void RemoveNodeEvent(INodeDungeonEvent nodeEvent)
-		{
-			this.nodeEvents.Remove(nodeEvent);
-		}
-
 		public void AddNodeEventDoor(INodeDungeonEventDoor nodeEvent)
 		{
 			if (nodeEvent != null && !this.nodeEventsDoor.Contains(nodeEvent))
@@ -355,31 +319,9 @@ namespace Mechanicus.Dungeon.Entities
 			return false;
 		}
 
-		/// <summary>
-		/// Takes a free cell of the room for an event or a pointer, the one nearest the middle of
-		/// the room first. Null when every cell is taken.
-		/// </summary>
-		public Vector2? ReserveCell(object owner)
-		{
-			Vector2? cell = GetFreeCell();
-			if (cell.HasValue)
-			{
-				this.occupiedCells[cell.Value] = owner;
-			}
-			return cell;
-		}
-
 		public void ReserveCell(Vector2 cell, object owner)
 		{
 			this.occupiedCells[cell] = owner;
-		}
-
-		public void ReleaseCells(object owner)
-		{
-			foreach (Vector2 cell in this.occupiedCells.Where(pair => ReferenceEquals(pair.Value, owner)).Select(pair => pair.Key).ToList())
-			{
-				this.occupiedCells.Remove(cell);
-			}
 		}
 
 		public Vector2? GetFreeCell()
@@ -460,11 +402,6 @@ namespace Mechanicus.Dungeon.Entities
 					return library.roomIcoMystery;
 			}
 		}
-
-		public GameObject GetEventIcon()
-		{
-			return this.icon;
-		}
 		#endregion
 
 		#region States
@@ -490,25 +427,17 @@ namespace Mechanicus.Dungeon.Entities
 
 		public void Show(bool instant = false)
 		{
-			this.displayed = true;
 			base.gameObject.SetActive(true);
 		}
 
 		public void Hide()
 		{
-			this.displayed = false;
 			this.hovered = false;
-		}
-
-		public bool IsDisplayed()
-		{
-			return this.displayed;
 		}
 
 		public void Visit()
 		{
 			this.visited = true;
-			this.displayed = true;
 		}
 
 		public bool IsVisited()
@@ -533,11 +462,6 @@ namespace Mechanicus.Dungeon.Entities
 			}
 			this.current = true;
 			Visit();
-		}
-
-		public bool IsCurrent()
-		{
-			return this.current;
 		}
 
 		public void OnRoomEnter()
@@ -567,11 +491,6 @@ namespace Mechanicus.Dungeon.Entities
 			{
 				InputEvents.OnEventTriggered.Dispatch(door);
 			}
-		}
-
-		public bool IsHovered()
-		{
-			return this.hovered;
 		}
 		#endregion
 

@@ -284,11 +284,6 @@ namespace Mechanicus.Dungeon.Data.Level
             }
         }
 
-        public static void RemoveMechanicusPlayable(INodePlayable nodePlayable)
-        {
-            mechanicusPlayables.Remove(nodePlayable);
-        }
-
         /// <summary>
         /// Every unit of the squad, dead or alive, in battle or not. Units whose object was
         /// destroyed are left out.
@@ -407,11 +402,6 @@ namespace Mechanicus.Dungeon.Data.Level
             {
                 modifiers.Add(modifier);
             }
-        }
-
-        public static bool HasDungeonModifier(DungeonModifier modifier)
-        {
-            return modifier != null && modifiers.Contains(modifier);
         }
 
         #endregion
