@@ -3,36 +3,36 @@ using Mechanicus.Dungeon.Timelines;
 
 namespace Mechanicus.Dungeon.Blackbox.Actions
 {
-	/// <summary>
-	/// The awakening of the necrons drops by nb points (never below 0), and its meter drains.
-	/// </summary>
-	public class ActionDungeonAwakeDecrease : Action
-	{
-		private readonly int nb;
+    /// <summary>
+    /// The awakening of the necrons drops by nb points (never below 0), and its meter drains.
+    /// </summary>
+    public class ActionDungeonAwakeDecrease : Action
+    {
+        private readonly int nb;
 
-		public ActionDungeonAwakeDecrease(int nb)
-		{
-			this.nb = nb;
-		}
+        public ActionDungeonAwakeDecrease(int nb)
+        {
+            this.nb = nb;
+        }
 
-		public override void ManageGameEffects()
-		{
-			if (DungeonManager.dungeonAwakeGauge == null)
-			{
-				DungeonManager.dungeonAwakeGauge = new DungeonAwakeGauge();
-			}
+        public override void ManageGameEffects()
+        {
+            if (DungeonManager.dungeonAwakeGauge == null)
+            {
+                DungeonManager.dungeonAwakeGauge = new DungeonAwakeGauge();
+            }
 
-			DungeonManager.dungeonAwakeGauge.DecreaseAwakeValue(nb);
-		}
+            DungeonManager.dungeonAwakeGauge.DecreaseAwakeValue(nb);
+        }
 
-		public override void ManageSteps()
-		{
-			AppendStep(new StepUIDungeonAwakeSlotsRefresh());
-		}
+        public override void ManageSteps()
+        {
+            AppendStep(new StepUIDungeonAwakeSlotsRefresh());
+        }
 
-		public override string ToString()
-		{
-			return base.ToString() + " nb: " + nb;
-		}
-	}
+        public override string ToString()
+        {
+            return base.ToString() + " nb: " + nb;
+        }
+    }
 }

@@ -4,36 +4,36 @@ using Mechanicus.Dungeon.Timelines;
 
 namespace Mechanicus.Dungeon.Blackbox.Actions
 {
-	/// <summary>
-	/// The platform is up for good: it counts as emerged (a load no longer keeps its nodes under
-	/// it), and the floor shakes as it locks in place.
-	/// </summary>
-	public class ActionEmergePlatformEmergeEnded : ActionItem<EmergePlatform>
-	{
-		private const float SHAKE_TRAUMA = 0.3f;
+    /// <summary>
+    /// The platform is up for good: it counts as emerged (a load no longer keeps its nodes under
+    /// it), and the floor shakes as it locks in place.
+    /// </summary>
+    public class ActionEmergePlatformEmergeEnded : ActionItem<EmergePlatform>
+    {
+        private const float SHAKE_TRAUMA = 0.3f;
 
-		public ActionEmergePlatformEmergeEnded(EmergePlatform platform) : base(platform)
-		{
-		}
+        public ActionEmergePlatformEmergeEnded(EmergePlatform platform) : base(platform)
+        {
+        }
 
-		public override void ManageGameEffects()
-		{
-			if (item == null)
-			{
-				return;
-			}
+        public override void ManageGameEffects()
+        {
+            if (item == null)
+            {
+                return;
+            }
 
-			item.SetEmerged(true);
-		}
+            item.SetEmerged(true);
+        }
 
-		public override void ManageSteps()
-		{
-			if (BattleManager.engine3D == null || BattleManager.engine3D.containerCamera == null)
-			{
-				return;
-			}
+        public override void ManageSteps()
+        {
+            if (BattleManager.engine3D == null || BattleManager.engine3D.containerCamera == null)
+            {
+                return;
+            }
 
-			AppendStep(new StepCameraShake(BattleManager.engine3D.containerCamera, SHAKE_TRAUMA));
-		}
-	}
+            AppendStep(new StepCameraShake(BattleManager.engine3D.containerCamera, SHAKE_TRAUMA));
+        }
+    }
 }

@@ -6,52 +6,52 @@ using Mechanicus.Dungeon.Timelines;
 
 namespace Mechanicus.Dungeon.Blackbox.Actions
 {
-	/// <summary>
-	/// Raises the maximum health of a unit by value: a modifier of that value is added to its
-	/// attributes, and the current value goes up as much as the maximum (10/12 with +3 gives
-	/// 13/15).
-	/// </summary>
-	public class ActionINodeDestroyableHpMaxAdd : ActionItem<INodeDestroyable>
-	{
-		private readonly int value;
+    /// <summary>
+    /// Raises the maximum health of a unit by value: a modifier of that value is added to its
+    /// attributes, and the current value goes up as much as the maximum (10/12 with +3 gives
+    /// 13/15).
+    /// </summary>
+    public class ActionINodeDestroyableHpMaxAdd : ActionItem<INodeDestroyable>
+    {
+        private readonly int value;
 
-		public ActionINodeDestroyableHpMaxAdd(INodeDestroyable nodeDestroyable, int value) : base(nodeDestroyable)
-		{
-			this.value = value;
-		}
+        public ActionINodeDestroyableHpMaxAdd(INodeDestroyable nodeDestroyable, int value) : base(nodeDestroyable)
+        {
+            this.value = value;
+        }
 
-		public override void ManageGameEffects()
-		{
-			if (item == null)
-			{
-				return;
-			}
+        public override void ManageGameEffects()
+        {
+            if (item == null)
+            {
+                return;
+            }
 
-			IAttributable attributable = item as IAttributable;
-			if (attributable != null)
-			{
-				Apply(new GameEffectIAttributableAddModifiers(attributable, new AttributeHPMax(value)));
-			}
+            IAttributable attributable = item as IAttributable;
+            if (attributable != null)
+            {
+                Apply(new GameEffectIAttributableAddModifiers(attributable, new AttributeHPMax(value)));
+            }
 
-			if (item.GetLife() != null)
-			{
-				item.GetLife().IncreaseMax(EntityLife.TYPE.HEALTH, value);
-			}
-		}
+            if (item.GetLife() != null)
+            {
+                item.GetLife().IncreaseMax(EntityLife.TYPE.HEALTH, value);
+            }
+        }
 
-		public override void ManageSteps()
-		{
-			if (item == null || item.Get() == null)
-			{
-				return;
-			}
+        public override void ManageSteps()
+        {
+            if (item == null || item.Get() == null)
+            {
+                return;
+            }
 
-			AppendStep(new StepHUDINodeDestroyableHealthRefresh(item));
-		}
+            AppendStep(new StepHUDINodeDestroyableHealthRefresh(item));
+        }
 
-		public override string ToString()
-		{
-			return base.ToString() + " value: " + value;
-		}
-	}
+        public override string ToString()
+        {
+            return base.ToString() + " value: " + value;
+        }
+    }
 }

@@ -5,53 +5,53 @@ using Mechanicus.Dungeon.Timelines;
 
 namespace Mechanicus.Dungeon.Blackbox.Actions
 {
-	/// <summary>
-	/// Undoes ActionINodeDestroyableHpMaxAdd: its modifier leaves the unit's attributes and the
-	/// maximum goes down by value, never under 0; the current value only drops when it would be
-	/// above the new maximum (10/12 with -3 gives 9/9).
-	/// </summary>
-	public class ActionINodeDestroyableHpMaxRemove : ActionItem<INodeDestroyable>
-	{
-		private readonly int value;
+    /// <summary>
+    /// Undoes ActionINodeDestroyableHpMaxAdd: its modifier leaves the unit's attributes and the
+    /// maximum goes down by value, never under 0; the current value only drops when it would be
+    /// above the new maximum (10/12 with -3 gives 9/9).
+    /// </summary>
+    public class ActionINodeDestroyableHpMaxRemove : ActionItem<INodeDestroyable>
+    {
+        private readonly int value;
 
-		public ActionINodeDestroyableHpMaxRemove(INodeDestroyable nodeDestroyable, int value) : base(nodeDestroyable)
-		{
-			this.value = value;
-		}
+        public ActionINodeDestroyableHpMaxRemove(INodeDestroyable nodeDestroyable, int value) : base(nodeDestroyable)
+        {
+            this.value = value;
+        }
 
-		public override void ManageGameEffects()
-		{
-			if (item == null)
-			{
-				return;
-			}
+        public override void ManageGameEffects()
+        {
+            if (item == null)
+            {
+                return;
+            }
 
-			IAttributable attributable = item as IAttributable;
-			if (attributable != null && attributable.GetAttributes() != null)
-			{
-				// The modifier added was a new one with this value, so an equal copy is found.
-				attributable.GetAttributes().RemoveModifier(new AttributeHPMax(value));
-			}
+            IAttributable attributable = item as IAttributable;
+            if (attributable != null && attributable.GetAttributes() != null)
+            {
+                // The modifier added was a new one with this value, so an equal copy is found.
+                attributable.GetAttributes().RemoveModifier(new AttributeHPMax(value));
+            }
 
-			if (item.GetLife() != null)
-			{
-				item.GetLife().DecreaseMax(EntityLife.TYPE.HEALTH, value);
-			}
-		}
+            if (item.GetLife() != null)
+            {
+                item.GetLife().DecreaseMax(EntityLife.TYPE.HEALTH, value);
+            }
+        }
 
-		public override void ManageSteps()
-		{
-			if (item == null || item.Get() == null)
-			{
-				return;
-			}
+        public override void ManageSteps()
+        {
+            if (item == null || item.Get() == null)
+            {
+                return;
+            }
 
-			AppendStep(new StepHUDINodeDestroyableHealthRefresh(item));
-		}
+            AppendStep(new StepHUDINodeDestroyableHealthRefresh(item));
+        }
 
-		public override string ToString()
-		{
-			return base.ToString() + " value: " + value;
-		}
-	}
+        public override string ToString()
+        {
+            return base.ToString() + " value: " + value;
+        }
+    }
 }
