@@ -462,10 +462,7 @@ namespace Game.Tests
             DungeonManager.map.GenerateRoom(start, RoomData, RoomTemplateData.TEMPLATE.TEMPLATE_1, Room.TYPE.SMALL);
             DungeonManager.map.SetStartRoom(start);
 
-            GameObject database = new GameObject("SaveDataBase");
-            database.SetActive(false);
-            database.AddComponent<SaveDataBaseObject>().Set("refObjects", assets.Select((asset, i) => new SaveDataBaseObject.RefObject { guid = "asset-" + i, path = "Data/" + asset.name, type = asset.GetType().ToString(), refObj = asset }).ToList());
-            database.SetActive(true);
+            EngineTest.SaveDataBase(assets);
 
             Run(new TaskPlayerInit(Mechanicus));
             Run(new TaskPlayerInit(Necron));

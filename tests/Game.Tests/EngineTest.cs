@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using Mechanicus.ArkMechanicus.UI;
@@ -42,6 +44,24 @@ namespace Game.Tests
             ResetGameState();
             EngineLoop.Reset();
             Directory.Delete(DataPath, true);
+        }
+
+        /// <summary>
+        /// The Config scene's save database: it lists the assets, so that saves refer to them by guid.
+        /// </summary>
+        public static GameObject SaveDataBase(IEnumerable<UnityEngine.Object> assets)
+        {
+            GameObject database = new GameObject("SaveDataBase");
+            database.SetActive(false);
+            database.AddComponent<SaveDataBaseObject>().Set("refObjects", assets.Select((asset, i) => new SaveDataBaseObject.RefObject
+            {
+                guid = "asset-" + i,
+                path = "Data/" + asset.name,
+                type = asset.GetType().ToString(),
+                refObj = asset
+            }).ToList());
+            database.SetActive(true);
+            return database;
         }
 
         /// <summary>

@@ -307,17 +307,7 @@ namespace Game.Tests
                 return;
             }
 
-            GameObject database = new GameObject("SaveDataBase");
-            database.SetActive(false);
-            UnityEngine.Object.DontDestroyOnLoad(database);
-            database.AddComponent<SaveDataBaseObject>().Set("refObjects", dataAssets.Select((asset, i) => new SaveDataBaseObject.RefObject
-            {
-                guid = "asset-" + i,
-                path = "Data/" + asset.name,
-                type = asset.GetType().ToString(),
-                refObj = asset
-            }).ToList());
-            database.SetActive(true);
+            UnityEngine.Object.DontDestroyOnLoad(EngineTest.SaveDataBase(dataAssets));
 
             GameObject loading = new GameObject("UILoading");
             loading.SetActive(false);
