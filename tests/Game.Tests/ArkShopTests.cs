@@ -142,10 +142,9 @@ namespace Game.Tests
             Assert.False(popup.buttonBuy.Button.interactable);
             Click(entry2);
             Assert.True(popup.buttonBuy.Button.interactable);
-            bool bought = false;
-            popup.onTroopBought = () => bought = true;
             popup.OnClickBtnBuy();
-            Assert.True(RunUntil(() => bought));
+            Assert.True(RunUntil(() => !popup.containerGameObject.activeSelf));
+            Assert.Equal(UIStateButton.STATE.NORMAL, entry2.Button.state);
 
             Assert.True(tier2.IsUnlocked());
             Assert.Same(tier2.troop, Assert.Single(SaveManager.Get().dataArk.team.GetBestAvailableTroops()).baseData);
@@ -179,10 +178,8 @@ namespace Game.Tests
 
             Assert.True(bay.IsUnlocked());
             Assert.Equal(points + 2, SaveManager.Get().dataArk.tech.additionalDeploymentPoints);
-            entry.Refresh();
+            Assert.True(RunUntil(() => !popup.containerGameObject.activeSelf));
             Assert.Equal(UIStateButton.STATE.NORMAL, entry.state);
-            Run(10);
-            Assert.False(popup.containerGameObject.activeSelf);
             AssertNoErrors();
         }
     

@@ -184,11 +184,15 @@ namespace Mechanicus.ArkMechanicus.UI {
             foreach (UIArkMechTechTreeTroop troopButton in GetComponentsInChildren<UIArkMechTechTreeTroop>(true)) {
                 troopButton.Refresh();
                 troopButton.onClicked = GetComponentInChildren<UIArkMechShopTroopPopup>(true).Show;
+                GetComponentInChildren<UIArkMechShopTroopPopup>(true).onTroopBought -= troopButton.Refresh;
+                GetComponentInChildren<UIArkMechShopTroopPopup>(true).onTroopBought += troopButton.Refresh;
             }
             
             foreach (UIArkMechShopShipSkillButton shipSkillButton in GetComponentsInChildren<UIArkMechShopShipSkillButton>(true)) {
                 shipSkillButton.Refresh();
                 shipSkillButton.onClicked = GetComponentInChildren<UIArkMechShopShipPopup>(true).Show;
+                GetComponentInChildren<UIArkMechShopShipPopup>(true).onSkillBought -= shipSkillButton.Refresh;
+                GetComponentInChildren<UIArkMechShopShipPopup>(true).onSkillBought += shipSkillButton.Refresh;
             }
             // The context is set before selecting the first object, so that controller input is
             // routed to this window.
