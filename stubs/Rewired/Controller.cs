@@ -11,10 +11,22 @@ namespace Rewired
 
     public class Controller
     {
+        internal readonly ControllerType type;
+
+        protected Controller(ControllerType type)
+        {
+            this.type = type;
+        }
     }
 
     public class Joystick : Controller
     {
+        /// <summary>A pad of the hardware model with this id (Guid.Empty when the model is not known).</summary>
+        public Joystick(Guid hardwareTypeGuid) : base(ControllerType.Joystick)
+        {
+            this.hardwareTypeGuid = hardwareTypeGuid;
+        }
+
         /// <summary>The id of the pad's hardware model (Guid.Empty when the model is not known).</summary>
         public Guid hardwareTypeGuid { get; }
     }

@@ -101,6 +101,8 @@ namespace Game.Tests
             ControllerManager.ClearControllerTypeChangeEvent();
             typeof(ControllerManager).GetField("overridedType", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             typeof(ControllerManager).GetField("type", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, ControllerManager.CONTROLLER_TYPE.MOUSE);
+            typeof(ControllerManager).GetField("cachedGamepadType", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, ControllerManager.GAMEPAD_TYPE.NONE);
+            Rewired.ReInput.players.GetPlayer(0).Clear();
             SequenceClipIntroSequence.musicCinematicTxt = null;
             SequenceClipIntroSequence.musicCinematicTxtLoop = null;
             typeof(GameStateConfig).GetField("current", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);

@@ -109,6 +109,8 @@ namespace Game.Tests
             ControllerManager controllers = input.AddComponent<ControllerManager>().Set("standaloneInputModule", input.AddComponent<RewiredStandaloneInputModule>());
             input.SetActive(true);
             controllers.SetOverrideControllerType(ControllerManager.CONTROLLER_TYPE.GAMEPAD);
+            // The cursor, unused, rests mid-screen, away from the borders that scroll the view.
+            UnityEngine.Input.mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
             scene.Deploy(scene.NewMission(scene.NewDialogEvent("Goal")), scene.NewRanger(10));
             scene.Enter();
             RoomTile start = scene.CurrentRoom;
@@ -118,6 +120,8 @@ namespace Game.Tests
             Assert.Contains(next, start.GetNeighbors());
             InputManager.TriggerInputAction(InputEnum.RAW.ACTION_TOP_ROW_1, false);
             Assert.True(scene.RunUntilIdle());
+            // The camera reaches the room highlighted next, beyond the battle grid.
+            EngineLoop.Run(60);
 
             scene.AssertNoFaults();
             Assert.Same(next, scene.CurrentRoom);

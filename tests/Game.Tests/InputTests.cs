@@ -1,10 +1,16 @@
 using System.Collections.Generic;
+using Mechanicus.Config;
+using Mechanicus.Config.I2Localization;
 using Mechanicus.Dungeon.Blackbox;
 using Mechanicus.Dungeon.Data.Grid;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Entities;
+using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Input;
+using Mechanicus.UI;
+using Rewired.Integration.UnityUI;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 using ZenveVik.Engine3D;
 using ZenveVik.Inputs;
@@ -128,6 +134,54 @@ namespace Game.Tests
             Assert.Single(selected);
             Assert.Equal(1, cancels);
             Assert.Empty(log.Errors);
+        }
+
+        // A player with a pad in hand and no controller fixed by the menu: the game follows the device last used.
+        [Fact]
+        public void APadsStickSwitchesToTheGamepadWithItsGlyphsAndAMouseMoveSwitchesBack()
+        {
+            bool overrideType = GameConfig.OVERRIDE_CONTROLLER_TYPE;
+            GameConfig.OVERRIDE_CONTROLLER_TYPE = false;
+            try
+            {
+                MenuWindowsScene windows = new MenuWindowsScene();
+                GameObject input = new GameObject("EventSystem");
+                input.SetActive(false);
+                input.AddComponent<EventSystem>();
+                RewiredStandaloneInputModule module = input.AddComponent<RewiredStandaloneInputModule>();
+                input.AddComponent<ControllerManager>().Set("standaloneInputModule", module);
+                input.AddComponent<I2LocalizationConfig>();
+                input.SetActive(true);
+                ControllerManager.OpenControllerHelper(ControllerHelper.SKIN.SKIN_1);
+                ControllerManager.ControllerHelper.SetAction1("Back", I2LocalizationConfig.GLOBAL_ACTION.G_CANCEL);
+                EngineLoop.Step();
+                Assert.Equal(ControllerManager.CONTROLLER_TYPE.MOUSE, ControllerManager.GetControllerType());
+
+                Rewired.Joystick dualShock4 = new Rewired.Joystick(new System.Guid("cd9718bf-a87a-44bc-8716-60a0def28a9f"));
+                int stick = ControllerManager.GetActionId(ControllerManager.CONTROLLER_MAPPING.LEFT_STICK_VERTICAL);
+                ControllerManager.Player.SetAxis(stick, 0.8f, dualShock4);
+                EngineLoop.Step();
+
+                Assert.Equal(ControllerManager.CONTROLLER_TYPE.GAMEPAD, ControllerManager.GetControllerType());
+                Assert.False(Cursor.visible);
+                Assert.False(module.allowMouseInput);
+                Assert.True(windows.Helper.gameObject.activeSelf);
+                Assert.Equal("<sprite name=\"PS4_O\"> Back", windows.Hint(1));
+
+                ControllerManager.Player.Release(stick);
+                UnityEngine.Input.mousePosition += new Vector3(40f, 0f, 0f);
+                EngineLoop.Step();
+
+                Assert.Equal(ControllerManager.CONTROLLER_TYPE.MOUSE, ControllerManager.GetControllerType());
+                Assert.True(Cursor.visible);
+                Assert.True(module.allowMouseInput);
+                Assert.False(windows.Helper.gameObject.activeSelf);
+                Assert.Empty(log.Errors);
+            }
+            finally
+            {
+                GameConfig.OVERRIDE_CONTROLLER_TYPE = overrideType;
+            }
         }
 
         static void Click(KeyCode button)

@@ -2,6 +2,7 @@ using System;
 using FMODUnity;
 using I2.Loc;
 using Mechanicus.Config;
+using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Game;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -82,6 +83,32 @@ namespace Game.Tests
 
             // The logo fades out for one second, where it would have stayed two seconds first.
             Assert.True(EngineLoop.RunUntil(() => video.activeSelf, 70));
+        }
+
+        // In gamepad mode, the pad's cancel button skips the logo as Escape does.
+        [Fact]
+        public void ThePadsCancelButtonSkipsTheLogoInGamepadMode()
+        {
+            ControllerManager.CONTROLLER_TYPE overridden = GameConfig.OVERRIDED_CONTROLLER_TYPE;
+            GameConfig.OVERRIDED_CONTROLLER_TYPE = ControllerManager.CONTROLLER_TYPE.GAMEPAD;
+            try
+            {
+                MenuScenes.BuildInitialize();
+                Transform screens = UnityEngine.Object.FindObjectOfType<GameInitializeLogo>().transform;
+                GameObject video = screens.Find("Video").gameObject;
+                Assert.True(EngineLoop.RunUntil(() => screens.Find("Logo").gameObject.activeSelf, 20));
+
+                int cancel = ControllerManager.GetActionId(ControllerManager.ACTION.CANCEL);
+                ControllerManager.Player.Press(cancel, new Rewired.Joystick(Guid.Empty));
+                EngineLoop.Step();
+                ControllerManager.Player.Release(cancel);
+
+                Assert.True(EngineLoop.RunUntil(() => video.activeSelf, 70));
+            }
+            finally
+            {
+                GameConfig.OVERRIDED_CONTROLLER_TYPE = overridden;
+            }
         }
 
         // Every Chinese set takes the simplified texts; a language the game has no texts for falls back to English.

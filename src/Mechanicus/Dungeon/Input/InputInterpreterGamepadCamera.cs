@@ -124,6 +124,7 @@ namespace Mechanicus.Dungeon.Input
 			// The node is cached and only refreshed by stick movement or Reset, so it can lag
 			// behind ResetVirtualPosition.
 			if(gridNode == null) gridNode = BattleManager.GridManager.GetGrid(GridManager.GRID.Grid_1x1).GetNode(GetVirtualPosition());
+			if(gridNode == null) return GetVirtualPosition();
 
 			return gridNode.Position;
 		}
