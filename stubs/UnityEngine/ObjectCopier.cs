@@ -1,5 +1,6 @@
 // Part of the engine stand-in: the copy behind Instantiate — a new object of the same type with its serialized fields copied,
-// references into the copied hierarchy pointing at the copies.
+// references into the copied hierarchy pointing at the copies; under a SerializedMonoBehaviour, whose serializer keeps what the
+// engine cannot, a plain object is copied whether its type is [Serializable] or not.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -142,16 +143,17 @@ namespace UnityEngine
             return field.GetCustomAttributes(true).Any(a => a.GetType().Name == "SerializeField" || a.GetType().Name == "OdinSerializeAttribute");
         }
 
-        internal static void CopySerializedFields(object source, object target, Dictionary<object, object> map)
+        internal static void CopySerializedFields(object source, object target, Dictionary<object, object> map, bool odin = false)
         {
             map[source] = target;
+            odin |= source is Sirenix.OdinInspector.SerializedMonoBehaviour;
             for (Type t = source.GetType(); t != null && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (IsSerialized(field))
-                        field.SetValue(target, CopyValue(field.GetValue(source), map));
+                        field.SetValue(target, CopyValue(field.GetValue(source), map, odin));
         }
 
-        static object CopyValue(object value, Dictionary<object, object> map)
+        static object CopyValue(object value, Dictionary<object, object> map, bool odin)
         {
             if (value == null)
                 return null;
@@ -167,7 +169,7 @@ namespace UnityEngine
                 Array copy = Array.CreateInstance(type.GetElementType(), array.Length);
                 map[value] = copy;
                 for (int i = 0; i < array.Length; i++)
-                    copy.SetValue(CopyValue(array.GetValue(i), map), i);
+                    copy.SetValue(CopyValue(array.GetValue(i), map, odin), i);
                 return copy;
             }
             if (value is IDictionary dictionary && type.GetConstructor(Type.EmptyTypes) != null)
@@ -175,7 +177,7 @@ namespace UnityEngine
                 IDictionary copy = (IDictionary) Activator.CreateInstance(type);
                 map[value] = copy;
                 foreach (DictionaryEntry entry in dictionary)
-                    copy[CopyValue(entry.Key, map)] = CopyValue(entry.Value, map);
+                    copy[CopyValue(entry.Key, map, odin)] = CopyValue(entry.Value, map, odin);
                 return copy;
             }
             if (value is IList list && type.IsGenericType && type.GetConstructor(Type.EmptyTypes) != null)
@@ -183,13 +185,13 @@ namespace UnityEngine
                 IList copy = (IList) Activator.CreateInstance(type);
                 map[value] = copy;
                 foreach (object item in list)
-                    copy.Add(CopyValue(item, map));
+                    copy.Add(CopyValue(item, map, odin));
                 return copy;
             }
-            if (type.IsSerializable && !(value is IEnumerable))
+            if ((type.IsSerializable || odin) && !(value is IEnumerable))
             {
                 object copy = CreateLike(type);
-                CopySerializedFields(value, copy, map);
+                CopySerializedFields(value, copy, map, odin);
                 return copy;
             }
             return value;

@@ -7,6 +7,7 @@ using Mechanicus.ArkMechanicus.Entities;
 using Mechanicus.ArkMechanicus.Libraries;
 using Mechanicus.Config;
 using Mechanicus.Data.Constants;
+using Mechanicus.Data.Customizations;
 using Mechanicus.Data.Entities;
 using Mechanicus.Data.Libraries;
 using Mechanicus.Data.Missions;
@@ -148,7 +149,13 @@ namespace Game.Tests
             Library<UIDungeonLibrary>();
             Library<UILibrary>();
             Library<ShapeLibrary>();
-            Library<MechanicusLibrary>(library => library.Set("techpriestInfos", new List<TechpriestInfo> { Asset<TechpriestInfo>("Look") }));
+            Library<MechanicusLibrary>(library =>
+            {
+                library.Set("techpriestInfos", new List<TechpriestInfo> { Asset<TechpriestInfo>("Look") });
+                // The model every techpriest, of the squad or an enemy, is built from.
+                library.customizationTechpriest = Asset<CustomizationTechpriest>("CustomizationTechpriest");
+                library.customizationTechpriest.prefabModel = Make<CustomizationTechpriestModel>(prefabs.transform);
+            });
             BuildUi();
 
             RoomData = Asset<RoomData>(RoomScene);

@@ -6,6 +6,7 @@ using Mechanicus.ArkMechanicus.Entities;
 using Mechanicus.ArkMechanicus.Libraries;
 using Mechanicus.Config;
 using Mechanicus.Data.Canticles;
+using Mechanicus.Data.Customizations;
 using Mechanicus.Data.DungeonEvents;
 using Mechanicus.Data.Entities;
 using Mechanicus.Data.Libraries;
@@ -90,7 +91,10 @@ namespace Game.Tests
             events = ScriptableObject.CreateInstance<DungeonEventConfig>()
                 .Set("openedDoorEvent", doorEvent)
                 .Set("startEvents", new List<DungeonEvent> { startEvent });
-            Persistent("MechanicusLibrary").AddComponent<MechanicusLibrary>().gameplayConfig = ScriptableObject.CreateInstance<GameplayConfig>();
+            MechanicusLibrary mechanicusLibrary = Persistent("MechanicusLibrary").AddComponent<MechanicusLibrary>();
+            mechanicusLibrary.gameplayConfig = ScriptableObject.CreateInstance<GameplayConfig>();
+            mechanicusLibrary.customizationTechpriest = ScriptableObject.CreateInstance<CustomizationTechpriest>();
+            mechanicusLibrary.customizationTechpriest.prefabModel = Prefab<CustomizationTechpriestModel>("TechpriestModel");
             missionLibrary = Persistent("MissionLibrary").AddComponent<MissionLibrary>();
             missionLibrary.events = events;
 
@@ -232,17 +236,32 @@ namespace Game.Tests
         /// <summary>The data of a skitarii ranger of the ark, with its unit prefab.</summary>
         public EntityData NewRanger(int health)
         {
-            GameObject prefab = new GameObject("Ranger");
+            return EntityData.Create(NewUnit<SkitariiRangerDataBase, NodeSkitariiRanger>("Ranger", health, out _));
+        }
+
+        /// <summary>The data of a heretek techpriest, with its unit prefab and its look, fighting for the necrons.</summary>
+        public XenariteTechpriestDataBase NewXenariteTechpriest(int health)
+        {
+            XenariteTechpriestDataBase heretekBase = NewUnit<XenariteTechpriestDataBase, NodeXenariteTechpriest>("Heretek", health, out NodeXenariteTechpriest node);
+            node.gameObject.AddComponent<NodeRenderer3D>();
+            node.data.player = necron;
+            heretekBase.info = Asset(ScriptableObject.CreateInstance<TechpriestInfo>());
+            return heretekBase;
+        }
+
+        /// <summary>The data asset of a unit kind and the prefab of its node, under the inactive root.</summary>
+        T NewUnit<T, TNode>(string name, int health, out TNode node) where T : EntityControllableDataBase where TNode : Component
+        {
+            GameObject prefab = new GameObject(name);
             prefab.transform.SetParent(assets.transform);
             prefab.AddComponent<Node>();
             prefab.AddComponent<UniqueId>();
-            prefab.AddComponent<NodeSkitariiRanger>();
-            SkitariiRangerDataBase rangerBase = ScriptableObject.CreateInstance<SkitariiRangerDataBase>();
-            rangerBase.name = "Ranger";
-            rangerBase.prefabEntity = prefab;
-            rangerBase.life = new EntityLife().Set("health", health);
-            Asset(rangerBase);
-            return EntityData.Create(rangerBase);
+            node = prefab.AddComponent<TNode>();
+            T data = Asset(ScriptableObject.CreateInstance<T>());
+            data.name = name;
+            data.prefabEntity = prefab;
+            data.life = new EntityLife().Set("health", health);
+            return data;
         }
 
         /// <summary>The deployment the ark's mission screen makes before the expedition starts.</summary>
@@ -285,7 +304,8 @@ namespace Game.Tests
         /// <summary>
         /// The pause menu loads the save of the slot as it does for a dungeon save: the loading
         /// screen reloads the Exploration scene, which resumes the saved expedition; runs until
-        /// the player has the hand.
+        /// the player has the hand. A saved battle is played on inside the load, whose end it does
+        /// not wait for: it has resumed once its deployment waits for the player.
         /// </summary>
         public void LoadSave(int index)
         {
@@ -293,7 +313,8 @@ namespace Game.Tests
             Xunit.Assert.True(result.state == SaveResult.STATE.SUCCESS, result.error);
             GameObject before = DungeonManager.go;
             UILoading.Instance.GoTo(GameStateConfig.dungeon, () => DungeonManager.isLoadingSave = true);
-            bool resumed = EngineLoop.RunUntil(() => DungeonManager.go != null && DungeonManager.go != before && !DungeonManager.isLoadingSave, 600) && Settle();
+            bool resumed = EngineLoop.RunUntil(() => DungeonManager.go != null && DungeonManager.go != before
+                && (!DungeonManager.isLoadingSave || EngineTest.CurrentTask() is TaskBattleDeployMechanicusEntities), 600) && Settle();
             Xunit.Assert.True(resumed, "The expedition did not resume: " + string.Join("\n", Faults));
         }
 
@@ -370,7 +391,8 @@ namespace Game.Tests
             graph.name = GridManager.GRID.Grid_1x1.ToString();
             graph.Scan();
             battle.AddComponent<BattleManager>().Set("engine", new BattleManager.Engine3D { containerCamera = battleCamera })
-                .Set("gridManager", battle.AddComponent<GridManager>().Set("astarPath", astar));
+                .Set("gridManager", battle.AddComponent<GridManager>().Set("astarPath", astar))
+                .Set("turnManager", battle.AddComponent<TurnManager>());
 
             GameObject dungeon = new GameObject("DungeonManager");
             dungeon.SetActive(false);
@@ -427,6 +449,7 @@ namespace Game.Tests
                 SceneManager.MoveGameObjectToScene(root, loaded);
                 Room room = root.AddComponent<Room>();
                 room.roomData = roomData;
+                room.uniqueObjectManager = root.AddComponent<UniqueObjectManager>();
                 GameObject cinematic = new GameObject("CinematicCamera");
                 cinematic.tag = "MainCamera";
                 cinematic.transform.SetParent(root.transform);

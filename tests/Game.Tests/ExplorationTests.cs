@@ -10,12 +10,14 @@ using Mechanicus.Data.Entities;
 using Mechanicus.Data.Missions;
 using Mechanicus.Dungeon.Blackbox;
 using Mechanicus.Dungeon.Blackbox.Tasks;
+using Mechanicus.Dungeon.Config;
 using Mechanicus.Dungeon.Data.Libraries;
 using Mechanicus.Dungeon.Data.Buffs;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Level.Battles;
 using Mechanicus.Dungeon.Entities;
 using Mechanicus.Dungeon.Input;
+using Mechanicus.Dungeon.Timelines;
 using Mechanicus.Saves;
 using Rewired.Integration.UnityUI;
 using UnityEngine;
@@ -434,6 +436,40 @@ namespace Game.Tests
             scene.AssertNoFaults();
             Assert.Equal(MissionData.MISSION_STATE.SUCCESS, deployment.missionState);
             Assert.False(SceneManager.GetSceneByName("Arena").isLoaded);
+        }
+
+        [Fact]
+        public void HeretekTechpriestsSpawnedFromOnePrefabKeepTheirOwnModelAndDataThroughASaveAndAHide()
+        {
+            XenariteTechpriestDataBase heretek = scene.NewXenariteTechpriest(10);
+            DungeonEvent approach = scene.NewDialogEvent("Approach", ExplorationScene.Choice("Go", new DungeonEventDialogActionFinishEventDlcHeretek()));
+            scene.Deploy(HeretekMission(scene.NewBattleRoom("Arena", RoomTemplateData.TEMPLATE.TEMPLATE_1), approach), scene.NewRanger(10));
+            scene.GoToDungeon();
+            Assert.True(EngineLoop.RunUntil(() => DungeonManager.dungeonEvent != null && scene.Settle(1), 600));
+            scene.Choose(DungeonManager.dungeonEvent, 0);
+            Assert.True(EngineLoop.RunUntil(() => CurrentTask() is TaskBattleDeployMechanicusEntities, 600));
+            // Two come into the battle from the prefab of their data, as the game spawns a unit.
+            foreach (float x in new[] { 4.5f, 6.5f })
+            {
+                IEntity entity = new XenariteTechpriest();
+                entity.RefData = heretek;
+                BattleBuilder.Run(new TaskEntitySpawnFactory(entity, new Vector3(x, 0f, 4.5f)));
+            }
+
+            TaskSaveGame.Save(SaveState.Data.TYPE.NORMAL, SaveManager.Get().data.index, out SaveResult saved);
+            Assert.Equal(SaveResult.STATE.SUCCESS, saved.state);
+            scene.LoadSave(SaveManager.Get().data.index);
+            NodeXenariteTechpriest[] units = Search.INodeControllables.GetAll().OfType<NodeXenariteTechpriest>().ToArray();
+            BlackboxManager.timeline.Append(new StepGameObjectHide(units[0].gameObject), TimelineConfig.LAYER.DEFAULT, TimelineConfig.SUB_LAYER.DEFAULT);
+            BlackboxManager.timeline.Append(new StepGameObjectShow(units[0].gameObject), TimelineConfig.LAYER.DEFAULT, TimelineConfig.SUB_LAYER.DEFAULT);
+            BattleBuilder.Settle();
+            BattleBuilder.Hurt(units[0], 3);
+
+            scene.AssertNoFaults();
+            Assert.Equal(2, units.Length);
+            Assert.All(units, unit => Assert.Same(unit.transform, unit.model.transform.parent));
+            Assert.NotSame(units[0].data, units[1].data);
+            Assert.Equal(new[] { 7, 10 }, units.Select(unit => ((INodeDestroyable) unit).GetLife().Get(EntityLife.TYPE.HEALTH)));
         }
 
         [Fact]

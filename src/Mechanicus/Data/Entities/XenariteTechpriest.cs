@@ -13,6 +13,7 @@ namespace Mechanicus.Data.Entities
 		{
 			// Hands this entity to the node's data so the node can refer back to it.
 			Node.data.Setup(this);
+			Node.SpawnModel();
 		}
 		#endregion
 
