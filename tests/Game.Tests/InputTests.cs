@@ -181,6 +181,7 @@ namespace Game.Tests
             finally
             {
                 GameConfig.OVERRIDE_CONTROLLER_TYPE = overrideType;
+                I2.Loc.LocalizationManager.ParamManagers.Clear();
             }
         }
 
