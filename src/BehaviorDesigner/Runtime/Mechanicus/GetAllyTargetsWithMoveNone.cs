@@ -94,9 +94,11 @@ namespace BehaviorDesigner.Runtime.Mechanicus
                     }
 
                     searchInfo.path = new GridPath(bfsDataOptimal, nodeSkillable.GridNode);
-                    // nodeControllable is dereferenced here, so this only works for units that are
-                    // INodeControllable.
-                    searchInfo.path.ApplyModifiers(nodeControllable.GetSeeker());
+                    // A caster that is not an INodeControllable gets the path without modifiers.
+                    if (nodeControllable != null)
+                    {
+                        searchInfo.path.ApplyModifiers(nodeControllable.GetSeeker());
+                    }
                 }
             }
         }
