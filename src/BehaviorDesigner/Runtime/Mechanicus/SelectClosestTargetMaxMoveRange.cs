@@ -39,9 +39,9 @@ namespace BehaviorDesigner.Runtime.Mechanicus
                 // target must carry a move.
                 float cost = Vector3.Distance (targetAction.Destination.node.Position, targetAction.TargetDestroyableInfo.GetTarget ().GridNode.Position);
                 foreach (GridNode node in targetAction.TargetDestroyableInfo.GetTarget ().GetGridNodes ()) {
-                    // Each loop pass overwrites cost, so only the distance to the last square
+                    // Each loop pass keeps the smallest distance, so the nearest square
                     // returned by GetGridNodes counts in the test below.
-                    cost = Vector3.Distance (targetAction.Destination.node.Position, node.Position);
+                    cost = Mathf.Min (cost, Vector3.Distance (targetAction.Destination.node.Position, node.Position));
                     if (cost < distance)
                         continue;
                 }
