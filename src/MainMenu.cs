@@ -403,7 +403,8 @@ public class MainMenu : MonoBehaviour {
                 }
             );
             // On failure the loading screen hides so the error window stays visible; the click
-            // lock is not cleared here.
+            // lock is cleared so the menu buttons respond again.
+            clicked = false;
             UILoading.Instance.Hide();
 
             yield break;

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using Mechanicus.Config;
 using Mechanicus.Contexts;
 using Mechanicus.Game;
@@ -74,6 +76,29 @@ namespace Game.Tests
             Assert.Same(latest, SaveManager.Get());
             Assert.Same(GameStateConfig.meta, GameStateConfig.Current);
             Assert.False(SceneManager.GetSceneByName(SceneConfig.MAIN_MENU_SCENE_NAME).isLoaded);
+        }
+
+        // A save that fails to load shows its error, which leads to the saves; once that window is closed, Continue
+        // answers again.
+        [Fact]
+        public void AContinueThatFailsShowsItsErrorAndLeavesContinueWorking()
+        {
+            SaveInSlot(0);
+            string meta = Path.Combine(DataPath, "Saves", "0", "Meta.sav");
+            byte[] bytes = File.ReadAllBytes(meta);
+            File.WriteAllBytes(meta, bytes.Take(bytes.Length / 2).ToArray());
+            MainMenuScene scene = OpenMenu();
+
+            MenuScenes.Click(scene.ButtonContinue);
+            Assert.True(EngineLoop.RunUntil(() => scene.Info.gameObject.activeSelf, 200));
+            scene.Info.BtnValidate();
+            Assert.True(EngineLoop.RunUntil(() => scene.LoadGame.gameObject.activeSelf, 30));
+            scene.LoadGame.BtnClose();
+            Assert.True(EngineLoop.RunUntil(() => GameContextSystem.HasContext(GameContextMainMenu.Instance), 30));
+            File.WriteAllBytes(meta, bytes);
+            MenuScenes.Click(scene.ButtonContinue);
+
+            Assert.True(EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "ArkGlobal", 200));
         }
 
         [Fact]
