@@ -16,12 +16,14 @@ namespace Mechanicus.ArkMechanicus
 
         public Camera previewCamera;
         private Vector3 baseCameraPosition;
+        private RenderTexture renderTexture;
 
         private void Awake()
         {
             // Copies the shared texture asset so previewers do not render over each other.
             RenderTexture tex = new RenderTexture(previewCamera.targetTexture);
             previewCamera.targetTexture = tex;
+            renderTexture = tex;
             // Places each previewer 200 units apart, far from the scene, so previews never show in
             // each other's cameras.
             transform.position = new Vector3(previewObjectNumber * 200, 2000f, 0f);
@@ -34,6 +36,11 @@ namespace Mechanicus.ArkMechanicus
             // Decrementing lets a later previewer reuse an occupied slot if one that is not the
             // last is destroyed.
             previewObjectNumber--;
+            if (renderTexture != null)
+            {
+                renderTexture.Release();
+                Destroy(renderTexture);
+            }
         }
 
         public void SetEntity(EntityData entity)

@@ -84,6 +84,11 @@ namespace UnityEngine
         RenderTexture()
         {
         }
+
+        /// <summary>Frees the texture's memory on the device; nothing is held here.</summary>
+        public void Release()
+        {
+        }
     }
 
     public sealed class Sprite : Object
