@@ -74,6 +74,7 @@ namespace Mechanicus.ArkMechanicus.UI
             imgBG.DOFade(0.95f, 0.5f);
             // Clears the old lists and card objects before the list is rebuilt for this filter.
             ResetCanticles();
+            gamepadObjectToSelect = null;
             canticles = SaveManager.Get()
                 .dataArk.GetUnlockedCanticles()
                 .FindAll((Canticle c) => !filter.Contains(c));
