@@ -187,6 +187,27 @@ namespace Game.Tests
             Assert.False(GameContextSystem.HasContext(GameContext<GameContextArkMissionReward>.Instance, 0));
         }
 
+        // A mission won without a main objective still pays its blackstone once its reward window closes.
+        [Fact]
+        public void AMissionWonWithoutAMainObjectiveStillPaysItsBlackstone()
+        {
+            MissionOne.primaryObjective = null;
+            SaveState save = NewGame();
+            save.dataArk.story.UpdateMissionsState();
+            ReturnFromMissionOne(save, MissionData.MISSION_STATE.SUCCESS, 50, false, false);
+            int owned = GameplayConfig.GetBlackstoneStart();
+
+            EnterHubAfterIntro(save);
+            UIArkMechRewardWindow rewardWindow = UIArkMechanicusWindow.GetWindow<UIArkMechRewardWindow>();
+            Assert.True(RunUntil(() => rewardWindow.gameObject.activeSelf));
+            rewardWindow.Validate();
+            Assert.True(RunUntil(() => SaveManager.GetAutoSaveStates().Any(s => s != null)));
+
+            AssertNoErrors();
+            Assert.Equal(owned + 50, ArkMechanicusConfig.ResourceDataOwned);
+            Assert.True(save.dataArk.story.IsMissionDone(MissionOne));
+        }
+
         [Fact]
         public void WhenTheLastTechpriestDiesThePermadeathEndsTheCampaignInDefeat()
         {

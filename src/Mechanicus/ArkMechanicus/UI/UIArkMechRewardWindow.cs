@@ -159,6 +159,7 @@ namespace Mechanicus.ArkMechanicus.UI
                 // The three reward types skipped here were already granted from the pending
                 // mission lists above. Skipping them keeps each one from being granted twice, and
                 // the same filter is used for the display in SetupRewardsSuccess.
+                if (deployment.Mission.primaryObjective != null && deployment.Mission.primaryObjective.rewards != null)
                 foreach (MissionReward reward in deployment.Mission.primaryObjective.rewards)
                 {
                     if (reward is MissionRewardBlueprint) continue;
