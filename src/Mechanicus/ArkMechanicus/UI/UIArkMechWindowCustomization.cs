@@ -330,11 +330,11 @@ namespace Mechanicus.ArkMechanicus.UI
 
 		void IArkMechWindow.Leave()
 		{
-			// Order matters: unsubscribing uses the current index. This must run before the index
-			// changes, or handlers stay on the previous techpriest.
+			// Unsubscribing uses the techpriest cached by Select, so it still reaches the previous
+			// techpriest after the index changes.
 			GameContextSystem.ResetContexts(GameContext<GameContextArkCohortCustomize>.Instance);
 
-			TechpriestData techpriestData = SaveManager.Get().dataArk.team.techpriestsData[techpriestIndex];
+			TechpriestData techpriestData = this.techpriestData ?? SaveManager.Get().dataArk.team.techpriestsData[techpriestIndex];
 			techpriestData.OnSkillTreeDataChanged -= RefreshSkills;
 			techpriestData.OnSkillTreeDataChanged -= RefreshStorage;
 			techpriestData.UnlistenSkillTree();
