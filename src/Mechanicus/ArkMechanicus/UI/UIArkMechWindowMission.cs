@@ -130,8 +130,8 @@ namespace Mechanicus.ArkMechanicus.UI
         /// </summary>
         private IEnumerator PlayNextCharacterMessage()
         {
-            // messageCoroutine is never reset to null here, so after the first bubble this returns
-            // early until something else clears it.
+            // messageCoroutine is cleared when a bubble ends or is stopped, so this returns early
+            // only while a bubble is still playing.
             if (messageCoroutine != null)
             {
                 yield break;
@@ -199,6 +199,7 @@ namespace Mechanicus.ArkMechanicus.UI
             if (messageCoroutine != null)
             {
                 StopCoroutine(messageCoroutine);
+                messageCoroutine = null;
             }
 
             uiCharacterMessage.DOKill();
@@ -239,6 +240,7 @@ namespace Mechanicus.ArkMechanicus.UI
             yield return new WaitForSeconds(0.5f);
 
             uiCharacterMessage.gameObject.SetActive(false);
+            messageCoroutine = null;
         }
 
         public void Hide()
@@ -263,8 +265,9 @@ namespace Mechanicus.ArkMechanicus.UI
 
         public void SelectMissionGiver(Character giver)
         {
-            // Stops any running bubble; messageCoroutine keeps its old handle.
+            // Stops any running bubble and clears its handle.
             this.StopAllCoroutines();
+            messageCoroutine = null;
             this.uiCharacterMessage.gameObject.SetActive(false);
 
             ResetPortraits();
