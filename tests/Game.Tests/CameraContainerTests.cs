@@ -99,6 +99,10 @@ namespace Game.Tests
             Hold(KeyCode.E, 1);
             EngineLoop.Run(30);
             Assert.Equal(90f, camera.GetRotationY(), 2);
+            // The pan-left key turns nothing.
+            Hold(KeyCode.A, 1);
+            EngineLoop.Run(30);
+            Assert.Equal(90f, camera.GetRotationY(), 2);
 
             // Each notch of the wheel zooms 2 units; the zoom stays between its limits.
             Scroll(1f, 3);

@@ -36,9 +36,8 @@ namespace Mechanicus.Config
         
         private const string BINDING_PREFIX = "BINDING_";
         /// <summary>
-        /// Several defaults share a key: A serves both PanCameraLeft and RotateCameraLeft, and
-        /// Alpha1 to Alpha3 serve both attacks and event options, so HasKeyCode reports these as
-        /// taken from the start.
+        /// Several defaults share a key: Alpha1 to Alpha3 serve both attacks and event options,
+        /// so HasKeyCode reports these as taken from the start.
         /// </summary>
         private static readonly Dictionary<GameAction, KeyCode> defaultBindings = new Dictionary<GameAction, KeyCode>
         {
@@ -47,7 +46,7 @@ namespace Mechanicus.Config
             { GameAction.PanCameraDown, KeyCode.S },
             { GameAction.PanCameraRight, KeyCode.D },
 
-            { GameAction.RotateCameraLeft, KeyCode.A },
+            { GameAction.RotateCameraLeft, KeyCode.Q },
             { GameAction.RotateCameraRight, KeyCode.E },
 
             { GameAction.ActionAttackMelee, KeyCode.Alpha1 },
