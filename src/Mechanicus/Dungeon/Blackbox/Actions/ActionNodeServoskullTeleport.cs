@@ -26,9 +26,8 @@ namespace Mechanicus.Dungeon.Blackbox.Actions
             // step moves the model.
             if (teleport)
             {
-                // The cast requires the servoskull to implement INodeHacker. The visual target
-                // comes from the controllable's grid node position.
-                AppendStep(new StepINodeTeleport(item, ((INodeHacker)item).GetINodeControllable().GridNode.Position));
+                // The visual target is the destination.
+                AppendStep(new StepINodeTeleport(item, destination));
             } 
         }
     }
