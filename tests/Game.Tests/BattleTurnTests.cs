@@ -88,6 +88,25 @@ namespace Game.Tests
                 battle.Turns.GetTurnEntities().OfType<TurnEntityControllable>().Select(turn => turn.NodeControllable));
         }
     
+        // A unit dropped on a cell of the area where its squares do not all fit stays off the map and costs nothing.
+        [Fact]
+        public void AUnitDroppedWhereItDoesNotFitIsNotDeployed()
+        {
+            AddTechpriest();
+            SkitariiVanguardDataBase vanguard = battle.AddSquad<NodeSkitariiVanguard, SkitariiVanguardDataBase>(BattleBuilder.UnitData<SkitariiVanguardDataBase>("Vanguard", 10, 6, 3));
+            vanguard.cognitionPointCostDeployment = 2;
+            vanguard.prefabEntity.GetComponent<Node>().size = 2;
+            battle.AddWarrior(BattleBuilder.UnitData<NecronDataBase>("Warrior", 8, 5, 3), 6, 6);
+            battle.Launch(cognition: 3);
+
+            battle.Deploy(vanguard, 1, 1);
+            Assert.NotEqual(BattleBuilder.Cell(1, 1), BattleBuilder.Unit(vanguard).Position);
+            battle.Deploy(techpriest, 0, 0);
+            battle.StartBattle();
+
+            Assert.Equal(3, DungeonManager.GetMechanicus().data.tacticalPoint);
+        }
+
         [Fact]
         public void TurnsFollowInitiativeAndEndOrDelayPassToTheNextUntilTheFullTurnEnds()
         {

@@ -800,6 +800,12 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
                 return;
             }
 
+            if (!this.CanSpawn(this.selectedPlayable, this.lastGridNodeHovered))
+            {
+                this.CancelSelect();
+                return;
+            }
+
             // The limit only blocks new units. Moving a unit that is already placed is still
             // allowed when the cap is reached.
             if (this.limitNbDeployment > 0 && !this.spawnedPlayables.Contains(this.selectedPlayable) && this.spawnedPlayables.Count >= this.limitNbDeployment)
