@@ -181,9 +181,11 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
             if (type == ControllerManager.CONTROLLER_TYPE.GAMEPAD)
             {
                 InputInterpreterGamepadCamera.ResetVirtualPosition();
-                // hoveredRoomTile is unchanged at this point, so SelectRoomTile returns early
-                // through its equality check and does not re-run the highlight.
-                SelectRoomTile(hoveredRoomTile);
+                // hoveredRoomTile is cleared first so SelectRoomTile does not return early through
+                // its equality check; with no remembered room the first room is used.
+                RoomTile rememberedRoomTile = hoveredRoomTile ?? roomTiles.FirstOrDefault();
+                hoveredRoomTile = null;
+                SelectRoomTile(rememberedRoomTile);
             }
             else
             {
