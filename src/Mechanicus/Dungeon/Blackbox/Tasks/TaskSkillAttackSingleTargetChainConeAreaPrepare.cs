@@ -138,9 +138,10 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 
     public void Search()
     {
-      // Only the main-target cache and the selection are reset here. Chain searches are added per
-      // target info, so the same info object must not be added twice.
+      // The main-target cache, the chain cache and the selection are reset here. Chain searches are
+      // added per target info, so the same info object must not be added twice.
       cachedTargetInfos.Clear();
+      cachedTargetInfosChain.Clear();
       selectedTarget = null;
       // Target info 0 drives the main-target search. Target info 1 drives each chain search.
       search = new TargetDestroyableSearch(item, skill.Get<SkillBehaviourTarget>().GetDefaultInfo());
@@ -912,7 +913,10 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
       }
 
       // The cone is shared by all targets, so hiding any chain hides it.
-      coneShape.gameObject.SetActive(false);
+      if (coneShape != null)
+      {
+        coneShape.gameObject.SetActive(false);
+      }
     }
 
     /// <summary>
