@@ -133,6 +133,11 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
                 AppendStep(new StepHUDINodeUnSelect(selectedTarget));
             }
 
+            if (selectedTarget == null)
+            {
+                AppendStep(new StepUIErrorMessageHide());
+            }
+
             HideUi();
             AppendStep(new StepHUDINodeSelect(item));
         }
