@@ -102,10 +102,9 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
 			
 			foreach (Vector3 c in path.GetVectorPath())
 			{
-				// Points equal to the first point of the outbound path are skipped, not only the
-				// first point of this path; the y offset keeps the skull at its current flying
-				// height above the grid points.
-				if (c == gridPath.GetVectorPath().First())
+				// On the outbound path, points equal to its first point are skipped; the y offset
+				// keeps the skull at its current flying height above the grid points.
+				if (ReferenceEquals(path, gridPath) && c == gridPath.GetVectorPath().First())
 				{
 					continue;
 				}
