@@ -14,11 +14,11 @@ namespace Mechanicus.Dungeon.Config
         /// </summary>
         public static void Clean()
         {
-            // NodeBarrierWalls is not in this list, so it is not reset here.
             Nodes.Clean();
             NodeScarabs.Clean();
             NodeScarabsTrap.Clean();
             NodeBarriers.Clean();
+            NodeBarrierWalls.Clean();
             NodeServoskull.Clean();
             INodeControllables.Clean();
             INodeNoospherables.Clean();
@@ -52,6 +52,7 @@ namespace Mechanicus.Dungeon.Config
             NodeScarabs.Clear();
             NodeScarabsTrap.Clear();
             NodeBarriers.Clear();
+            NodeBarrierWalls.Clear();
             NodeServoskull.Clear();
             INodeControllables.Clear();
             INodeNoospherables.Clear();
