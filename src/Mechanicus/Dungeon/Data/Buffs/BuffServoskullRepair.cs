@@ -16,11 +16,10 @@ namespace Mechanicus.Dungeon.Data.Buffs
         private int nbArmorEner;
 
         /// <summary>
-        /// These fields are static, so every repair instance shares one child effect of each kind,
-        /// built from whichever instance asks first.
+        /// Each repair instance keeps its own child effect of each kind, built from its own values.
         /// </summary>
-        private static BuffUpdateArmorEnergicalMax buffArmorEnergetic;
-        private static BuffUpdateArmorPhysicalMax buffArmorPhysic;
+        private BuffUpdateArmorEnergicalMax buffArmorEnergetic;
+        private BuffUpdateArmorPhysicalMax buffArmorPhysic;
 
         public int GetNbArmorPhys()
         {
@@ -32,8 +31,7 @@ namespace Mechanicus.Dungeon.Data.Buffs
         }
 
         /// <summary>
-        /// Built once and cached, so a later instance with a different nbArmorEner still gets the
-        /// first value.
+        /// Built once per instance and cached, using this instance's nbArmorEner.
         /// </summary>
         public BuffUpdateArmorEnergicalMax GetBuffArmorEnergetic()
         {
@@ -53,7 +51,7 @@ namespace Mechanicus.Dungeon.Data.Buffs
         }
 
         /// <summary>
-        /// Cached in the same way; nbArmorPhys is read only on the first call of all instances.
+        /// Cached in the same way; nbArmorPhys is read on the first call of this instance.
         /// </summary>
         public BuffUpdateArmorPhysicalMax GetBuffArmorPhysic()
         {
@@ -70,13 +68,15 @@ namespace Mechanicus.Dungeon.Data.Buffs
         }
 
         /// <summary>
-        /// The static children are not cloned; clones keep using the shared cached ones.
+        /// The children are not cloned; each clone builds its own on first request.
         /// </summary>
         public override object Clone()
         {
             var buff = base.Clone() as BuffServoskullRepair;
             buff.nbArmorPhys = nbArmorPhys;
             buff.nbArmorEner = nbArmorEner;
+            buff.buffArmorEnergetic = null;
+            buff.buffArmorPhysic = null;
             return buff;
         }
     }
