@@ -17,10 +17,9 @@ namespace Mechanicus.Dungeon.Data.Buffs
         private int nbDmg;
 
         /// <summary>
-        /// Static, so the cached attribute is shared by every instance and keeps the first
-        /// creator's guid and damage.
+        /// Cached attribute of this instance, built with its own guid and damage.
         /// </summary>
-        private static AttributeDamage attrDamage;
+        private AttributeDamage attrDamage;
 
         public int GetNbDmg()
         {
@@ -47,6 +46,7 @@ namespace Mechanicus.Dungeon.Data.Buffs
         {
             var buff = base.Clone() as BuffServoskullTpBuff;
             buff.nbDmg = nbDmg;
+            buff.attrDamage = null;
             return buff;
         }
     }
