@@ -150,6 +150,9 @@ namespace Mechanicus.Dungeon.Data.Libraries
         {
             //When quit the game destroy stops the instances
             sfxChangeAwakeningLevel.Stop();
+            if (currentAmbiance != null)
+                currentAmbiance.Stop();
+            ambCtanLiftFalling.Stop();
             M_Music_Boss_01_03.Stop();
             M_Music_Boss_02_04_06.Stop();
             M_Amb_EnterNoosphere.Stop();
