@@ -112,9 +112,10 @@ namespace Mechanicus.Dungeon.Input
 
 			//First dragging
 			if(lastCursorScreenPosition == null){
-				// The first move pairs the position with itself, so its first OnDragging gets
-				// equal current and last positions.
-				lastCursorScreenPosition = cursorScreenPos;
+				// The first move is measured from the start position; nothing fires until the
+				// cursor has left it.
+				lastCursorScreenPosition = (Vector2)startScreenPosition.Value;
+				if(lastCursorScreenPosition.Value == cursorScreenPos) return;
 			}
 
 			//Trigger OnDragStarted
