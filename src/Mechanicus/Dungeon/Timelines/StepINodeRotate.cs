@@ -37,9 +37,8 @@ namespace Mechanicus.Dungeon.Timelines
 
             if (degreesPerSeconds <= 0)
             {
-                // With a speed of zero or less, the pivot faces the Euler vector treated as a
-                // world position, not as an angle.
-                item.GetPivot().LookAt(eulerAngles);
+                // With a speed of zero or less, the pivot takes the Euler angles at once.
+                item.GetPivot().eulerAngles = eulerAngles;
                 isCompleted = true;
                 return;
             }
