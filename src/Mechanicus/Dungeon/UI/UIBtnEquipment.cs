@@ -242,9 +242,8 @@ namespace Mechanicus.Dungeon.UI
             }
 
             InputEvents.OnBtnSkillPointerExit.Dispatch(skill);
-            // Exit refreshes only disabled buttons; it recomputes from the skill and can make the
-            // button interactable again.
-            if (isDisabled)
+            // Exit refreshes only enabled buttons, so it never undoes a disable.
+            if (!isDisabled)
                 UpdateButton();
         }
 
