@@ -20,7 +20,7 @@ namespace Mechanicus.Dungeon.UI
             if (currentDuration > 0)
             {
                 // Dividing by duration makes currentDuration fall by 1 over duration seconds, e.g.
-                // duration 2 from 2 gives about 0.5 per second.
+                // duration 2 from 1 gives about 0.5 per second.
                 currentDuration -= Time.deltaTime / duration;
             }
             else
@@ -51,7 +51,7 @@ namespace Mechanicus.Dungeon.UI
                 }
 
                 material.SetFloat("_GlobalTime", currentDuration);
-                material.SetFloat("Fade", currentDuration * (1.0f / duration));
+                material.SetFloat("Fade", currentDuration);
                 Graphics.Blit (src, dst, material);
 
                 if (currentDuration <= 0)
@@ -73,7 +73,7 @@ namespace Mechanicus.Dungeon.UI
             // A copy is taken so SetFloat never changes the shared material asset.
             this.material = Instantiate(material);
             this.duration = duration;
-            currentDuration = duration;
+            currentDuration = 1.0f;
         }
 
         public void Initialize()
