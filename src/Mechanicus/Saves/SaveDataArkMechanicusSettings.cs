@@ -347,6 +347,7 @@ namespace Mechanicus.Saves
             result.extraMovement = ExtraMovement;
             result.discipline = Discipline;
             result.skillCooldown = SkillCooldown;
+            result.techWeaponOne = TechWeaponOne;
             result.enhancedExploration = EnhancedExploration;
             result.narrativeEvent = NarrativeEvent;
             result.glyphEvent = GlyphEvent;
