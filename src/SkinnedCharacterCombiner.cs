@@ -58,7 +58,7 @@ public class SkinnedCharacterCombiner : MonoBehaviour
         for (int i = 0; i < boneList.Count; i++)
         {
             // With the root at the origin, each bind pose is the bone's world-to-local matrix.
-            bindpose.Add(boneList[i].worldToLocalMatrix * transform.worldToLocalMatrix);
+            bindpose.Add(boneList[i].worldToLocalMatrix * transform.localToWorldMatrix);
         }
 
         SkinnedMeshRenderer skinnedMeshRenderer = gameObject.AddComponent<SkinnedMeshRenderer>();
