@@ -47,7 +47,7 @@ public class UISkillButton : UIIconButton
     }
 
     /// <summary>
-    /// Empty hides the cost pips as well, since SetupCognition does not reset them for a zero cost.
+    /// Empty hides the cost pips as well.
     /// </summary>
     public void Empty()
     {
@@ -69,16 +69,15 @@ public class UISkillButton : UIIconButton
 
         SkillBehaviourTacticalPointCost cogCost = skill.Get<SkillBehaviourTacticalPointCost>();
 
-        // For a zero or missing cost it returns before hiding children, so pips from an earlier
-        // Setup stay visible.
-        if (cogCost == null || cogCost.GetCost() == 0)
-        {
-            return;
-        }
-
         foreach (Transform transform in cognitionContainer.transform)
         {
             transform.gameObject.SetActive(false);
+        }
+
+        // For a zero or missing cost it returns after hiding children, so no pips are shown.
+        if (cogCost == null || cogCost.GetCost() == 0)
+        {
+            return;
         }
 
         for (int i = 0; i < cogCost.GetCost(); i++)
@@ -106,6 +105,7 @@ public class UISkillButton : UIIconButton
         // The overlay is reset first, so a skill that is off cooldown does not keep the earlier
         // skill's overlay.
         SetCooldown(false);
+        icon.color = Color.white;
         
         SkillBehaviourCooldown cdCost = skill.Get<SkillBehaviourCooldown>();
         if (cdCost == null)
