@@ -434,7 +434,7 @@ namespace ZenveVik.Engine3D {
             float screenRatio = (float) Screen.width / (float) Screen.height;
             float tanFOV      = Mathf.Tan(Mathf.Deg2Rad * mainCamera.fieldOfView / 2.0f);
             var   center      = positions.FindCentroid();
-            var   bounds      = new Bounds();
+            var   bounds      = new Bounds(center, Vector3.zero);
             foreach (var position in positions) {
                 bounds.Encapsulate(position);
             }
