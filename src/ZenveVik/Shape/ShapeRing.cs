@@ -38,9 +38,7 @@ namespace ZenveVik.Shape
 		{
 			ShapeGeometry geometry = new ShapeGeometry(Smoothness * 2, Smoothness * 6);
 			float angle = 0;
-			// Offset is reset to zero here, so the mesh is always built around the local origin
-			// and any offset given earlier is lost.
-			Offset = Vector3.zero;
+			// The mesh is built around Offset.
 
 			for (int i = 0; i < Smoothness; i++)
 			{
@@ -55,8 +53,8 @@ namespace ZenveVik.Shape
 
 			for (int i = 0; i < Smoothness; i++)
 			{
-				float x = (Offset.x + Range - Thickness) * Mathf.Cos(angle * Mathf.Deg2Rad);
-				float z = (Offset.z + Range - Thickness) * Mathf.Sin(angle * Mathf.Deg2Rad);
+				float x = Offset.x + (Range - Thickness) * Mathf.Cos(angle * Mathf.Deg2Rad);
+				float z = Offset.z + (Range - Thickness) * Mathf.Sin(angle * Mathf.Deg2Rad);
 
 				// Inner vertices use indices Smoothness..2*Smoothness-1; vertex Smoothness+i
 				// matches outer vertex i.
