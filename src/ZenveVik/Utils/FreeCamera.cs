@@ -59,13 +59,13 @@ namespace ZenveVik.Utils
 			transform.eulerAngles = new Vector3(transform.eulerAngles.x + xRotation, transform.eulerAngles.y + yRotation, 0);
 
 			// Uses unscaled time so the camera still moves while timeScale is 0.
-			transform.position += transform.up * speed * Input.GetAxisRaw("Vertical") * Time.unscaledDeltaTime;
+			transform.position += transform.forward * speed * Input.GetAxisRaw("Vertical") * Time.unscaledDeltaTime;
 			transform.position += transform.right * speed * Input.GetAxisRaw("Horizontal") * Time.unscaledDeltaTime;
 
 			if (Input.GetKey(KeyCode.PageUp))
-				transform.position += transform.forward * climbSpeed * Time.unscaledDeltaTime;
+				transform.position += transform.up * climbSpeed * Time.unscaledDeltaTime;
 			if (Input.GetKey(KeyCode.PageDown))
-				transform.position -= transform.forward * climbSpeed * Time.unscaledDeltaTime;
+				transform.position -= transform.up * climbSpeed * Time.unscaledDeltaTime;
 
 			// P toggles timeScale between 0 and 1, which overrides any other time scale in use.
 			if(Input.GetKeyDown(KeyCode.P))
