@@ -33,9 +33,8 @@ namespace BehaviorDesigner.Runtime.Mechanicus
                     continue;
                 float cost = Vector3.Distance (targetAction.Destination.node.Position, targetAction.TargetDestroyableInfo.GetTarget ().GridNode.Position);
                 foreach (GridNode node in targetAction.TargetDestroyableInfo.GetTarget ().GetGridNodes ()) {
-                    // Each loop pass overwrites cost, so only the last square from GetGridNodes
-                    // decides the comparison.
-                    cost = Vector3.Distance (targetAction.Destination.node.Position, node.Position);
+                    // Keep the distance to the nearest square from GetGridNodes.
+                    cost = Mathf.Min (cost, Vector3.Distance (targetAction.Destination.node.Position, node.Position));
                     if (cost < distance)
                         continue;
                 }

@@ -34,9 +34,8 @@ namespace BehaviorDesigner.Runtime.Mechanicus
                 // target must carry a move.
                 float cost = Vector3.Distance (targetAction.Destination.node.Position, targetAction.TargetDestroyableInfo.GetTarget().GridNode.Position);
                 foreach (GridNode node in targetAction.TargetDestroyableInfo.GetTarget ().GetGridNodes ()) {
-                    // Each loop pass overwrites cost, so only the last square from GetGridNodes
-                    // decides the comparison.
-                    cost = Vector3.Distance (targetAction.Destination.node.Position, node.Position);
+                    // Keep the distance to the nearest square from GetGridNodes.
+                    cost = Mathf.Min (cost, Vector3.Distance (targetAction.Destination.node.Position, node.Position));
                     if (cost < distance)
                         continue;
                 }
