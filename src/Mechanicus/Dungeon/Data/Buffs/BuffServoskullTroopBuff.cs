@@ -30,12 +30,11 @@ namespace Mechanicus.Dungeon.Data.Buffs
         private Guid criticalGuid;
 
         /// <summary>
-        /// These caches are static and shared by all instances; the values and guids of the first
-        /// caller stay for the rest of the run.
+        /// Cached modifiers of this instance, built with its own values and guids.
         /// </summary>
-        private static AttributeDamage attrDamage;
-        private static AttributeMovementRangeMax attrMove;
-        private static AttributeCritical attrCritical;
+        private AttributeDamage attrDamage;
+        private AttributeMovementRangeMax attrMove;
+        private AttributeCritical attrCritical;
 
         public int GetNbDmg()
         {
@@ -81,8 +80,7 @@ namespace Mechanicus.Dungeon.Data.Buffs
             return attrMove;
         }
         /// <summary>
-        /// Built once like the others; changing nbCritical on a later instance does not change the
-        /// cached value.
+        /// Built once like the others, from this instance's nbCritical.
         /// </summary>
         public AttributeCritical GetAttributeCritical()
         {
@@ -109,6 +107,9 @@ namespace Mechanicus.Dungeon.Data.Buffs
             buff.moveGuid = moveGuid;
             buff.nbCritical = nbCritical;
             buff.criticalGuid = criticalGuid;
+            buff.attrDamage = null;
+            buff.attrMove = null;
+            buff.attrCritical = null;
             return buff;
         }
     }
