@@ -138,10 +138,14 @@ namespace Mechanicus.Data.Missions
 
         /// <summary>
         /// Only the first reward of data type in the primary objective counts; later ones are
-        /// ignored. With none of that type it returns 0.
+        /// ignored. With none of that type, or no objective or reward list, it returns 0.
         /// </summary>
         public int GetObjectiveReward()
         {
+            if (this.Mission.primaryObjective == null || this.Mission.primaryObjective.rewards == null)
+            {
+                return 0;
+            }
             foreach (MissionReward reward in this.Mission.primaryObjective.rewards)
             {
                 MissionRewardData rewardData = reward as MissionRewardData;
