@@ -349,10 +349,10 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks  {
 			yield return Execute(new TaskINodeSkillableSkillEnd(item, skill));
 		}
 
-		private TargetTacticalPointCollectableInfo GetTargetInfo(INodeTacticalPointCollectable nodeDestroyable) {
+		private TargetTacticalPointCollectableInfo GetTargetInfo(INodeTacticalPointCollectable nodeCollectable) {
 			TargetTacticalPointCollectableInfo ret;
 			// TryGetValue leaves the result null when the node is not a candidate.
-			cachedTargetInfos.TryGetValue(nodeDestroyable, out ret);
+			cachedTargetInfos.TryGetValue(nodeCollectable, out ret);
 			return ret;
 		}
 	}
