@@ -161,6 +161,15 @@ namespace Game.Tests
             return deployment;
         }
 
+        /// <summary>The squad back in the hub: the reward window shows, and the player validates it.</summary>
+        void ValidateRewardWindow(SaveState save)
+        {
+            EnterHubAfterIntro(save);
+            UIArkMechRewardWindow rewardWindow = UIArkMechanicusWindow.GetWindow<UIArkMechRewardWindow>();
+            Assert.True(RunUntil(() => rewardWindow.gameObject.activeSelf));
+            rewardWindow.Validate();
+        }
+
         [Fact]
         public void AMissionWonIsRewardedMarkedDoneAndTheHubAutosaved()
         {
@@ -170,10 +179,7 @@ namespace Game.Tests
             Deployment deployment = ReturnFromMissionOne(save, MissionData.MISSION_STATE.SUCCESS, 50, false, true);
             int owned = GameplayConfig.GetBlackstoneStart();
 
-            EnterHubAfterIntro(save);
-            UIArkMechRewardWindow rewardWindow = UIArkMechanicusWindow.GetWindow<UIArkMechRewardWindow>();
-            Assert.True(RunUntil(() => rewardWindow.gameObject.activeSelf));
-            rewardWindow.Validate();
+            ValidateRewardWindow(save);
             Assert.True(RunUntil(() => SaveManager.GetAutoSaveStates().Any(s => s != null)));
 
             AssertNoErrors();
@@ -197,10 +203,7 @@ namespace Game.Tests
             ReturnFromMissionOne(save, MissionData.MISSION_STATE.SUCCESS, 50, false, false);
             int owned = GameplayConfig.GetBlackstoneStart();
 
-            EnterHubAfterIntro(save);
-            UIArkMechRewardWindow rewardWindow = UIArkMechanicusWindow.GetWindow<UIArkMechRewardWindow>();
-            Assert.True(RunUntil(() => rewardWindow.gameObject.activeSelf));
-            rewardWindow.Validate();
+            ValidateRewardWindow(save);
             Assert.True(RunUntil(() => SaveManager.GetAutoSaveStates().Any(s => s != null)));
 
             AssertNoErrors();
@@ -214,10 +217,7 @@ namespace Game.Tests
             SaveState save = NewGame(new GameNewSaveState.Data { permadeath = true });
             ReturnFromMissionOne(save, MissionData.MISSION_STATE.FAILURE, 0, true, true);
 
-            EnterHubAfterIntro(save);
-            UIArkMechRewardWindow rewardWindow = UIArkMechanicusWindow.GetWindow<UIArkMechRewardWindow>();
-            Assert.True(RunUntil(() => rewardWindow.gameObject.activeSelf));
-            rewardWindow.Validate();
+            ValidateRewardWindow(save);
             UIArkMechPermadeathEndWindow permadeath = UIArkMechanicusWindow.GetWindow<UIArkMechPermadeathEndWindow>();
             Assert.True(RunUntil(() => permadeath.gameObject.activeSelf));
             Assert.Empty(save.dataArk.team.techpriestsData);
@@ -265,10 +265,7 @@ namespace Game.Tests
             BattleBuilder.Run(new TaskExploGoToArkMechanicus(MissionData.MISSION_STATE.SUCCESS));
             Assert.True(RunUntil(() => GameStateConfig.Current == GameStateConfig.meta));
 
-            EnterHubAfterIntro(save);
-            UIArkMechRewardWindow rewardWindow = UIArkMechanicusWindow.GetWindow<UIArkMechRewardWindow>();
-            Assert.True(RunUntil(() => rewardWindow.gameObject.activeSelf));
-            rewardWindow.Validate();
+            ValidateRewardWindow(save);
 
             UIWindowCanticleUnlock unlock = UIArkMechanicusWindow.GetWindow<UIWindowCanticleUnlock>();
             Assert.True(RunUntil(() => unlock.gameObject.activeSelf));
