@@ -132,8 +132,7 @@ namespace Mechanicus.Dungeon.Blackbox.Tasks
                 AppendStep(new StepHUDINodeTextInfoForceHide(selectedTarget));
                 AppendStep(new StepHUDINodeUnSelect(selectedTarget));
             }
-
-            if (selectedTarget == null)
+            else
             {
                 AppendStep(new StepUIErrorMessageHide());
             }
