@@ -10,6 +10,7 @@ using Mechanicus.Data.Canticles;
 using Mechanicus.Data.Entities;
 using Mechanicus.Data.Missions;
 using Mechanicus.Dungeon.Blackbox.Tasks;
+using Mechanicus.Dungeon.Data.Attributes;
 using Mechanicus.Dungeon.Data.Level;
 using Mechanicus.Dungeon.Data.Skills;
 using Mechanicus.Dungeon.Entities;
@@ -64,8 +65,12 @@ namespace Game.Tests
             UIArkMechWindowMission window = UIArkMechanicus.GetWindow<UIArkMechWindowMission>();
             UIArkMechMissionDetail detail = window.missionWindow;
 
-            // Scaevola's mission needs the first one done: his portrait is off.
+            // Scaevola's mission needs the first one done: his portrait and its noosphere panel
+            // are off.
             Assert.Equal(UIStateButton.STATE.DISABLE, ScaevolaButton.state);
+            Run(1);
+            Assert.False(ScaevolaButton.GetComponent<UIPanel>().active);
+            Assert.True(FaustiniusButton.GetComponent<UIPanel>().active);
             Click(FaustiniusButton);
 
             Assert.Same(MissionOne, detail.currentMissionData.mission);
@@ -101,6 +106,10 @@ namespace Game.Tests
         [Fact]
         public void DeployingPaysTheTroopsStoresTheDeploymentAndLaunchesTheMission()
         {
+            // The servitors' own skill lengthens their move by one.
+            AttributeModifierContainer longerMove = new AttributeModifierContainer();
+            longerMove.Add(new AttributeMovementRangeMax(1));
+            Servitors.troop.Wired<List<Skill>>("skills").Add(BattleBuilder.SkillAsset("LongerMove", new SkillBehaviourOwnerAttributeModifier().Set("attributes", longerMove)));
             SaveState save = EnterHubAfterIntro();
             int owned = ArkMechanicusConfig.ResourceDataOwned;
             TechpriestData alpha = save.dataArk.team.techpriestsData[0];
@@ -119,6 +128,7 @@ namespace Game.Tests
             Assert.Equal(owned - ServitorCost, ArkMechanicusConfig.ResourceDataOwned);
             Assert.Same(alpha, stored.Troops[0]);
             Assert.Same(Servitors.troop, stored.Troops[1].baseData);
+            Assert.Equal(Servitors.troop.movementRangeMax + 1, stored.Troops[1].attributes.GetValue<AttributeMovementRangeMax>());
             Assert.Equal(new[] { LitanyOfLife }, stored.Canticles);
         }
 

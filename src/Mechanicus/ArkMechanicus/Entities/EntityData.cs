@@ -69,9 +69,9 @@ namespace Mechanicus.ArkMechanicus.Entities {
 		}
 
 		protected virtual void Setup(EntityControllableDataBase baseData) {
+			SetDefaultAttributes();
 			SetupSkills();
 			SetupEquipments();
-			SetDefaultAttributes();
 		}
 
 		protected virtual void SetupSkills() {
@@ -189,7 +189,8 @@ namespace Mechanicus.ArkMechanicus.Entities {
 			// Create a new guid for objects
 			entity.SetGuid(Guid.NewGuid());
 			entity.baseData = baseData;
-			// A container must exist before Setup, because SetupSkills adds modifiers to it.
+			// Setup replaces this container with the default attributes before the skills add their
+			// modifiers.
 			entity.attributes = new AttributeModifierContainer();
 			entity.Setup(baseData);
 			return entity;
