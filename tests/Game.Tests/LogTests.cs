@@ -1,4 +1,9 @@
 using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using Mechanicus.ArkMechanicus.Libraries;
+using Mechanicus.Saves;
+using TMPro;
 using UnityEngine;
 using ZenveVik.Utils;
 using Xunit;
@@ -21,6 +26,34 @@ namespace Game.Tests
             {
                 Debug.unityLogger.logEnabled = true;
             }
+        }
+
+        [Fact]
+        public void ABugReportSentFromTheGameCarriesACopyOfTheSaveAndLeavesTheSaveInItsSlot()
+        {
+            ZenveVik.Platform.Platform.Initialize(new ZenveVik.Platform.Steam(), new Mechanicus.Config.SteamConfig());
+            SaveManager.New();
+            int slot = SaveManager.Get().data.index;
+            GameObject root = new GameObject("ReportBug");
+            root.SetActive(false);
+            UIReportBug report = root.AddComponent<UIReportBug>();
+            GameObject success = new GameObject("Success");
+            report.Set("container", new GameObject("Form")).Set("txtMessage", new GameObject("Message").AddComponent<TMP_InputField>())
+                .Set("containerInProgress", new GameObject("InProgress")).Set("containerSuccess", success).Set("containerFail", new GameObject("Fail"));
+            root.SetActive(true);
+
+            // The report button opens the form; its send button sends it.
+            report.Open();
+            EngineLoop.Run(15);
+            report.SendReport();
+            Assert.True(EngineLoop.RunUntil(() => success.activeSelf, 100));
+
+            string archive = Assert.Single(Directory.GetFiles(ZenveVik.Log.Report.GetReportsPath(), "*.zip"));
+            using (ZipArchive zip = ZipFile.OpenRead(archive))
+                Assert.Contains(zip.Entries, e => e.FullName.Replace('\\', '/') == SaveUtils.SAVE_REPORT_NAME + "/SaveState.sav");
+            Assert.Equal(slot, SaveManager.Get().data.index);
+            report.Close();
+            Assert.False(Directory.Exists(SaveUtils.GetProfilePath(-1000)));
         }
 
         [Fact]

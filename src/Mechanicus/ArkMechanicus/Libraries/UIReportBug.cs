@@ -120,10 +120,20 @@ namespace Mechanicus.ArkMechanicus.Libraries
         // -------------------------------------------------------------------------
         private IEnumerator CrtSendReport()
         {
-            // Clears any old copy before building the list. Nothing here recreates the folder, so
-            // the savegame is only added if something else creates it before the check.
+            // Clears any old copy, then writes the current save anew into the report slot through
+            // a state of its own, so the loaded save keeps its slot.
             if (Directory.Exists(SaveUtils.GetProfilePath(REPORT_SLOT)))
                 Directory.Delete(SaveUtils.GetProfilePath(REPORT_SLOT), true);
+
+            SaveState current = SaveManager.Get();
+            if (current != null)
+            {
+                SaveState report = SaveState.Create(REPORT_SLOT, SaveState.Data.TYPE.REPORT);
+                report.dataArk = current.dataArk;
+                report.dataDungeon = current.dataDungeon;
+                report.dataBattle = current.dataBattle;
+                SaveManager.Save(report, SaveState.Data.TYPE.REPORT, out SaveResult result);
+            }
 
             List<string> items = new List<string>();
             items.Add(Application.persistentDataPath + Report.DirectorySeparator + "ReportScreenshot.png");
