@@ -86,11 +86,15 @@ namespace Game.Tests
             library.tutorialDungeon.mission = ScriptableObject.CreateInstance<Mechanicus.Data.Missions.Mission>();
             EngineLoop.Run(30);
 
-            // A tap shows the prompt but does not skip; a hold of more than a second does.
+            // A tap shows the prompt while the key is down and hides it once it is let go, but
+            // does not skip; a hold of more than a second does.
+            CanvasGroup prompt = intro.Clips[0].Wired<CanvasGroup>("skipIntroduction");
             UnityEngine.Input.Press(KeyCode.Escape);
             EngineLoop.Run(30);
+            Assert.True(prompt.alpha > 0.2f);
             UnityEngine.Input.Release(KeyCode.Escape);
-            EngineLoop.Run(5);
+            EngineLoop.Run(30);
+            Assert.Equal(0f, prompt.alpha);
             Assert.Same(GameStateConfig.intro, GameStateConfig.Current);
             UnityEngine.Input.Press(KeyCode.Escape);
             Assert.True(EngineLoop.RunUntil(() => GameStateConfig.Current == GameStateConfig.dungeon, 300));

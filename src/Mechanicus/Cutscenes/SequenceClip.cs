@@ -213,12 +213,11 @@ namespace Mechanicus.Cutscenes
 			return false;
 		}
 		/// <summary>
-		/// The Escape check here tests release while the controller check tests press, so keyboard
-		/// and controller fire on different edges.
+		/// True on the frame that Escape or the cancel action is pressed.
 		/// </summary>
 		private bool GetKeyDown()
 		{
-			if (Input.GetKeyUp(KeyCode.Escape))
+			if (Input.GetKeyDown(KeyCode.Escape))
 				return true;
 			if (ControllerManager.Player == null)
 				return false;
@@ -236,11 +235,11 @@ namespace Mechanicus.Cutscenes
 			return ControllerManager.Player.GetButton(ControllerManager.GetActionId(ControllerManager.ACTION.CANCEL));
 		}
 		/// <summary>
-		/// The Escape check here tests press while the controller check tests release.
+		/// True on the frame that Escape or the cancel action is released.
 		/// </summary>
 		private bool GetKeyUp()
 		{
-			if (Input.GetKeyDown(KeyCode.Escape))
+			if (Input.GetKeyUp(KeyCode.Escape))
 				return true;
 			if (ControllerManager.Player == null)
 				return false;
