@@ -134,6 +134,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ThePlayersPhysicalDamageReductionLowersOnlyPhysicalHits()
+        {
+            NodeServitor servitor = Servitor(20, 0, 0);
+            DungeonUnits.Run(new TaskNodePlayerBuffAdd(DungeonUnits.PlayerNode(mechanicus), new BuffPlayerReduceDamagePhysicalTaken().Set("reduiceDamage", 2)));
+
+            DungeonUnits.Run(new TaskINodeDestroyableDamage(servitor, Hit(servitor, (5, DamageConstant.DAMAGE_TYPE.HEALTH_PHYSICAL)), null));
+            Assert.Equal((17, 0, 0), Life(servitor));
+            DungeonUnits.Run(new TaskINodeDestroyableDamage(servitor, Hit(servitor, (5, DamageConstant.DAMAGE_TYPE.HEALTH_ENERGETIC)), null));
+            Assert.Equal((12, 0, 0), Life(servitor));
+        }
+
+        [Fact]
         public void ADeadUnitTakesNoRepairAndARaisedMaximumDoesNotBringItBack()
         {
             NodePlayer side = DungeonUnits.PlayerNode(mechanicus);

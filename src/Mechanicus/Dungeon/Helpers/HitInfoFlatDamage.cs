@@ -220,7 +220,7 @@ namespace Mechanicus.Dungeon.Helpers
             switch (damageType)
             {
                 case DamageConstant.DAMAGE_TYPE.HEALTH_PHYSICAL:
-                    return Mathf.RoundToInt(GetTargetValue<AttributeReceiveDamagePhysicalIncrease>());
+                    return Mathf.RoundToInt(GetTargetValue<AttributeReceiveDamagePhysicalIncrease>() - GetTargetValue<AttributeReceiveDamagePhysicalDecrease>());
                 case DamageConstant.DAMAGE_TYPE.HEALTH_ENERGETIC:
                     return Mathf.RoundToInt(GetTargetValue<AttributeReceiveDamageEnergeticIncrease>() - GetTargetValue<AttributeReceiveDamageEnergeticDecrease>());
             }

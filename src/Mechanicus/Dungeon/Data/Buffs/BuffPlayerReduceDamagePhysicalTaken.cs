@@ -8,7 +8,7 @@ namespace Mechanicus.Dungeon.Data.Buffs
     /// <summary>
     /// Une zone qui reduit les dégats reçus par les joueurs
     /// </summary>
-    public class BuffPlayerReduceDamagePhysicalTaken : BuffPlayerAttributeModifier<AttributeReceiveDamageEnergeticDecrease>
+    public class BuffPlayerReduceDamagePhysicalTaken : BuffPlayerAttributeModifier<AttributeReceiveDamagePhysicalDecrease>
     {
         /// <summary>
         /// Set in the inspector; its value is used whole as the additive reduction.
@@ -24,8 +24,8 @@ namespace Mechanicus.Dungeon.Data.Buffs
         }
 
         /// <summary>
-        /// This class uses the energy damage-decrease attribute, so the reduction applies to the
-        /// energy damage taken.
+        /// The amount is added to the physical damage-decrease attribute, so each physical hit is
+        /// that much lower.
         /// </summary>
         public override float GetAttributeValue()
         {
