@@ -39,8 +39,8 @@ public class UIArkMechMissionGiverButton : UIIconButton
         icon.material = ((!(missionGiver.matPortraitNoosphere != null)) ? missionGiver.matPortrait : missionGiver.matPortraitNoosphere);
         if ((bool)selfPanel)
         {
-            // Whatever the new state, the handler keeps the panel active; it is also called once
-            // now so the current state is covered.
+            // The panel is switched off while the button is disabled; the handler is also called
+            // once now so the current state is covered.
             base.OnChangeState += DisablePopupWhenDisabled;
             DisablePopupWhenDisabled(state);
         }
@@ -99,6 +99,6 @@ public class UIArkMechMissionGiverButton : UIIconButton
 
     private void DisablePopupWhenDisabled(STATE state)
     {
-        selfPanel.active = true;
+        selfPanel.active = state != STATE.DISABLE;
     }
 }
