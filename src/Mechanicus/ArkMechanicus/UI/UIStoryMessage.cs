@@ -218,9 +218,9 @@ namespace Mechanicus.ArkMechanicus.UI
 
       if (character == null)
       {
-        // With no character the text is resumed here, but the next line still reads
-        // character.soundDelay.
+        // With no character there is no voice to wait for, so the text is resumed at once.
         text.Continue();
+        return;
       }
 
       // Kept so Validate can tell a sentence delay was started.
