@@ -1,6 +1,5 @@
 using System.IO;
 using System.IO.Compression;
-using System.Linq;
 using Mechanicus.ArkMechanicus.Libraries;
 using Mechanicus.Saves;
 using TMPro;

@@ -189,9 +189,6 @@ namespace Mechanicus.ArkMechanicus.Entities {
 			// Create a new guid for objects
 			entity.SetGuid(Guid.NewGuid());
 			entity.baseData = baseData;
-			// Setup replaces this container with the default attributes before the skills add their
-			// modifiers.
-			entity.attributes = new AttributeModifierContainer();
 			entity.Setup(baseData);
 			return entity;
 		}
